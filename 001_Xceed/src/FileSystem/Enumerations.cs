@@ -1,0 +1,16 @@
+using System.Resources;
+
+namespace Xceed.FileSystem
+{
+  /// <summary>
+  /// Specifies a constant indicating a number of zip file system features.
+  /// </summary>
+  internal enum
+  FeatureID
+  {
+    /// <summary>
+    /// None specified.
+    /// </summary>
+    NoFeatureSpecified
+  }
+}

@@ -1,0 +1,30 @@
+using System;
+
+namespace Xceed.Utils.Licensing
+{
+  internal class XceedLicenseManagerException : ApplicationException
+  {
+    public XceedLicenseManagerException()
+      : base( "Error reading the license key" )
+    {
+    }
+
+    public XceedLicenseManagerException( string message )
+      : base( message )
+    {
+    }
+
+    public XceedLicenseManagerException( string message, Exception inner )
+      : base( message, inner )
+    {
+    }
+
+    /// <summary>
+    /// The message is the enum member's name as given by ToString, not a descriptive text.
+    /// </summary>
+    public XceedLicenseManagerException( LicenseErrorCode errorCode )
+      : base( errorCode.ToString() )
+    {
+    }
+  }
+}

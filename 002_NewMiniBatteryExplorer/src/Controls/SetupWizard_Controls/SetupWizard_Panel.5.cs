@@ -1,0 +1,645 @@
+using System.Windows.Forms;
+using System.Timers;
+using NewMiniBatteryExplorer.Controls.Views;
+using BLayer.VOW.Entities;
+using DataLayer;
+using SystemControllerLibrary;
+using NewMiniBatteryExplorer.ExceptionHandler;
+using NewMiniBatteryExplorer.Util;
+using NewMiniBatteryExplorer.Controls.Summary;
+using BatteryExplorer = NewMiniBatteryExplorer.Controls.Portables.BatteryExplorer;
+using NewMiniBatteryExplorer.Controls.Utility;
+using DeltaV.Controls.Utility;
+using NewMiniBatteryExplorer.Reports;
+using UICommon.CommonUtils;
+using BLayer.VOW.Enums;
+using NewMiniBatteryExplorer.Controls.ExceptionReports;
+using NewMiniBatteryExplorer.ExportImport;
+
+namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
+{
+    public partial class SetupWizard_Panel : UserControl
+    {
+        #region Alarm Defaults
+
+        /// <summary>
+        /// Copies the default high overall voltage settings into alarmData. Enable, reporting and
+        /// latch are always written, so both states of each flag overwrite what was there. The
+        /// contact field is written only when a contact flag is set. No individual threshold flag
+        /// is copied for overall voltage.
+        /// </summary>
+        private void PopulateDefaultValuesToHighOverallVoltage(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
+        {
+            // Check Enable Alarm Status
+            if (fas.AlarmEnabled)
+            {
+                alarmData.Data.HighOverallVoltageAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighOverallVoltageAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Enable Reporting Status
+            if (fas.ReportEnabled)
+            {
+                alarmData.Data.HighOverallVoltageAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighOverallVoltageAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Critical
+            if (fas.CriticalContact)
+            {
+                // Critical is applied first so that the maintenance check below can replace it. If
+                // both CriticalContact and MaintenanceContact are true, the stored contact ends as
+                // MAINTENANCE_CODE.
+                alarmData.Data.HighOverallVoltageAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+            }
+
+            // Check Maintenance
+            if (fas.MaintenanceContact)
+            {
+                // This has no else branch. If neither contact flag is set,
+                // HighOverallVoltageAlarmContact keeps whatever value alarmData already held
+                // rather than being reset. Callers that need a known contact must set it before
+                // this runs.
+                alarmData.Data.HighOverallVoltageAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+            }
+
+            // Check Latch
+            if (fas.LatchEvent)
+            {
+                alarmData.Data.HighOverallVoltageAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+            }
+            else
+            {
+                alarmData.Data.HighOverallVoltageAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+            }
+        }
+
+        /// <summary>
+        /// Copies the low overall voltage defaults. It has the same field rules as the high voltage
+        /// method: enable, reporting and latch are always overwritten, and the contact changes only
+        /// when a contact flag is true. As with high voltage, no individual threshold is set.
+        /// </summary>
+        private static void PopulateDefaultValuesToLowOverallVoltage(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
+        {
+            // Check Enable Alarm Status
+            if (fas.AlarmEnabled)
+            {
+                alarmData.Data.LowOverallVoltageAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.LowOverallVoltageAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Enable Reporting Status
+            if (fas.ReportEnabled)
+            {
+                alarmData.Data.LowOverallVoltageAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.LowOverallVoltageAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Critical
+            if (fas.CriticalContact)
+            {
+                // Maintenance is checked after this, so when both flags are true the final value
+                // is MAINTENANCE_CODE.
+                alarmData.Data.LowOverallVoltageAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+            }
+
+            // Check Maintenance
+            if (fas.MaintenanceContact)
+            {
+                // When both contact flags are false, the existing LowOverallVoltageAlarmContact is
+                // left untouched.
+                alarmData.Data.LowOverallVoltageAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+            }
+
+            // Check Latch
+            if (fas.LatchEvent)
+            {
+                alarmData.Data.LowOverallVoltageAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+            }
+            else
+            {
+                alarmData.Data.LowOverallVoltageAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+            }
+        }
+
+        /// <summary>
+        /// Copies the high ambient temperature defaults, including the individual threshold flag.
+        /// Every field except the contact is written on both branches. The contact keeps its prior
+        /// value unless CriticalContact or MaintenanceContact is set.
+        /// </summary>
+        private static void PopulateDefaultValuesToHighAmbientTemp(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
+        {
+            // Check Enable Alarm Status
+            if (fas.AlarmEnabled)
+            {
+                alarmData.Data.HighAmbientTemperatureAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighAmbientTemperatureAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Enable Reporting Status
+            if (fas.ReportEnabled)
+            {
+                alarmData.Data.HighAmbientTemperatureAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighAmbientTemperatureAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Critical
+            if (fas.CriticalContact)
+            {
+                // If both contact flags are set, the maintenance assignment that follows wins.
+                alarmData.Data.HighAmbientTemperatureAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+            }
+
+            // Check Maintenance
+            if (fas.MaintenanceContact)
+            {
+                // Without either contact flag, HighAmbientTemperatureAlarmContact is not changed
+                // here.
+                alarmData.Data.HighAmbientTemperatureAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+            }
+
+            // Check Latch
+            if (fas.LatchEvent)
+            {
+                alarmData.Data.HighAmbientTemperatureAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+            }
+            else
+            {
+                alarmData.Data.HighAmbientTemperatureAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+            }
+
+            // Check I. Threshold
+            if (fas.IndividualThresholdAssigned)
+            {
+                // IndividualThresholdAssigned is mapped onto the ENABLED_ALARM/DISABLED_ALARM
+                // state enum, the same one used for enable and reporting.
+                alarmData.Data.HighAmbientTempratureIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighAmbientTempratureIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+        }
+
+        /// <summary>
+        /// Copies the low ambient temperature defaults, including the individual threshold flag.
+        /// Only the contact field can be left with its previous value, which happens when neither
+        /// contact flag is true.
+        /// </summary>
+        private static void PopulateDefaultValuesToLowAmbientTemp(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
+        {
+            // Check Enable Alarm Status
+            if (fas.AlarmEnabled)
+            {
+                alarmData.Data.LowAmbientTemperatureAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.LowAmbientTemperatureAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Enable Reporting Status
+            if (fas.ReportEnabled)
+            {
+                alarmData.Data.LowAmbientTemperatureAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.LowAmbientTemperatureAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Critical
+            if (fas.CriticalContact)
+            {
+                // When both flags are true, the maintenance check below overrides this critical
+                // code.
+                alarmData.Data.LowAmbientTemperatureAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+            }
+
+            // Check Maintenance
+            if (fas.MaintenanceContact)
+            {
+                // Leaving both contact flags false keeps the current
+                // LowAmbientTemperatureAlarmContact.
+                alarmData.Data.LowAmbientTemperatureAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+            }
+
+            // Check Latch
+            if (fas.LatchEvent)
+            {
+                alarmData.Data.LowAmbientTemperatureAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+            }
+            else
+            {
+                alarmData.Data.LowAmbientTemperatureAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+            }
+
+            // Check I. Threshold
+            if (fas.IndividualThresholdAssigned)
+            {
+                alarmData.Data.LowAmbientTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.LowAmbientTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+        }
+
+        /// <summary>
+        /// Copies the high inter-tier resistance defaults. Enable, reporting and latch are written
+        /// to HighInterTier fields. The contact is set only when a contact flag is true, and
+        /// maintenance wins over critical.
+        /// </summary>
+        private static void PopulateDefaultValuesToHighIntertierResistance(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
+        {
+            // Check Enable Alarm Status
+            if (fas.AlarmEnabled)
+            {
+                alarmData.Data.HighInterTierResistanceAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighInterTierResistanceAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Enable Reporting Status
+            if (fas.ReportEnabled)
+            {
+                alarmData.Data.HighInterTierResistanceAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighInterTierResistanceAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Critical
+            if (fas.CriticalContact)
+            {
+                // If both CriticalContact and MaintenanceContact are set, MAINTENANCE_CODE is what
+                // remains.
+                alarmData.Data.HighInterTierResistanceAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+            }
+
+            // Check Maintenance
+            if (fas.MaintenanceContact)
+            {
+                // With neither contact flag set, HighInterTierResistanceAlarmContact keeps its
+                // existing value.
+                alarmData.Data.HighInterTierResistanceAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+            }
+
+            // Check Latch
+            if (fas.LatchEvent)
+            {
+                alarmData.Data.HighInterTierResistanceAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+            }
+            else
+            {
+                alarmData.Data.HighInterTierResistanceAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+            }
+
+            // Check I. Threshold
+            if (fas.IndividualThresholdAssigned)
+            {
+                alarmData.Data.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+        }
+
+        /// <summary>
+        /// Copies the high inter-cell resistance defaults. Every state, reporting, latch and
+        /// threshold field is overwritten. The contact is overwritten only when at least one
+        /// contact flag is true.
+        /// </summary>
+        private static void PopulateDefaultValuesToHighIntercellResistance(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
+        {
+            // Check Enable Alarm Status
+            if (fas.AlarmEnabled)
+            {
+                alarmData.Data.HighInterCellResistanceAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighInterCellResistanceAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Enable Reporting Status
+            if (fas.ReportEnabled)
+            {
+                alarmData.Data.HighInterCellResistanceAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighInterCellResistanceAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Critical
+            if (fas.CriticalContact)
+            {
+                // Maintenance is evaluated afterwards and replaces this value when both flags are
+                // true.
+                alarmData.Data.HighInterCellResistanceAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+            }
+
+            // Check Maintenance
+            if (fas.MaintenanceContact)
+            {
+                // If neither flag is set, HighInterCellResistanceAlarmContact is left as it was.
+                alarmData.Data.HighInterCellResistanceAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+            }
+
+            // Check Latch
+            if (fas.LatchEvent)
+            {
+                alarmData.Data.HighInterCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+            }
+            else
+            {
+                alarmData.Data.HighInterCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+            }
+
+            // Check I. Threshold
+            if (fas.IndividualThresholdAssigned)
+            {
+                // This is the last write to HighInterCellResistanceIndividualThresholdEnable
+                // within this method. When several populate methods run on the same alarmData, the
+                // one that runs last decides this field.
+                alarmData.Data.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+        }
+
+        /// <summary>
+        /// Copies the high cell resistance defaults, including the individual threshold. The
+        /// contact follows the same rule as the other alarms: it is unchanged when no contact flag
+        /// is set, and maintenance takes priority over critical.
+        /// </summary>
+        private static void PopulateDefaultValuesToHighCellResistance(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
+        {
+            // Check Enable Alarm Status
+            if (fas.AlarmEnabled)
+            {
+                alarmData.Data.HighCellResistanceAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighCellResistanceAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Enable Reporting Status
+            if (fas.ReportEnabled)
+            {
+                alarmData.Data.HighCellResistanceAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighCellResistanceAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Critical
+            if (fas.CriticalContact)
+            {
+                // A later maintenance flag overrides this critical code.
+                alarmData.Data.HighCellResistanceAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+            }
+
+            // Check Maintenance
+            if (fas.MaintenanceContact)
+            {
+                // Without either contact flag, HighCellResistanceAlarmContact is not touched.
+                alarmData.Data.HighCellResistanceAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+            }
+
+            // Check Latch
+            if (fas.LatchEvent)
+            {
+                alarmData.Data.HighCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+            }
+            else
+            {
+                alarmData.Data.HighCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+            }
+
+            // Check I. Threshold
+            if (fas.IndividualThresholdAssigned)
+            {
+                alarmData.Data.HighCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+        }
+
+        /// <summary>
+        /// Copies the low cell resistance defaults. Enable, reporting, latch and threshold are
+        /// always overwritten from fas. The contact is written only when a contact flag is true.
+        /// </summary>
+        private static void PopulateDefaultValuesToLowCellResistance(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
+        {
+            // Check Enable Alarm Status
+            if (fas.AlarmEnabled)
+            {
+                alarmData.Data.LowCellResistanceAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.LowCellResistanceAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Enable Reporting Status
+            if (fas.ReportEnabled)
+            {
+                alarmData.Data.LowCellResistanceAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.LowCellResistanceAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Critical
+            if (fas.CriticalContact)
+            {
+                // If MaintenanceContact is also true, the next check replaces this value.
+                alarmData.Data.LowCellResistanceAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+            }
+
+            // Check Maintenance
+            if (fas.MaintenanceContact)
+            {
+                // When both contact flags are false, the previous LowCellResistanceAlarmContact
+                // survives.
+                alarmData.Data.LowCellResistanceAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+            }
+
+            // Check Latch
+            if (fas.LatchEvent)
+            {
+                alarmData.Data.LowCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+            }
+            else
+            {
+                alarmData.Data.LowCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+            }
+
+            // Check I. Threshold
+            if (fas.IndividualThresholdAssigned)
+            {
+                alarmData.Data.LowCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.LowCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+        }
+
+        /// <summary>
+        /// Copies the high cell temperature defaults, including the individual threshold. Only the
+        /// contact can retain an old value, which happens when both contact flags are false.
+        /// </summary>
+        private static void PopulateDefaultValuesToHighCellTemp(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
+        {
+            // Check Enable Alarm Status
+            if (fas.AlarmEnabled)
+            {
+                alarmData.Data.HighCellTemperatureAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighCellTemperatureAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Enable Reporting Status
+            if (fas.ReportEnabled)
+            {
+                alarmData.Data.HighCellTemperatureAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighCellTemperatureAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Critical
+            if (fas.CriticalContact)
+            {
+                // Maintenance is checked after critical, so it wins when both are true.
+                alarmData.Data.HighCellTemperatureAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+            }
+
+            // Check Maintenance
+            if (fas.MaintenanceContact)
+            {
+                // If neither contact flag is set, HighCellTemperatureAlarmContact keeps its prior
+                // value.
+                alarmData.Data.HighCellTemperatureAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+            }
+
+            // Check Latch
+            if (fas.LatchEvent)
+            {
+                alarmData.Data.HighCellTemperatureAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+            }
+            else
+            {
+                alarmData.Data.HighCellTemperatureAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+            }
+
+            // Check I. Threshold
+            if (fas.IndividualThresholdAssigned)
+            {
+                alarmData.Data.HighCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.HighCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+        }
+
+        /// <summary>
+        /// Copies the low cell temperature defaults. Enable, reporting, latch and threshold are
+        /// always set from fas. The contact changes only when a contact flag is true, and
+        /// maintenance takes priority.
+        /// </summary>
+        private static void PopulateDefaultValuesToLowCellTemp(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
+        {
+            // Check Enable Alarm Status
+            if (fas.AlarmEnabled)
+            {
+                alarmData.Data.LowCellTemperatureAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.LowCellTemperatureAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Enable Reporting Status
+            if (fas.ReportEnabled)
+            {
+                alarmData.Data.LowCellTemperatureAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.LowCellTemperatureAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+
+            // Check Critical
+            if (fas.CriticalContact)
+            {
+                // When both flags are true, the following maintenance assignment overrides this.
+                alarmData.Data.LowCellTemperatureAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+            }
+
+            // Check Maintenance
+            if (fas.MaintenanceContact)
+            {
+                // With both contact flags false, LowCellTemperatureAlarmContact is left unchanged.
+                alarmData.Data.LowCellTemperatureAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+            }
+
+            // Check Latch
+            if (fas.LatchEvent)
+            {
+                alarmData.Data.LowCellTemperatureAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+            }
+            else
+            {
+                alarmData.Data.LowCellTemperatureAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+            }
+
+            // Check I. Threshold
+            if (fas.IndividualThresholdAssigned)
+            {
+                alarmData.Data.LowCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+            }
+            else
+            {
+                alarmData.Data.LowCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+            }
+        }
+        #endregion
+    }
+}
