@@ -1,4 +1,4 @@
-// Stand-in for the Gigasoft ProEssentials polar chart control (Pepso), a commercial renderer that
+// Stand-in for the Gigasoft.ProEssentials polar chart control Pepso, a commercial renderer that
 // can't be had. Written from its one caller, 002's Controls/SeaUrchin1.cs, with only the members
 // that it calls. It draws, with System.Drawing, a polar chart: angle = X in degrees, turned by
 // ZeroDegreeOffset and running clockwise when the X axis is inverted; radius = Y between ManualMinY
@@ -98,9 +98,8 @@ namespace Gigasoft.ProEssentials
         }
 
         /// <summary>The pixel at graph point (x degrees, y); values below the scale sit at the centre.</summary>
-        internal PointF GraphToPixel(double x, double y)
+        private PointF GraphToPixel(Rectangle graph, double x, double y)
         {
-            Rectangle graph = GraphRectangle();
             double radius = Math.Max(0, (y - PeGrid.Configure.ManualMinY) / RangeY()) * graph.Width / 2;
             return PolarPoint(graph, ScreenAngle(x), radius);
         }
@@ -160,19 +159,19 @@ namespace Gigasoft.ProEssentials
                         double y = PeData.Y[s, p];
                         if (y >= PeGrid.Configure.ManualMinY && y <= PeGrid.Configure.ManualMaxY)
                         {
-                            PointF at = GraphToPixel(PeData.X[s, p], y);
+                            PointF at = GraphToPixel(graph, PeData.X[s, p], y);
                             g.FillEllipse(text, at.X - 2, at.Y - 2, 4, 4);
                         }
                     }
                 }
                 if (PeAnnotation.Show && PeAnnotation.Graph.Show)
                 {
-                    DrawAnnotations(g, notes);
+                    DrawAnnotations(g, graph, notes);
                 }
             }
         }
 
-        private void DrawAnnotations(Graphics g, Font font)
+        private void DrawAnnotations(Graphics g, Rectangle graph, Font font)
         {
             GraphAnnotations notes = PeAnnotation.Graph;
             List<PointF> shape = new List<PointF>();
@@ -189,7 +188,7 @@ namespace Gigasoft.ProEssentials
                     shape.Clear();
                     label = string.Empty;
                 }
-                shape.Add(GraphToPixel(notes.X[i], notes.Y[i]));
+                shape.Add(GraphToPixel(graph, notes.X[i], notes.Y[i]));
                 label += notes.Text[i] ?? string.Empty;
                 System.Drawing.Color color = notes.Color[i];
                 if (type == 76 && shape.Count > 2)
