@@ -8,6 +8,26 @@ namespace BLayer.HW
     public class CAbsHWResponse
     {
         #region Definitions
+        /// <summary>
+        /// Return codes that handlers write into ReturnCode.
+        /// </summary>
+        public const UInt16 RETURN_CODE_OK = 0;
+        public const UInt16 RETURN_CODE_NOT_OK = 1;
+
+        /// <summary>
+        /// Return codes that callers compare ReturnCode with: OK, failed (for an upgrade status:
+        /// still upgrading), complete (upgrade status: no device upgrading), and TimedOut, which
+        /// HALSetupMode writes as 5 when the command timed out.
+        /// </summary>
+        public static class ResponseReturnCode
+        {
+            public const UInt16 Ok = RETURN_CODE_OK;
+            public const UInt16 GeneralOperationFailure = RETURN_CODE_NOT_OK;
+            public const UInt16 OperationComplete = 2;
+            public const UInt16 Unknown = 3;
+            public const UInt16 TimedOut = 5;
+        }
+
         private UInt16 m_returnCode;
         private String m_returnCodeDescription;
         private UInt16 m_commErrorCode;

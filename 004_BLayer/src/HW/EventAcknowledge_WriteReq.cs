@@ -19,6 +19,7 @@ namespace BLayer.HW
             {
                 public Enum_EventIdentifier eventType;
                 public UInt16 cellMMX;
+                public UInt16 patternBits;
             }
 
             /// <summary>
@@ -30,6 +31,7 @@ namespace BLayer.HW
                 public Enum_EventIdentifier eventType;
                 public UInt16 stringMMX;
                 public Enum_ResetAckAlarms resetAcknowledgeOnString;
+                public UInt16 patternBits;
             }
 
             /// <summary>

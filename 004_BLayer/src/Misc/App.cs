@@ -19,6 +19,11 @@ namespace BLayer.Misc
             NewTimes = newTimes;
         }
 
+        public DateTimeToolbarPickerLoadArgs(List<DateTime> newTimes)
+        {
+            NewTimes = newTimes;
+        }
+
         public uint BatteryID;
         public uint StringID;
         public List<DateTime> NewTimes;

@@ -1,4 +1,3 @@
-using App1;
 using BLayer.VOW.Entities;
 
 namespace BLayer.Misc

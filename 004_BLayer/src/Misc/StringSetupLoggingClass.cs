@@ -1,4 +1,3 @@
-using App1;
 using System;
 using BLayer.VOW.Entities;
 

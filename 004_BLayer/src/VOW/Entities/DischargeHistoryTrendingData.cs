@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using VOW.Common;
 
 namespace BLayer.VOW.Entities
 {

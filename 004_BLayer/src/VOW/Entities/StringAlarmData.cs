@@ -1398,7 +1398,7 @@ namespace BLayer.VOW.Entities
             {
                 // Any nonzero overlap with this flag counts as selected. Other bits in the trigger
                 // do not affect the result.
-                if (0 != ((int)m_thermalRunaway_Trigger & (int)EnumThermalRunawayTrigger.CellToAmbientTempDeviation))
+                if (0 != ((int)m_thermalRunaway_Trigger & (int)EnumThermalRunawayTrigger.CellToAmbientTemperature))
                     return EnumStringAlarmConfigState.Enabled;
                 return EnumStringAlarmConfigState.Disabled;
             }
@@ -1455,7 +1455,7 @@ namespace BLayer.VOW.Entities
         {
             get
             {
-                if (0 != ((int)m_thermalRunaway_Trigger & (int)EnumThermalRunawayTrigger.CellToCellTempDeviation))
+                if (0 != ((int)m_thermalRunaway_Trigger & (int)EnumThermalRunawayTrigger.CellToCellTemperature))
                     return EnumStringAlarmConfigState.Enabled;
                 return EnumStringAlarmConfigState.Disabled;
             }

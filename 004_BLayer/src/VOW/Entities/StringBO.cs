@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using VOW;
-using VOW.Common;
-using VOW.FGW;
 using BLayer.VOW.Entities;
-using Common.Common.Enums;
 
 namespace BLayer.VOW.Entities
 {
