@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 
 namespace BLayer.VOW.Entities
 {
@@ -12,7 +13,8 @@ namespace BLayer.VOW.Entities
     {
         /// <summary>
         /// The 4-bit type, 4-bit severity and 1-bit notification codes are the monitor's own;
-        /// the code only casts them, so no names are given.
+        /// the code only casts them, so no names are given. Having no names, they stay out of the
+        /// site file, which keeps rawData, the word they come from.
         /// </summary>
         public enum Enum_Type : ushort { }
         public enum Enum_Severity : ushort { }
@@ -24,8 +26,11 @@ namespace BLayer.VOW.Entities
         public bool isAcknowledged;
         public bool isTest;
         public bool isUnavailable;
+        [XmlIgnore]
         public Enum_Type eventType;
+        [XmlIgnore]
         public Enum_Severity severity;
+        [XmlIgnore]
         public Enum_Notification Notification;
         public DateTime StartTime;
 
