@@ -1,7 +1,7 @@
 namespace BLayer.VOW.Entities
 {
     /// <summary>
-    /// Zero means no action; each other value selects one device operation, numbered 1 to 9.
+    /// Zero means no action; each other value selects one device operation, numbered 1 to 10.
     /// </summary>
     [System.SerializableAttribute()]
     public enum EnumManageDevice
@@ -25,5 +25,7 @@ namespace BLayer.VOW.Entities
         DetectTempMonitor = 8,
 
         DiscoverTemperatureSensors = 9,
+
+        eDeviceAutoDiscoverUXCM = 10,
     }
 }

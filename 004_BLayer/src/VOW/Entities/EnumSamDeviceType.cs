@@ -4,7 +4,8 @@ namespace BLayer.VOW.Entities
     
     
     /// <summary>
-    /// Backed by uint, so casts from integer sources must use unsigned values from 0 to 4.
+    /// Backed by uint, so casts from integer sources must use unsigned values from 0 to 5.
+    /// enUXCT is the charger current module.
     /// </summary>
     [System.SerializableAttribute()]
     public enum EnumSamDeviceType : uint
@@ -17,6 +18,8 @@ namespace BLayer.VOW.Entities
 
         UXIM = 3,
 
-        UXBM50 = 4
+        UXBM50 = 4,
+
+        enUXCT = 5
     }
 }

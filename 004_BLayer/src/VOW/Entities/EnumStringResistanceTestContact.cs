@@ -4,7 +4,8 @@ namespace BLayer.VOW.Entities
     
     
     /// <summary>
-    /// Deferred is 2, distinct from Stop at 0 and Start at 1.
+    /// Deferred is 2, distinct from Stop at 0 and Start at 1. The monitor reports NO or NC on the
+    /// control register while a test runs and NotUsed once it has ended.
     /// </summary>
     [System.SerializableAttribute()]
     public enum EnumStringResistanceTestContact
@@ -14,5 +15,11 @@ namespace BLayer.VOW.Entities
         Start = 1,
 
         Deferred= 2,
+
+        NotUsed = 3,
+
+        NO = 4,
+
+        NC = 5,
     }
 }

@@ -4,7 +4,7 @@ namespace BLayer.VOW.Entities
     
     
     /// <summary>
-    /// Flags over uint: CloneEnable plus DischargeCoolDown gives 5; zero means no attribute is set.
+    /// Flags over uint: CloneEnable plus DischargeCoolDown gives 5; zero means no attribute is set. Operational is set once the string is commissioned.
     /// </summary>
     [System.SerializableAttribute()]
     [System.FlagsAttribute()]
@@ -17,5 +17,7 @@ namespace BLayer.VOW.Entities
         MaintenanceMode = 2,
         
         DischargeCoolDown = 4,
+
+        Operational = 8,
     }
 }

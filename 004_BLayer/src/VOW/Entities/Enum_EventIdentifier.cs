@@ -7,10 +7,12 @@
         /// real member and is included in that count. A new identifier must be numbered 35 and
         /// MaxCount moved to 36, otherwise arrays sized or loops bounded by MaxCount miss the new
         /// entry. Event numbering differs from Enum_AlarmType, so an event with the same name as an
-        /// alarm has a different value.
+        /// alarm has a different value. AllAlarms (-1) is no event: it selects every alarm in a
+        /// filter, so it lies outside that range.
         /// </summary>
         public enum Enum_EventIdentifier
         {
+            AllAlarms = -1,
             Unknown = 0,
             
             BatteryDischarge = 1,
