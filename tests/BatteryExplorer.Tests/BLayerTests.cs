@@ -158,6 +158,32 @@ namespace BatteryExplorer.Tests
         }
 
         [Fact]
+        public void RecentConfigFileListIsReadAndGivesTheNewestFile()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                ConfigFileList written = new ConfigFileList();
+                written.List.Add("old", new ConfigFileList_Data() { _MenuName = "old", _path = "old.mcfg", _timestamp = new DateTime(2020, 1, 1) });
+                written.List.Add("new", new ConfigFileList_Data() { _MenuName = "new", _path = "new.mcfg", _timestamp = new DateTime(2021, 1, 1) });
+                using (FileStream fs = File.Create(Path.Combine(dir, "CFGFileList")))
+                    new System.Xml.Serialization.XmlSerializer(typeof(ConfigFileList)).Serialize(fs, written);
+
+                ConfigFile_IO io = new ConfigFile_IO();
+                io.IniFileFilePath = dir;
+                io.LoadCfgFileList();
+                Assert.True(io.CfgFileListExists);
+                Assert.Equal(2, io.CfgFileList.List.Count);
+                Assert.Equal("new.mcfg", io.GetMostRecentFile());
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void PreferencesAreSavedAndLoaded()
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());

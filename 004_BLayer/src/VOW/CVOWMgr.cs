@@ -302,11 +302,15 @@ namespace BLayer.VOW
             return (found.Count > 0) ? found[0] : null;
         }
 
-        private static IEnumerable<StringBO> StringsOf(HardwareBO hw)
+        /// <summary>
+        /// The strings of the batteries with this ID, or of every battery when the ID is -1.
+        /// </summary>
+        private static IEnumerable<StringBO> StringsOf(HardwareBO hw, int n_batteryID)
         {
             foreach (BatteryBO bat in hw.Batteries)
-                foreach (StringBO str in bat.Strings)
-                    yield return str;
+                if (n_batteryID < 0 || bat.Data.ID == n_batteryID)
+                    foreach (StringBO str in bat.Strings)
+                        yield return str;
         }
 
         public BatteryBO FindBatteryByID(UInt16 n_batteryID)
@@ -324,22 +328,22 @@ namespace BLayer.VOW
         /// </summary>
         public StringBO FindBatteryString(UInt16 n_batteryID, UInt16 n_stringID)
         {
-            return FindFirst<StringBO>(StringsOf, s => s.BatteryBOParent.Data.ID == n_batteryID && s.Data.ID == n_stringID);
+            return FindFirst<StringBO>(hw => StringsOf(hw, n_batteryID), s => s.Data.ID == n_stringID);
         }
 
         public StringBO FindBatteryStringByMMX(UInt16 n_stringMMX)
         {
-            return FindFirst<StringBO>(StringsOf, s => s.Data.MMX == n_stringMMX);
+            return FindFirst<StringBO>(hw => StringsOf(hw, -1), s => s.Data.MMX == n_stringMMX);
         }
 
         public List<StringBO> FindStrings(UInt16 n_batteryID)
         {
-            return FindAll<StringBO>(StringsOf, s => s.BatteryBOParent.Data.ID == n_batteryID);
+            return FindAll<StringBO>(hw => StringsOf(hw, n_batteryID), s => true);
         }
 
         public List<StringBO> FindAllStrings(bool b_sortedAsInSystem)
         {
-            List<StringBO> found = FindAll<StringBO>(StringsOf, s => true);
+            List<StringBO> found = FindAll<StringBO>(hw => StringsOf(hw, -1), s => true);
             if (b_sortedAsInSystem)
                 found.Sort((a, b) => a.Data.MMX.CompareTo(b.Data.MMX));
             return found;
