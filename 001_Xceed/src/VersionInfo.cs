@@ -9,15 +9,14 @@ using System.Reflection;
 [assembly: AssemblyCopyright( "Copyright 2002-2010 Xceed Software, Inc." )]
 [assembly: AssemblyCulture( "" )]
 [assembly: NeutralResourcesLanguageAttribute( "en-US" )]
-[assembly: AssemblyKeyName( "" )]
-[assembly: AssemblyKeyFile( "..\\..\\..\\..\\..\\testpfx\\XceedPublicTest.snk" )]
-[assembly: AssemblyDelaySign( false )]
 
 /// <summary>
 /// Mirrors the shared constants so both names resolve to the same build values.
 /// </summary>
 internal static class AssemblyVersionInfo
 {
+  public const string BaseVersion = "4.2";
+  public const string Version = "4.2.10226.10060";
   public const string Day = _XceedVersionInfoCommon.Day;
   public const string BuildOfDay = _XceedVersionInfoCommon.BuildOfDay;
   public const string Build = _XceedVersionInfoCommon.Build;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System;
 
-using Xceed.Compression.Licensing;
 using Xceed.Utils.Exceptions;
 using Xceed.Utils.Licensing;
 

@@ -1,9 +1,7 @@
 using System.Diagnostics;
 
 using Xceed.Utils;
-using Xceed.Utils.Security;
 using Xceed.Utils.Exceptions;
-using Xceed.FileSystem.Resources;
 
 namespace Xceed.FileSystem
 {

@@ -11,7 +11,7 @@ namespace Xceed.FileSystem
     /// session, delegate to the protected Do* members, and pass every failure through
     /// PrepareException so callers see file-system exceptions tied to this folder.
     /// </summary>
-    public abstract class AbstractFolder : FileSystemItem
+    public abstract partial class AbstractFolder : FileSystemItem
     {
         public bool IsRoot
         {

@@ -7,7 +7,7 @@ namespace Xceed.FileSystem
 	/// <summary>
 	/// Defines the base class for file system objects (files or folders).
 	/// </summary>
-	public abstract class FileSystemItem : MarshalByRefObject
+	public abstract class FileSystemItem : MarshalByRefObject, ICloneable, System.ComponentModel.INotifyPropertyChanged
 	{
 		#region Private constants
 
@@ -1607,11 +1607,35 @@ namespace Xceed.FileSystem
 			// Public framework exceptions such as ArgumentException pass through unchanged.
 			// Anything else is wrapped so callers see a single internal-error type that keeps the
 			// cause.
-			if( Xceed.Utils.Exceptions.ExceptionHelper.IsPublicException( except ) )
+			if( Xceed.Utils.Exceptions.ExceptionFilter.IsPublicException( except ) )
 				return except;
 
 			// The original exception is kept inside the wrapper rather than discarded.
 			return new FileSystemInternalException( this, except );
+		}
+
+		#endregion
+
+		#region ICloneable members
+
+		/// <summary>
+		/// Creates a shallow copy of this item; its references are shared with the copy.
+		/// </summary>
+		public object Clone()
+		{
+			return this.MemberwiseClone();
+		}
+
+		#endregion
+
+		#region INotifyPropertyChanged members
+
+		public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+		protected void RaisePropertyChanged( string propertyName )
+		{
+			if( PropertyChanged != null )
+				PropertyChanged( this, new System.ComponentModel.PropertyChangedEventArgs( propertyName ) );
 		}
 
 		#endregion

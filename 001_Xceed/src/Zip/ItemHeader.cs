@@ -6,7 +6,6 @@ using Xceed.Compression;
 using Xceed.Utils.Dates;
 using Xceed.Utils.Storage;
 using Xceed.Utils.Streams;
-using Xceed.Zip.MultiVolumes;
 
 namespace Xceed.Zip
 {

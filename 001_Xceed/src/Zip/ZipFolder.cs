@@ -4,17 +4,12 @@ using System.Collections.Generic;
 
 using Xceed;
 using Xceed.Utils;
-using Xceed.Utils.Math;
 using Xceed.Utils.Strings;
 using Xceed.Utils.Storage;
-using Xceed.Utils.Serializable;
-using Xceed.Utils.Data.Serializable;
 using Xceed.Utils.Exceptions;
 using Xceed.Compression;
 using Xceed.FileSystem;
-using Xceed.Zip.Resources;
 using Xceed.Zip;
-using Xceed.Zip.Internal;
 using Xceed.Zip.Sfx;
 
 namespace Xceed.Zip

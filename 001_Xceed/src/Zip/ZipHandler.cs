@@ -11,7 +11,6 @@ using Xceed.Utils.Exceptions;
 using Xceed.Utils.Streams;
 using Xceed.Utils.Storage;
 using Xceed.Zip.Sfx;
-using Xceed.Zip.Threads;
 
 namespace Xceed.Zip
 {

@@ -7,7 +7,6 @@ using Xceed.Compression;
 using Xceed.FileSystem;
 using Xceed.Utils;
 using Xceed.Utils.Storage;
-using Xceed.Utils.Storage.Locator;
 using Xceed.Utils.Streams;
 using Xceed.Zip.Sfx;
 

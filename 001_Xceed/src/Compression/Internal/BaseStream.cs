@@ -1,5 +1,4 @@
 using Xceed.Utils.Exceptions;
-using Xceed.Utils.Math;
 using Xceed.Compression;
 using Xceed.Compression.Formats;
 using Xceed.Compression.Internal;

@@ -255,7 +255,7 @@ namespace Xceed.Utils.Streams
           }
           else
           {
-            newPosition = m_innerStream.Length + offset;
+            newPosition = m_innerStream.Length - m_beginOffset + offset;
           }
           break;
       }

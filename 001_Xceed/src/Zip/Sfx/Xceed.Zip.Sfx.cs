@@ -1,5 +1,4 @@
 using System;
-using Xceed.Drawing;
 using Xceed.Utils.Collections;
 
 namespace Xceed.Zip.Sfx

@@ -1,4 +1,3 @@
-using Xceed.ZipLibrary;
 using Xceed.Compression.Formats;
 
 namespace Xceed.Compression.CompressionEngine.Managed
