@@ -11,6 +11,11 @@ namespace Xceed.FileSystem
     /// <summary>
     /// None specified.
     /// </summary>
-    NoFeatureSpecified
+    NoFeatureSpecified,
+
+    /// <summary>
+    /// New self-extracting archives.
+    /// </summary>
+    NewSfx
   }
 }

@@ -16,7 +16,7 @@ namespace GalmeRix
         public CalnorixZip()
         {
             // Set the license (required to manipulate Zip files).
-            Licenser.LicenseKey = LICENSE_KEY;
+            Xceed.Zip.Licenser.LicenseKey = LICENSE_KEY;
         }
 
         #region methods - STATIC
@@ -24,7 +24,7 @@ namespace GalmeRix
                                     params string[] filesToZip)
         {
             // Set the license (required to manipulate Zip files).
-            Licenser.LicenseKey = LICENSE_KEY;
+            Xceed.Zip.Licenser.LicenseKey = LICENSE_KEY;
 
             // Zip the given files. The Zip file is 
             // stored in the path contained in destinationFullPath.
@@ -99,7 +99,7 @@ namespace GalmeRix
         public void ZipFiles(string fileSpec, string zipFileName, bool selfExtracting, string password)
         {
             // set the license (required to manipulate zip files)
-            Licenser.LicenseKey = LICENSE_KEY;
+            Xceed.Zip.Licenser.LicenseKey = LICENSE_KEY;
 
             // create new archive
             if (System.IO.File.Exists(zipFileName))

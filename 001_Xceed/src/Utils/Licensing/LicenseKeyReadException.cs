@@ -19,7 +19,7 @@ namespace Xceed.Utils.Licensing
 		/// <summary>
 		/// Message is the error code's string form; no inner exception is kept.
 		/// </summary>
-		public LicenseKeyReadException(av errorCode) : base(errorCode.ToString())
+		public LicenseKeyReadException(LicenseErrorCode errorCode) : base(errorCode.ToString())
 		{
 		}
 	}
