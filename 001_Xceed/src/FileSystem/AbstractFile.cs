@@ -658,7 +658,7 @@ namespace Xceed.FileSystem
 
 			// Framework exceptions callers already expect are rethrown as they are. Others are
 			// wrapped into the library's internal-error type.
-			if( Xceed.Utils.Exceptions.ExceptionHelper.IsPublicException( except ) )
+			if( Xceed.Utils.Exceptions.ExceptionFilter.IsPublicException( except ) )
 				return except;
 
 			return new FileSystemInternalException( this, except );

@@ -878,7 +878,7 @@ namespace Xceed.FileSystem
                 return fsException;
             }
 
-            if( PublicExceptions.IsPublicException( except ) )
+            if( ExceptionFilter.IsPublicException( except ) )
                 return except;
 
             return new FileSystemInternalException( this, except );

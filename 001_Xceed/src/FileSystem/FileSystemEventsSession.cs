@@ -290,7 +290,7 @@ namespace Xceed.FileSystem
         public bool OnException(Exception except)
         {
             if( !( except is FileSystemException ) &&
-              !Utils.Exceptions.ExceptionHelper.IsPublicException( except ) )
+              !Utils.Exceptions.ExceptionFilter.IsPublicException( except ) )
             {
                 except = new FileSystemInternalException( except );
             }

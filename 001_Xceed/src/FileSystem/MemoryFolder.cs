@@ -322,7 +322,7 @@ namespace Xceed.FileSystem
 			if ( except is NotSupportedException )
 				return new FileSystemNotSupportedException( this, except );
 
-			if ( ExceptionHelper.IsPublicException( except ) )
+			if ( ExceptionFilter.IsPublicException( except ) )
 				return except;
 
 			return new FileSystemInternalException( this, except );

@@ -268,11 +268,11 @@ namespace Xceed.Zip
       if( buffer == null )
         throw new ArgumentNullException( "buffer" );
       if( offset < 0 )
-        ExceptionThrower.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
+        ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
       if( count < 0 )
-        ExceptionThrower.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
+        ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
       if( count > buffer.Length - offset )
-        ExceptionThrower.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
+        ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
 
       // The header is written only once data arrives; a stream with no data gets no header and no
       // code.

@@ -32,11 +32,11 @@ namespace Xceed.Zip
 
       // Disk numbers start at 1.
       if( diskNumber < 1 )
-        ZipThrowHelper.ThrowArgumentOutOfRangeException( "diskNumber", diskNumber, "The disk number cannot be less than 1." );
+        ThrowException.ThrowArgumentOutOfRangeException( "diskNumber", diskNumber, "The disk number cannot be less than 1." );
 
       // Zero is accepted; only negative sizes are rejected.
       if( splitSize < 0 )
-        ZipThrowHelper.ThrowArgumentOutOfRangeException( "splitSize", splitSize, "The split size cannot be less than zero." );
+        ThrowException.ThrowArgumentOutOfRangeException( "splitSize", splitSize, "The split size cannot be less than zero." );
 
       if( !Enum.IsDefined( typeof( DiskRequiredAction ), defaultAction ) )
         throw new ArgumentException( "Unknown default action.", "defaultAction" );
@@ -89,7 +89,7 @@ namespace Xceed.Zip
       set
       {
         if( value < 0 )
-          ZipThrowHelper.ThrowArgumentOutOfRangeException( "value", value, "The split size cannot be less than zero." );
+          ThrowException.ThrowArgumentOutOfRangeException( "value", value, "The split size cannot be less than zero." );
 
         m_splitSize = value;
       }

@@ -110,9 +110,9 @@ namespace Xceed.Zip
       if( data == null )
         throw new ArgumentNullException( "data" );
       if( offset < 0 || offset > data.Length )
-        ZipThrowHelper.ThrowArgumentOutOfRangeException( "offset", offset, "The offset is out of range." );
+        ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset is out of range." );
       if( size < 0 || ( offset + size ) > data.Length )
-        ZipThrowHelper.ThrowArgumentOutOfRangeException( "size", size, "The size is out of range." );
+        ThrowException.ThrowArgumentOutOfRangeException( "size", size, "The size is out of range." );
 
       // Seven bytes are needed: 2 version, 2 vendor, 1 strength and 2 compression method.
       if( size < 7 )
@@ -239,9 +239,9 @@ namespace Xceed.Zip
       if( data == null )
         throw new ArgumentNullException( "data" );
       if( offset < 0 || offset > data.Length )
-        ZipThrowHelper.ThrowArgumentOutOfRangeException( "offset", offset, "The offset is out of range." );
+        ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset is out of range." );
       if( size < 0 || ( offset + size ) > data.Length )
-        ZipThrowHelper.ThrowArgumentOutOfRangeException( "size", size, "The size is out of range." );
+        ThrowException.ThrowArgumentOutOfRangeException( "size", size, "The size is out of range." );
 
       const int minSize = 1 + 4; // version & crc32 of per item CRC32
       if( size < minSize )

@@ -30,9 +30,9 @@ namespace Xceed.Zip
       if( data == null )
         throw new ArgumentNullException( "data" );
       if( ( offset < 0 ) || ( offset > data.Length ) )
-        au.ThrowArgumentOutOfRangeException( "offset", offset, "The offset is out of range." );
+        ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset is out of range." );
       if( ( size < 0 ) || ( ( offset + size ) > data.Length ) )
-        au.ThrowArgumentOutOfRangeException( "size", size, "The size is out of range." );
+        ThrowException.ThrowArgumentOutOfRangeException( "size", size, "The size is out of range." );
 
       if( size < 4 )
         throw new InvalidZipStructureException( "The FileTimes extra header's reported size is too small." );

@@ -31,9 +31,9 @@ namespace Xceed.Zip
       if( data == null )
         throw new ArgumentNullException( "data" );
       if( ( offset < 0 ) || ( offset > data.Length ) )
-        Xceed.Utils.Exceptions.au.ThrowArgumentOutOfRangeException( "offset", offset, "The offset is out of range." );
+        Xceed.Utils.Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset is out of range." );
       if( ( size < 0 ) || ( ( offset + size ) > data.Length ) )
-        Xceed.Utils.Exceptions.au.ThrowArgumentOutOfRangeException( "size", size, "The size is out of range." );
+        Xceed.Utils.Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "size", size, "The size is out of range." );
 
       if( fromCentralHeader )
       {

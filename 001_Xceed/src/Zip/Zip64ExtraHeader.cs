@@ -38,9 +38,9 @@ namespace Xceed.Zip
       if( data == null )
         throw new ArgumentNullException( "data" );
       if( ( offset < 0 ) || ( offset > data.Length ) )
-        Xceed.Utils.Exceptions.au.ThrowArgumentOutOfRangeException( "offset", offset, "The offset is out of range." );
+        Xceed.Utils.Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset is out of range." );
       if( ( size < 0 ) || ( ( offset + size ) > data.Length ) )
-        Xceed.Utils.Exceptions.au.ThrowArgumentOutOfRangeException( "size", size, "The size is out of range." );
+        Xceed.Utils.Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "size", size, "The size is out of range." );
 
       // Note: we shouldn't really try to revert to a regular 32-bit header here. The reason we enable
       // Zip64 here is that we can't wait until we have another way to know that Zip64 is necessary,

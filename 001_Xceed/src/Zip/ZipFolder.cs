@@ -378,7 +378,7 @@ namespace Xceed.Zip
         {
           // The trailing separator is trimmed first so GetFileName returns the last segment:
           // "\docs\2\" gives "2". For the root the result is empty.
-          return StringUtilities.ReplaceNull( Path.GetFileName( m_fullName.TrimEnd( Path.DirectorySeparatorChar ) ) );
+          return StringHelper.ReplaceNull( Path.GetFileName( m_fullName.TrimEnd( Path.DirectorySeparatorChar ) ) );
         }
         catch( Exception except )
         {

@@ -392,7 +392,7 @@ namespace Xceed.Zip
         CheckIfDisposed();
 
         if( value < 0 )
-          ExceptionThrower.ThrowArgumentOutOfRangeException( "SplitSize", value, "The split size cannot be less than zero." );
+          ThrowException.ThrowArgumentOutOfRangeException( "SplitSize", value, "The split size cannot be less than zero." );
 
         m_splitSize = value;
       }
@@ -749,7 +749,7 @@ namespace Xceed.Zip
       if( exception is NotSupportedException )
         return new FileSystemNotSupportedException( item, exception );
 
-      if( exception.IsPublicException() )
+      if( ExceptionFilter.IsPublicException( exception ) )
         return null;
 
       return new FileSystemInternalException( item, exception );

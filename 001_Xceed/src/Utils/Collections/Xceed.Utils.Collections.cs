@@ -197,7 +197,7 @@ namespace Xceed.Utils.Collections
         {
             // null values can exist here
             if (index < 0 || index >= m_count)
-                XCore.ThrowArgumentOutOfRangeException("index", index, "The index must be greater than or equal to 0 and less than Count.");
+                ThrowException.ThrowArgumentOutOfRangeException("index", index, "The index must be greater than or equal to 0 and less than Count.");
 
             return m_array[index];
         }
@@ -239,7 +239,7 @@ namespace Xceed.Utils.Collections
         protected void ArrayInsert(Int32 index, Object value)
         {
             if (index < 0 || index > m_count)
-                XCore.ThrowArgumentOutOfRangeException("index", index, "The index must be greater than or equal to 0 and less than or equal to Count.");
+                ThrowException.ThrowArgumentOutOfRangeException("index", index, "The index must be greater than or equal to 0 and less than or equal to Count.");
 
             if (m_count == m_array.Length)
                 EnsureCapacity(m_count + 1);
@@ -255,7 +255,7 @@ namespace Xceed.Utils.Collections
         protected void ArrayRemoveAt(Int32 index)
         {
             if (index < 0 || index >= m_count)
-                XCore.ThrowArgumentOutOfRangeException("index", index, "The index must be greater than or equal to 0 and less than Count.");
+                ThrowException.ThrowArgumentOutOfRangeException("index", index, "The index must be greater than or equal to 0 and less than Count.");
 
             --m_count;
 
@@ -372,7 +372,7 @@ namespace Xceed.Utils.Collections
         protected internal void InternalInsert(Int32 index, Object value)
         {
             if( index < 0 || index > m_count )
-                XCore.ThrowArgumentOutOfRangeException("index", index, "The index must be greater than or equal to 0 and less than or equal to Count.");
+                ThrowException.ThrowArgumentOutOfRangeException("index", index, "The index must be greater than or equal to 0 and less than or equal to Count.");
 
             OnValidate(value);
 
@@ -415,7 +415,7 @@ namespace Xceed.Utils.Collections
         protected internal void InternalRemoveAt(Int32 index)
         {
             if (index < 0 || index >= m_count)
-                XCore.ThrowArgumentOutOfRangeException("index", index, "The index must be greater than or equal to 0 and less than Count.");
+                ThrowException.ThrowArgumentOutOfRangeException("index", index, "The index must be greater than or equal to 0 and less than Count.");
 
             Object value   = m_array[index];
             Boolean cancel = false;
@@ -469,7 +469,7 @@ namespace Xceed.Utils.Collections
         protected internal void InternalSetItem(Int32 index, Object value)
         {
             if (index < 0 || index >= m_count)
-                XCore.ThrowArgumentOutOfRangeException("index", index, "The index must be greater than or equal to 0 and less than Count.");
+                ThrowException.ThrowArgumentOutOfRangeException("index", index, "The index must be greater than or equal to 0 and less than Count.");
 
             OnValidate(value);
 

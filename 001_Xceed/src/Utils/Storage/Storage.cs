@@ -28,7 +28,7 @@ namespace Xceed.Utils.Storage
             set
             {
                 if( value < 0 )
-                    ThrowHelper.ThrowArgumentOutOfRangeException( "Offset", value, "The offset cannot be negative." );
+                    ThrowException.ThrowArgumentOutOfRangeException( "Offset", value, "The offset cannot be negative." );
                 m_offset = value;
             }
         }
@@ -39,7 +39,7 @@ namespace Xceed.Utils.Storage
             set
             {
                 if( value < 0 )
-                    ThrowHelper.ThrowArgumentOutOfRangeException( "HeaderSize", value, "The header size cannot be negative." );
+                    ThrowException.ThrowArgumentOutOfRangeException( "HeaderSize", value, "The header size cannot be negative." );
                 m_headerSize = value;
             }
         }
@@ -50,7 +50,7 @@ namespace Xceed.Utils.Storage
             set
             {
                 if( value < 0 )
-                    ThrowHelper.ThrowArgumentOutOfRangeException( "DataSize", value, "The data size cannot be negative." );
+                    ThrowException.ThrowArgumentOutOfRangeException( "DataSize", value, "The data size cannot be negative." );
                 m_dataSize = value;
             }
         }
@@ -61,7 +61,7 @@ namespace Xceed.Utils.Storage
             set
             {
                 if( value < 0 )
-                    ThrowHelper.ThrowArgumentOutOfRangeException( "FooterSize", value, "The footer size cannot be negative." );
+                    ThrowException.ThrowArgumentOutOfRangeException( "FooterSize", value, "The footer size cannot be negative." );
                 m_footerSize = value;
             }
         }
@@ -317,7 +317,7 @@ namespace Xceed.Utils.Storage
                             throw new FileSystemInternalException( "A non-seekable stream was open on a file, with a position already behind the target offset." );
                     }
 
-                    LimitedStream limitedStream = new LimitedStream( stream, itemOffset, itemSize );
+                    WindowStream limitedStream = new WindowStream( stream, itemOffset, itemSize );
 
                     // The raw stream is passed as user data so that the close handler can cache it
                     // for the next read.

@@ -360,7 +360,7 @@ namespace Xceed.Utils.Streams
                 CheckIfDisposed();
 
                 if( value < 0 )
-                    ExceptionHelper.ThrowArgumentOutOfRangeException( "ReservedFooter", value, "The reserved footer size must be greater than zero." );
+                    ThrowException.ThrowArgumentOutOfRangeException( "ReservedFooter", value, "The reserved footer size must be greater than zero." );
 
                 // The size can still change until the first Read buffers footer bytes, and after
                 // that it cannot.
@@ -503,7 +503,7 @@ namespace Xceed.Utils.Streams
                 throw new ArgumentNullException( "buffer" );
 
             if( index < 0 )
-                ExceptionHelper.ThrowArgumentOutOfRangeException( "index", index, "The index cannot be less than zero." );
+                ThrowException.ThrowArgumentOutOfRangeException( "index", index, "The index cannot be less than zero." );
 
             // The buffer needs room for ReservedFooter bytes starting at index.
             if( buffer.Length - index < ReservedFooter )

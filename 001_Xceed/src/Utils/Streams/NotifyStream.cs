@@ -189,18 +189,18 @@ internal class NotifyStream: Stream, IPositionable, IDisposeFromInternal
 
     if( offset < 0 )
     {
-      ExceptionHelper.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
+      ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
     }
 
     if( count < 0 )
     {
-      ExceptionHelper.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
+      ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
     }
 
     // The buffer has to be (at least) as big as (offset + count) ...
     if( count > ( buffer.Length - offset ) )
     {
-      ExceptionHelper.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
+      ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
     }
 
     // Handlers see the data before it reaches the inner stream, so an exception thrown by a

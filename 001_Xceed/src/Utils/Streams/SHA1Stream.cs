@@ -145,18 +145,18 @@ internal class SHA1Stream: Stream
 
     if( offset < 0 )
     {
-      ExceptionHelper.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
+      ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
     }
 
     if( count < 0 )
     {
-      ExceptionHelper.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
+      ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
     }
 
     // The buffer has to be (at least) as big as (offset + count) ...
     if( count > ( buffer.Length - offset ) )
     {
-      ExceptionHelper.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
+      ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
     }
 
     int bytesRead = m_innerStream.Read( buffer, offset, count );
@@ -188,18 +188,18 @@ internal class SHA1Stream: Stream
 
     if( offset < 0 )
     {
-      ExceptionHelper.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
+      ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
     }
 
     if( count < 0 )
     {
-      ExceptionHelper.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
+      ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
     }
 
     // The buffer has to be (at least) as big as (offset + count) ...
     if( count > ( buffer.Length - offset ) )
     {
-      ExceptionHelper.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
+      ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
     }
 
     // Zero-length writes skip the hash but are still passed to the inner stream.

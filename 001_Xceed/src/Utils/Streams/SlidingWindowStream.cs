@@ -411,18 +411,18 @@ class SlidingWindowStream: Stream
 
     if( offset < 0 )
     {
-      ExceptionHelper.ThrowArgumentOutOfRangeException( "offset", offset, "The offset must be greater than or equal to zero." );
+      ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset must be greater than or equal to zero." );
     }
 
     if( count < 0 )
     {
-      ExceptionHelper.ThrowArgumentOutOfRangeException( "count", count, "Count must be greater than or equal to zero." );
+      ThrowException.ThrowArgumentOutOfRangeException( "count", count, "Count must be greater than or equal to zero." );
     }
 
     // The buffer has to be (at least) as big as (offset + count) ...
     if( count > ( buffer.Length - offset ) )
     {
-      ExceptionHelper.ThrowArgumentOutOfRangeException( "count", count, "Count must be less than the buffer's remaining length after the specified offset." );
+      ThrowException.ThrowArgumentOutOfRangeException( "count", count, "Count must be less than the buffer's remaining length after the specified offset." );
     }
 
     int bytesRead = 0;

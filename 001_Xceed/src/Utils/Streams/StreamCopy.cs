@@ -37,7 +37,7 @@ namespace Xceed.Utils.Streams
 
       // -1 means copy to end of stream; zero and any other negative value are rejected.
       if( size < -1 || size == 0 )
-        ExceptionHelper.ThrowArgumentOutOfRangeException( "size", size, "The size can be -1 for up to end-of-stream copy, or a value greater than 0." );
+        ThrowException.ThrowArgumentOutOfRangeException( "size", size, "The size can be -1 for up to end-of-stream copy, or a value greater than 0." );
 
       byte[] buffer = new byte[bufferSize];
       long totalBytesRead = 0;

@@ -206,11 +206,11 @@ namespace Xceed.Utils.Streams
         this.CheckIfDisposed();
 
         if( value < 0 )
-          Exceptions.ThrowHelper.ThrowArgumentOutOfRangeException( "Position", value, "The posision in the stream cannot be set to a negative value." );
+          Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "Position", value, "The posision in the stream cannot be set to a negative value." );
 
         // A value equal to the length is allowed, placing the position at the end of the window.
         if( ( m_length != -1 ) && ( value > m_length ) )
-          Exceptions.ThrowHelper.ThrowArgumentOutOfRangeException( "Position", value, "The position in the stream cannot be set beyond the end of the stream." );
+          Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "Position", value, "The position in the stream cannot be set beyond the end of the stream." );
 
         m_innerStream.Position = ( value + m_beginOffset );
       }
@@ -229,7 +229,7 @@ namespace Xceed.Utils.Streams
       this.CheckInnerStream();
 
       if( !Enum.IsDefined( typeof( SeekOrigin ), origin ) )
-        Exceptions.ThrowHelper.ThrowArgumentOutOfRangeException( "origin", origin, "The seek origin is not a valid SeekOrigin member." );
+        Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "origin", origin, "The seek origin is not a valid SeekOrigin member." );
 
       long newPosition = 0;
 
@@ -294,11 +294,11 @@ namespace Xceed.Utils.Streams
       if( buffer == null )
         throw new ArgumentNullException( "buffer" );
       if( offset < 0 )
-        Exceptions.ThrowHelper.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
+        Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
       if( count < 0 )
-        Exceptions.ThrowHelper.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
+        Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
       if( count > ( buffer.Length - offset ) )
-        Exceptions.ThrowHelper.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
+        Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
 
       if( m_length != -1 )
       {
@@ -368,11 +368,11 @@ namespace Xceed.Utils.Streams
       if( buffer == null )
         throw new ArgumentNullException( "buffer" );
       if( offset < 0 )
-        Exceptions.ThrowHelper.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
+        Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
       if( count < 0 )
-        Exceptions.ThrowHelper.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
+        Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
       if( count > ( buffer.Length - offset ) )
-        Exceptions.ThrowHelper.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
+        Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
 
       // Writes are not trimmed to the window. The window grows by however much the inner stream
       // grew, so overwriting existing bytes leaves m_length unchanged. Example: 20 bytes appended
@@ -396,11 +396,11 @@ namespace Xceed.Utils.Streams
       if( buffer == null )
         throw new ArgumentNullException( "buffer" );
       if( offset < 0 )
-        Exceptions.ThrowHelper.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
+        Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
       if( count < 0 )
-        Exceptions.ThrowHelper.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
+        Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
       if( count > ( buffer.Length - offset ) )
-        Exceptions.ThrowHelper.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
+        Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
 
       return m_innerStream.BeginWrite( buffer, offset, count, callback, state );
     }

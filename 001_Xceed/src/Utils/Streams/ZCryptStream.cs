@@ -212,11 +212,11 @@ namespace Xceed.Utils.Streams
             if( buffer == null )
                 throw new ArgumentNullException( "buffer" );
             if( offset < 0 )
-                ExceptionThrower.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
+                ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
             if( count < 0 )
-                ExceptionThrower.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
+                ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
             if( count > unchecked( buffer.Length - offset ) )
-                ExceptionThrower.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
+                ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
 
             int actualNbBytesRead = m_innerStream.Read( buffer, offset, count );
             if( actualNbBytesRead != 0 )
@@ -236,11 +236,11 @@ namespace Xceed.Utils.Streams
             if( buffer == null )
                 throw new ArgumentNullException( "buffer" );
             if( offset < 0 )
-                ExceptionThrower.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
+                ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
             if( count < 0 )
-                ExceptionThrower.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
+                ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
             if( count > unchecked( buffer.Length - offset ) )
-                ExceptionThrower.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
+                ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
 
             // Write the header if it hasn't already been done, only if the header has been created.
             if( ( m_headerWritten == false ) && ( m_header.Length > 0 ) )

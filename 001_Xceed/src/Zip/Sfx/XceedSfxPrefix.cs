@@ -732,7 +732,7 @@ namespace Xceed.Zip.Sfx
     /// </summary>
     internal static bool IsXceedSfx( Stream prefix, long maxSize )
     {
-      using( Stream stream = new FedStream( new TransientStream( prefix ), 0, maxSize ) )
+      using( Stream stream = new WindowStream( new TransientStream( prefix ), 0, maxSize ) )
       {
         StreamSearcher searcher = new StreamSearcher( stream );
         return searcher.Find( SfxSignature );
