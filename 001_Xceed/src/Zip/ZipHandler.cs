@@ -1749,7 +1749,7 @@ namespace Xceed.Zip
 
         if( prefix != null )
         {
-          IZipStream zipStream = StreamHandler.Find<IZipStream>( dest );
+          IZipStream zipStream = StreamStack.Find<IZipStream>( dest );
 
           if( zipStream == null )
             throw new ArgumentException( "stream must contain a IZipStream somewhere in the stack" );

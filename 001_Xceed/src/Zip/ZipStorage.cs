@@ -275,7 +275,7 @@ namespace Xceed.Zip
       // This is a way to let the crypto stream know what the final stream size was.
       // Since we are lying about the stream end, the crypto decompressor would stop
       // before finishing the stream.
-      IZipStream process = StreamUtil.Find<IZipStream>( readStream );
+      IZipStream process = StreamStack.Find<IZipStream>( readStream );
       if( process == null )
         throw new ArgumentException( "stream must contain a IZipStream somewhere in the stack" );
 
@@ -499,7 +499,7 @@ namespace Xceed.Zip
       Stream stream,
       StorageItem item )
     {
-      IZipStream zipStream = StreamUtil.Find<IZipStream>( stream );
+      IZipStream zipStream = StreamStack.Find<IZipStream>( stream );
       if( zipStream == null )
         throw new ArgumentException( "stream must contain a IZipStream somewhere in the stack" );
 

@@ -323,7 +323,7 @@ namespace Xceed.Utils.Storage
                     // for the next read.
                     NotifyStream notifyStream = new NotifyStream( limitedStream, stream );
                     notifyStream.Transient = true;
-                    notifyStream.ClosingStream += new NotifyStreamCloseEventHandler( this.NotifyStream_ClosingReadStream );
+                    notifyStream.ClosingStream += new DisposeFromInternalMethodHandler( this.NotifyStream_ClosingReadStream );
 
                     return notifyStream;
                 }
@@ -528,7 +528,7 @@ namespace Xceed.Utils.Storage
                 NotifyStream notifyStream = new NotifyStream( stream, item );
                 notifyStream.Transient = true;
                 notifyStream.WritingToStream += new WritingToStreamEventHandler( this.NotifyStream_WritingToStream );
-                notifyStream.ClosingStream += new NotifyStreamCloseEventHandler( this.NotifyStream_ClosingWriteStream );
+                notifyStream.ClosingStream += new DisposeFromInternalMethodHandler( this.NotifyStream_ClosingWriteStream );
 
                 // Increment the handler's refcount not to close the storage until the stream is closed.
                 m_handler.AddReference();

@@ -319,7 +319,7 @@ namespace Xceed.Utils.Storage
 					// of it.
 					NotifyStream notifyStream = new NotifyStream( transientStream, storageStream );
 					notifyStream.WritingToStream += new WritingToStreamEventHandler( this.NotifyStream_WritingToStream );
-					notifyStream.ClosingStream += new NotifyStreamEventHandler( this.NotifyStream_ClosingWriteStream );
+					notifyStream.ClosingStream += new DisposeFromInternalMethodHandler( this.NotifyStream_ClosingWriteStream );
 
 					return notifyStream;
 				}

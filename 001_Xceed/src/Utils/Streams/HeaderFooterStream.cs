@@ -9,7 +9,7 @@ namespace Xceed.Utils.Streams
     /// Wraps a non-seekable stream and counts the bytes that pass through it, so Position can be
     /// read and Seek can skip forward by reading and discarding.
     /// </summary>
-    internal class ForwardSeekableStream : Stream, _Seekable, _ForwardSeekable
+    internal class ForwardSeekableStream : Stream, ITransientStream
     {
         #region Constructors
 

@@ -13,7 +13,7 @@ namespace Xceed.Utils.Streams
 /// it, and another when it is disposed. The inner stream is closed on dispose unless Transient is
 /// set.
 /// </summary>
-internal class NotifyStream: Stream, IPositionable, IDisposeFromInternal
+internal class NotifyStream: Stream, ITransientStream
 {
   public NotifyStream( Stream inner, object userData )
   {

@@ -9,7 +9,7 @@ namespace Xceed.Utils.Streams
 /// Forward-only wrapper that counts the bytes read and written, so a non-seekable stream can still
 /// report a Position. Length, seeking and setting Position all throw.
 /// </summary>
-internal class PositionedStream: Stream, IPositionable, IDisposeFromInternal
+internal class PositionedStream: Stream, ITransientStream
 {
   public PositionedStream( Stream stream, long position )
     : this( stream, position, false )

@@ -6,7 +6,7 @@ using Xceed.Utils.Collections;
 
 namespace Xceed.Utils.Streams
 {
-    internal class TransientStream : Stream, IStreamWrapper, ITransientable
+    internal class TransientStream : Stream, ITransientStream
     {
         #region Constructors
 
