@@ -26,7 +26,7 @@ namespace Xceed.FileSystem
   /// <summary>
   /// A delegate that represent the method that will handle an QueryingDiskNumber event.
   /// </summary>
-  public delegate void DiskRequiredEventHandler( Object sender, DiskRequiredEventArgs e );
+  public delegate void DiskRequiredEventHandler( Object sender, Xceed.Zip.DiskRequiredEventArgs e );
 
 	/// <summary>
 	/// A delegate that represent the method that will handle a ScanningProgression, 
