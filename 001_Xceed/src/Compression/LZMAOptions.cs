@@ -216,7 +216,8 @@ namespace Xceed.Compression
             this.NumPositionBits = 2;
 
             //Matchfinder
-            this.MatchFinder = ( levelIndex < 6 ) ? Compression.MatchFinder.bt4 : Compression.MatchFinder.bt5;
+            // The LZMA coder has no bt5 match finder, so every level uses bt4.
+            this.MatchFinder = Compression.MatchFinder.bt4;
 
             //End of stream marker
             this.UseEndOfStreamMarker = true;
