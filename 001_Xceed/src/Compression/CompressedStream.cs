@@ -109,7 +109,7 @@ namespace Xceed.Compression
       // inner stream, and no engine is ever created.
       if( !zlibHeaders )
       {
-        if( m_compressionMethod == CompressionMethod.Stored || level == CompressionLevel.Off )
+        if( m_compressionMethod == CompressionMethod.Stored || level == CompressionLevel.None )
           m_noCompression = true;
       }
     }

@@ -186,4 +186,15 @@ namespace Xceed.Utils.Streams
 
         #endregion
     }
+
+    /// <summary>
+    /// The zip (traditional) encryption could not decrypt the data: the password is wrong.
+    /// </summary>
+    internal class ZCryptException : System.ApplicationException
+    {
+        public ZCryptException( string message )
+            : base( message )
+        {
+        }
+    }
 }

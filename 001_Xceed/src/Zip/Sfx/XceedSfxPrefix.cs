@@ -543,14 +543,14 @@ namespace Xceed.Zip.Sfx
 
           // Each show flag is derived from whether the matching message is non-empty;
           // ReadConfiguration reads these eight flags and ignores them.
-          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ DialogMessages.DestinationFolder ].Length > 0 ), ref key );
-          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ DialogMessages.Progress ].Length > 0 ), ref key );
-          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ DialogMessages.Password ].Length > 0 ), ref key );
-          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ DialogMessages.CreateFolder ].Length > 0 ), ref key );
-          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ DialogMessages.Success ].Length > 0 ), ref key );
-          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ DialogMessages.Error ].Length > 0 ), ref key );
-          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ DialogMessages.ErrorCreatingFolder ].Length > 0 ), ref key );
-          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ DialogMessages.Introduction ].Length > 0 ), ref key );
+          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.DestinationFolder ].Length > 0 ), ref key );
+          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Progress ].Length > 0 ), ref key );
+          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Password ].Length > 0 ), ref key );
+          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.CreateFolder ].Length > 0 ), ref key );
+          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Success ].Length > 0 ), ref key );
+          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Error ].Length > 0 ), ref key );
+          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.ErrorCreatingFolder ].Length > 0 ), ref key );
+          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Introduction ].Length > 0 ), ref key );
           // One caption for each integer from Unzip to Refresh; ReadConfiguration loops over the
           // same range. Agree and Refuse are written separately, further on.
           for( int i = (int)Buttons.Unzip; i <= (int)Buttons.Refresh; i++ )
@@ -620,18 +620,18 @@ namespace Xceed.Zip.Sfx
           // When read back, this string is limited to MaximumMessageSize bytes.
           XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( buttonActions ), m_writeUnicodeStrings, ref key );
 
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ DialogMessages.DestinationFolder ] ), m_writeUnicodeStrings, ref key );
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ DialogMessages.Password ] ), m_writeUnicodeStrings, ref key );
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ DialogMessages.InsertLastDisk ] ), m_writeUnicodeStrings, ref key );
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ DialogMessages.InsertDisk ] ), m_writeUnicodeStrings, ref key );
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ DialogMessages.AbortUnzip ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.DestinationFolder ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Password ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.InsertLastDisk ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.InsertDisk ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.AbortUnzip ] ), m_writeUnicodeStrings, ref key );
 
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ DialogMessages.CreateFolder ] ), m_writeUnicodeStrings, ref key );
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ DialogMessages.Overwrite ] ), m_writeUnicodeStrings, ref key );
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ DialogMessages.Progress ] ), m_writeUnicodeStrings, ref key );
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogStrings[ DialogStrings.ProgressBar ] ), m_writeUnicodeStrings, ref key );
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogStrings[ DialogStrings.Title ] ), m_writeUnicodeStrings, ref key );
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogStrings[ DialogStrings.CurrentFolder ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.CreateFolder ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Overwrite ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Progress ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogStrings[ Xceed.Zip.Sfx.DialogStrings.ProgressBar ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogStrings[ Xceed.Zip.Sfx.DialogStrings.Title ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogStrings[ Xceed.Zip.Sfx.DialogStrings.CurrentFolder ] ), m_writeUnicodeStrings, ref key );
           // These fixed strings are not passed through ReplaceNewVariables, and ReadConfiguration
           // skips them.
           XceedSfxPrefix.WriteEncodedString( writer, ShareNameDialogString, m_writeUnicodeStrings, ref key );
@@ -644,11 +644,11 @@ namespace Xceed.Zip.Sfx
           else
             XceedSfxPrefix.WriteEncodedString( writer, "", m_writeUnicodeStrings, ref key );
 
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ DialogMessages.Success ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Success ] ), m_writeUnicodeStrings, ref key );
 
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ DialogMessages.Error ] ), m_writeUnicodeStrings, ref key );
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ DialogMessages.ErrorCreatingFolder ] ), m_writeUnicodeStrings, ref key );
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ DialogMessages.Introduction ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Error ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.ErrorCreatingFolder ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Introduction ] ), m_writeUnicodeStrings, ref key );
 
           if( Licenser.IsTrial )
             XceedSfxPrefix.WriteEncodedString( writer, TrialMessage, m_writeUnicodeStrings, ref key );
@@ -682,9 +682,9 @@ namespace Xceed.Zip.Sfx
 
 
           XceedSfxPrefix.WriteEncodedBoolean( writer, m_deleteUnzippedFiles, ref key );
-          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ DialogMessages.License ] ), m_writeUnicodeStrings, ref key );
+          XceedSfxPrefix.WriteEncodedString( writer, ReplaceNewVariables( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.License ] ), m_writeUnicodeStrings, ref key );
           // Presence flag derived from the licence text; ReadConfiguration ignores it.
-          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ DialogMessages.License ].Length > 0 ), ref key );
+          XceedSfxPrefix.WriteEncodedBoolean( writer, ( m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.License ].Length > 0 ), ref key );
           XceedSfxPrefix.WriteEncodedString( writer, m_buttonCaptions[ Buttons.Agree ], m_writeUnicodeStrings, ref key );
           XceedSfxPrefix.WriteEncodedString( writer, m_buttonCaptions[ Buttons.Refuse ], m_writeUnicodeStrings, ref key );
 
@@ -929,49 +929,49 @@ namespace Xceed.Zip.Sfx
 
         // Destination folder message
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumStringSize, decodeAsUnicode, ref key );
-        m_dialogMessages[ DialogMessages.DestinationFolder ] = ReplaceOldVariables( temp, false );
+        m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.DestinationFolder ] = ReplaceOldVariables( temp, false );
 
         // Password message
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumStringSize, decodeAsUnicode, ref key );
-        m_dialogMessages[ DialogMessages.Password ] = ReplaceOldVariables( temp, false );
+        m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Password ] = ReplaceOldVariables( temp, false );
 
         // Insert last disk message
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumStringSize, decodeAsUnicode, ref key );
-        m_dialogMessages[ DialogMessages.InsertLastDisk ] = ReplaceOldVariables( temp, false );
+        m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.InsertLastDisk ] = ReplaceOldVariables( temp, false );
 
         // insert disk message
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumStringSize, decodeAsUnicode, ref key );
         // Only this message and the error message are read with allowNumbers, so only here does %e
         // become <ErrorNumber> instead of <SfxFolder>, and %n become <DiskNumber>.
-        m_dialogMessages[ DialogMessages.InsertDisk ] = ReplaceOldVariables( temp, true );
+        m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.InsertDisk ] = ReplaceOldVariables( temp, true );
 
         // Abort unzip message
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumStringSize, decodeAsUnicode, ref key );
-        m_dialogMessages[ DialogMessages.AbortUnzip ] = ReplaceOldVariables( temp, false );
+        m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.AbortUnzip ] = ReplaceOldVariables( temp, false );
 
         // Create folder message
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumStringSize, decodeAsUnicode, ref key );
-        m_dialogMessages[ DialogMessages.CreateFolder ] = ReplaceOldVariables( temp, false );
+        m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.CreateFolder ] = ReplaceOldVariables( temp, false );
 
         // Overwrite message
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumStringSize, decodeAsUnicode, ref key );
-        m_dialogMessages[ DialogMessages.Overwrite ] = ReplaceOldVariables( temp, false );
+        m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Overwrite ] = ReplaceOldVariables( temp, false );
 
         // Progress message
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumStringSize, decodeAsUnicode, ref key );
-        m_dialogMessages[ DialogMessages.Progress ] = ReplaceOldVariables( temp, false );
+        m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Progress ] = ReplaceOldVariables( temp, false );
 
         // Progress bar strig
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumStringSize, decodeAsUnicode, ref key );
-        m_dialogStrings[ DialogStrings.ProgressBar ] = ReplaceOldVariables( temp, false );
+        m_dialogStrings[ Xceed.Zip.Sfx.DialogStrings.ProgressBar ] = ReplaceOldVariables( temp, false );
 
         // Title bar string
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumTitleSize, decodeAsUnicode, ref key );
-        m_dialogStrings[ DialogStrings.Title ] = ReplaceOldVariables( temp, false );
+        m_dialogStrings[ Xceed.Zip.Sfx.DialogStrings.Title ] = ReplaceOldVariables( temp, false );
 
         // Current folder string
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumStringSize, decodeAsUnicode, ref key );
-        m_dialogStrings[ DialogStrings.CurrentFolder ] = ReplaceOldVariables( temp, false );
+        m_dialogStrings[ Xceed.Zip.Sfx.DialogStrings.CurrentFolder ] = ReplaceOldVariables( temp, false );
 
         // read these just to skip them
         XceedSfxPrefix.ReadEncodedString( reader, MaximumStringSize, decodeAsUnicode, ref key );
@@ -985,17 +985,17 @@ namespace Xceed.Zip.Sfx
 
         // success message
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumMessageSize, decodeAsUnicode, ref key );
-        m_dialogMessages[ DialogMessages.Success ] = ReplaceOldVariables( temp, false );
+        m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Success ] = ReplaceOldVariables( temp, false );
 
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumMessageSize, decodeAsUnicode, ref key );
-        m_dialogMessages[ DialogMessages.Error ] = ReplaceOldVariables( temp, true );
+        m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Error ] = ReplaceOldVariables( temp, true );
 
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumMessageSize, decodeAsUnicode, ref key );
-        m_dialogMessages[ DialogMessages.ErrorCreatingFolder ] = ReplaceOldVariables( temp, false );
+        m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.ErrorCreatingFolder ] = ReplaceOldVariables( temp, false );
 
         // Introductory message
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumMessageSize, decodeAsUnicode, ref key );
-        m_dialogMessages[ DialogMessages.Introduction ] = ReplaceOldVariables( temp, false );
+        m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.Introduction ] = ReplaceOldVariables( temp, false );
 
         // trial message
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumMessageSize, decodeAsUnicode, ref key );
@@ -1037,7 +1037,7 @@ namespace Xceed.Zip.Sfx
         m_deleteUnzippedFiles = XceedSfxPrefix.ReadEncodedBoolean( reader, ref key );
 
         temp = XceedSfxPrefix.ReadEncodedString( reader, MaximumLicenseSize, decodeAsUnicode, ref key );
-        m_dialogMessages[ DialogMessages.License ] = ReplaceOldVariables( temp, false );
+        m_dialogMessages[ Xceed.Zip.Sfx.DialogMessages.License ] = ReplaceOldVariables( temp, false );
 
         // Present License; no longer used
         XceedSfxPrefix.ReadEncodedBoolean( reader, ref key );

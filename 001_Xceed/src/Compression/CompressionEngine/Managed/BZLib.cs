@@ -180,7 +180,7 @@ namespace Xceed.Compression.CompressionEngine.Managed
 
       public byte state_out_ch;
       public int state_out_len;
-      public bool blockRandomised;
+      public int blockRandomised;
       public int rNToGo;
       public int rTPos;
 

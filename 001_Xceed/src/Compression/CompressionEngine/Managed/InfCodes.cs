@@ -92,7 +92,7 @@ namespace Xceed.Compression.CompressionEngine.Managed
 			wsize = 258;
 
 			internal_state = (XInflate.internal_state)z.state;
-			compression_method = internal_state.compMethod;
+			compression_method = (uint)internal_state.compMethod;
 
 			// Method 9 selects the larger-window variant, so the fast path needs a full 65535
 			// bytes of free window instead of 258 before it may run without per-byte space checks.
@@ -398,7 +398,7 @@ namespace Xceed.Compression.CompressionEngine.Managed
 			compression_method = uint.MaxValue;
 
 			internal_state = (XInflate.internal_state)z.state;
-			compression_method = internal_state.compMethod;
+			compression_method = (uint)internal_state.compMethod;
 
 			// Same window threshold as in the caller; the loop below keeps running only while it
 			// still holds.
