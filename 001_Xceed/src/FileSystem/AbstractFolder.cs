@@ -144,7 +144,7 @@ namespace Xceed.FileSystem
             if( relativeName.Length == 0 )
                 throw new ArgumentException( "The relative name is empty or contains only whitespace.", "relativeName" );
 
-            if( relativeName.IndexOfAny( FileSystemItem.InvalidChars ) != -1 )
+            if( relativeName.IndexOfAny( this.InvalidChars ) != -1 )
                 throw new ArgumentException( "The relative name contains invalid characters.",
                     "relativeName" );
 
@@ -156,7 +156,7 @@ namespace Xceed.FileSystem
 
             // Rooted paths are rejected here, but a name starting with a separator still resolves
             // from the root in GetFileFromRelativeName.
-            if( FileSystemItem.IsPathRooted( relativeName ) )
+            if( this.IsPathRooted( relativeName ) )
                 throw new ArgumentException( "The relative name cannot be an absolute path.", "relativeName" );
 
             try
@@ -191,11 +191,11 @@ namespace Xceed.FileSystem
             if( relativeName.Length == 0 )
                 throw new ArgumentException( "The relative name is empty or contains only whitespace.", "relativeName" );
 
-            if( relativeName.IndexOfAny( FileSystemItem.InvalidChars ) != -1 )
+            if( relativeName.IndexOfAny( this.InvalidChars ) != -1 )
                 throw new ArgumentException( "The relative name contains invalid characters.",
                     "relativeName" );
 
-            if( FileSystemItem.IsPathRooted( relativeName ) )
+            if( this.IsPathRooted( relativeName ) )
                 throw new ArgumentException( "The relative name cannot be an absolute path.", "relativeName" );
 
             try
@@ -356,7 +356,7 @@ namespace Xceed.FileSystem
                         return;
 
                     // Copy files
-                    FileSystemItem.ListCopyTo( session, replaceExistingFiles );
+                    this.ListCopyTo( session, replaceExistingFiles );
                 }
             }
             catch( Exception ex )
@@ -406,7 +406,7 @@ namespace Xceed.FileSystem
                         return;
 
                     // Move files
-                    FileSystemItem.ListMoveTo( session, replaceExistingFiles );
+                    this.ListMoveTo( session, replaceExistingFiles );
                 }
             }
             catch( Exception ex )

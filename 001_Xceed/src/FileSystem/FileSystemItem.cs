@@ -36,7 +36,7 @@ namespace Xceed.FileSystem
 		/// <summary>
 		/// Gets the characters that cannot be used in a file system item name.
 		/// </summary>
-		protected internal virtual char[] InvalidChars
+		protected virtual char[] InvalidChars
 		{
 			get
 			{
@@ -256,7 +256,7 @@ namespace Xceed.FileSystem
 		/// </summary>
 		/// <param name="path">A path.</param>
 		/// <returns>True if the path is rooted from the root of the physical device, otherwise false.</returns>
-		abstract protected internal bool IsPathRooted( string path );
+		abstract protected bool IsPathRooted( string path );
 
 		/// <summary>
 		/// When implemented in a subclass, builds an ordered list of all the folders and files to process in the
@@ -645,7 +645,7 @@ namespace Xceed.FileSystem
 		/// A boolean indicating whether existing files are to be replaced.
 		/// </param>
 		/// <returns></returns>
-		protected internal virtual FileSystemItem ListCopyTo( FileSystemEventsSession session, bool replaceExistingFiles )
+		protected virtual FileSystemItem ListCopyTo( FileSystemEventsSession session, bool replaceExistingFiles )
 		{
 			ItemPair firstItemPair;
 			ItemPair lastItemPair;
@@ -784,7 +784,7 @@ namespace Xceed.FileSystem
 		/// <param name="replaceExistingFiles">
 		/// A boolean indicating whether existing files are to be replaced.
 		/// </param>
-		protected internal virtual FileSystemItem ListMoveTo( FileSystemEventsSession session, bool replaceExistingFiles )
+		protected virtual FileSystemItem ListMoveTo( FileSystemEventsSession session, bool replaceExistingFiles )
 		{
 			ItemPair currentItemPair = null;
 			ItemPair lastItemPair;

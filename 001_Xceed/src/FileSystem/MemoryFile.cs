@@ -260,7 +260,7 @@ namespace Xceed.FileSystem
 			return this.FullName == target.FullName;
 		}
 
-		protected internal override bool IsPathRooted( string path )
+		protected override bool IsPathRooted( string path )
 		{
 			path = path.Replace( System.IO.Path.AltDirectorySeparatorChar, System.IO.Path.DirectorySeparatorChar );
 			// A path starting with a separator counts as relative to the current drive, not

@@ -249,7 +249,7 @@ namespace Xceed.FileSystem
 			return this.FullName == target.FullName;
 		}
 
-		protected internal override bool IsPathRooted( string path )
+		protected override bool IsPathRooted( string path )
 		{
 			path = path.Replace( System.IO.Path.AltDirectorySeparatorChar, System.IO.Path.DirectorySeparatorChar );
 			if ( path.StartsWith( System.IO.Path.DirectorySeparatorChar.ToString() ) )

@@ -270,7 +270,7 @@ namespace Xceed.FileSystem
       throw new NotSupportedException();
     }
 
-    protected internal override bool IsPathRooted( string path )
+    protected override bool IsPathRooted( string path )
     {
       throw new NotSupportedException();
     }
@@ -364,7 +364,7 @@ namespace Xceed.FileSystem
       }
     }
 
-    protected internal override FileSystemItem ListCopyTo( FileSystemEventsSession session, bool replaceExistingFiles )
+    protected override FileSystemItem ListCopyTo( FileSystemEventsSession session, bool replaceExistingFiles )
     {
       // The returned target is that of this first pair, not the last one processed.
       ItemPair lastItemPair = session.GetNextItemPair( true );
@@ -438,7 +438,7 @@ namespace Xceed.FileSystem
     /// 
     /// <param name="session">A <see cref="FileSystemEventsSession"/> instance</param>
     /// <param name="replaceExistingFiles">An opaque parameter that is destination dependant.</param>
-    protected internal override FileSystemItem ListMoveTo( FileSystemEventsSession session, bool replaceExistingFiles )
+    protected override FileSystemItem ListMoveTo( FileSystemEventsSession session, bool replaceExistingFiles )
     {
       // Unlike ListCopyTo, this returns the target of the last pair moved.
       ItemPair lastItemPair = null;

@@ -839,7 +839,7 @@ namespace Xceed.Zip
       }
     }
 
-    protected internal override FileSystemItem ListCopyTo( FileSystemEventsSession session, bool replaceExistingFiles )
+    protected override FileSystemItem ListCopyTo( FileSystemEventsSession session, bool replaceExistingFiles )
     {
       // The archive stream is referenced for the whole copy and released in finally, even when the
       // copy throws.
@@ -865,7 +865,7 @@ namespace Xceed.Zip
     /// <summary>
     /// Every path is treated as relative to this folder.
     /// </summary>
-    protected internal override bool IsPathRooted( string path )
+    protected override bool IsPathRooted( string path )
     {
       return false;
     }

@@ -1684,7 +1684,7 @@ namespace Xceed.Zip
     /// <summary>
     /// Always false for any path given to this item.
     /// </summary>
-    protected internal override bool IsPathRooted( string path )
+    protected override bool IsPathRooted( string path )
     {
       return false;
     }
