@@ -11,7 +11,6 @@ using Xceed.Utils.Exceptions;
 using Xceed.Utils.Streams;
 using Xceed.Utils.Storage;
 using Xceed.Zip.Sfx;
-using Xceed.Zip.Threads;
 
 namespace Xceed.Zip
 {
@@ -393,7 +392,7 @@ namespace Xceed.Zip
         CheckIfDisposed();
 
         if( value < 0 )
-          ExceptionThrower.ThrowArgumentOutOfRangeException( "SplitSize", value, "The split size cannot be less than zero." );
+          ThrowException.ThrowArgumentOutOfRangeException( "SplitSize", value, "The split size cannot be less than zero." );
 
         m_splitSize = value;
       }
@@ -750,7 +749,7 @@ namespace Xceed.Zip
       if( exception is NotSupportedException )
         return new FileSystemNotSupportedException( item, exception );
 
-      if( exception.IsPublicException() )
+      if( ExceptionFilter.IsPublicException( exception ) )
         return null;
 
       return new FileSystemInternalException( item, exception );
@@ -1750,7 +1749,7 @@ namespace Xceed.Zip
 
         if( prefix != null )
         {
-          IZipStream zipStream = StreamHandler.Find<IZipStream>( dest );
+          IZipStream zipStream = StreamStack.Find<IZipStream>( dest );
 
           if( zipStream == null )
             throw new ArgumentException( "stream must contain a IZipStream somewhere in the stack" );

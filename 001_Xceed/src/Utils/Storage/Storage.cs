@@ -28,7 +28,7 @@ namespace Xceed.Utils.Storage
             set
             {
                 if( value < 0 )
-                    ThrowHelper.ThrowArgumentOutOfRangeException( "Offset", value, "The offset cannot be negative." );
+                    ThrowException.ThrowArgumentOutOfRangeException( "Offset", value, "The offset cannot be negative." );
                 m_offset = value;
             }
         }
@@ -39,7 +39,7 @@ namespace Xceed.Utils.Storage
             set
             {
                 if( value < 0 )
-                    ThrowHelper.ThrowArgumentOutOfRangeException( "HeaderSize", value, "The header size cannot be negative." );
+                    ThrowException.ThrowArgumentOutOfRangeException( "HeaderSize", value, "The header size cannot be negative." );
                 m_headerSize = value;
             }
         }
@@ -50,7 +50,7 @@ namespace Xceed.Utils.Storage
             set
             {
                 if( value < 0 )
-                    ThrowHelper.ThrowArgumentOutOfRangeException( "DataSize", value, "The data size cannot be negative." );
+                    ThrowException.ThrowArgumentOutOfRangeException( "DataSize", value, "The data size cannot be negative." );
                 m_dataSize = value;
             }
         }
@@ -61,7 +61,7 @@ namespace Xceed.Utils.Storage
             set
             {
                 if( value < 0 )
-                    ThrowHelper.ThrowArgumentOutOfRangeException( "FooterSize", value, "The footer size cannot be negative." );
+                    ThrowException.ThrowArgumentOutOfRangeException( "FooterSize", value, "The footer size cannot be negative." );
                 m_footerSize = value;
             }
         }
@@ -317,13 +317,13 @@ namespace Xceed.Utils.Storage
                             throw new FileSystemInternalException( "A non-seekable stream was open on a file, with a position already behind the target offset." );
                     }
 
-                    LimitedStream limitedStream = new LimitedStream( stream, itemOffset, itemSize );
+                    WindowStream limitedStream = new WindowStream( stream, itemOffset, itemSize );
 
                     // The raw stream is passed as user data so that the close handler can cache it
                     // for the next read.
                     NotifyStream notifyStream = new NotifyStream( limitedStream, stream );
                     notifyStream.Transient = true;
-                    notifyStream.ClosingStream += new NotifyStreamCloseEventHandler( this.NotifyStream_ClosingReadStream );
+                    notifyStream.ClosingStream += new DisposeFromInternalMethodHandler( this.NotifyStream_ClosingReadStream );
 
                     return notifyStream;
                 }
@@ -528,7 +528,7 @@ namespace Xceed.Utils.Storage
                 NotifyStream notifyStream = new NotifyStream( stream, item );
                 notifyStream.Transient = true;
                 notifyStream.WritingToStream += new WritingToStreamEventHandler( this.NotifyStream_WritingToStream );
-                notifyStream.ClosingStream += new NotifyStreamCloseEventHandler( this.NotifyStream_ClosingWriteStream );
+                notifyStream.ClosingStream += new DisposeFromInternalMethodHandler( this.NotifyStream_ClosingWriteStream );
 
                 // Increment the handler's refcount not to close the storage until the stream is closed.
                 m_handler.AddReference();

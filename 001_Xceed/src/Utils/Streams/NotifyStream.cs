@@ -13,7 +13,7 @@ namespace Xceed.Utils.Streams
 /// it, and another when it is disposed. The inner stream is closed on dispose unless Transient is
 /// set.
 /// </summary>
-internal class NotifyStream: Stream, IPositionable, IDisposeFromInternal
+internal class NotifyStream: Stream, ITransientStream
 {
   public NotifyStream( Stream inner, object userData )
   {
@@ -189,18 +189,18 @@ internal class NotifyStream: Stream, IPositionable, IDisposeFromInternal
 
     if( offset < 0 )
     {
-      ExceptionHelper.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
+      ThrowException.ThrowArgumentOutOfRangeException( "offset", offset, "The offset cannot be less than zero." );
     }
 
     if( count < 0 )
     {
-      ExceptionHelper.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
+      ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count cannot be less than zero." );
     }
 
     // The buffer has to be (at least) as big as (offset + count) ...
     if( count > ( buffer.Length - offset ) )
     {
-      ExceptionHelper.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
+      ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
     }
 
     // Handlers see the data before it reaches the inner stream, so an exception thrown by a
