@@ -1,4 +1,5 @@
 using System;
+using BLayer.VOW.Entities;
 namespace NordeTra
 {
     // -----------------------------------------------------------------------------
@@ -32,7 +33,7 @@ namespace NordeTra
         /// </summary>
         private UInt16 _DischargeID;
 
-        private EnumMeasurementType _MeasurementType;
+        private EnumFileReqDataMeasurementType _MeasurementType;
 
         /// <summary>
         /// The filenames start out empty rather than null, so callers can read them before anything
@@ -75,7 +76,7 @@ namespace NordeTra
         public UInt16 StringID { get { UInt16 ret = this._StringID; return ret; } set { this._StringID = value; } }
         public string TempStringFilename { get { string ret = this._TempStringFilename; return ret; } set { this._TempStringFilename = value; } }
         public string TempDischargeFilename { get { string ret = this._TempDischargeFilename; return ret; } set { this._TempDischargeFilename = value; } }
-        public EnumMeasurementType MeasurementType { get { EnumMeasurementType ret = this._MeasurementType; return ret; } set { this._MeasurementType = value; } }
+        public EnumFileReqDataMeasurementType MeasurementType { get { EnumFileReqDataMeasurementType ret = this._MeasurementType; return ret; } set { this._MeasurementType = value; } }
 
         /// <summary>
         /// The layout starts at offset 1. Byte 0 is not covered by any field of this class.

@@ -1,8 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using CalnorixDevice;
-using DatabaseManager;
-using AlarmServices;
 
 namespace NordeTra.FdmHelpers
 {
@@ -513,12 +510,20 @@ namespace NordeTra.FdmHelpers
 
 
     /// <summary>
-    /// String monitoring switches in bits 0 to 5 of one word. As with the class above, no
-    /// constructor assigns pData here.
+    /// String monitoring switches in bits 0 to 5 of one word.
     /// </summary>
     public class vHelper_StringConfigurationMonitoring : IDisposable
     {
         unsafe private NordeTra.StringConfigurationMonitoringUnion* pData;
+
+        /// <summary>
+        /// Takes 2 bytes and zeroes them, because AllocHGlobal does not clear memory.
+        /// </summary>
+        unsafe public vHelper_StringConfigurationMonitoring()
+        {
+            pData = (NordeTra.StringConfigurationMonitoringUnion*)Marshal.AllocHGlobal(2).ToPointer();
+            *(UInt16*)pData = 0;
+        }
 
         /// <summary>
         /// Frees and nulls the unmanaged word.

@@ -13,6 +13,15 @@ namespace NordeTra.FdmHelpers
 		unsafe LinkerEventUnion* _Event;
 
 		/// <summary>
+		/// Copies the raw event word into its own native block.
+		/// </summary>
+		public unsafe vDataEvent16(ushort Event)
+		{
+			_Event = (LinkerEventUnion*)Module1.@new(2);
+			*(ushort*)_Event = Event;
+		}
+
+		/// <summary>
 		/// Clearing _Event after the delete means a later property access hits a null pointer
 		/// rather than released memory.
 		/// </summary>
@@ -317,5 +326,36 @@ namespace NordeTra.FdmHelpers
 			this.Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+	}
+
+	/// <summary>
+	/// The 4-bit type field of an event word (bits 3 to 6).
+	/// </summary>
+	public enum EventType
+	{
+		Message = 0,
+		Warning = 1,
+		Alarm = 2,
+		Fault = 3
+	}
+
+	/// <summary>
+	/// The 4-bit severity field of an event word (bits 7 to 10).
+	/// </summary>
+	public enum SeverityType
+	{
+		NA = 0,
+		Minor = 1,
+		Major = 2,
+		Critical = 3
+	}
+
+	/// <summary>
+	/// Bit 14 of an event word: 0 for an event, 1 for a notification.
+	/// </summary>
+	public enum NotificationType
+	{
+		Event = 0,
+		Notification = 1
 	}
 }

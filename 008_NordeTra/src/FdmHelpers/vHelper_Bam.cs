@@ -12,6 +12,14 @@ namespace NordeTra.FdmHelpers
         int disposing = 0;
 
         unsafe BamMonitorUnion* _MonitorByte;
+
+        /// <summary>
+        /// Takes a zeroed word, so every flag starts at 0.
+        /// </summary>
+        public unsafe vHelper_Bam()
+        {
+            this._MonitorByte = (BamMonitorUnion*)Module1.@new(2);
+        }
        
         /// <summary>
         /// The null check plus reset makes every Dispose after the first do nothing.

@@ -1,7 +1,28 @@
 namespace NordeTra.FdmHelpers
 {
     using System;
+    using System.Collections.Generic;
+    using System.IO;
     using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// What one discharge history point measures. The bits are those of
+    /// BLayer.VOW.Entities.EnumDischargeMeasType, into which the controller copies the points.
+    /// Whole-string points carry cell number 0xFFFF; ambient temperatures carry cell 1 or 2.
+    /// </summary>
+    public enum EnumDischargeMeasType
+    {
+        Voltage = 0x01,
+        Temperature = 0x02,
+        OverAllVoltage = 0x04,
+        SetCurrent = 0x08,
+        BoardTemperature = 0x10,
+        InterTierVoltage = 0x20,
+        InterCellVoltage = 0x40,
+        DischargeWholeStrEndCurr = 0x80,
+        OTC = 0x100,
+        ESP = 0x200
+    }
 
     /// <summary>
     /// Plain holder for one discharge summary, with no validation on any setter.
@@ -215,6 +236,100 @@ namespace NordeTra.FdmHelpers
             string result = text;
             return result;
             
+        }
+
+        /// <summary>
+        /// Reads the discharge summary file (dischrg.sum). Each 20-byte record holds the start
+        /// time and the duration in seconds (two words each, low first), then the discharge,
+        /// battery and string IDs, the lowest overall voltage, the highest string current and the
+        /// lowest cell voltage, scaled by 10^-resolution (current and cell voltage signed). The
+        /// last argument is passed by the caller with no meaning shown in the code; it changes
+        /// nothing here.
+        /// </summary>
+        public List<DischargesSummaryData> ReadAll_SummaryData(string filename, bool bFlag)
+        {
+            List<DischargesSummaryData> SummaryData = new List<DischargesSummaryData>();
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(filename)))
+            {
+                while (reader.BaseStream.Length - reader.BaseStream.Position >= 20)
+                {
+                    DischargesSummaryData data = new DischargesSummaryData();
+                    UInt16 LowWord = reader.ReadUInt16();
+                    data.StartTime = vUnixDateTime.ConvertFromUnixDateTime(LowWord, reader.ReadUInt16());
+                    data.DurationTime = (int)reader.ReadUInt32();
+                    data.DischargeID = reader.ReadUInt16();
+                    data.BatteryID = reader.ReadUInt16();
+                    data.StringID = reader.ReadUInt16();
+                    data.StringLowestOverallVoltage = reader.ReadUInt16() * Normalization(_OvNorm);
+                    data.HighestStringCurrent = reader.ReadInt16() * Normalization(_ScNorm);
+                    data.LowestCellVoltage = reader.ReadInt16() * Normalization(_CellVNorm);
+                    SummaryData.Add(data);
+                }
+            }
+            return SummaryData;
+        }
+
+        /// <summary>
+        /// Reads the discharge history file (dischrg.his). Each 12-byte record holds the
+        /// measurement time (two words, low first), the discharge ID, the cell number, the
+        /// measured type and the raw value, which is scaled by the resolution of its type (cell
+        /// voltage and string current signed). The last argument is passed by the caller with no
+        /// meaning shown in the code; it changes nothing here.
+        /// </summary>
+        public List<DischargeHistoryFileData> ReadAll_DischargeHistoryFileData(string filename, bool bFlag)
+        {
+            List<DischargeHistoryFileData> DataPoints = new List<DischargeHistoryFileData>();
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(filename)))
+            {
+                while (reader.BaseStream.Length - reader.BaseStream.Position >= 12)
+                {
+                    DischargeHistoryFileData data = new DischargeHistoryFileData();
+                    UInt16 LowWord = reader.ReadUInt16();
+                    data.MeasurementTime = vUnixDateTime.ConvertFromUnixDateTime(LowWord, reader.ReadUInt16());
+                    data.DischargeID = reader.ReadUInt16();
+                    data.CellNumber = reader.ReadUInt16();
+                    data.MeasuredType = (EnumDischargeMeasType)reader.ReadUInt16();
+                    UInt16 raw = reader.ReadUInt16();
+                    switch (data.MeasuredType)
+                    {
+                        case EnumDischargeMeasType.Voltage:
+                            data.MeasuredValue = (Int16)raw * Normalization(_CellVNorm);
+                            break;
+                        case EnumDischargeMeasType.Temperature:
+                            data.MeasuredValue = raw * Normalization(_CellTempNorm);
+                            break;
+                        case EnumDischargeMeasType.OverAllVoltage:
+                            data.MeasuredValue = raw * Normalization(_OvNorm);
+                            break;
+                        case EnumDischargeMeasType.SetCurrent:
+                        case EnumDischargeMeasType.DischargeWholeStrEndCurr:
+                            data.MeasuredValue = (Int16)raw * Normalization(_ScNorm);
+                            break;
+                        case EnumDischargeMeasType.BoardTemperature:
+                            data.MeasuredValue = raw * Normalization(_StringAmbTempNorm);
+                            break;
+                        case EnumDischargeMeasType.InterTierVoltage:
+                            data.MeasuredValue = raw * Normalization(_IntertierVoltNorm);
+                            break;
+                        case EnumDischargeMeasType.InterCellVoltage:
+                            data.MeasuredValue = raw * Normalization(_InterCellVoltageNorm);
+                            break;
+                        default:
+                            data.MeasuredValue = raw;
+                            break;
+                    }
+                    DataPoints.Add(data);
+                }
+            }
+            return DataPoints;
+        }
+
+        /// <summary>
+        /// The factor for a resolution: 2 gives 0.01.
+        /// </summary>
+        static float Normalization(int resolution)
+        {
+            return (float)Math.Pow(10.0, -resolution);
         }
 
         protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool f)

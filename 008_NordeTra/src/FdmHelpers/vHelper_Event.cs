@@ -14,6 +14,14 @@ namespace NordeTra.FdmHelpers
         private int disposing = 0;
 
         /// <summary>
+        /// Takes a zeroed word, so every field starts at 0.
+        /// </summary>
+        public vHelper_Event()
+        {
+            _event = (EventUnion*)Module1.@new(2);
+        }
+
+        /// <summary>
         /// The null check and reset make a second Dispose call do nothing instead of deleting the
         /// same block twice.
         /// </summary>

@@ -27,6 +27,14 @@ namespace NordeTra.FdmHelpers
             }
         }
 		private SamCommissionStateUnion* _pData;
+
+		/// <summary>
+		/// Takes a zeroed word, so every state starts at 0.
+		/// </summary>
+		public vHelper_SAM_Commission()
+		{
+			_pData = (SamCommissionStateUnion*)Module1.@new(2);
+		}
 		public UInt16 RawData
 		{
 			get { UInt16 returnValue = *(UInt16*)_pData; return returnValue; }

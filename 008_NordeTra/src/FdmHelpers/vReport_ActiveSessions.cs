@@ -1,7 +1,5 @@
 using System;
-using CalnorixDevice;
-using DatabaseManager;
-using AlarmServices;
+using BLayer.VOW.Entities;
 
 namespace NordeTra.FdmHelpers
 {
@@ -13,7 +11,7 @@ namespace NordeTra.FdmHelpers
     {
         #region Data
         private UInt16 _SessionConnectTime;
-        private EnumActiveSessions _ClientAuthenticationLevel;
+        private EnumHwAuthenticationLevel _ClientAuthenticationLevel;
         private byte[] _IPs;
         #endregion
 
@@ -102,7 +100,7 @@ namespace NordeTra.FdmHelpers
         /// <summary>
         /// Stores the IP array reference as passed, with no length or null check.
         /// </summary>
-        public vReport_ActiveSessions(Byte[] IPs, EnumActiveSessions ClientAuthenticationLevel, UInt16 SessionConnectTime)
+        public vReport_ActiveSessions(Byte[] IPs, EnumHwAuthenticationLevel ClientAuthenticationLevel, UInt16 SessionConnectTime)
         {
             _IPs = IPs;
             _ClientAuthenticationLevel = ClientAuthenticationLevel;

@@ -1,7 +1,5 @@
 using System;
-using CalnorixDevice;
-using DatabaseManager;
-using AlarmServices;
+using BLayer.VOW.Entities;
 
 namespace NordeTra.FdmHelpers
 {
@@ -13,7 +11,7 @@ namespace NordeTra.FdmHelpers
 
         #region Data
         private UInt16 _BAM_SequenceNumber;
-        private EnumBamOperationStatus _BamHardwareStatus;
+        private EnumBamOperatingState _BamHardwareStatus;
         private EnumBamHardwareType _HardwareType;
         private vDataEvent16 _Event_BamHardware;
         #endregion
@@ -56,7 +54,7 @@ namespace NordeTra.FdmHelpers
             }
         }
 
-        public EnumBamOperationStatus BamOperationalStatus
+        public EnumBamOperatingState BamOperationalStatus
         {
             get
             {
@@ -155,7 +153,7 @@ namespace NordeTra.FdmHelpers
         /// Wraps the raw event word in a vDataEvent16. The sequence number, status and type are
         /// stored as given.
         /// </summary>
-        public vReport_BamDevice(UInt16 BamSequenceNumber, UInt16 EventBam, EnumBamOperationStatus BamHardwareStatus, EnumBamHardwareType HardwareType)
+        public vReport_BamDevice(UInt16 BamSequenceNumber, UInt16 EventBam, EnumBamOperatingState BamHardwareStatus, EnumBamHardwareType HardwareType)
         {
             _HardwareType = HardwareType;
             _BamHardwareStatus = BamHardwareStatus;
