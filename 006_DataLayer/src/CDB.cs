@@ -1,4 +1,4 @@
-using System.Data.OleDb;
+using JetOleDb;
 using BLayer.Misc;
 using System.Data;
 

@@ -8,7 +8,7 @@ using DataLayer.Entities.dsStartup_BAMValidationCellDetailTableAdapters;
 using DataLayer.Entities.dsSettings_AlarmFiltersTableAdapters;
 using DataLayer.Entities.dsStartup_BAMValidationTableAdapters;
 using DataLayer.Entities.dsStartup_CheckOffListTableAdapters;
-using System.Data.OleDb;
+using JetOleDb;
 using System.Data;
 using System.Data.SqlClient;
 

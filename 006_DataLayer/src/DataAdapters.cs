@@ -3,197 +3,197 @@ namespace DataLayer
     using System;
     using System.ComponentModel;
     using System.Data;
-    using System.Data.OleDb;
+    using JetOleDb;
     
     /// <summary>
     ///Represents a set of data commands and a database connection.
     ///</summary>
     public class DataAdapters : System.ComponentModel.Component {
-        private System.Data.OleDb.OleDbCommand sqliteSelectCommand1;        
+        private JetOleDb.OleDbCommand sqliteSelectCommand1;        
         
-        private System.Data.OleDb.OleDbCommand sqliteInsertCommand1;
+        private JetOleDb.OleDbCommand sqliteInsertCommand1;
         
-        private System.Data.OleDb.OleDbCommand sqliteUpdateCommand1;
+        private JetOleDb.OleDbCommand sqliteUpdateCommand1;
         
         /// <summary>
         /// Its update command binds LinkerSerialNumber and SAM_NODE_ID from
         /// DataRowVersion.Original, so a row whose key columns were edited in memory is still
         /// matched by its stored key.
         /// </summary>
-        public System.Data.OleDb.OleDbDataAdapter adpStartup_SAMValidation;
+        public JetOleDb.OleDbDataAdapter adpStartup_SAMValidation;
         
-        private System.Data.OleDb.OleDbConnection OleDbConection1;
+        private JetOleDb.OleDbConnection OleDbConection1;
         
-        private System.Data.OleDb.OleDbCommand sqliteSelectCommand2;
+        private JetOleDb.OleDbCommand sqliteSelectCommand2;
         
-        private System.Data.OleDb.OleDbCommand sqliteInsertCommand2;
+        private JetOleDb.OleDbCommand sqliteInsertCommand2;
         
-        private System.Data.OleDb.OleDbCommand sqliteUpdateCommand2;
+        private JetOleDb.OleDbCommand sqliteUpdateCommand2;
         
-        private System.Data.OleDb.OleDbCommand sqliteDeleteCommand1;
+        private JetOleDb.OleDbCommand sqliteDeleteCommand1;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand1;
+        private JetOleDb.OleDbCommand sqLiteCommand1;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand2;
+        private JetOleDb.OleDbCommand sqLiteCommand2;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand3;
+        private JetOleDb.OleDbCommand sqLiteCommand3;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand4;
+        private JetOleDb.OleDbCommand sqLiteCommand4;
         
         /// <summary>
         /// OleDb binds parameters by position, not by name. The order of each Parameters.AddRange
         /// list must match the order of the placeholders in its command text. Reordering either one
         /// silently shifts values into the wrong columns.
         /// </summary>
-        public System.Data.OleDb.OleDbDataAdapter adpStringHistoryCellRes;
+        public JetOleDb.OleDbDataAdapter adpStringHistoryCellRes;
         
-        public System.Data.OleDb.OleDbDataAdapter adpStringHistoryIntertierRes;
+        public JetOleDb.OleDbDataAdapter adpStringHistoryIntertierRes;
         
-        public System.Data.OleDb.OleDbDataAdapter adpStringHistoryRecords;
+        public JetOleDb.OleDbDataAdapter adpStringHistoryRecords;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand5;
+        private JetOleDb.OleDbCommand sqLiteCommand5;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand6;
+        private JetOleDb.OleDbCommand sqLiteCommand6;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand7;
+        private JetOleDb.OleDbCommand sqLiteCommand7;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand8;
+        private JetOleDb.OleDbCommand sqLiteCommand8;
         
-        public System.Data.OleDb.OleDbDataAdapter adpStringHistoryCellData;
+        public JetOleDb.OleDbDataAdapter adpStringHistoryCellData;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand9;
+        private JetOleDb.OleDbCommand sqLiteCommand9;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand10;
+        private JetOleDb.OleDbCommand sqLiteCommand10;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand11;
+        private JetOleDb.OleDbCommand sqLiteCommand11;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand12;
+        private JetOleDb.OleDbCommand sqLiteCommand12;
         
-        public System.Data.OleDb.OleDbDataAdapter adpStringHistoryAlarms;
+        public JetOleDb.OleDbDataAdapter adpStringHistoryAlarms;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand13;
+        private JetOleDb.OleDbCommand sqLiteCommand13;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand14;
+        private JetOleDb.OleDbCommand sqLiteCommand14;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand15;
+        private JetOleDb.OleDbCommand sqLiteCommand15;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand16;
+        private JetOleDb.OleDbCommand sqLiteCommand16;
         
-        private System.Data.OleDb.OleDbCommand sqliteSelectCommand4;
+        private JetOleDb.OleDbCommand sqliteSelectCommand4;
         
-        private System.Data.OleDb.OleDbCommand sqliteInsertCommand4;
+        private JetOleDb.OleDbCommand sqliteInsertCommand4;
         
-        private System.Data.OleDb.OleDbCommand sqliteUpdateCommand4;
+        private JetOleDb.OleDbCommand sqliteUpdateCommand4;
         
-        private System.Data.OleDb.OleDbCommand sqliteDeleteCommand3;
+        private JetOleDb.OleDbCommand sqliteDeleteCommand3;
         
         /// <summary>
         /// The update and delete commands take LinkerSerialNumber, BAM_NODE_ID, ReadingType and
         /// CellID from the Original row version. Key edits made before Update therefore do not
         /// redirect which stored row is written.
         /// </summary>
-        public System.Data.OleDb.OleDbDataAdapter adpStartup_BAMValidationCellDetail;
+        public JetOleDb.OleDbDataAdapter adpStartup_BAMValidationCellDetail;
         
-        public System.Data.OleDb.OleDbDataAdapter adpStringHistoryCellResPairs;
+        public JetOleDb.OleDbDataAdapter adpStringHistoryCellResPairs;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand17;
+        private JetOleDb.OleDbCommand sqLiteCommand17;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand18;
+        private JetOleDb.OleDbCommand sqLiteCommand18;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand19;
+        private JetOleDb.OleDbCommand sqLiteCommand19;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand20;
+        private JetOleDb.OleDbCommand sqLiteCommand20;
         
-        public System.Data.OleDb.OleDbDataAdapter adpStringHistoryCell_RtPairs;
+        public JetOleDb.OleDbDataAdapter adpStringHistoryCell_RtPairs;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand21;
+        private JetOleDb.OleDbCommand sqLiteCommand21;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand22;
+        private JetOleDb.OleDbCommand sqLiteCommand22;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand23;
+        private JetOleDb.OleDbCommand sqLiteCommand23;
         
-        private System.Data.OleDb.OleDbCommand sqLiteCommand24;
+        private JetOleDb.OleDbCommand sqLiteCommand24;
         
         /// <summary>
         /// The select is fixed to Customer_ID = 1, so Fill returns at most that one row and takes
         /// no parameter.
         /// </summary>
-        public System.Data.OleDb.OleDbDataAdapter adpCustomerInfo;
+        public JetOleDb.OleDbDataAdapter adpCustomerInfo;
         
-        private System.Data.OleDb.OleDbCommand oleDbCmdCustomerInfoDelete;
+        private JetOleDb.OleDbCommand oleDbCmdCustomerInfoDelete;
         
-        private System.Data.OleDb.OleDbCommand oleDbCmdCustomerInfoInsert;
+        private JetOleDb.OleDbCommand oleDbCmdCustomerInfoInsert;
         
-        private System.Data.OleDb.OleDbCommand oleDbCmdCustomerInfoSelect;
+        private JetOleDb.OleDbCommand oleDbCmdCustomerInfoSelect;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand4;
+        private JetOleDb.OleDbCommand oleDbCommand4;
         
         /// <summary>
         /// The select is fixed to Location_ID = 1, so Fill returns at most that one row.
         /// </summary>
-        public System.Data.OleDb.OleDbDataAdapter adpLocationInfo;
+        public JetOleDb.OleDbDataAdapter adpLocationInfo;
         
-        private System.Data.OleDb.OleDbCommand oleDbCmdLocationInfoDelete;
+        private JetOleDb.OleDbCommand oleDbCmdLocationInfoDelete;
         
-        private System.Data.OleDb.OleDbCommand oleDbCmdLocationInfoInsert;
+        private JetOleDb.OleDbCommand oleDbCmdLocationInfoInsert;
         
-        private System.Data.OleDb.OleDbCommand oleDbCmdLocationInfoSelect;
+        private JetOleDb.OleDbCommand oleDbCmdLocationInfoSelect;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand5;
+        private JetOleDb.OleDbCommand oleDbCommand5;
         
-        public System.Data.OleDb.OleDbDataAdapter adpBatteryInfo;
+        public JetOleDb.OleDbDataAdapter adpBatteryInfo;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand1;
+        private JetOleDb.OleDbCommand oleDbCommand1;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand2;
+        private JetOleDb.OleDbCommand oleDbCommand2;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand3;
+        private JetOleDb.OleDbCommand oleDbCommand3;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand6;
+        private JetOleDb.OleDbCommand oleDbCommand6;
         
-        public System.Data.OleDb.OleDbDataAdapter adpStringInfo;
+        public JetOleDb.OleDbDataAdapter adpStringInfo;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand7;
+        private JetOleDb.OleDbCommand oleDbCommand7;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand8;
+        private JetOleDb.OleDbCommand oleDbCommand8;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand9;
+        private JetOleDb.OleDbCommand oleDbCommand9;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand10;
+        private JetOleDb.OleDbCommand oleDbCommand10;
         
-        public System.Data.OleDb.OleDbDataAdapter adpCellThresholds;
+        public JetOleDb.OleDbDataAdapter adpCellThresholds;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand11;
+        private JetOleDb.OleDbCommand oleDbCommand11;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand12;
+        private JetOleDb.OleDbCommand oleDbCommand12;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand13;
+        private JetOleDb.OleDbCommand oleDbCommand13;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand14;
+        private JetOleDb.OleDbCommand oleDbCommand14;
         
-        public System.Data.OleDb.OleDbDataAdapter adpCVStringDetailDates;
+        public JetOleDb.OleDbDataAdapter adpCVStringDetailDates;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand15;
+        private JetOleDb.OleDbCommand oleDbCommand15;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand16;
+        private JetOleDb.OleDbCommand oleDbCommand16;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand17;
+        private JetOleDb.OleDbCommand oleDbCommand17;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand18;
+        private JetOleDb.OleDbCommand oleDbCommand18;
         
         /// <summary>
         /// The select takes String_ID from the StringID source column and also takes DetailID.
         /// Their order must follow the placeholders in the resource text.
         /// </summary>
-        public System.Data.OleDb.OleDbDataAdapter adpCellHistoryData_wThresholdInfo;
+        public JetOleDb.OleDbDataAdapter adpCellHistoryData_wThresholdInfo;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand19;
+        private JetOleDb.OleDbCommand oleDbCommand19;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand20;
+        private JetOleDb.OleDbCommand oleDbCommand20;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand21;
+        private JetOleDb.OleDbCommand oleDbCommand21;
         
-        private System.Data.OleDb.OleDbCommand oleDbCommand22;
+        private JetOleDb.OleDbCommand oleDbCommand22;
         
         private System.ComponentModel.IContainer components = null;
         
@@ -226,94 +226,94 @@ namespace DataLayer
         /// </summary>
         private void InitializeComponent() {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DataAdapters));
-            this.sqliteSelectCommand1 = new System.Data.OleDb.OleDbCommand();
-            this.OleDbConection1 = new System.Data.OleDb.OleDbConnection();
-            this.sqliteInsertCommand1 = new System.Data.OleDb.OleDbCommand();
-            this.sqliteUpdateCommand1 = new System.Data.OleDb.OleDbCommand();
-            this.adpStartup_SAMValidation = new System.Data.OleDb.OleDbDataAdapter();
-            this.sqliteSelectCommand2 = new System.Data.OleDb.OleDbCommand();
-            this.sqliteInsertCommand2 = new System.Data.OleDb.OleDbCommand();
-            this.sqliteUpdateCommand2 = new System.Data.OleDb.OleDbCommand();
-            this.sqliteDeleteCommand1 = new System.Data.OleDb.OleDbCommand();
-            this.adpStringHistoryCellRes = new System.Data.OleDb.OleDbDataAdapter();
-            this.adpStringHistoryIntertierRes = new System.Data.OleDb.OleDbDataAdapter();
-            this.sqLiteCommand1 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand2 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand3 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand4 = new System.Data.OleDb.OleDbCommand();
-            this.adpStringHistoryRecords = new System.Data.OleDb.OleDbDataAdapter();
-            this.sqLiteCommand5 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand6 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand7 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand8 = new System.Data.OleDb.OleDbCommand();
-            this.adpStringHistoryCellData = new System.Data.OleDb.OleDbDataAdapter();
-            this.sqLiteCommand9 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand10 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand11 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand12 = new System.Data.OleDb.OleDbCommand();
-            this.adpStringHistoryAlarms = new System.Data.OleDb.OleDbDataAdapter();
-            this.sqLiteCommand13 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand14 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand15 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand16 = new System.Data.OleDb.OleDbCommand();
-            this.sqliteSelectCommand4 = new System.Data.OleDb.OleDbCommand();
-            this.sqliteInsertCommand4 = new System.Data.OleDb.OleDbCommand();
-            this.sqliteUpdateCommand4 = new System.Data.OleDb.OleDbCommand();
-            this.sqliteDeleteCommand3 = new System.Data.OleDb.OleDbCommand();
-            this.adpStartup_BAMValidationCellDetail = new System.Data.OleDb.OleDbDataAdapter();
-            this.adpStringHistoryCellResPairs = new System.Data.OleDb.OleDbDataAdapter();
-            this.sqLiteCommand17 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand18 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand19 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand20 = new System.Data.OleDb.OleDbCommand();
-            this.adpStringHistoryCell_RtPairs = new System.Data.OleDb.OleDbDataAdapter();
-            this.sqLiteCommand21 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand22 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand23 = new System.Data.OleDb.OleDbCommand();
-            this.sqLiteCommand24 = new System.Data.OleDb.OleDbCommand();
-            this.adpCustomerInfo = new System.Data.OleDb.OleDbDataAdapter();
-            this.oleDbCmdCustomerInfoDelete = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCmdCustomerInfoInsert = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCmdCustomerInfoSelect = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand4 = new System.Data.OleDb.OleDbCommand();
-            this.adpLocationInfo = new System.Data.OleDb.OleDbDataAdapter();
-            this.oleDbCmdLocationInfoDelete = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCmdLocationInfoInsert = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCmdLocationInfoSelect = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand5 = new System.Data.OleDb.OleDbCommand();
-            this.adpBatteryInfo = new System.Data.OleDb.OleDbDataAdapter();
-            this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand2 = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand3 = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand6 = new System.Data.OleDb.OleDbCommand();
-            this.adpStringInfo = new System.Data.OleDb.OleDbDataAdapter();
-            this.oleDbCommand7 = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand8 = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand9 = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand10 = new System.Data.OleDb.OleDbCommand();
-            this.adpCellThresholds = new System.Data.OleDb.OleDbDataAdapter();
-            this.oleDbCommand11 = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand12 = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand13 = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand14 = new System.Data.OleDb.OleDbCommand();
-            this.adpCVStringDetailDates = new System.Data.OleDb.OleDbDataAdapter();
-            this.oleDbCommand15 = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand16 = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand17 = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand18 = new System.Data.OleDb.OleDbCommand();
-            this.adpCellHistoryData_wThresholdInfo = new System.Data.OleDb.OleDbDataAdapter();
-            this.oleDbCommand19 = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand20 = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand21 = new System.Data.OleDb.OleDbCommand();
-            this.oleDbCommand22 = new System.Data.OleDb.OleDbCommand();
+            this.sqliteSelectCommand1 = new JetOleDb.OleDbCommand();
+            this.OleDbConection1 = new JetOleDb.OleDbConnection();
+            this.sqliteInsertCommand1 = new JetOleDb.OleDbCommand();
+            this.sqliteUpdateCommand1 = new JetOleDb.OleDbCommand();
+            this.adpStartup_SAMValidation = new JetOleDb.OleDbDataAdapter();
+            this.sqliteSelectCommand2 = new JetOleDb.OleDbCommand();
+            this.sqliteInsertCommand2 = new JetOleDb.OleDbCommand();
+            this.sqliteUpdateCommand2 = new JetOleDb.OleDbCommand();
+            this.sqliteDeleteCommand1 = new JetOleDb.OleDbCommand();
+            this.adpStringHistoryCellRes = new JetOleDb.OleDbDataAdapter();
+            this.adpStringHistoryIntertierRes = new JetOleDb.OleDbDataAdapter();
+            this.sqLiteCommand1 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand2 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand3 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand4 = new JetOleDb.OleDbCommand();
+            this.adpStringHistoryRecords = new JetOleDb.OleDbDataAdapter();
+            this.sqLiteCommand5 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand6 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand7 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand8 = new JetOleDb.OleDbCommand();
+            this.adpStringHistoryCellData = new JetOleDb.OleDbDataAdapter();
+            this.sqLiteCommand9 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand10 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand11 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand12 = new JetOleDb.OleDbCommand();
+            this.adpStringHistoryAlarms = new JetOleDb.OleDbDataAdapter();
+            this.sqLiteCommand13 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand14 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand15 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand16 = new JetOleDb.OleDbCommand();
+            this.sqliteSelectCommand4 = new JetOleDb.OleDbCommand();
+            this.sqliteInsertCommand4 = new JetOleDb.OleDbCommand();
+            this.sqliteUpdateCommand4 = new JetOleDb.OleDbCommand();
+            this.sqliteDeleteCommand3 = new JetOleDb.OleDbCommand();
+            this.adpStartup_BAMValidationCellDetail = new JetOleDb.OleDbDataAdapter();
+            this.adpStringHistoryCellResPairs = new JetOleDb.OleDbDataAdapter();
+            this.sqLiteCommand17 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand18 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand19 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand20 = new JetOleDb.OleDbCommand();
+            this.adpStringHistoryCell_RtPairs = new JetOleDb.OleDbDataAdapter();
+            this.sqLiteCommand21 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand22 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand23 = new JetOleDb.OleDbCommand();
+            this.sqLiteCommand24 = new JetOleDb.OleDbCommand();
+            this.adpCustomerInfo = new JetOleDb.OleDbDataAdapter();
+            this.oleDbCmdCustomerInfoDelete = new JetOleDb.OleDbCommand();
+            this.oleDbCmdCustomerInfoInsert = new JetOleDb.OleDbCommand();
+            this.oleDbCmdCustomerInfoSelect = new JetOleDb.OleDbCommand();
+            this.oleDbCommand4 = new JetOleDb.OleDbCommand();
+            this.adpLocationInfo = new JetOleDb.OleDbDataAdapter();
+            this.oleDbCmdLocationInfoDelete = new JetOleDb.OleDbCommand();
+            this.oleDbCmdLocationInfoInsert = new JetOleDb.OleDbCommand();
+            this.oleDbCmdLocationInfoSelect = new JetOleDb.OleDbCommand();
+            this.oleDbCommand5 = new JetOleDb.OleDbCommand();
+            this.adpBatteryInfo = new JetOleDb.OleDbDataAdapter();
+            this.oleDbCommand1 = new JetOleDb.OleDbCommand();
+            this.oleDbCommand2 = new JetOleDb.OleDbCommand();
+            this.oleDbCommand3 = new JetOleDb.OleDbCommand();
+            this.oleDbCommand6 = new JetOleDb.OleDbCommand();
+            this.adpStringInfo = new JetOleDb.OleDbDataAdapter();
+            this.oleDbCommand7 = new JetOleDb.OleDbCommand();
+            this.oleDbCommand8 = new JetOleDb.OleDbCommand();
+            this.oleDbCommand9 = new JetOleDb.OleDbCommand();
+            this.oleDbCommand10 = new JetOleDb.OleDbCommand();
+            this.adpCellThresholds = new JetOleDb.OleDbDataAdapter();
+            this.oleDbCommand11 = new JetOleDb.OleDbCommand();
+            this.oleDbCommand12 = new JetOleDb.OleDbCommand();
+            this.oleDbCommand13 = new JetOleDb.OleDbCommand();
+            this.oleDbCommand14 = new JetOleDb.OleDbCommand();
+            this.adpCVStringDetailDates = new JetOleDb.OleDbDataAdapter();
+            this.oleDbCommand15 = new JetOleDb.OleDbCommand();
+            this.oleDbCommand16 = new JetOleDb.OleDbCommand();
+            this.oleDbCommand17 = new JetOleDb.OleDbCommand();
+            this.oleDbCommand18 = new JetOleDb.OleDbCommand();
+            this.adpCellHistoryData_wThresholdInfo = new JetOleDb.OleDbDataAdapter();
+            this.oleDbCommand19 = new JetOleDb.OleDbCommand();
+            this.oleDbCommand20 = new JetOleDb.OleDbCommand();
+            this.oleDbCommand21 = new JetOleDb.OleDbCommand();
+            this.oleDbCommand22 = new JetOleDb.OleDbCommand();
             // 
             // sqliteSelectCommand1
             // 
             this.sqliteSelectCommand1.CommandText = resources.GetString("sqliteSelectCommand1.CommandText");
             this.sqliteSelectCommand1.Connection = this.OleDbConection1;
-            this.sqliteSelectCommand1.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@LinkerSerialNumber", System.Data.OleDb.OleDbType.VarWChar, 30, "LinkerSerialNumber"),
-                        new System.Data.OleDb.OleDbParameter("@SAM_NODE_ID", System.Data.OleDb.OleDbType.VarWChar, 2, "SAM_NODE_ID")});
+            this.sqliteSelectCommand1.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@LinkerSerialNumber", JetOleDb.OleDbType.VarWChar, 30, "LinkerSerialNumber"),
+                        new JetOleDb.OleDbParameter("@SAM_NODE_ID", JetOleDb.OleDbType.VarWChar, 2, "SAM_NODE_ID")});
             // 
             // OleDbConection1
             // 
@@ -323,67 +323,67 @@ namespace DataLayer
             // 
             this.sqliteInsertCommand1.CommandText = resources.GetString("sqliteInsertCommand1.CommandText");
             this.sqliteInsertCommand1.Connection = this.OleDbConection1;
-            this.sqliteInsertCommand1.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@LinkerSerialNumber", System.Data.OleDb.OleDbType.VarWChar, 30, "LinkerSerialNumber"),
-                        new System.Data.OleDb.OleDbParameter("@SAM_NODE_ID", System.Data.OleDb.OleDbType.VarWChar, 2, "SAM_NODE_ID"),
-                        new System.Data.OleDb.OleDbParameter("@SAMSeqNumber", System.Data.OleDb.OleDbType.VarWChar, 2, "SAMSeqNumber"),
-                        new System.Data.OleDb.OleDbParameter("@TagID", System.Data.OleDb.OleDbType.VarWChar, 30, "TagID"),
-                        new System.Data.OleDb.OleDbParameter("@StringCurrentTransRatio", System.Data.OleDb.OleDbType.VarWChar, 8, "StringCurrentTransRatio"),
-                        new System.Data.OleDb.OleDbParameter("@RippleCurrentTransRatio", System.Data.OleDb.OleDbType.VarWChar, 8, "RippleCurrentTransRatio"),
-                        new System.Data.OleDb.OleDbParameter("@FloatCurrentTransRatio", System.Data.OleDb.OleDbType.VarWChar, 8, "FloatCurrentTransRatio"),
-                        new System.Data.OleDb.OleDbParameter("@StringCurrentTransRatioUser", System.Data.OleDb.OleDbType.VarWChar, 8, "StringCurrentTransRatioUser"),
-                        new System.Data.OleDb.OleDbParameter("@RippleCurrentTransRatioUser", System.Data.OleDb.OleDbType.VarWChar, 8, "RippleCurrentTransRatioUser"),
-                        new System.Data.OleDb.OleDbParameter("@FloatCurrentTransRatioUser", System.Data.OleDb.OleDbType.VarWChar, 8, "FloatCurrentTransRatioUser"),
-                        new System.Data.OleDb.OleDbParameter("@StringCurrent", System.Data.OleDb.OleDbType.VarWChar, 8, "StringCurrent"),
-                        new System.Data.OleDb.OleDbParameter("@RippleCurrent", System.Data.OleDb.OleDbType.VarWChar, 8, "RippleCurrent"),
-                        new System.Data.OleDb.OleDbParameter("@FloatCurrent", System.Data.OleDb.OleDbType.VarWChar, 8, "FloatCurrent"),
-                        new System.Data.OleDb.OleDbParameter("@AmbientTemperature1", System.Data.OleDb.OleDbType.VarWChar, 8, "AmbientTemperature1"),
-                        new System.Data.OleDb.OleDbParameter("@AmbientTemperature2", System.Data.OleDb.OleDbType.VarWChar, 8, "AmbientTemperature2"),
-                        new System.Data.OleDb.OleDbParameter("@StringCurrentUser", System.Data.OleDb.OleDbType.VarWChar, 8, "StringCurrentUser"),
-                        new System.Data.OleDb.OleDbParameter("@RippleCurrentUser", System.Data.OleDb.OleDbType.VarWChar, 8, "RippleCurrentUser"),
-                        new System.Data.OleDb.OleDbParameter("@FloatCurrentUser", System.Data.OleDb.OleDbType.VarWChar, 8, "FloatCurrentUser"),
-                        new System.Data.OleDb.OleDbParameter("@AmbientTemperature1User", System.Data.OleDb.OleDbType.VarWChar, 8, "AmbientTemperature1User"),
-                        new System.Data.OleDb.OleDbParameter("@AmbientTemperature2User", System.Data.OleDb.OleDbType.VarWChar, 8, "AmbientTemperature2User"),
-                        new System.Data.OleDb.OleDbParameter("@StringCurrentFlg", System.Data.OleDb.OleDbType.VarWChar, 2, "StringCurrentFlg"),
-                        new System.Data.OleDb.OleDbParameter("@RippleCurrentFlg", System.Data.OleDb.OleDbType.VarWChar, 2, "RippleCurrentFlg"),
-                        new System.Data.OleDb.OleDbParameter("@FloatCurrentFlg", System.Data.OleDb.OleDbType.VarWChar, 2, "FloatCurrentFlg"),
-                        new System.Data.OleDb.OleDbParameter("@AmbientTemperature1Flg", System.Data.OleDb.OleDbType.VarWChar, 2, "AmbientTemperature1Flg"),
-                        new System.Data.OleDb.OleDbParameter("@AmbientTemperature2Flg", System.Data.OleDb.OleDbType.VarWChar, 2, "AmbientTemperature2Flg"),
-                        new System.Data.OleDb.OleDbParameter("@RowUpdUser", System.Data.OleDb.OleDbType.VarWChar, 40, "RowUpdUser"),
-                        new System.Data.OleDb.OleDbParameter("@RowUpdDateTime", System.Data.OleDb.OleDbType.VarWChar, 8, "RowUpdDateTime")});
+            this.sqliteInsertCommand1.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@LinkerSerialNumber", JetOleDb.OleDbType.VarWChar, 30, "LinkerSerialNumber"),
+                        new JetOleDb.OleDbParameter("@SAM_NODE_ID", JetOleDb.OleDbType.VarWChar, 2, "SAM_NODE_ID"),
+                        new JetOleDb.OleDbParameter("@SAMSeqNumber", JetOleDb.OleDbType.VarWChar, 2, "SAMSeqNumber"),
+                        new JetOleDb.OleDbParameter("@TagID", JetOleDb.OleDbType.VarWChar, 30, "TagID"),
+                        new JetOleDb.OleDbParameter("@StringCurrentTransRatio", JetOleDb.OleDbType.VarWChar, 8, "StringCurrentTransRatio"),
+                        new JetOleDb.OleDbParameter("@RippleCurrentTransRatio", JetOleDb.OleDbType.VarWChar, 8, "RippleCurrentTransRatio"),
+                        new JetOleDb.OleDbParameter("@FloatCurrentTransRatio", JetOleDb.OleDbType.VarWChar, 8, "FloatCurrentTransRatio"),
+                        new JetOleDb.OleDbParameter("@StringCurrentTransRatioUser", JetOleDb.OleDbType.VarWChar, 8, "StringCurrentTransRatioUser"),
+                        new JetOleDb.OleDbParameter("@RippleCurrentTransRatioUser", JetOleDb.OleDbType.VarWChar, 8, "RippleCurrentTransRatioUser"),
+                        new JetOleDb.OleDbParameter("@FloatCurrentTransRatioUser", JetOleDb.OleDbType.VarWChar, 8, "FloatCurrentTransRatioUser"),
+                        new JetOleDb.OleDbParameter("@StringCurrent", JetOleDb.OleDbType.VarWChar, 8, "StringCurrent"),
+                        new JetOleDb.OleDbParameter("@RippleCurrent", JetOleDb.OleDbType.VarWChar, 8, "RippleCurrent"),
+                        new JetOleDb.OleDbParameter("@FloatCurrent", JetOleDb.OleDbType.VarWChar, 8, "FloatCurrent"),
+                        new JetOleDb.OleDbParameter("@AmbientTemperature1", JetOleDb.OleDbType.VarWChar, 8, "AmbientTemperature1"),
+                        new JetOleDb.OleDbParameter("@AmbientTemperature2", JetOleDb.OleDbType.VarWChar, 8, "AmbientTemperature2"),
+                        new JetOleDb.OleDbParameter("@StringCurrentUser", JetOleDb.OleDbType.VarWChar, 8, "StringCurrentUser"),
+                        new JetOleDb.OleDbParameter("@RippleCurrentUser", JetOleDb.OleDbType.VarWChar, 8, "RippleCurrentUser"),
+                        new JetOleDb.OleDbParameter("@FloatCurrentUser", JetOleDb.OleDbType.VarWChar, 8, "FloatCurrentUser"),
+                        new JetOleDb.OleDbParameter("@AmbientTemperature1User", JetOleDb.OleDbType.VarWChar, 8, "AmbientTemperature1User"),
+                        new JetOleDb.OleDbParameter("@AmbientTemperature2User", JetOleDb.OleDbType.VarWChar, 8, "AmbientTemperature2User"),
+                        new JetOleDb.OleDbParameter("@StringCurrentFlg", JetOleDb.OleDbType.VarWChar, 2, "StringCurrentFlg"),
+                        new JetOleDb.OleDbParameter("@RippleCurrentFlg", JetOleDb.OleDbType.VarWChar, 2, "RippleCurrentFlg"),
+                        new JetOleDb.OleDbParameter("@FloatCurrentFlg", JetOleDb.OleDbType.VarWChar, 2, "FloatCurrentFlg"),
+                        new JetOleDb.OleDbParameter("@AmbientTemperature1Flg", JetOleDb.OleDbType.VarWChar, 2, "AmbientTemperature1Flg"),
+                        new JetOleDb.OleDbParameter("@AmbientTemperature2Flg", JetOleDb.OleDbType.VarWChar, 2, "AmbientTemperature2Flg"),
+                        new JetOleDb.OleDbParameter("@RowUpdUser", JetOleDb.OleDbType.VarWChar, 40, "RowUpdUser"),
+                        new JetOleDb.OleDbParameter("@RowUpdDateTime", JetOleDb.OleDbType.VarWChar, 8, "RowUpdDateTime")});
             // 
             // sqliteUpdateCommand1
             // 
             this.sqliteUpdateCommand1.CommandText = resources.GetString("sqliteUpdateCommand1.CommandText");
             this.sqliteUpdateCommand1.Connection = this.OleDbConection1;
-            this.sqliteUpdateCommand1.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@SAMSeqNumber", System.Data.OleDb.OleDbType.VarWChar, 2, "SAMSeqNumber"),
-                        new System.Data.OleDb.OleDbParameter("@TagID", System.Data.OleDb.OleDbType.VarWChar, 30, "TagID"),
-                        new System.Data.OleDb.OleDbParameter("@StringCurrentTransRatio", System.Data.OleDb.OleDbType.VarWChar, 8, "StringCurrentTransRatio"),
-                        new System.Data.OleDb.OleDbParameter("@RippleCurrentTransRatio", System.Data.OleDb.OleDbType.VarWChar, 8, "RippleCurrentTransRatio"),
-                        new System.Data.OleDb.OleDbParameter("@FloatCurrentTransRatio", System.Data.OleDb.OleDbType.VarWChar, 8, "FloatCurrentTransRatio"),
-                        new System.Data.OleDb.OleDbParameter("@StringCurrentTransRatioUser", System.Data.OleDb.OleDbType.VarWChar, 8, "StringCurrentTransRatioUser"),
-                        new System.Data.OleDb.OleDbParameter("@RippleCurrentTransRatioUser", System.Data.OleDb.OleDbType.VarWChar, 8, "RippleCurrentTransRatioUser"),
-                        new System.Data.OleDb.OleDbParameter("@FloatCurrentTransRatioUser", System.Data.OleDb.OleDbType.VarWChar, 8, "FloatCurrentTransRatioUser"),
-                        new System.Data.OleDb.OleDbParameter("@StringCurrent", System.Data.OleDb.OleDbType.VarWChar, 8, "StringCurrent"),
-                        new System.Data.OleDb.OleDbParameter("@RippleCurrent", System.Data.OleDb.OleDbType.VarWChar, 8, "RippleCurrent"),
-                        new System.Data.OleDb.OleDbParameter("@FloatCurrent", System.Data.OleDb.OleDbType.VarWChar, 8, "FloatCurrent"),
-                        new System.Data.OleDb.OleDbParameter("@AmbientTemperature1", System.Data.OleDb.OleDbType.VarWChar, 8, "AmbientTemperature1"),
-                        new System.Data.OleDb.OleDbParameter("@AmbientTemperature2", System.Data.OleDb.OleDbType.VarWChar, 8, "AmbientTemperature2"),
-                        new System.Data.OleDb.OleDbParameter("@StringCurrentUser", System.Data.OleDb.OleDbType.VarWChar, 8, "StringCurrentUser"),
-                        new System.Data.OleDb.OleDbParameter("@RippleCurrentUser", System.Data.OleDb.OleDbType.VarWChar, 8, "RippleCurrentUser"),
-                        new System.Data.OleDb.OleDbParameter("@FloatCurrentUser", System.Data.OleDb.OleDbType.VarWChar, 8, "FloatCurrentUser"),
-                        new System.Data.OleDb.OleDbParameter("@AmbientTemperature1User", System.Data.OleDb.OleDbType.VarWChar, 8, "AmbientTemperature1User"),
-                        new System.Data.OleDb.OleDbParameter("@AmbientTemperature2User", System.Data.OleDb.OleDbType.VarWChar, 8, "AmbientTemperature2User"),
-                        new System.Data.OleDb.OleDbParameter("@StringCurrentFlg", System.Data.OleDb.OleDbType.VarWChar, 2, "StringCurrentFlg"),
-                        new System.Data.OleDb.OleDbParameter("@RippleCurrentFlg", System.Data.OleDb.OleDbType.VarWChar, 2, "RippleCurrentFlg"),
-                        new System.Data.OleDb.OleDbParameter("@FloatCurrentFlg", System.Data.OleDb.OleDbType.VarWChar, 2, "FloatCurrentFlg"),
-                        new System.Data.OleDb.OleDbParameter("@AmbientTemperature1Flg", System.Data.OleDb.OleDbType.VarWChar, 2, "AmbientTemperature1Flg"),
-                        new System.Data.OleDb.OleDbParameter("@AmbientTemperature2Flg", System.Data.OleDb.OleDbType.VarWChar, 2, "AmbientTemperature2Flg"),
-                        new System.Data.OleDb.OleDbParameter("@RowUpdUser", System.Data.OleDb.OleDbType.VarWChar, 40, "RowUpdUser"),
-                        new System.Data.OleDb.OleDbParameter("@RowUpdDateTime", System.Data.OleDb.OleDbType.VarWChar, 8, "RowUpdDateTime"),
-                        new System.Data.OleDb.OleDbParameter("@LinkerSerialNumber", System.Data.OleDb.OleDbType.VarWChar, 30, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "LinkerSerialNumber", System.Data.DataRowVersion.Original, null),
-                        new System.Data.OleDb.OleDbParameter("@SAM_NODE_ID", System.Data.OleDb.OleDbType.VarWChar, 2, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "SAM_NODE_ID", System.Data.DataRowVersion.Original, null)});
+            this.sqliteUpdateCommand1.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@SAMSeqNumber", JetOleDb.OleDbType.VarWChar, 2, "SAMSeqNumber"),
+                        new JetOleDb.OleDbParameter("@TagID", JetOleDb.OleDbType.VarWChar, 30, "TagID"),
+                        new JetOleDb.OleDbParameter("@StringCurrentTransRatio", JetOleDb.OleDbType.VarWChar, 8, "StringCurrentTransRatio"),
+                        new JetOleDb.OleDbParameter("@RippleCurrentTransRatio", JetOleDb.OleDbType.VarWChar, 8, "RippleCurrentTransRatio"),
+                        new JetOleDb.OleDbParameter("@FloatCurrentTransRatio", JetOleDb.OleDbType.VarWChar, 8, "FloatCurrentTransRatio"),
+                        new JetOleDb.OleDbParameter("@StringCurrentTransRatioUser", JetOleDb.OleDbType.VarWChar, 8, "StringCurrentTransRatioUser"),
+                        new JetOleDb.OleDbParameter("@RippleCurrentTransRatioUser", JetOleDb.OleDbType.VarWChar, 8, "RippleCurrentTransRatioUser"),
+                        new JetOleDb.OleDbParameter("@FloatCurrentTransRatioUser", JetOleDb.OleDbType.VarWChar, 8, "FloatCurrentTransRatioUser"),
+                        new JetOleDb.OleDbParameter("@StringCurrent", JetOleDb.OleDbType.VarWChar, 8, "StringCurrent"),
+                        new JetOleDb.OleDbParameter("@RippleCurrent", JetOleDb.OleDbType.VarWChar, 8, "RippleCurrent"),
+                        new JetOleDb.OleDbParameter("@FloatCurrent", JetOleDb.OleDbType.VarWChar, 8, "FloatCurrent"),
+                        new JetOleDb.OleDbParameter("@AmbientTemperature1", JetOleDb.OleDbType.VarWChar, 8, "AmbientTemperature1"),
+                        new JetOleDb.OleDbParameter("@AmbientTemperature2", JetOleDb.OleDbType.VarWChar, 8, "AmbientTemperature2"),
+                        new JetOleDb.OleDbParameter("@StringCurrentUser", JetOleDb.OleDbType.VarWChar, 8, "StringCurrentUser"),
+                        new JetOleDb.OleDbParameter("@RippleCurrentUser", JetOleDb.OleDbType.VarWChar, 8, "RippleCurrentUser"),
+                        new JetOleDb.OleDbParameter("@FloatCurrentUser", JetOleDb.OleDbType.VarWChar, 8, "FloatCurrentUser"),
+                        new JetOleDb.OleDbParameter("@AmbientTemperature1User", JetOleDb.OleDbType.VarWChar, 8, "AmbientTemperature1User"),
+                        new JetOleDb.OleDbParameter("@AmbientTemperature2User", JetOleDb.OleDbType.VarWChar, 8, "AmbientTemperature2User"),
+                        new JetOleDb.OleDbParameter("@StringCurrentFlg", JetOleDb.OleDbType.VarWChar, 2, "StringCurrentFlg"),
+                        new JetOleDb.OleDbParameter("@RippleCurrentFlg", JetOleDb.OleDbType.VarWChar, 2, "RippleCurrentFlg"),
+                        new JetOleDb.OleDbParameter("@FloatCurrentFlg", JetOleDb.OleDbType.VarWChar, 2, "FloatCurrentFlg"),
+                        new JetOleDb.OleDbParameter("@AmbientTemperature1Flg", JetOleDb.OleDbType.VarWChar, 2, "AmbientTemperature1Flg"),
+                        new JetOleDb.OleDbParameter("@AmbientTemperature2Flg", JetOleDb.OleDbType.VarWChar, 2, "AmbientTemperature2Flg"),
+                        new JetOleDb.OleDbParameter("@RowUpdUser", JetOleDb.OleDbType.VarWChar, 40, "RowUpdUser"),
+                        new JetOleDb.OleDbParameter("@RowUpdDateTime", JetOleDb.OleDbType.VarWChar, 8, "RowUpdDateTime"),
+                        new JetOleDb.OleDbParameter("@LinkerSerialNumber", JetOleDb.OleDbType.VarWChar, 30, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "LinkerSerialNumber", System.Data.DataRowVersion.Original, null),
+                        new JetOleDb.OleDbParameter("@SAM_NODE_ID", JetOleDb.OleDbType.VarWChar, 2, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "SAM_NODE_ID", System.Data.DataRowVersion.Original, null)});
             // 
             // adpStartup_SAMValidation
             // 
@@ -424,16 +424,16 @@ namespace DataLayer
 FROM         StringHistoryCellRes
 WHERE     (BatteryID = @BatteryID) AND (StringID = @StringID) AND (CellIndex = @CellIndex)";
             this.sqliteSelectCommand2.Connection = this.OleDbConection1;
-            this.sqliteSelectCommand2.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@BatteryID", System.Data.OleDb.OleDbType.Integer, 0, "BatteryID"),
-                        new System.Data.OleDb.OleDbParameter("@StringID", System.Data.OleDb.OleDbType.Integer, 0, "StringID"),
-                        new System.Data.OleDb.OleDbParameter("@CellIndex", System.Data.OleDb.OleDbType.Integer, 0, "CellIndex"),
-                        new System.Data.OleDb.OleDbParameter("@BatteryID", System.Data.OleDb.OleDbType.Integer, 0, "BatteryID"),
-                        new System.Data.OleDb.OleDbParameter("@StringID", System.Data.OleDb.OleDbType.Integer, 0, "StringID"),
-                        new System.Data.OleDb.OleDbParameter("@RecordTime", System.Data.OleDb.OleDbType.Date, 0, "RecordTime"),
-                        new System.Data.OleDb.OleDbParameter("@CellIndex", System.Data.OleDb.OleDbType.Integer, 0, "CellIndex"),
-                        new System.Data.OleDb.OleDbParameter("@InternalResistance", System.Data.OleDb.OleDbType.Integer, 0, "InternalResistance"),
-                        new System.Data.OleDb.OleDbParameter("@IntercellResistance", System.Data.OleDb.OleDbType.Integer, 0, "IntercellResistance")});
+            this.sqliteSelectCommand2.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@BatteryID", JetOleDb.OleDbType.Integer, 0, "BatteryID"),
+                        new JetOleDb.OleDbParameter("@StringID", JetOleDb.OleDbType.Integer, 0, "StringID"),
+                        new JetOleDb.OleDbParameter("@CellIndex", JetOleDb.OleDbType.Integer, 0, "CellIndex"),
+                        new JetOleDb.OleDbParameter("@BatteryID", JetOleDb.OleDbType.Integer, 0, "BatteryID"),
+                        new JetOleDb.OleDbParameter("@StringID", JetOleDb.OleDbType.Integer, 0, "StringID"),
+                        new JetOleDb.OleDbParameter("@RecordTime", JetOleDb.OleDbType.Date, 0, "RecordTime"),
+                        new JetOleDb.OleDbParameter("@CellIndex", JetOleDb.OleDbType.Integer, 0, "CellIndex"),
+                        new JetOleDb.OleDbParameter("@InternalResistance", JetOleDb.OleDbType.Integer, 0, "InternalResistance"),
+                        new JetOleDb.OleDbParameter("@IntercellResistance", JetOleDb.OleDbType.Integer, 0, "IntercellResistance")});
             // 
             // sqliteInsertCommand2
             // 
@@ -472,12 +472,12 @@ WHERE     (BatteryID = @BatteryID) AND (StringID = @StringID) AND (CellIndex = @
             // 
             this.sqLiteCommand2.CommandText = resources.GetString("sqLiteCommand2.CommandText");
             this.sqLiteCommand2.Connection = this.OleDbConection1;
-            this.sqLiteCommand2.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@BatteryID", System.Data.OleDb.OleDbType.Integer, 0, "BatteryID"),
-                        new System.Data.OleDb.OleDbParameter("@StringID", System.Data.OleDb.OleDbType.Integer, 0, "StringID"),
-                        new System.Data.OleDb.OleDbParameter("@RecordTime", System.Data.OleDb.OleDbType.Date, 0, "RecordTime"),
-                        new System.Data.OleDb.OleDbParameter("@ITIndex", System.Data.OleDb.OleDbType.Integer, 0, "ITIndex"),
-                        new System.Data.OleDb.OleDbParameter("@IntertierResistance", System.Data.OleDb.OleDbType.Integer, 0, "IntertierResistance")});
+            this.sqLiteCommand2.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@BatteryID", JetOleDb.OleDbType.Integer, 0, "BatteryID"),
+                        new JetOleDb.OleDbParameter("@StringID", JetOleDb.OleDbType.Integer, 0, "StringID"),
+                        new JetOleDb.OleDbParameter("@RecordTime", JetOleDb.OleDbType.Date, 0, "RecordTime"),
+                        new JetOleDb.OleDbParameter("@ITIndex", JetOleDb.OleDbType.Integer, 0, "ITIndex"),
+                        new JetOleDb.OleDbParameter("@IntertierResistance", JetOleDb.OleDbType.Integer, 0, "IntertierResistance")});
             // 
             // sqLiteCommand3
             // 
@@ -485,10 +485,10 @@ WHERE     (BatteryID = @BatteryID) AND (StringID = @StringID) AND (CellIndex = @
 FROM         StringHistoryIntertierRes
 WHERE     (BatteryID = @BatteryID) AND (StringID = @StringID) AND (ITIndex = @ITIndex)";
             this.sqLiteCommand3.Connection = this.OleDbConection1;
-            this.sqLiteCommand3.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@BatteryID", System.Data.OleDb.OleDbType.Integer, 0, "BatteryID"),
-                        new System.Data.OleDb.OleDbParameter("@StringID", System.Data.OleDb.OleDbType.Integer, 0, "StringID"),
-                        new System.Data.OleDb.OleDbParameter("@ITIndex", System.Data.OleDb.OleDbType.Integer, 0, "ITIndex")});
+            this.sqLiteCommand3.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@BatteryID", JetOleDb.OleDbType.Integer, 0, "BatteryID"),
+                        new JetOleDb.OleDbParameter("@StringID", JetOleDb.OleDbType.Integer, 0, "StringID"),
+                        new JetOleDb.OleDbParameter("@ITIndex", JetOleDb.OleDbType.Integer, 0, "ITIndex")});
             // 
             // sqLiteCommand4
             // 
@@ -510,24 +510,24 @@ WHERE     (BatteryID = @BatteryID) AND (StringID = @StringID) AND (ITIndex = @IT
             // 
             this.sqLiteCommand6.CommandText = resources.GetString("sqLiteCommand6.CommandText");
             this.sqLiteCommand6.Connection = this.OleDbConection1;
-            this.sqLiteCommand6.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@BatteryID", System.Data.OleDb.OleDbType.Integer, 0, "BatteryID"),
-                        new System.Data.OleDb.OleDbParameter("@StringID", System.Data.OleDb.OleDbType.Integer, 0, "StringID"),
-                        new System.Data.OleDb.OleDbParameter("@RecordTime", System.Data.OleDb.OleDbType.Date, 0, "RecordTime"),
-                        new System.Data.OleDb.OleDbParameter("@OverallVoltage", System.Data.OleDb.OleDbType.Double, 0, "OverallVoltage"),
-                        new System.Data.OleDb.OleDbParameter("@StringCurrent", System.Data.OleDb.OleDbType.Double, 0, "StringCurrent"),
-                        new System.Data.OleDb.OleDbParameter("@FloatCurrent", System.Data.OleDb.OleDbType.Double, 0, "FloatCurrent"),
-                        new System.Data.OleDb.OleDbParameter("@RippleCurrent", System.Data.OleDb.OleDbType.Double, 0, "RippleCurrent"),
-                        new System.Data.OleDb.OleDbParameter("@AmbientTemperature1", System.Data.OleDb.OleDbType.Double, 0, "AmbientTemperature1"),
-                        new System.Data.OleDb.OleDbParameter("@AmbientTemperature2", System.Data.OleDb.OleDbType.Double, 0, "AmbientTemperature2")});
+            this.sqLiteCommand6.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@BatteryID", JetOleDb.OleDbType.Integer, 0, "BatteryID"),
+                        new JetOleDb.OleDbParameter("@StringID", JetOleDb.OleDbType.Integer, 0, "StringID"),
+                        new JetOleDb.OleDbParameter("@RecordTime", JetOleDb.OleDbType.Date, 0, "RecordTime"),
+                        new JetOleDb.OleDbParameter("@OverallVoltage", JetOleDb.OleDbType.Double, 0, "OverallVoltage"),
+                        new JetOleDb.OleDbParameter("@StringCurrent", JetOleDb.OleDbType.Double, 0, "StringCurrent"),
+                        new JetOleDb.OleDbParameter("@FloatCurrent", JetOleDb.OleDbType.Double, 0, "FloatCurrent"),
+                        new JetOleDb.OleDbParameter("@RippleCurrent", JetOleDb.OleDbType.Double, 0, "RippleCurrent"),
+                        new JetOleDb.OleDbParameter("@AmbientTemperature1", JetOleDb.OleDbType.Double, 0, "AmbientTemperature1"),
+                        new JetOleDb.OleDbParameter("@AmbientTemperature2", JetOleDb.OleDbType.Double, 0, "AmbientTemperature2")});
             // 
             // sqLiteCommand7
             // 
             this.sqLiteCommand7.CommandText = resources.GetString("sqLiteCommand7.CommandText");
             this.sqLiteCommand7.Connection = this.OleDbConection1;
-            this.sqLiteCommand7.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@BatteryID", System.Data.OleDb.OleDbType.Integer, 0, "BatteryID"),
-                        new System.Data.OleDb.OleDbParameter("@StringID", System.Data.OleDb.OleDbType.Integer, 0, "StringID")});
+            this.sqLiteCommand7.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@BatteryID", JetOleDb.OleDbType.Integer, 0, "BatteryID"),
+                        new JetOleDb.OleDbParameter("@StringID", JetOleDb.OleDbType.Integer, 0, "StringID")});
             // 
             // sqLiteCommand8
             // 
@@ -549,22 +549,22 @@ WHERE     (BatteryID = @BatteryID) AND (StringID = @StringID) AND (ITIndex = @IT
             // 
             this.sqLiteCommand10.CommandText = resources.GetString("sqLiteCommand10.CommandText");
             this.sqLiteCommand10.Connection = this.OleDbConection1;
-            this.sqLiteCommand10.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@BatteryID", System.Data.OleDb.OleDbType.Integer, 0, "BatteryID"),
-                        new System.Data.OleDb.OleDbParameter("@StringID", System.Data.OleDb.OleDbType.Integer, 0, "StringID"),
-                        new System.Data.OleDb.OleDbParameter("@RecordTime", System.Data.OleDb.OleDbType.VarWChar, 0, "RecordTime"),
-                        new System.Data.OleDb.OleDbParameter("@CellIndex", System.Data.OleDb.OleDbType.Integer, 0, "CellIndex"),
-                        new System.Data.OleDb.OleDbParameter("@CellVoltage", System.Data.OleDb.OleDbType.Double, 0, "CellVoltage"),
-                        new System.Data.OleDb.OleDbParameter("@CellTemperature", System.Data.OleDb.OleDbType.Double, 0, "CellTemperature")});
+            this.sqLiteCommand10.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@BatteryID", JetOleDb.OleDbType.Integer, 0, "BatteryID"),
+                        new JetOleDb.OleDbParameter("@StringID", JetOleDb.OleDbType.Integer, 0, "StringID"),
+                        new JetOleDb.OleDbParameter("@RecordTime", JetOleDb.OleDbType.VarWChar, 0, "RecordTime"),
+                        new JetOleDb.OleDbParameter("@CellIndex", JetOleDb.OleDbType.Integer, 0, "CellIndex"),
+                        new JetOleDb.OleDbParameter("@CellVoltage", JetOleDb.OleDbType.Double, 0, "CellVoltage"),
+                        new JetOleDb.OleDbParameter("@CellTemperature", JetOleDb.OleDbType.Double, 0, "CellTemperature")});
             // 
             // sqLiteCommand11
             // 
             this.sqLiteCommand11.CommandText = resources.GetString("sqLiteCommand11.CommandText");
             this.sqLiteCommand11.Connection = this.OleDbConection1;
-            this.sqLiteCommand11.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@BatteryID", System.Data.OleDb.OleDbType.Integer, 0, "BatteryID"),
-                        new System.Data.OleDb.OleDbParameter("@StringID", System.Data.OleDb.OleDbType.Integer, 0, "StringID"),
-                        new System.Data.OleDb.OleDbParameter("@CellIndex", System.Data.OleDb.OleDbType.Integer, 0, "CellIndex")});
+            this.sqLiteCommand11.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@BatteryID", JetOleDb.OleDbType.Integer, 0, "BatteryID"),
+                        new JetOleDb.OleDbParameter("@StringID", JetOleDb.OleDbType.Integer, 0, "StringID"),
+                        new JetOleDb.OleDbParameter("@CellIndex", JetOleDb.OleDbType.Integer, 0, "CellIndex")});
             // 
             // sqLiteCommand12
             // 
@@ -586,24 +586,24 @@ WHERE     (BatteryID = @BatteryID) AND (StringID = @StringID) AND (ITIndex = @IT
             // 
             this.sqLiteCommand14.CommandText = resources.GetString("sqLiteCommand14.CommandText");
             this.sqLiteCommand14.Connection = this.OleDbConection1;
-            this.sqLiteCommand14.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@EventBitField", System.Data.OleDb.OleDbType.Integer, 0, "eventBitField"),
-                        new System.Data.OleDb.OleDbParameter("@EventTime", System.Data.OleDb.OleDbType.Date, 0, "eventTime"),
-                        new System.Data.OleDb.OleDbParameter("@BatteryID", System.Data.OleDb.OleDbType.Integer, 0, "BatteryID"),
-                        new System.Data.OleDb.OleDbParameter("@StringID", System.Data.OleDb.OleDbType.Integer, 0, "StringID"),
-                        new System.Data.OleDb.OleDbParameter("@CellNumber", System.Data.OleDb.OleDbType.Integer, 0, "CellNumber"),
-                        new System.Data.OleDb.OleDbParameter("@EventIdentifier", System.Data.OleDb.OleDbType.Integer, 0, "eventIdentifier"),
-                        new System.Data.OleDb.OleDbParameter("@EventStateType", System.Data.OleDb.OleDbType.Integer, 0, "eventStateType"),
-                        new System.Data.OleDb.OleDbParameter("@EventPeakValue", System.Data.OleDb.OleDbType.Integer, 0, "eventpeakValue"),
-                        new System.Data.OleDb.OleDbParameter("@EventThreshold", System.Data.OleDb.OleDbType.Integer, 0, "eventThreshold")});
+            this.sqLiteCommand14.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@EventBitField", JetOleDb.OleDbType.Integer, 0, "eventBitField"),
+                        new JetOleDb.OleDbParameter("@EventTime", JetOleDb.OleDbType.Date, 0, "eventTime"),
+                        new JetOleDb.OleDbParameter("@BatteryID", JetOleDb.OleDbType.Integer, 0, "BatteryID"),
+                        new JetOleDb.OleDbParameter("@StringID", JetOleDb.OleDbType.Integer, 0, "StringID"),
+                        new JetOleDb.OleDbParameter("@CellNumber", JetOleDb.OleDbType.Integer, 0, "CellNumber"),
+                        new JetOleDb.OleDbParameter("@EventIdentifier", JetOleDb.OleDbType.Integer, 0, "eventIdentifier"),
+                        new JetOleDb.OleDbParameter("@EventStateType", JetOleDb.OleDbType.Integer, 0, "eventStateType"),
+                        new JetOleDb.OleDbParameter("@EventPeakValue", JetOleDb.OleDbType.Integer, 0, "eventpeakValue"),
+                        new JetOleDb.OleDbParameter("@EventThreshold", JetOleDb.OleDbType.Integer, 0, "eventThreshold")});
             // 
             // sqLiteCommand15
             // 
             this.sqLiteCommand15.CommandText = resources.GetString("sqLiteCommand15.CommandText");
             this.sqLiteCommand15.Connection = this.OleDbConection1;
-            this.sqLiteCommand15.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@BatteryID", System.Data.OleDb.OleDbType.Integer, 0, "BatteryID"),
-                        new System.Data.OleDb.OleDbParameter("@StringID", System.Data.OleDb.OleDbType.Integer, 0, "StringID")});
+            this.sqLiteCommand15.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@BatteryID", JetOleDb.OleDbType.Integer, 0, "BatteryID"),
+                        new JetOleDb.OleDbParameter("@StringID", JetOleDb.OleDbType.Integer, 0, "StringID")});
             // 
             // sqLiteCommand16
             // 
@@ -613,52 +613,52 @@ WHERE     (BatteryID = @BatteryID) AND (StringID = @StringID) AND (ITIndex = @IT
             // 
             this.sqliteSelectCommand4.CommandText = resources.GetString("sqliteSelectCommand4.CommandText");
             this.sqliteSelectCommand4.Connection = this.OleDbConection1;
-            this.sqliteSelectCommand4.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@LinkerSerialNumber", System.Data.OleDb.OleDbType.VarWChar, 30, "LinkerSerialNumber"),
-                        new System.Data.OleDb.OleDbParameter("@BAM_NODE_ID", System.Data.OleDb.OleDbType.SmallInt, 0, "BAM_NODE_ID")});
+            this.sqliteSelectCommand4.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@LinkerSerialNumber", JetOleDb.OleDbType.VarWChar, 30, "LinkerSerialNumber"),
+                        new JetOleDb.OleDbParameter("@BAM_NODE_ID", JetOleDb.OleDbType.SmallInt, 0, "BAM_NODE_ID")});
             // 
             // sqliteInsertCommand4
             // 
             this.sqliteInsertCommand4.CommandText = resources.GetString("sqliteInsertCommand4.CommandText");
             this.sqliteInsertCommand4.Connection = this.OleDbConection1;
-            this.sqliteInsertCommand4.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@LinkerSerialNumber", System.Data.OleDb.OleDbType.VarWChar, 30, "LinkerSerialNumber"),
-                        new System.Data.OleDb.OleDbParameter("@BAM_NODE_ID", System.Data.OleDb.OleDbType.SmallInt, 0, "BAM_NODE_ID"),
-                        new System.Data.OleDb.OleDbParameter("@ReadingType", System.Data.OleDb.OleDbType.VarWChar, 5, "ReadingType"),
-                        new System.Data.OleDb.OleDbParameter("@CellID", System.Data.OleDb.OleDbType.SmallInt, 0, "CellID"),
-                        new System.Data.OleDb.OleDbParameter("@CellNum", System.Data.OleDb.OleDbType.SmallInt, 0, "CellNum"),
-                        new System.Data.OleDb.OleDbParameter("@ReadingFromDevice", System.Data.OleDb.OleDbType.Double, 0, "ReadingFromDevice"),
-                        new System.Data.OleDb.OleDbParameter("@ReadingFromUser", System.Data.OleDb.OleDbType.Double, 0, "ReadingFromUser"),
-                        new System.Data.OleDb.OleDbParameter("@ReadingFlg", System.Data.OleDb.OleDbType.SmallInt, 0, "ReadingFlg"),
-                        new System.Data.OleDb.OleDbParameter("@IsSelectedInValidation", System.Data.OleDb.OleDbType.Boolean, 0, "IsSelectedInValidation"),
-                        new System.Data.OleDb.OleDbParameter("@RowUpdUser", System.Data.OleDb.OleDbType.VarWChar, 40, "RowUpdUser"),
-                        new System.Data.OleDb.OleDbParameter("@RowUpdDateTime", System.Data.OleDb.OleDbType.Date, 0, "RowUpdDateTime")});
+            this.sqliteInsertCommand4.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@LinkerSerialNumber", JetOleDb.OleDbType.VarWChar, 30, "LinkerSerialNumber"),
+                        new JetOleDb.OleDbParameter("@BAM_NODE_ID", JetOleDb.OleDbType.SmallInt, 0, "BAM_NODE_ID"),
+                        new JetOleDb.OleDbParameter("@ReadingType", JetOleDb.OleDbType.VarWChar, 5, "ReadingType"),
+                        new JetOleDb.OleDbParameter("@CellID", JetOleDb.OleDbType.SmallInt, 0, "CellID"),
+                        new JetOleDb.OleDbParameter("@CellNum", JetOleDb.OleDbType.SmallInt, 0, "CellNum"),
+                        new JetOleDb.OleDbParameter("@ReadingFromDevice", JetOleDb.OleDbType.Double, 0, "ReadingFromDevice"),
+                        new JetOleDb.OleDbParameter("@ReadingFromUser", JetOleDb.OleDbType.Double, 0, "ReadingFromUser"),
+                        new JetOleDb.OleDbParameter("@ReadingFlg", JetOleDb.OleDbType.SmallInt, 0, "ReadingFlg"),
+                        new JetOleDb.OleDbParameter("@IsSelectedInValidation", JetOleDb.OleDbType.Boolean, 0, "IsSelectedInValidation"),
+                        new JetOleDb.OleDbParameter("@RowUpdUser", JetOleDb.OleDbType.VarWChar, 40, "RowUpdUser"),
+                        new JetOleDb.OleDbParameter("@RowUpdDateTime", JetOleDb.OleDbType.Date, 0, "RowUpdDateTime")});
             // 
             // sqliteUpdateCommand4
             // 
             this.sqliteUpdateCommand4.CommandText = resources.GetString("sqliteUpdateCommand4.CommandText");
             this.sqliteUpdateCommand4.Connection = this.OleDbConection1;
-            this.sqliteUpdateCommand4.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@CellNum", System.Data.OleDb.OleDbType.SmallInt, 0, "CellNum"),
-                        new System.Data.OleDb.OleDbParameter("@ReadingFromDevice", System.Data.OleDb.OleDbType.Double, 0, "ReadingFromDevice"),
-                        new System.Data.OleDb.OleDbParameter("@ReadingFromUser", System.Data.OleDb.OleDbType.Double, 0, "ReadingFromUser"),
-                        new System.Data.OleDb.OleDbParameter("@ReadingFlg", System.Data.OleDb.OleDbType.SmallInt, 0, "ReadingFlg"),
-                        new System.Data.OleDb.OleDbParameter("@IsSelectedInValidation", System.Data.OleDb.OleDbType.Boolean, 0, "IsSelectedInValidation"),
-                        new System.Data.OleDb.OleDbParameter("@RowUpdUser", System.Data.OleDb.OleDbType.VarWChar, 40, "RowUpdUser"),
-                        new System.Data.OleDb.OleDbParameter("@RowUpdDateTime", System.Data.OleDb.OleDbType.Date, 0, "RowUpdDateTime"),
-                        new System.Data.OleDb.OleDbParameter("@LinkerSerialNumber", System.Data.OleDb.OleDbType.VarWChar, 30, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "LinkerSerialNumber", System.Data.DataRowVersion.Original, null),
-                        new System.Data.OleDb.OleDbParameter("@BAM_NODE_ID", System.Data.OleDb.OleDbType.SmallInt, 0, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "BAM_NODE_ID", System.Data.DataRowVersion.Original, null),
-                        new System.Data.OleDb.OleDbParameter("@ReadingType", System.Data.OleDb.OleDbType.VarWChar, 5, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "ReadingType", System.Data.DataRowVersion.Original, null),
-                        new System.Data.OleDb.OleDbParameter("@CellID", System.Data.OleDb.OleDbType.SmallInt, 0, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "CellID", System.Data.DataRowVersion.Original, null)});
+            this.sqliteUpdateCommand4.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@CellNum", JetOleDb.OleDbType.SmallInt, 0, "CellNum"),
+                        new JetOleDb.OleDbParameter("@ReadingFromDevice", JetOleDb.OleDbType.Double, 0, "ReadingFromDevice"),
+                        new JetOleDb.OleDbParameter("@ReadingFromUser", JetOleDb.OleDbType.Double, 0, "ReadingFromUser"),
+                        new JetOleDb.OleDbParameter("@ReadingFlg", JetOleDb.OleDbType.SmallInt, 0, "ReadingFlg"),
+                        new JetOleDb.OleDbParameter("@IsSelectedInValidation", JetOleDb.OleDbType.Boolean, 0, "IsSelectedInValidation"),
+                        new JetOleDb.OleDbParameter("@RowUpdUser", JetOleDb.OleDbType.VarWChar, 40, "RowUpdUser"),
+                        new JetOleDb.OleDbParameter("@RowUpdDateTime", JetOleDb.OleDbType.Date, 0, "RowUpdDateTime"),
+                        new JetOleDb.OleDbParameter("@LinkerSerialNumber", JetOleDb.OleDbType.VarWChar, 30, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "LinkerSerialNumber", System.Data.DataRowVersion.Original, null),
+                        new JetOleDb.OleDbParameter("@BAM_NODE_ID", JetOleDb.OleDbType.SmallInt, 0, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "BAM_NODE_ID", System.Data.DataRowVersion.Original, null),
+                        new JetOleDb.OleDbParameter("@ReadingType", JetOleDb.OleDbType.VarWChar, 5, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "ReadingType", System.Data.DataRowVersion.Original, null),
+                        new JetOleDb.OleDbParameter("@CellID", JetOleDb.OleDbType.SmallInt, 0, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "CellID", System.Data.DataRowVersion.Original, null)});
             // 
             // sqliteDeleteCommand3
             // 
             this.sqliteDeleteCommand3.CommandText = @"DELETE FROM Startup_BAMValidationCellDetail
 WHERE     (LinkerSerialNumber = @LinkerSerialNumber) AND (BAM_NODE_ID = @BAM_NODE_ID)";
             this.sqliteDeleteCommand3.Connection = this.OleDbConection1;
-            this.sqliteDeleteCommand3.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@LinkerSerialNumber", System.Data.OleDb.OleDbType.VarWChar, 30, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "LinkerSerialNumber", System.Data.DataRowVersion.Original, null),
-                        new System.Data.OleDb.OleDbParameter("@BAM_NODE_ID", System.Data.OleDb.OleDbType.SmallInt, 0, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "BAM_NODE_ID", System.Data.DataRowVersion.Original, null)});
+            this.sqliteDeleteCommand3.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@LinkerSerialNumber", JetOleDb.OleDbType.VarWChar, 30, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "LinkerSerialNumber", System.Data.DataRowVersion.Original, null),
+                        new JetOleDb.OleDbParameter("@BAM_NODE_ID", JetOleDb.OleDbType.SmallInt, 0, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "BAM_NODE_ID", System.Data.DataRowVersion.Original, null)});
             // 
             // adpStartup_BAMValidationCellDetail
             // 
@@ -694,13 +694,13 @@ WHERE     (LinkerSerialNumber = @LinkerSerialNumber) AND (BAM_NODE_ID = @BAM_NOD
             // sqLiteCommand18
             // 
             this.sqLiteCommand18.Connection = this.OleDbConection1;
-            this.sqLiteCommand18.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@BatteryID", System.Data.OleDb.OleDbType.Integer, 0, "BatteryID"),
-                        new System.Data.OleDb.OleDbParameter("@StringID", System.Data.OleDb.OleDbType.Integer, 0, "StringID"),
-                        new System.Data.OleDb.OleDbParameter("@RecordTime", System.Data.OleDb.OleDbType.Date, 0, "RecordTime"),
-                        new System.Data.OleDb.OleDbParameter("@CellIndex", System.Data.OleDb.OleDbType.Integer, 0, "CellIndex"),
-                        new System.Data.OleDb.OleDbParameter("@InternalResistance", System.Data.OleDb.OleDbType.Integer, 0, "InternalResistance"),
-                        new System.Data.OleDb.OleDbParameter("@IntercellResistance", System.Data.OleDb.OleDbType.Integer, 0, "IntercellResistance")});
+            this.sqLiteCommand18.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@BatteryID", JetOleDb.OleDbType.Integer, 0, "BatteryID"),
+                        new JetOleDb.OleDbParameter("@StringID", JetOleDb.OleDbType.Integer, 0, "StringID"),
+                        new JetOleDb.OleDbParameter("@RecordTime", JetOleDb.OleDbType.Date, 0, "RecordTime"),
+                        new JetOleDb.OleDbParameter("@CellIndex", JetOleDb.OleDbType.Integer, 0, "CellIndex"),
+                        new JetOleDb.OleDbParameter("@InternalResistance", JetOleDb.OleDbType.Integer, 0, "InternalResistance"),
+                        new JetOleDb.OleDbParameter("@IntercellResistance", JetOleDb.OleDbType.Integer, 0, "IntercellResistance")});
             // 
             // sqLiteCommand19
             // 
@@ -708,10 +708,10 @@ WHERE     (LinkerSerialNumber = @LinkerSerialNumber) AND (BAM_NODE_ID = @BAM_NOD
 FROM         StringHistoryCellRes
 WHERE     (BatteryID = @BatteryID) AND (StringID = @StringID) AND (RecordTime = @RecordTime)";
             this.sqLiteCommand19.Connection = this.OleDbConection1;
-            this.sqLiteCommand19.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@BatteryID", System.Data.OleDb.OleDbType.Integer, 0, "BatteryID"),
-                        new System.Data.OleDb.OleDbParameter("@StringID", System.Data.OleDb.OleDbType.Integer, 0, "StringID"),
-                        new System.Data.OleDb.OleDbParameter("@RecordTime", System.Data.OleDb.OleDbType.Date, 0, "RecordTime")});
+            this.sqLiteCommand19.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@BatteryID", JetOleDb.OleDbType.Integer, 0, "BatteryID"),
+                        new JetOleDb.OleDbParameter("@StringID", JetOleDb.OleDbType.Integer, 0, "StringID"),
+                        new JetOleDb.OleDbParameter("@RecordTime", JetOleDb.OleDbType.Date, 0, "RecordTime")});
             // 
             // sqLiteCommand20
             // 
@@ -732,13 +732,13 @@ WHERE     (BatteryID = @BatteryID) AND (StringID = @StringID) AND (RecordTime = 
             // sqLiteCommand22
             // 
             this.sqLiteCommand22.Connection = this.OleDbConection1;
-            this.sqLiteCommand22.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@BatteryID", System.Data.OleDb.OleDbType.Integer, 0, "BatteryID"),
-                        new System.Data.OleDb.OleDbParameter("@StringID", System.Data.OleDb.OleDbType.Integer, 0, "StringID"),
-                        new System.Data.OleDb.OleDbParameter("@RecordTime", System.Data.OleDb.OleDbType.Date, 0, "RecordTime"),
-                        new System.Data.OleDb.OleDbParameter("@CellIndex", System.Data.OleDb.OleDbType.Integer, 0, "CellIndex"),
-                        new System.Data.OleDb.OleDbParameter("@InternalResistance", System.Data.OleDb.OleDbType.Integer, 0, "InternalResistance"),
-                        new System.Data.OleDb.OleDbParameter("@IntercellResistance", System.Data.OleDb.OleDbType.Integer, 0, "IntercellResistance")});
+            this.sqLiteCommand22.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@BatteryID", JetOleDb.OleDbType.Integer, 0, "BatteryID"),
+                        new JetOleDb.OleDbParameter("@StringID", JetOleDb.OleDbType.Integer, 0, "StringID"),
+                        new JetOleDb.OleDbParameter("@RecordTime", JetOleDb.OleDbType.Date, 0, "RecordTime"),
+                        new JetOleDb.OleDbParameter("@CellIndex", JetOleDb.OleDbType.Integer, 0, "CellIndex"),
+                        new JetOleDb.OleDbParameter("@InternalResistance", JetOleDb.OleDbType.Integer, 0, "InternalResistance"),
+                        new JetOleDb.OleDbParameter("@IntercellResistance", JetOleDb.OleDbType.Integer, 0, "IntercellResistance")});
             // 
             // sqLiteCommand23
             // 
@@ -746,10 +746,10 @@ WHERE     (BatteryID = @BatteryID) AND (StringID = @StringID) AND (RecordTime = 
 FROM         StringHistoryCellData
 WHERE     (BatteryID = @BatteryID) AND (StringID = @StringID) AND (RecordTime = @RecordTime)";
             this.sqLiteCommand23.Connection = this.OleDbConection1;
-            this.sqLiteCommand23.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@BatteryID", System.Data.OleDb.OleDbType.Integer, 0, "BatteryID"),
-                        new System.Data.OleDb.OleDbParameter("@StringID", System.Data.OleDb.OleDbType.Integer, 0, "StringID"),
-                        new System.Data.OleDb.OleDbParameter("@RecordTime", System.Data.OleDb.OleDbType.Date, 0, "RecordTime")});
+            this.sqLiteCommand23.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@BatteryID", JetOleDb.OleDbType.Integer, 0, "BatteryID"),
+                        new JetOleDb.OleDbParameter("@StringID", JetOleDb.OleDbType.Integer, 0, "StringID"),
+                        new JetOleDb.OleDbParameter("@RecordTime", JetOleDb.OleDbType.Date, 0, "RecordTime")});
             // 
             // sqLiteCommand24
             // 
@@ -771,18 +771,18 @@ WHERE     (BatteryID = @BatteryID) AND (StringID = @StringID) AND (RecordTime = 
             // 
             this.oleDbCmdCustomerInfoInsert.CommandText = resources.GetString("oleDbCmdCustomerInfoInsert.CommandText");
             this.oleDbCmdCustomerInfoInsert.Connection = this.OleDbConection1;
-            this.oleDbCmdCustomerInfoInsert.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@Customer_ID", System.Data.OleDb.OleDbType.Integer),
-                        new System.Data.OleDb.OleDbParameter("@Name", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@City", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@State", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@Zip", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@Contact", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@PhoneNumber", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@PhoneExt", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@CellNumber", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@FaxNumber", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@Email", System.Data.OleDb.OleDbType.VarWChar)});
+            this.oleDbCmdCustomerInfoInsert.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@Customer_ID", JetOleDb.OleDbType.Integer),
+                        new JetOleDb.OleDbParameter("@Name", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@City", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@State", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@Zip", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@Contact", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@PhoneNumber", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@PhoneExt", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@CellNumber", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@FaxNumber", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@Email", JetOleDb.OleDbType.VarWChar)});
             // 
             // oleDbCmdCustomerInfoSelect
             // 
@@ -811,18 +811,18 @@ WHERE     (Customer_ID = 1)";
             // 
             this.oleDbCmdLocationInfoInsert.CommandText = resources.GetString("oleDbCmdLocationInfoInsert.CommandText");
             this.oleDbCmdLocationInfoInsert.Connection = this.OleDbConection1;
-            this.oleDbCmdLocationInfoInsert.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@Location_ID", System.Data.OleDb.OleDbType.Integer),
-                        new System.Data.OleDb.OleDbParameter("@Name", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@City", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@State", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@Zip", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@Contact", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@PhoneNumber", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@PhoneExt", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@CellNumber", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@FaxNumber", System.Data.OleDb.OleDbType.VarWChar),
-                        new System.Data.OleDb.OleDbParameter("@Email", System.Data.OleDb.OleDbType.VarWChar)});
+            this.oleDbCmdLocationInfoInsert.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@Location_ID", JetOleDb.OleDbType.Integer),
+                        new JetOleDb.OleDbParameter("@Name", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@City", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@State", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@Zip", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@Contact", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@PhoneNumber", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@PhoneExt", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@CellNumber", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@FaxNumber", JetOleDb.OleDbType.VarWChar),
+                        new JetOleDb.OleDbParameter("@Email", JetOleDb.OleDbType.VarWChar)});
             // 
             // oleDbCmdLocationInfoSelect
             // 
@@ -853,10 +853,10 @@ WHERE     (Location_ID = 1)";
                       (Battery_ID, Name,Rating)
 VALUES     (@ Battery_ID, @ Name, @ Rating)";
             this.oleDbCommand2.Connection = this.OleDbConection1;
-            this.oleDbCommand2.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@Battery_ID", System.Data.OleDb.OleDbType.Integer, 0, "Battery_ID"),
-                        new System.Data.OleDb.OleDbParameter("@Name", System.Data.OleDb.OleDbType.VarWChar, 0, "Name"),
-                        new System.Data.OleDb.OleDbParameter("@Rating", System.Data.OleDb.OleDbType.Integer, 0, "Rating")});
+            this.oleDbCommand2.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@Battery_ID", JetOleDb.OleDbType.Integer, 0, "Battery_ID"),
+                        new JetOleDb.OleDbParameter("@Name", JetOleDb.OleDbType.VarWChar, 0, "Name"),
+                        new JetOleDb.OleDbParameter("@Rating", JetOleDb.OleDbType.Integer, 0, "Rating")});
             // 
             // oleDbCommand3
             // 
@@ -864,8 +864,8 @@ VALUES     (@ Battery_ID, @ Name, @ Rating)";
 FROM         Reports_BatteryInfo
 WHERE     Battery_ID = @Battery_ID";
             this.oleDbCommand3.Connection = this.OleDbConection1;
-            this.oleDbCommand3.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@Battery_ID", System.Data.OleDb.OleDbType.Integer, 0, "Battery_ID")});
+            this.oleDbCommand3.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@Battery_ID", JetOleDb.OleDbType.Integer, 0, "Battery_ID")});
             // 
             // oleDbCommand6
             // 
@@ -889,10 +889,10 @@ WHERE     Battery_ID = @Battery_ID";
                       (Battery_ID, Name,Rating)
 VALUES     (@ Battery_ID, @ Name, @ Rating)";
             this.oleDbCommand8.Connection = this.OleDbConection1;
-            this.oleDbCommand8.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@Battery_ID", System.Data.OleDb.OleDbType.Integer, 0, "Battery_ID"),
-                        new System.Data.OleDb.OleDbParameter("@Name", System.Data.OleDb.OleDbType.VarWChar, 0, "Name"),
-                        new System.Data.OleDb.OleDbParameter("@Rating", System.Data.OleDb.OleDbType.Integer, 0, "Rating")});
+            this.oleDbCommand8.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@Battery_ID", JetOleDb.OleDbType.Integer, 0, "Battery_ID"),
+                        new JetOleDb.OleDbParameter("@Name", JetOleDb.OleDbType.VarWChar, 0, "Name"),
+                        new JetOleDb.OleDbParameter("@Rating", JetOleDb.OleDbType.Integer, 0, "Rating")});
             // 
             // oleDbCommand9
             // 
@@ -900,8 +900,8 @@ VALUES     (@ Battery_ID, @ Name, @ Rating)";
 FROM         Reports_StringInfo
 WHERE     String_ID = @String_ID";
             this.oleDbCommand9.Connection = this.OleDbConection1;
-            this.oleDbCommand9.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@String_ID", System.Data.OleDb.OleDbType.Integer, 0, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "String_ID", System.Data.DataRowVersion.Current, "")});
+            this.oleDbCommand9.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@String_ID", JetOleDb.OleDbType.Integer, 0, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "String_ID", System.Data.DataRowVersion.Current, "")});
             // 
             // oleDbCommand10
             // 
@@ -925,10 +925,10 @@ WHERE     String_ID = @String_ID";
                       (Battery_ID, Name,Rating)
 VALUES     (@ Battery_ID, @ Name, @ Rating)";
             this.oleDbCommand12.Connection = this.OleDbConection1;
-            this.oleDbCommand12.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@Battery_ID", System.Data.OleDb.OleDbType.Integer, 0, "Battery_ID"),
-                        new System.Data.OleDb.OleDbParameter("@Name", System.Data.OleDb.OleDbType.VarWChar, 0, "Name"),
-                        new System.Data.OleDb.OleDbParameter("@Rating", System.Data.OleDb.OleDbType.Integer, 0, "Rating")});
+            this.oleDbCommand12.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@Battery_ID", JetOleDb.OleDbType.Integer, 0, "Battery_ID"),
+                        new JetOleDb.OleDbParameter("@Name", JetOleDb.OleDbType.VarWChar, 0, "Name"),
+                        new JetOleDb.OleDbParameter("@Rating", JetOleDb.OleDbType.Integer, 0, "Rating")});
             // 
             // oleDbCommand13
             // 
@@ -936,8 +936,8 @@ VALUES     (@ Battery_ID, @ Name, @ Rating)";
 FROM         Reports_CellThresholds
 WHERE     String_ID = @String_ID";
             this.oleDbCommand13.Connection = this.OleDbConection1;
-            this.oleDbCommand13.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@String_ID", System.Data.OleDb.OleDbType.Integer, 0, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "String_ID", System.Data.DataRowVersion.Current, "")});
+            this.oleDbCommand13.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@String_ID", JetOleDb.OleDbType.Integer, 0, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "String_ID", System.Data.DataRowVersion.Current, "")});
             // 
             // oleDbCommand14
             // 
@@ -961,10 +961,10 @@ WHERE     String_ID = @String_ID";
                       (Battery_ID, Name,Rating)
 VALUES     (@ Battery_ID, @ Name, @ Rating)";
             this.oleDbCommand16.Connection = this.OleDbConection1;
-            this.oleDbCommand16.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@Battery_ID", System.Data.OleDb.OleDbType.Integer, 0, "Battery_ID"),
-                        new System.Data.OleDb.OleDbParameter("@Name", System.Data.OleDb.OleDbType.VarWChar, 0, "Name"),
-                        new System.Data.OleDb.OleDbParameter("@Rating", System.Data.OleDb.OleDbType.Integer, 0, "Rating")});
+            this.oleDbCommand16.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@Battery_ID", JetOleDb.OleDbType.Integer, 0, "Battery_ID"),
+                        new JetOleDb.OleDbParameter("@Name", JetOleDb.OleDbType.VarWChar, 0, "Name"),
+                        new JetOleDb.OleDbParameter("@Rating", JetOleDb.OleDbType.Integer, 0, "Rating")});
             // 
             // oleDbCommand17
             // 
@@ -972,8 +972,8 @@ VALUES     (@ Battery_ID, @ Name, @ Rating)";
 FROM         Reports_CVStringDetailDates
 WHERE     String_ID =  @String_ID";
             this.oleDbCommand17.Connection = this.OleDbConection1;
-            this.oleDbCommand17.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@String_ID", System.Data.OleDb.OleDbType.Integer, 0, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "String_ID", System.Data.DataRowVersion.Current, "")});
+            this.oleDbCommand17.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@String_ID", JetOleDb.OleDbType.Integer, 0, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "String_ID", System.Data.DataRowVersion.Current, "")});
             // 
             // oleDbCommand18
             // 
@@ -997,18 +997,18 @@ WHERE     String_ID =  @String_ID";
                       (Battery_ID, Name,Rating)
 VALUES     (@ Battery_ID, @ Name, @ Rating)";
             this.oleDbCommand20.Connection = this.OleDbConection1;
-            this.oleDbCommand20.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@Battery_ID", System.Data.OleDb.OleDbType.Integer, 0, "Battery_ID"),
-                        new System.Data.OleDb.OleDbParameter("@Name", System.Data.OleDb.OleDbType.VarWChar, 0, "Name"),
-                        new System.Data.OleDb.OleDbParameter("@Rating", System.Data.OleDb.OleDbType.Integer, 0, "Rating")});
+            this.oleDbCommand20.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@Battery_ID", JetOleDb.OleDbType.Integer, 0, "Battery_ID"),
+                        new JetOleDb.OleDbParameter("@Name", JetOleDb.OleDbType.VarWChar, 0, "Name"),
+                        new JetOleDb.OleDbParameter("@Rating", JetOleDb.OleDbType.Integer, 0, "Rating")});
             // 
             // oleDbCommand21
             // 
             this.oleDbCommand21.CommandText = resources.GetString("oleDbCommand21.CommandText");
             this.oleDbCommand21.Connection = this.OleDbConection1;
-            this.oleDbCommand21.Parameters.AddRange(new System.Data.OleDb.OleDbParameter[] {
-                        new System.Data.OleDb.OleDbParameter("@String_ID", System.Data.OleDb.OleDbType.Integer, 0, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "StringID", System.Data.DataRowVersion.Current, ""),
-                        new System.Data.OleDb.OleDbParameter("@DetailID", System.Data.OleDb.OleDbType.Integer, 0, "DetailID")});
+            this.oleDbCommand21.Parameters.AddRange(new JetOleDb.OleDbParameter[] {
+                        new JetOleDb.OleDbParameter("@String_ID", JetOleDb.OleDbType.Integer, 0, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "StringID", System.Data.DataRowVersion.Current, ""),
+                        new JetOleDb.OleDbParameter("@DetailID", JetOleDb.OleDbType.Integer, 0, "DetailID")});
             // 
             // oleDbCommand22
             // 

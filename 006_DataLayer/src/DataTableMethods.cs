@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Data;
-using System.Data.OleDb;
+using JetOleDb;
 using BLayer;
 
 namespace DataLayer

@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
+using JetOleDb;
 using System.Collections.Generic;
 using System.Threading;
 
@@ -150,7 +150,7 @@ namespace DataLayer
 					// so it must be the same instant as a stored reading to match.
 					cmd.Parameters.Add(new OleDbParameter("RecordTime", RecordTime.Value.ToUniversalTime()));
 				}
-				System.Data.OleDb.OleDbDataReader reader = (OleDbDataReader)cmd.ExecuteReader();
+				JetOleDb.OleDbDataReader reader = (OleDbDataReader)cmd.ExecuteReader();
 
 				if (reader.HasRows)
 				{

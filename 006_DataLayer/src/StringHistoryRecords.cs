@@ -30,7 +30,7 @@ namespace DataLayer
                     CDB.Instance.Open();
 
                 // insert command
-                System.Data.OleDb.OleDbCommand cmdInsert = CDB.Instance.Adapters.adpStringHistoryRecords.InsertCommand;
+                JetOleDb.OleDbCommand cmdInsert = CDB.Instance.Adapters.adpStringHistoryRecords.InsertCommand;
                 cmdInsert.Parameters["@BatteryID"].Value = BatteryID;
                 cmdInsert.Parameters["@StringID"].Value = StringID;
                 cmdInsert.Parameters["@RecordTime"].Value = RecordTime;
@@ -77,18 +77,18 @@ namespace DataLayer
                                      " ORDER BY RecordTime DESC";
 
                 CDB.Instance.Open();
-                System.Data.OleDb.OleDbCommand cmd = CDB.Instance.CreateCommand();
+                JetOleDb.OleDbCommand cmd = CDB.Instance.CreateCommand();
                 cmd.CommandText = sQuery;
                 cmd.CommandType = System.Data.CommandType.Text;
                 // OLE DB binds these parameters by position, not by name, so they must be added in
                 // the order the placeholders appear in the query text.
-                cmd.Parameters.Add(new System.Data.OleDb.OleDbParameter("BatteryID", BatteryID));
-                cmd.Parameters.Add(new System.Data.OleDb.OleDbParameter("StringID", StringID));
+                cmd.Parameters.Add(new JetOleDb.OleDbParameter("BatteryID", BatteryID));
+                cmd.Parameters.Add(new JetOleDb.OleDbParameter("StringID", StringID));
                 // Only a row whose stored time equals the UTC form of the argument matches. The
                 // writer stores RecordTime exactly as passed, so callers must write UTC times for
                 // this lookup to find them.
-                cmd.Parameters.Add(new System.Data.OleDb.OleDbParameter("RecordTime", RecordTime.ToUniversalTime()));
-                System.Data.OleDb.OleDbDataReader dr = cmd.ExecuteReader();
+                cmd.Parameters.Add(new JetOleDb.OleDbParameter("RecordTime", RecordTime.ToUniversalTime()));
+                JetOleDb.OleDbDataReader dr = cmd.ExecuteReader();
 
                 if (dr.HasRows)
                 {
@@ -142,16 +142,16 @@ namespace DataLayer
             {
                 CDB.Instance.Open();
                 // Direct SQL does not work. Don't know why. Use SQL command 
-                System.Data.OleDb.OleDbCommand cmd;
+                JetOleDb.OleDbCommand cmd;
 
                 // The count runs on the connection of the adapter's SelectCommand, so it depends
                 // on that being the same connection that CDB.Instance.Open has just opened.
-                System.Data.OleDb.OleDbConnection objConectionObject = CDB.Instance.Adapters.adpStringHistoryRecords.SelectCommand.Connection;
+                JetOleDb.OleDbConnection objConectionObject = CDB.Instance.Adapters.adpStringHistoryRecords.SelectCommand.Connection;
 
                 string sSelectCmd = string.Format(@"Select Count(*) From StringHistoryRecords where (BatteryID = {0}) and (StringID = {1})", BatteryID, StringID);
 
-                cmd = new System.Data.OleDb.OleDbCommand(sSelectCmd, objConectionObject);
-                System.Data.OleDb.OleDbDataReader dr = cmd.ExecuteReader();
+                cmd = new JetOleDb.OleDbCommand(sSelectCmd, objConectionObject);
+                JetOleDb.OleDbDataReader dr = cmd.ExecuteReader();
 
                 if (dr.Read())
                 {
@@ -182,7 +182,7 @@ namespace DataLayer
             try
             {
                 CDB.Instance.Open();
-                System.Data.OleDb.OleDbCommand cmdDelete = CDB.Instance.Adapters.adpStringHistoryRecords.DeleteCommand.Clone();
+                JetOleDb.OleDbCommand cmdDelete = CDB.Instance.Adapters.adpStringHistoryRecords.DeleteCommand.Clone();
                 // The command is cloned before the WHERE clause is appended, so the adapter's
                 // shared DeleteCommand text stays unfiltered for DeleteAllStringHistoryRecords.
                 cmdDelete.CommandText += " where StringID = " + StringID.ToString();
@@ -215,7 +215,7 @@ namespace DataLayer
                 CDB.Instance.Open();
                 // This runs the adapter's command text as it is, with no filter added, so every
                 // string history row is removed.
-                System.Data.OleDb.OleDbCommand cmdDelete = CDB.Instance.Adapters.adpStringHistoryRecords.DeleteCommand;
+                JetOleDb.OleDbCommand cmdDelete = CDB.Instance.Adapters.adpStringHistoryRecords.DeleteCommand;
                 result = cmdDelete.ExecuteNonQuery();
                 CDB.Instance.Close();
             }
@@ -242,7 +242,7 @@ namespace DataLayer
             {
                 System.Threading.Monitor.Enter(_lock);
                 CDB.Instance.Open();
-                System.Data.OleDb.OleDbCommand cmdDelete = CDB.Instance.Adapters.adpStringHistoryCellData.DeleteCommand.Clone();
+                JetOleDb.OleDbCommand cmdDelete = CDB.Instance.Adapters.adpStringHistoryCellData.DeleteCommand.Clone();
                 // The command is cloned before the WHERE clause is appended, so the adapter's
                 // shared cell DeleteCommand stays unfiltered for
                 // DeleteAllStringCellHistoryRecords.
@@ -274,7 +274,7 @@ namespace DataLayer
             {
                 System.Threading.Monitor.Enter(_lock);
                 CDB.Instance.Open();
-                System.Data.OleDb.OleDbCommand cmdDelete = CDB.Instance.Adapters.adpStringHistoryCellData.DeleteCommand;
+                JetOleDb.OleDbCommand cmdDelete = CDB.Instance.Adapters.adpStringHistoryCellData.DeleteCommand;
                 result = cmdDelete.ExecuteNonQuery();
                 CDB.Instance.Close();
             }

@@ -3,7 +3,7 @@ using BLayer.Misc;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.OleDb;
+using JetOleDb;
 using System.Diagnostics;
 using System.Threading;
 
