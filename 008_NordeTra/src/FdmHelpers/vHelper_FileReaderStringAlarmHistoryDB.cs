@@ -11,7 +11,7 @@ using System.Xml.Serialization;
 using NordeTra.FdmHelpers;
 using System.Collections.Generic;
 using System.IO;
-using System.Data.OleDb;
+using JetOleDb;
 
 namespace NordeTra.FdmHelpers
 {
