@@ -9,11 +9,19 @@ namespace BatteryExplorer.Tests
 {
     // The history-file readers of 008, each fed a file in the layout of /work/brief/history_file_layout.md
     // that the test writes itself, into the database that 006's build puts beside the tests.
+    [Collection("Database")]
     public class NordeTraTests
     {
         const ushort BatteryID = 81, StringID = 82;
         static readonly DateTime T1 = new DateTime(2014, 9, 10, 8, 2, 46, DateTimeKind.Utc);
         static readonly DateTime T2 = T1.AddHours(1);
+
+        public NordeTraTests()
+        {
+            // The test host's base directory has no trailing separator.
+            CDB.Instance.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" +
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BDSUReport.mdb");
+        }
 
         static string MakeFile(Action<BinaryWriter> write)
         {
