@@ -2,7 +2,6 @@
 // connection's SQLite file; parameters bind by position, as under OLE DB, whatever their names.
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
 using System.Data.Common;
 using Mono.Data.Sqlite;
@@ -116,14 +115,9 @@ namespace JetOleDb
             return ExecuteReader(behavior);
         }
 
-        public new OleDbParameter CreateParameter()
-        {
-            return new OleDbParameter();
-        }
-
         protected override DbParameter CreateDbParameter()
         {
-            return CreateParameter();
+            return new OleDbParameter();
         }
 
         public override void Cancel()

@@ -8,7 +8,7 @@ using Mono.Data.Sqlite;
 
 namespace JetOleDb
 {
-    public sealed class OleDbConnection : DbConnection, ICloneable
+    public sealed class OleDbConnection : DbConnection
     {
         private string m_connectionString = string.Empty;
         private SqliteConnection m_sqlite;
@@ -56,7 +56,7 @@ namespace JetOleDb
 
         public override string ServerVersion
         {
-            get { return "04.00.0000"; }
+            get { return Sqlite.ServerVersion; }
         }
 
         public override ConnectionState State
@@ -107,19 +107,9 @@ namespace JetOleDb
             throw new NotSupportedException();
         }
 
-        public new OleDbCommand CreateCommand()
-        {
-            return new OleDbCommand(string.Empty, this);
-        }
-
         protected override DbCommand CreateDbCommand()
         {
-            return CreateCommand();
-        }
-
-        public object Clone()
-        {
-            return new OleDbConnection(m_connectionString);
+            return new OleDbCommand(string.Empty, this);
         }
 
         protected override void Dispose(bool disposing)

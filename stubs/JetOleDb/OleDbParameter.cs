@@ -32,13 +32,9 @@ namespace JetOleDb
             OleDbType = dataType;
         }
 
-        public OleDbParameter(string name, OleDbType dataType, int size) : this(name, dataType)
+        public OleDbParameter(string name, OleDbType dataType, int size, string sourceColumn) : this(name, dataType)
         {
             Size = size;
-        }
-
-        public OleDbParameter(string name, OleDbType dataType, int size, string sourceColumn) : this(name, dataType, size)
-        {
             m_sourceColumn = sourceColumn;
         }
 

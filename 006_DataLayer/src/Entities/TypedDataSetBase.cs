@@ -58,26 +58,13 @@ namespace DataLayer.Entities
     }
 
     /// <summary>
-    /// Base of the TableAdapters: a connection (from CDB's connection string until one is set), and
-    /// queries that take their values as parameters, bound in order. A closed connection is opened
-    /// for the call and closed again.
+    /// Base of the TableAdapters: the connection that their users set, and queries that take their
+    /// values as parameters, bound in order. A closed connection is opened for the call and closed
+    /// again.
     /// </summary>
     public abstract class TableAdapterBase : Component
     {
-        private OleDbConnection m_connection;
-
-        public OleDbConnection Connection
-        {
-            get
-            {
-                if (m_connection == null)
-                {
-                    m_connection = new OleDbConnection(CDB.Instance.ConnectionString);
-                }
-                return m_connection;
-            }
-            set { m_connection = value; }
-        }
+        public OleDbConnection Connection { get; set; }
 
         protected OleDbCommand CreateCommand(string sql, params object[] values)
         {
