@@ -77,7 +77,7 @@ namespace PelnoRen
         /// <summary>Resistances grow slowly with age: a test in the past reads a little lower.</summary>
         double Ageing(DateTime t)
         {
-            return 1 + 0.0005 * (t - started).TotalDays;
+            return Math.Exp(0.0002 * (t - started).TotalDays);
         }
 
         ushort CellVoltage(ushort cell, DateTime t)
@@ -109,9 +109,11 @@ namespace PelnoRen
                 return;
             ushort[] w = Words(r, 0);
             Func<int, ushort> word = i => w[r.Fields[i].Offset];
+            Func<int, DateTime?> date = i => word(i) != 0 || w[r.Fields[i].Offset + 1] != 0 ? FromUnix(word(i), w[r.Fields[i].Offset + 1]) : (DateTime?)null;
+            // battery, string, discharge, cell, event, days, interval, start, end, requested record
             Filter filter = new Filter { Battery = word(0), String = word(1), Discharge = word(2), Cell = word(3), Event = word(4), Interval = word(6) };
-            filter.End = word(8) != 0 || w[r.Fields[8].Offset + 1] != 0 ? FromUnix(w[r.Fields[8].Offset], w[r.Fields[8].Offset + 1]) : Now;
-            filter.Start = word(7) != 0 || w[r.Fields[7].Offset + 1] != 0 ? FromUnix(w[r.Fields[7].Offset], w[r.Fields[7].Offset + 1]) : filter.End.AddDays(-(word(5) > 0 ? word(5) : 30));
+            filter.End = date(8) ?? Now;
+            filter.Start = date(7) ?? filter.End.AddDays(-(word(5) > 0 ? word(5) : 30));
             int records;
             files[name] = Build(name, filter, out records);
             FieldDef count = r.Fields.Last(f => f.Name.EndsWith("RecordCount"));
@@ -174,11 +176,6 @@ namespace PelnoRen
                 bw.Write(v);
         }
 
-        static ushort Raw(FieldDef f, string value)
-        {
-            return Parse(f, value)[0];
-        }
-
         byte[] Build(string name, Filter f, out int records)
         {
             MemoryStream ms = new MemoryStream();
@@ -187,31 +184,23 @@ namespace PelnoRen
             switch (name)
             {
                 case "str_dat.his":
+                case "res_dat.his":
+                    // Logged at the string's interval (resistance weekly), and at each snapshot or test.
+                    bool history = name == "str_dat.his";
                     foreach (ushort s in SelectedStrings(f))
                     {
                         ushort log = Get("LoggingControlOfString.val_bstg_tm_historicalLogInterval", s);
-                        double step = f.Interval > 0 ? f.Interval : log > 0 ? log : 1440;
+                        double step = !history ? 10080 : f.Interval > 0 ? f.Interval : log > 0 ? log : 1440;
                         List<DateTime> times = new List<DateTime>();
                         for (DateTime t = f.End; t >= f.Start && times.Count < 2000; t = t.AddMinutes(-step))
-                            times.Insert(0, t);
-                        times.AddRange(snapshots.Where(x => x.Item1 == s && x.Item2 >= f.Start && x.Item2 <= f.End).Select(x => x.Item2));
+                            times.Add(t);
+                        times.AddRange((history ? snapshots : resistanceTests).Where(x => x.Item1 == s && x.Item2 >= f.Start && x.Item2 <= f.End).Select(x => x.Item2));
                         foreach (DateTime t in times.OrderBy(t => t))
                         {
-                            StringRecord(bw, s, t);
-                            records++;
-                        }
-                    }
-                    break;
-                case "res_dat.his":
-                    foreach (ushort s in SelectedStrings(f))
-                    {
-                        List<DateTime> times = new List<DateTime>();
-                        for (DateTime t = f.End; t >= f.Start && times.Count < 500; t = t.AddDays(-7))
-                            times.Insert(0, t);
-                        times.AddRange(resistanceTests.Where(x => x.Item1 == s && x.Item2 >= f.Start && x.Item2 <= f.End).Select(x => x.Item2));
-                        foreach (DateTime t in times.OrderBy(t => t))
-                        {
-                            ResistanceRecord(bw, s, t);
+                            if (history)
+                                StringRecord(bw, s, t);
+                            else
+                                ResistanceRecord(bw, s, t);
                             records++;
                         }
                     }
@@ -295,8 +284,8 @@ namespace PelnoRen
         int Discharge(BinaryWriter bw, bool summary, ushort id, ushort battery, ushort str, ushort s, DateTime start, string[] d)
         {
             int seconds = int.Parse(d[4]);
-            ushort current = Raw(FieldDictionary.Field("String.val_bstg_ec_stringCurrent"), d[5]);
-            ushort endVoltage = Raw(FieldDictionary.Field("Cell.val_cell_ep_cellVoltage"), d[6]);
+            ushort current = Parse(FieldDictionary.Field("String.val_bstg_ec_stringCurrent"), d[5])[0];
+            ushort endVoltage = Parse(FieldDictionary.Field("Cell.val_cell_ep_cellVoltage"), d[6])[0];
             List<ushort> cells = CellsOf(s).ToList();
             double average = cells.Count > 0 ? cells.Average(c => Base("val_cell_ep_cellVoltage", c)) : endVoltage;
             Func<ushort, double, ushort> volts = (c, x) => (ushort)Math.Round(Base("val_cell_ep_cellVoltage", c) + (endVoltage - average) * (0.2 + 0.8 * x));

@@ -16,8 +16,6 @@ namespace PelnoRen
     internal partial class SimulatedMonitor
     {
         const int HeartbeatSeconds = 10;
-        const string AddressSetting = "SimulatedMonitorAddress";
-        const string SiteFileSetting = "SimulatedSiteFile";
         static readonly object LoadLock = new object();
         static List<SimulatedMonitor> monitors;
         static Timer ticker;
@@ -50,21 +48,16 @@ namespace PelnoRen
                 {
                     if (monitors == null)
                     {
-                        string path = ConfigurationManager.AppSettings[SiteFileSetting] ?? "SimulatedSite.txt";
+                        string path = ConfigurationManager.AppSettings["SimulatedSiteFile"] ?? "SimulatedSite.txt";
                         if (!Path.IsPathRooted(path))
                             path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path);
-                        string addresses = ConfigurationManager.AppSettings[AddressSetting] ?? "127.0.0.2";
+                        string addresses = ConfigurationManager.AppSettings["SimulatedMonitorAddress"] ?? "127.0.0.2";
                         monitors = Load(File.ReadAllLines(path), addresses.Split(',').Select(a => a.Trim()).ToArray());
                         ticker = new Timer(Tick, null, HeartbeatSeconds * 1000, HeartbeatSeconds * 1000);
                     }
                     return monitors;
                 }
             }
-        }
-
-        public static SimulatedMonitor Find(string address)
-        {
-            return All.FirstOrDefault(m => m.Address == address);
         }
 
         public DateTime Now { get { return DateTime.UtcNow + clockOffset; } }
@@ -75,19 +68,16 @@ namespace PelnoRen
                 log.Add(string.Format("{0:yyyy-MM-dd HH:mm:ss} {1}", Now, text));
         }
 
-        public void Attach(vClient client)
+        /// <summary>A client connects (open) or disconnects; connected clients get the changes of value.</summary>
+        public void Session(vClient client, bool open)
         {
             lock (Sync)
-                if (!clients.Contains(client))
-                    clients.Add(client);
-            Log("session opened");
-        }
-
-        public void Detach(vClient client)
-        {
-            lock (Sync)
+            {
                 clients.Remove(client);
-            Log("session closed");
+                if (open)
+                    clients.Add(client);
+            }
+            Log(open ? "session opened" : "session closed");
         }
 
         #region Word store
@@ -188,18 +178,6 @@ namespace PelnoRen
             return Words(FieldDictionary.Reports[f.Report], mmx)[f.Offset];
         }
 
-        string GetText(string name, ushort mmx)
-        {
-            FieldDef f = FieldDictionary.Field(name);
-            ushort[] w = Words(FieldDictionary.Reports[f.Report], mmx);
-            return new string(w.Skip(f.Offset).Take(f.Width).TakeWhile(c => c != 0).Select(c => (char)c).ToArray());
-        }
-
-        void Create(InstanceKind kind, ushort mmx)
-        {
-            instances[kind].Add(mmx);
-        }
-
         /// <summary>Removes an instance and clears its words in every report of its kind.</summary>
         void Remove(InstanceKind kind, ushort mmx)
         {
@@ -257,7 +235,7 @@ namespace PelnoRen
                     for (ushort mmx = first; mmx <= last; mmx++)
                     {
                         if (r.Kind != InstanceKind.Single)
-                            m.Create(r.Kind, mmx);
+                            m.instances[r.Kind].Add(mmx);
                         string v = values.Length > 1 ? values[mmx - first].Trim() : value;
                         m.SetField(f.FullName, mmx, Parse(f, v), false, false);
                     }
@@ -352,9 +330,11 @@ namespace PelnoRen
             SetField("BatteryMonitoringAndControl.val_bmc_numberOfBatteries", 0, (ushort)instances[InstanceKind.Battery].Count);
         }
 
+        /// <summary>The characters of a text field, up to its terminating zero.</summary>
         ushort[] Text(string name, ushort mmx)
         {
-            return GetText(name, mmx).Select(c => (ushort)c).ToArray();
+            FieldDef f = FieldDictionary.Field(name);
+            return Words(FieldDictionary.Reports[f.Report], mmx).Skip(f.Offset).Take(f.Width).TakeWhile(c => c != 0).ToArray();
         }
 
         IEnumerable<ushort> StringsOf(ushort batteryId)
@@ -404,38 +384,41 @@ namespace PelnoRen
         #region Handshakes: what the monitor does when a command word is written
         void OnWritten(FieldDef f, ushort mmx)
         {
-            ushort v = Words(FieldDictionary.Reports[f.Report], mmx)[f.Offset];
+            ushort[] w = Words(FieldDictionary.Reports[f.Report], mmx);
+            ushort v = w[f.Offset];
+            if (f.Group == "Cell" && Regex.IsMatch(f.Name, "cellVoltage|cellTemperature|Resistance"))
+                Rebase(f.Name, mmx, v);
+            else if (f.FullName == "LinkerSetup.val_lnk_tm_setDateTime")
+            {
+                clockOffset = FromUnix(w[f.Offset], w[f.Offset + 1]) - DateTime.UtcNow;
+                SetField("Linker.val_sys_tm_dateTime", 0, UnixWords(Now), true);
+                Log("clock set");
+            }
+            if (v == 0)
+                return;
+            // A command word goes back to 0 once the monitor has carried the command out.
             switch (f.FullName)
             {
-                case "Cell.val_cell_ep_cellVoltage":
-                case "Cell.val_cell_tmp_cellTemperature":
-                case "Cell.val_cell_internalResistance":
-                case "Cell.val_cell_interCellResistance":
-                    Rebase(f.Name, mmx, v);
-                    break;
                 case "DiscoverDevices.st_dsc_discover":
-                    if (v != 0)
-                        DiscoverDevices(v);
+                    DiscoverDevices(v);
                     break;
                 case "DeviceStatusAndControl.st_dsc_provision":
-                    if (v != 0)
-                        AssignString(v);
+                    AssignString(v);
+                    break;
+                case "DeviceStatusAndControl.st_dsc_manage":
+                    ManageDevice(Get("DeviceStatusAndControl.val_dsc_NODE_ID", 0), v);
                     break;
                 case "ProvisioningOfMonitorAndControl.val_bmc_addBattery":
-                    if (v != 0)
-                        SetField(f.FullName, 0, AddBattery(), true);
+                    SetField(f.FullName, 0, AddBattery(), true);
                     break;
                 case "ProvisioningOfMonitorAndControl.val_bmc_removeBattery":
-                    if (v != 0)
-                        RemoveBattery(v);
+                    RemoveBattery(v);
                     break;
                 case "ProvisioningOfBattery.val_bat_addString":
-                    if (v != 0)
-                        SetField(f.FullName, mmx, AddString(mmx), true);
+                    SetField(f.FullName, mmx, AddString(mmx), true);
                     break;
                 case "ProvisioningOfBattery.val_bat_removeString":
-                    if (v != 0)
-                        RemoveString(mmx, v);
+                    RemoveString(mmx, v);
                     break;
                 case "Customer_001.val_cus_deleteCustomer":
                 case "Location_003.val_loc_deleteLocation":
@@ -447,25 +430,19 @@ namespace PelnoRen
                         Later(() => ResistanceTest(mmx));
                     break;
                 case "BAM.st_bam_resistanceTestCtrl":
-                    if (v != 0)
-                        Later(() => { SetField("BAM.st_bam_resistanceTestResult", mmx, 1, true); SetField(f.FullName, mmx, 0); });
+                    Later(() => { SetField("BAM.st_bam_resistanceTestResult", mmx, 1, true); SetField(f.FullName, mmx, 0); });
+                    break;
+                case "LinkerDiagnostics.st_dgn_testType":
+                    // Test status: 2 in progress, then 0 passed.
+                    SetField("LinkerDiagnostics.st_dgn_testStatus", 0, 2, true);
+                    Later(() => SetField("LinkerDiagnostics.st_dgn_testStatus", 0, 0, true));
                     break;
                 case "String.st_bstg_historySnapshot":
-                    if (v != 0)
-                    {
-                        snapshots.Add(Tuple.Create(mmx, Now));
-                        SetField(f.FullName, mmx, 0);
-                    }
+                    snapshots.Add(Tuple.Create(mmx, Now));
+                    SetField(f.FullName, mmx, 0);
                     break;
                 case "String.st_bstg_resetAckAlarmsOnString":
-                    if (v != 0)
-                        AcknowledgeAlarms(mmx);
-                    break;
-                case "LinkerSetup.val_lnk_tm_setDateTime":
-                    ushort[] w = Words(FieldDictionary.Reports[f.Report], 0);
-                    clockOffset = FromUnix(w[f.Offset], w[f.Offset + 1]) - DateTime.UtcNow;
-                    SetField("Linker.val_sys_tm_dateTime", 0, UnixWords(Now), true);
-                    Log("clock set");
+                    AcknowledgeAlarms(mmx);
                     break;
             }
         }
@@ -485,16 +462,8 @@ namespace PelnoRen
         {
             SetField("DiscoverDevices.st_dsc_discoverResponse", 0, 1, true);
             if (command == 1)
-            {
-                foreach (ushort s in Instances(InstanceKind.Sam))
-                    SetField("SAMProvisioning.val_sam_assignedBatteryID", s, new ushort[] { 0 }, false);
-                foreach (ushort s in Instances(InstanceKind.Sam))
-                    SetField("SAMProvisioning.val_sam_assignedStringID", s, new ushort[] { 0 }, false);
-                foreach (ushort b in Instances(InstanceKind.Bam))
-                    SetField("BAMProvisioning.val_bam_assignedBatteryID", b, new ushort[] { 0 }, false);
-                foreach (ushort b in Instances(InstanceKind.Bam))
-                    SetField("BAMProvisioning.val_bam_assignedStringID", b, new ushort[] { 0 }, false);
-            }
+                foreach (ushort node in Instances(InstanceKind.Sam).Select(s => Get("SAM.val_sam_SAM_NODE_ID", s)).ToList())
+                    Assign(node, 0, 0);
             Log(string.Format("discover devices {0}: {1} SAM, {2} BAM", command, instances[InstanceKind.Sam].Count, instances[InstanceKind.Bam].Count));
             SetField("DiscoverDevices.st_dsc_discover", 0, 0);
             SetField("DiscoverDevices.st_dsc_discoverResponse", 0, 0, true);
@@ -506,23 +475,41 @@ namespace PelnoRen
         /// </summary>
         void AssignString(ushort command)
         {
-            ushort battery = Get("DeviceStatusAndControl.val_dsc_batteryID", 0);
-            ushort str = Get("DeviceStatusAndControl.val_dsc_stringID", 0);
             ushort node = Get("DeviceStatusAndControl.val_dsc_provisionSAM_NODE_ID", 0);
             if (command == 2)
-                battery = str = 0;
-            foreach (ushort s in Instances(InstanceKind.Sam).Where(s => Get("SAM.val_sam_SAM_NODE_ID", s) == node))
+                Assign(node, 0, 0);
+            else
+                Assign(node, Get("DeviceStatusAndControl.val_dsc_batteryID", 0), Get("DeviceStatusAndControl.val_dsc_stringID", 0));
+            Log(string.Format("string assignment {0}: SAM node {1}", command, node));
+            SetField("DeviceStatusAndControl.st_dsc_provision", 0, 0);
+        }
+
+        void Assign(ushort samNode, ushort battery, ushort str)
+        {
+            foreach (ushort s in Instances(InstanceKind.Sam).Where(s => Get("SAM.val_sam_SAM_NODE_ID", s) == samNode))
             {
                 SetField("SAMProvisioning.val_sam_assignedBatteryID", s, battery);
                 SetField("SAMProvisioning.val_sam_assignedStringID", s, str);
             }
-            foreach (ushort b in Instances(InstanceKind.Bam).Where(b => Get("BAM.val_bam_SAM_NODE_ID", b) == node))
+            foreach (ushort b in Instances(InstanceKind.Bam).Where(b => Get("BAM.val_bam_SAM_NODE_ID", b) == samNode))
             {
                 SetField("BAMProvisioning.val_bam_assignedBatteryID", b, battery);
                 SetField("BAMProvisioning.val_bam_assignedStringID", b, str);
             }
-            Log(string.Format("string assignment {0}: SAM node {1} -> battery {2} string {3}", command, node, battery, str));
-            SetField("DeviceStatusAndControl.st_dsc_provision", 0, 0);
+        }
+
+        /// <summary>Manage devices: command 1 removes the SAM or BAM with that node ID from the network.</summary>
+        void ManageDevice(ushort node, ushort command)
+        {
+            if (command == 1)
+            {
+                foreach (ushort s in Instances(InstanceKind.Sam).Where(s => Get("SAM.val_sam_SAM_NODE_ID", s) == node))
+                    Remove(InstanceKind.Sam, s);
+                foreach (ushort b in Instances(InstanceKind.Bam).Where(b => Get("BAM.val_bam_BAM_NODE_ID", b) == node))
+                    Remove(InstanceKind.Bam, b);
+            }
+            Log(string.Format("manage device {0}: {1}", node, command));
+            SetField("DeviceStatusAndControl.st_dsc_manage", 0, 0);
         }
 
         /// <summary>A new battery takes the first free MMX and the next battery ID; the reply is its MMX.</summary>
@@ -530,7 +517,7 @@ namespace PelnoRen
         {
             ushort mmx = FirstFree(InstanceKind.Battery);
             ushort id = (ushort)(Instances(InstanceKind.Battery).Select(b => (int)Get("Battery.val_bat_batteryID", b)).DefaultIfEmpty(0).Max() + 1);
-            Create(InstanceKind.Battery, mmx);
+            instances[InstanceKind.Battery].Add(mmx);
             SetField("Battery.val_bat_batteryID", mmx, id);
             Log(string.Format("battery {0} added at {1}", id, mmx));
             return mmx;
@@ -554,7 +541,7 @@ namespace PelnoRen
             ushort battery = Get("Battery.val_bat_batteryID", batteryMmx);
             ushort mmx = FirstFree(InstanceKind.String);
             ushort id = (ushort)(StringsOf(battery).Select(s => (int)Get("String.val_bstg_stringID", s)).DefaultIfEmpty(0).Max() + 1);
-            Create(InstanceKind.String, mmx);
+            instances[InstanceKind.String].Add(mmx);
             SetField("String.val_bstg_batteryID", mmx, battery);
             SetField("String.val_bstg_stringID", mmx, id);
             SetField("String.val_bstg_stringIndex", mmx, mmx);

@@ -78,23 +78,8 @@ namespace PelnoRen
     /// </summary>
     public enum EnumSecLevel : byte
     {
-        USER = 0,
-        Read_Write,
-        vLev_Api,
-        Level3,
-        Level4,
-        eTech,
-        Service,
-        Manager,
-        SUPERVISOR,
-        superV,
-        enCommission,
-        Ch3,
-        PASSWORD_LEVEL_GENERAL_PERMISSION,
-        EL_System,
-        ADMIN,
-        POWER_ADMIN,
-        Max,
+        USER = 0, Read_Write, vLev_Api, Level3, Level4, eTech, Service, Manager, SUPERVISOR, superV,
+        enCommission, Ch3, PASSWORD_LEVEL_GENERAL_PERMISSION, EL_System, ADMIN, POWER_ADMIN, Max,
     }
 
     /// <summary>Special sensor codes that a monitor reports in place of a measured value.</summary>

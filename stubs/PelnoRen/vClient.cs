@@ -54,7 +54,7 @@ namespace PelnoRen
         public V_ErrorCodes CreateClient(uint ip1, uint ip2, uint ip3, uint ip4)
         {
             string address = string.Format("{0}.{1}.{2}.{3}", ip1, ip2, ip3, ip4);
-            return Connect(() => SimulatedMonitor.Find(address));
+            return Connect(() => SimulatedMonitor.All.FirstOrDefault(m => m.Address == address));
         }
 
         /// <summary>Connects to the monitor with that network number and MAC at that address.</summary>
@@ -72,7 +72,7 @@ namespace PelnoRen
             if (m == null)
                 return V_ErrorCodes.V_TIMEOUT_ERR;
             monitor = m;
-            m.Attach(this);
+            m.Session(this, true);
             LogToFile("Connected to " + m.Address);
             return V_ErrorCodes.V_OK;
         }
@@ -82,13 +82,15 @@ namespace PelnoRen
             return lastConnect == null ? V_ErrorCodes.ERROR_CODE_VCLIENT_NOT_CREATED : lastConnect();
         }
 
+        /// <summary>Disconnects; the subscriptions stay for a reconnect unless the client is released.</summary>
         public V_ErrorCodes DeleteClient(bool release)
         {
             SimulatedMonitor m = monitor;
             monitor = null;
             if (m != null)
-                m.Detach(this);
-            CovUnRegisterForAll();
+                m.Session(this, false);
+            if (release)
+                CovUnRegisterForAll();
             ReportFifoData dropped;
             while (fifo.TryDequeue(out dropped))
                 ;
@@ -278,13 +280,8 @@ namespace PelnoRen
                 return V_ErrorCodes.W_READ_FAILED;
             if (!Path.IsPathRooted(localPath))
                 localPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, localPath);
-            using (FileStream fs = new FileStream(localPath, FileMode.Create, FileAccess.Write))
-                for (int at = 0; at < content.Length; at += 4096)
-                {
-                    int n = Math.Min(4096, content.Length - at);
-                    fs.Write(content, at, n);
-                    bytesRead += (uint)n;
-                }
+            File.WriteAllBytes(localPath, content);
+            bytesRead = (uint)content.Length;
             LogToFile(string.Format("readFile {0}: {1} bytes", serverFile, content.Length));
             return V_ErrorCodes.V_OK;
         }
