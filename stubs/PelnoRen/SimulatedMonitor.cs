@@ -386,7 +386,7 @@ namespace PelnoRen
         {
             ushort[] w = Words(FieldDictionary.Reports[f.Report], mmx);
             ushort v = w[f.Offset];
-            if (f.Group == "Cell" && Regex.IsMatch(f.Name, "cellVoltage|cellTemperature|Resistance"))
+            if (f.Group == "Cell" && Regex.IsMatch(f.Name, "^val_.*(cellVoltage|cellTemperature|Resistance)$"))
                 Rebase(f.Name, mmx, v);
             else if (f.FullName == "LinkerSetup.val_lnk_tm_setDateTime")
             {
@@ -456,7 +456,7 @@ namespace PelnoRen
         /// <summary>
         /// Discover devices: the response goes to active (1), the command runs, the response goes
         /// to complete (0); each step is posted as a change of value. Command 1 clears the string
-        /// assignments, 2 and 3 find the SAMs and BAMs of the network again.
+        /// assignments; 2 and 3 (re)build the network, which holds the site file's SAMs and BAMs.
         /// </summary>
         void DiscoverDevices(ushort command)
         {
