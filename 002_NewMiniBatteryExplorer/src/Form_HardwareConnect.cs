@@ -11,6 +11,7 @@ namespace NewMiniBatteryExplorer {
 
   using CustomUIControls1;
   using BLayer.HW;
+  using HardwareStartupConfig = BLayer.HW.HardwareStartupConfig;
   using NewMiniBatteryExplorer.Controls.Views;
 
   public class Form_HardwareConnect : Form {

@@ -10,8 +10,7 @@ using BLayer.VOW.Entities;
 using System.Drawing;
 using System.Threading;
 using System.Diagnostics;
-using BLayer.VOW.DBAccess;
-using BLayer.Misc.RTestProgress;
+using static BLayer.Misc.RTestProgress;
 using BLayer;
 
 

@@ -6,13 +6,12 @@ using System.Threading;
 using System.Configuration;
 
 using SystemController;
-using CMGuiFramework;
 using CustomUIControls1;
 using BLayer.VOW.Entities;
 using NewMiniBatteryExplorer.Hardware;
 using NewMiniBatteryExplorer.Controls.Views;
-using SystemController.StateMachine;
-using GuiEnums;
+using static SystemController.StateMachine;
+using static NewMiniBatteryExplorer.GuiEnums;
 using NewMiniBatteryExplorer.Controls;
 
 namespace NewMiniBatteryExplorer

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using BLayer.HW;
+using HardwareStartupConfig = BLayer.HW.HardwareStartupConfig;
 using CustomUIControls1;
 using NewMiniBatteryExplorer.Controls.Views;
 using NewMiniBatteryExplorer.Hardware;

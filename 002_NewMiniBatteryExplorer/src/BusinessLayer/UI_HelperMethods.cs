@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.IO;
 using CustomUIControls1;
 using GalmeRix;
-using BEUserInterfaceHelpers;
 using System.Security.Cryptography;
 using BLayer;
 

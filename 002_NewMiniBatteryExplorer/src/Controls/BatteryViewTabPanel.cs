@@ -11,13 +11,9 @@ using System.Threading;
 using BLayer;
 using BLayer.VOW;
 using BLayer.VOW.Entities;
-using BLayer.VOW.Controller;
 using BLayer.Misc;
-using BLayer.Report;
-using BLayer.Report.ReportTypes;
 
 using SystemController;
-using SystemController.Controller;
 using NewMiniBatteryExplorer;
 
 namespace NewMiniBatteryExplorer.Controls

@@ -4,13 +4,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
-using BLayer.PersistentMgr;
-using BLayer.ModuleMath;
 using BLayer.VOW;
 using BLayer.VOW.Entities;
 using CustomUIControls1;
 using BLayer.Misc;
-using BLayer.VOW.Entities.Fields;
 
 using NewMiniBatteryExplorer.Controls.Views;
 using NewMiniBatteryExplorer.User_Interface;

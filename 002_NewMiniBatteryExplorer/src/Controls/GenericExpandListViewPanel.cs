@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using CustomUIControls1;
-using CalnorixValueControls1;
 
 namespace NewMiniBatteryExplorer.Controls
 {

@@ -11,7 +11,7 @@ using System.Timers;
 using BLayer.VOW.Entities;
 using CustomUIControls1;
 using BLayer.VOW;
-using System.Data.OleDb;
+using JetOleDb;
 using System.ComponentModel;
 using System.Globalization;
 using System.Xml.Serialization;

@@ -6,21 +6,8 @@ using System.Windows.Forms;
 
 using BLayer;
 using BLayer.Misc;
-using BLayer.Report;
 using BLayer.VOW.Entities;
-using BLayer.Utils;
-using BLayer.VOW.Manager;
-using BLayer.VOW.VHandler;
-using BLayer.Globals;
-using BLayer.Device;
-using BLayer.Monitors;
-using BLayer.Security;
 using BLayer.VOW;
-using BLayer.VOW.Base;
-using BLayer.VOW.BMSBase.OpCodeCmds;
-using BLayer.VOW.Reports;
-using BLayer.WebServices;
-using BLayer.VOW.EntityViews;
 using Gigasoft.ProEssentials;
 
 namespace NewMiniBatteryExplorer.Controls

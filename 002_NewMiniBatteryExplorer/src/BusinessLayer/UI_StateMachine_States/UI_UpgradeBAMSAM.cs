@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using BLayer.HW;
+using HardwareStartupConfig = BLayer.HW.HardwareStartupConfig;
 using BLayer.Misc;
 using CustomUIControls1;
 

@@ -1,18 +1,10 @@
-using NewMiniBatteryExplorer.Controls.HistoryView_Controls;
 using NewMiniBatteryExplorer.Controls.Views;
 using NewMiniBatteryExplorer.Hardware;
-using ProEssentials19;
 using System;
 using System.Data;
 using System.Diagnostics;
 using System.Windows.Forms;
 using Dundas.Charting.WinControl;
-using NewMiniBatteryExplorer.Report;
-using BLayer.Domain;
-using BLayer.Domain.BEDomainCollections;
-using BLayer.Domain.BEDomainObjects;
-using DataLayer.BatteryExplorerDataSets;
-using NewMiniBatteryExplorer.Controls.Report_Controls;
 using CustomUIControls1;
 
 namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls

@@ -9,6 +9,7 @@ using BEX =NewMiniBatteryExplorer;
 using NewMiniBatteryExplorer.BusinessLayer;
 using BLBattery = BLayer.VOW.Entities.BatteryBO;
 using NewMiniBatteryExplorer.Controls.Views;
+using Enum_AlarmType = NewMiniBatteryExplorer.Controls.Views.Enum_AlarmType;
 using Hw = NewMiniBatteryExplorer.Hardware;
 using NewMiniBatteryExplorer.DefaultSettings;
 using BLayer.VOW;

@@ -4,17 +4,6 @@ using NewMiniBatteryExplorer.Controls.Views;
 using BLayer.VOW.Entities;
 using DataLayer;
 using SystemControllerLibrary;
-using NewMiniBatteryExplorer.ExceptionHandler;
-using NewMiniBatteryExplorer.Util;
-using NewMiniBatteryExplorer.Controls.Summary;
-using BatteryExplorer = NewMiniBatteryExplorer.Controls.Portables.BatteryExplorer;
-using NewMiniBatteryExplorer.Controls.Utility;
-using DeltaV.Controls.Utility;
-using NewMiniBatteryExplorer.Reports;
-using UICommon.CommonUtils;
-using BLayer.VOW.Enums;
-using NewMiniBatteryExplorer.Controls.ExceptionReports;
-using NewMiniBatteryExplorer.ExportImport;
 
 namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
 {

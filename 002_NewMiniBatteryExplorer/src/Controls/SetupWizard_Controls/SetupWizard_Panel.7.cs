@@ -9,13 +9,8 @@ using DataLayer;
 using BLayer.VOW;
 using BLayer.VOW.Entities;
 
-using NewMiniBatteryExplorer.Controls.SetupWizard_Controls.BaseControls;
-using NewMiniBatteryExplorer.Controls.StatusControls;
-using NewMiniBatteryExplorer.Controls.MsgBox;
 
-using NewMiniBatteryExplorer.BatteryInterface;
 using NewMiniBatteryExplorer.Hardware;
-using NewMiniBatteryExplorer.MiniPack;
 
 
 namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls

@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.IO;
 
 using BLayer.Misc;
-using BLayer.Constants;
 using BLayer.HW;
 using BLayer.HW.HardwareSetup;
 using BLayer.HW.HardwareStartupConfig;
@@ -19,7 +18,6 @@ using CustomUIControls1.utils;
 
 using NewMiniBatteryExplorer.Controls.Views;
 using NewMiniBatteryExplorer.Hardware;
-using NewMiniBatteryExplorer.Forms;
 
 using Enum_HardwareType = CustomUIControls1.utils.CDataAcquisitionTerminal.Enum_HardwareType;
 using Enum_HardwareState = CustomUIControls1.utils.CDataAcquisitionTerminal.Enum_HardwareState;

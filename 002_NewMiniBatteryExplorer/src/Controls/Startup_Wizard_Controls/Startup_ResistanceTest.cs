@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using NewMiniBatteryExplorer.Controls.Views;
-using BLayer.BLHelper_Classes;
 using BLayer.Misc;
 
 namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls

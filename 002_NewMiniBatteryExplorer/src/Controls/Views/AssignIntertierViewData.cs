@@ -1,15 +1,10 @@
 using System;
 using System.Windows.Forms;
-using BatteryCommanderModel;
 using BLayer.VOW.Entities;
-using DataAccessLayer;
 using DataLayer;
 using Gigasoft.ProEssentials.Enums;
 using System.Resources;
 using Gigasoft.ProEssentials;
-using NewMiniBatteryExplorer.Reporting;
-using NewMiniBatteryExplorer.Reporting.Screens;
-using NewMiniBatteryExplorer.CItyUniformColors;
 
 
 namespace NewMiniBatteryExplorer.Controls.Views

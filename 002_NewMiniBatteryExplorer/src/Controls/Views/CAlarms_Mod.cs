@@ -460,7 +460,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     stringDischarge = new StringDischargeBO();
 
                 // Open connection
-                System.Data.OleDb.OleDbConnection conn = CDB.Instance.OpenNewConnection();
+                JetOleDb.OleDbConnection conn = CDB.Instance.OpenNewConnection();
 
                 StringEventHistoryTableAdapter adapter_StringEventHistoryTableAdapter = CHardwareStartup.CreateAdapter_StringEventHistory(conn);
 

@@ -1,9 +1,5 @@
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using CustomUIControls;
-using NewMiniBatteryExplorer.Controllers;
-using NewMiniBatteryExplorer.Forms;
-using BatteryAnalysisLayer;
 using NewMiniBatteryExplorer;
 
 namespace NewMiniBatteryExplorer.Controls.Views {

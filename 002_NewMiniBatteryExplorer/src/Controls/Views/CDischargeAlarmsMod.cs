@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.Linq;
 using BLayer.HW;
+using HardwareStartupConfig = BLayer.HW.HardwareStartupConfig;
 using BLayer.VOW.Entities;
 using NewMiniBatteryExplorer.Hardware;
 

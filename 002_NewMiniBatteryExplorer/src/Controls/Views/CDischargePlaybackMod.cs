@@ -8,7 +8,6 @@ using BLayer;
 using BLayer.VOW;
 using BLayer.VOW.Entities;
 using DataLayer.Entities;
-using NewMiniBatteryExplorer.Controls.Framework;
 using NewMiniBatteryExplorer.Controls.Views;
 
 namespace NewMiniBatteryExplorer.Controls.Views

@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using BLayer.VOW.Entities;
 using System.Diagnostics;
-using DataAccessLayer;
 using System.Windows.Forms;
 using Gigasoft.ProEssentials.Enums;
 using BLayer;
-using NewMiniBatteryExplorer.Controls.Graph;
 using DataLayer;
 using Gigasoft.ProEssentials;
-using CustomExceptions;
 
 namespace NewMiniBatteryExplorer.Controls.Views
 {

@@ -5,8 +5,8 @@ using System.Diagnostics;
 using System.Data;
 
 using BLayer;
-using BLayer.EvntArgs;
 using BLayer.HW;
+using HardwareStartupConfig = BLayer.HW.HardwareStartupConfig;
 using BLayer.Misc;
 using BLayer.VOW.Entities;
 using System.Threading;
@@ -631,7 +631,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             DataLayer.Entities.dsStringHistoryCellDataTableAdapters.StringHistoryCellDataTableAdapter daCellVoltAndTemp = new DataLayer.Entities.dsStringHistoryCellDataTableAdapters.StringHistoryCellDataTableAdapter();
             DataLayer.Entities.dsStringHistoryCellResTableAdapters.StringHistoryCellResTableAdapter daCellRes = new DataLayer.Entities.dsStringHistoryCellResTableAdapters.StringHistoryCellResTableAdapter();
             DataLayer.Entities.dsStringHistoryRecordsTableAdapters.StringHistoryRecordsTableAdapter daString = new DataLayer.Entities.dsStringHistoryRecordsTableAdapters.StringHistoryRecordsTableAdapter();
-            System.Data.OleDb.OleDbConnection connection = DataLayer.CDB.Instance.OpenNewConnection();
+            JetOleDb.OleDbConnection connection = DataLayer.CDB.Instance.OpenNewConnection();
             daCellVoltAndTemp.Connection = connection;
             daCellRes.Connection = connection;
             daString.Connection = connection;
@@ -748,7 +748,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             DataLayer.Entities.dsStringHistoryCellDataTableAdapters.StringHistoryCellDataTableAdapter daCellVoltAndTemp = new DataLayer.Entities.dsStringHistoryCellDataTableAdapters.StringHistoryCellDataTableAdapter();
             DataLayer.Entities.dsStringHistoryCellResTableAdapters.StringHistoryCellResTableAdapter daCellRes = new DataLayer.Entities.dsStringHistoryCellResTableAdapters.StringHistoryCellResTableAdapter();
             DataLayer.Entities.dsStringHistoryRecordsTableAdapters.StringHistoryRecordsTableAdapter daString = new DataLayer.Entities.dsStringHistoryRecordsTableAdapters.StringHistoryRecordsTableAdapter();
-            System.Data.OleDb.OleDbConnection connection = DataLayer.CDB.Instance.OpenNewConnection();
+            JetOleDb.OleDbConnection connection = DataLayer.CDB.Instance.OpenNewConnection();
             daCellVoltAndTemp.Connection = connection;
             daCellRes.Connection = connection;
             daString.Connection = connection;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using BLayer.VOW.Entities;
 using BLayer.HW;
+using HardwareStartupConfig = BLayer.HW.HardwareStartupConfig;
 using BLayer.Misc;
 
 

@@ -7,7 +7,6 @@ using SystemController;
 using BLayer.VOW;
 using BLayer.VOW.Entities;
 using BLayer.HW;
-using BLayer.Interfaces;
 using CustomUIControls1;
 using StringDischargeWriteReq = BLayer.HW.HardwareStartupConfig.StringDischargeWriteReq;
 namespace NewMiniBatteryExplorer.Controls.Views

@@ -5,7 +5,6 @@ using SystemController;
 using System.Windows.Forms;
 using BLayer.HW;
 using CustomUIControls1;
-using NewMiniBatteryExplorer.Forms;
 
 namespace NewMiniBatteryExplorer.Controls.Views
 {

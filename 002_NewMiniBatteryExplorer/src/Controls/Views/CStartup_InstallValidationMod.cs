@@ -6,11 +6,9 @@ using BLayer.VOW;
 using BLayer.VOW.Entities;
 using BLayer.HW;
 using NewMiniBatteryExplorer.BusinessLayer;
-using DataLayer.Enum_UserDefs;
 using NewMiniBatteryExplorer.Hardware;
 using BLayer.HW.HardwareStartupConfig;
 using System.Windows.Forms;
-using NewMiniBatteryExplorer.Controls.Dialogs;
 using Dundas.Charting.WinControl;
 using CustomUIControls1;
 

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using CustomUIControls1;
-using CustomUIControls1.CustomResourceTypeConverter;
-using CustomUIControls1.TreeView;
 using CustomUIControls1.utils;
 
 namespace NewMiniBatteryExplorer.Controls.Views

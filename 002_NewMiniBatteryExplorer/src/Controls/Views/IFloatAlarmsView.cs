@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CustomUIControls1;
-using CalnorixValueControls1;
 using BLayer;
 
 namespace NewMiniBatteryExplorer.Controls.Views
