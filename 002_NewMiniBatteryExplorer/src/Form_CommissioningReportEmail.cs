@@ -498,7 +498,7 @@ namespace NewMiniBatteryExplorer
 
             // Built signalled. DoWork resets it before its first wait.
             m_userInterruptEvent = new AutoResetEvent(true);
-            m_userPromptType = Form_ThemeMessageBox.MsgBoxType.msgType_DiplayStatusText;
+            m_userPromptType = Form_ThemeMessageBox.MsgBoxType.OK;
 
             m_linkerMod = new CLinker_UpdateResetMod();
 
@@ -554,7 +554,7 @@ namespace NewMiniBatteryExplorer
                 lstStrings.Items.Clear();
 
                 imageList1.Images.Add("string", CustomTheme.GetStringNode_DefaultSpriteImage());
-                imageList1.Images.Add("incomplete", CustomTheme.GetStringStartupCompletionStateImage(CustomTheme.Enum_StringStartupCompletionState.enNotComplete));
+                imageList1.Images.Add("incomplete", CustomTheme.GetStringStartupCompletionStateImage(CustomTheme.Enum_StringStartupCompletionState.enIncomplete));
                 imageList1.Images.Add("complete", CustomTheme.GetStringStartupCompletionStateImage(CustomTheme.Enum_StringStartupCompletionState.enComplete));
 
                 lstStrings.SmallImageList = imageList1;
@@ -614,7 +614,7 @@ namespace NewMiniBatteryExplorer
 
                 // UpdateData runs first, so the checked strings and backup choice are captured
                 // even when a check below returns early.
-                if (SystemControllerClass.Instance.bHardwareConnectioned != SystemControllerClass.EnumConnectionStatus.nHardwareOnline)
+                if (SystemControllerClass.Instance.bHardwareConnectioned != SystemControllerClass.EnumConnectionStatus.Connected)
                 {
                     DisplayError("You are not connected to a hardware monitor", "Offline");
                     return;
@@ -630,7 +630,7 @@ namespace NewMiniBatteryExplorer
 
                 // Reaching here already means online, so in effect only the populated flag is
                 // tested.
-                if ((SystemControllerClass.Instance.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.nHardwareOnline)
+                if ((SystemControllerClass.Instance.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.Connected)
                     && !SystemControllerClass.Instance.bVowIsPopulated)
                 {
                     DisplayError("Loading startup data, please wait and try again later.", "");
@@ -648,8 +648,8 @@ namespace NewMiniBatteryExplorer
 
                 // check with the operator
                 Form_ThemeMessageBox msgForm = new Form_ThemeMessageBox();
-                msgForm.BoxType = Form_ThemeMessageBox.MsgBoxType.msgType_YesNo;
-                msgForm.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION_BLACK;
+                msgForm.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
+                msgForm.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION;
                 msgForm.Text = "Note";
                 msgForm.StatusText = string.Format("Generate a string commissioning report and send it to {0}?", m_emailRecipient);
                 DialogResult ret = msgForm.ShowDialog(this);
@@ -663,8 +663,8 @@ namespace NewMiniBatteryExplorer
                 if (!isConnected)
                 {
                     msgForm = new Form_ThemeMessageBox();
-                    msgForm.BoxType = Form_ThemeMessageBox.MsgBoxType.msgType_YesNo;
-                    msgForm.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION_BLACK;
+                    msgForm.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
+                    msgForm.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION;
                     msgForm.Text = "Note";
                     msgForm.StatusText = "You are not connected to a network, the commissioning report will be placed in the outbox folder of your email application.  Continue?";
                     ret = msgForm.ShowDialog(this);
@@ -815,8 +815,8 @@ namespace NewMiniBatteryExplorer
             if (popupText.Length > 0)
             {
                 Form_ThemeMessageBox msgForm = new Form_ThemeMessageBox();
-                msgForm.BoxType = Form_ThemeMessageBox.MsgBoxType.msgType_DiplayStatusText;
-                msgForm.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION_BLACK;
+                msgForm.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
+                msgForm.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION;
                 msgForm.Text = string.Empty;
                 msgForm.StatusText = popupText;
                 msgForm.ShowDialog(this);
@@ -854,7 +854,7 @@ namespace NewMiniBatteryExplorer
                     data.StringID = s.Data.ID;
                     data.StringName = s.Data.Name;
 
-                    if (s.StartupEngineerData.CommissionedStatus == EnumStringCommissionedStatus.CommissionedStatusComplete)
+                    if (s.StartupEngineerData.CommissionedStatus == EnumStringCommissionedStatus.Commissioned)
                     {
                         data.Status = CSelectStringData.Enum_Status.enComplete;
                     }
@@ -1018,14 +1018,14 @@ namespace NewMiniBatteryExplorer
                         {
                             Form_ThemeMessageBox msgForm = new Form_ThemeMessageBox();
                             msgForm.BoxType = m_userPromptType;
-                            msgForm.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION_BLACK;
+                            msgForm.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION;
                             msgForm.Text = "Note";
                             if (m_userPromptText.Length < 1) m_userPromptText = @"<!unknown!>";
                             msgForm.StatusText = m_userPromptText;
                             m_userPromptResult = msgForm.ShowDialog(this);
                             // The prompt type is reset after each prompt, so a later prompt that
                             // doesn't set one shows as plain status text.
-                            m_userPromptType = Form_ThemeMessageBox.MsgBoxType.msgType_DiplayStatusText;
+                            m_userPromptType = Form_ThemeMessageBox.MsgBoxType.OK;
                         }
                         break;
                     case Enum_WorkerInterrupts.enLinkerBackup:
@@ -1058,20 +1058,20 @@ namespace NewMiniBatteryExplorer
                         {
                             // notify user
                             Form_ThemeMessageBox msgForm = new Form_ThemeMessageBox();
-                            msgForm.BoxType = Form_ThemeMessageBox.MsgBoxType.msgType_DiplayStatusText;
+                            msgForm.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
 
                             // A MAPI return of 0 or 1 counts as sent. Any higher value shows the
                             // failure text together with MAPI's last error.
                             if (ret <= 1)
                             {
                                 m_userPromptResult = DialogResult.OK;
-                                msgForm.ICON = Form_ThemeMessageBox.IconEnum.ICON_CHECKMARK_BLACK;
+                                msgForm.ICON = Form_ThemeMessageBox.IconEnum.ICON_OK;
                                 m_userPromptText = @"String commissioning report successfully sent.";
                             }
                             else
                             {
                                 m_userPromptResult = DialogResult.Cancel;
-                                msgForm.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION_BLACK;
+                                msgForm.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                                 m_userPromptText = string.Format("Unable to send string commissioning report file: {0}", m_zipFileName) + Environment.NewLine;
                                 m_userPromptText += @"Please provide a copy of the zip file to Calnorix." + Environment.NewLine;
                                 m_userPromptText += msmap.GetLastError();
@@ -1170,7 +1170,7 @@ namespace NewMiniBatteryExplorer
                         m_userPromptText = @"Backup progress ended unexpectedly, continue sending report anyway?" + Environment.NewLine;
                         m_userPromptText += m_linkerMod.LastErrorDescription;
 
-                        m_userPromptType = Form_ThemeMessageBox.MsgBoxType.msgType_YesNo;
+                        m_userPromptType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
                         m_backgroundThread.ReportProgress(progress, Enum_WorkerInterrupts.enUserPrompt);
                         m_userInterruptEvent.WaitOne();
                         if (m_userPromptResult != DialogResult.Yes)

@@ -129,8 +129,8 @@ namespace NewMiniBatteryExplorer
             this.ConnectButtonTheme = new ThemeButton(this.btnConnect, m_connectButtonThemeText);
             this.DiscoveryButtonTheme = new ThemeButton(this.btnDiscovery, DiscoveryButtonThemeText);
             this.BrowseButtonTheme = new ThemeButton(this.picBrowseBackupFile, @"...");
-            this.ConnectButtonTheme.TextAlignment = ThemeButton.ButtonTextAlignment.MiddleCenter;
-            this.DiscoveryButtonTheme.TextAlignment = ThemeButton.ButtonTextAlignment.MiddleCenter;
+            this.ConnectButtonTheme.TextAlignment = ThemeButton.ButtonTextAlignment.Centered;
+            this.DiscoveryButtonTheme.TextAlignment = ThemeButton.ButtonTextAlignment.Centered;
             this.statusStrip1.BackgroundImage = CustomUIControls1.CustomTheme.GetStatusBarBackgroundImage();
 
             //Help
@@ -909,7 +909,7 @@ namespace NewMiniBatteryExplorer
         {
             try
             {
-                if (mea._StateEvent == StateMachine.StateMachineEvents.StateEnter)
+                if (mea._StateEvent == StateMachine.StateMachineEvents.StateEnterEvent)
                 {
                     Debug.WriteLine("In GUI state: State_Idle...");
                     this.toolStripStatusLabel1.Text = "ready";
@@ -930,7 +930,7 @@ namespace NewMiniBatteryExplorer
         {
             try
             {
-                if (mea._StateEvent == StateMachine.StateMachineEvents.StateEnter)
+                if (mea._StateEvent == StateMachine.StateMachineEvents.StateEnterEvent)
                 {
                     /* Do state entry code only */
                     Debug.WriteLine("In GUI state: State_Found...");
@@ -940,7 +940,7 @@ namespace NewMiniBatteryExplorer
                     this.btnConnect.Enabled = true;
                     PopulateDiscoveryInfo();
                 }
-                else if (mea._StateEvent == StateMachine.StateMachineEvents.EventRaised)
+                else if (mea._StateEvent == StateMachine.StateMachineEvents.StateRunEvent)
                 {
                     //go on with the extended discovery of the devices found...
                     mea.Machine.TransitionTo((ushort)StatesList.State_HardwareDiscoveryExtended);
@@ -966,7 +966,7 @@ namespace NewMiniBatteryExplorer
 
                 switch (mea._StateEvent)
                 {
-                    case StateMachine.StateMachineEvents.StateEnter:
+                    case StateMachine.StateMachineEvents.StateEnterEvent:
                         //do state entry actions...
                         Debug.WriteLine("In GUI state: State_HardwareDiscovery...");
                         CurrentDeviceIndex = 0;
@@ -979,7 +979,7 @@ namespace NewMiniBatteryExplorer
                         SystemControllerClass.Instance.fifoVelocityCmd.AddToTail(msgObj);
                         this.toolStripStatusLabel1.Text = "Searching for Battery Monitors On Network ...";
                         break;
-                    case StateMachine.StateMachineEvents.EventRaised:
+                    case StateMachine.StateMachineEvents.StateRunEvent:
                         //handle the event... this is basically the "do this repeatedly while in this state" code...
                         if (this.NumDevicesFound >= NaxDevices)
                         {
@@ -1045,7 +1045,7 @@ namespace NewMiniBatteryExplorer
                             }
                         }
                         break;
-                    case StateMachine.StateMachineEvents.StateExit:
+                    case StateMachine.StateMachineEvents.StateExitEvent:
                         msg = string.Format("CURRENT STATE: GUI State_HardwareDiscovery - Max Devices found [{0}]", NumDevicesFound);
                         Console.WriteLine(msg);
                         btnConnect.Enabled = true;
@@ -1073,7 +1073,7 @@ namespace NewMiniBatteryExplorer
 
                 switch (mea._StateEvent)
                 {
-                    case StateMachine.StateMachineEvents.StateEnter:
+                    case StateMachine.StateMachineEvents.StateEnterEvent:
                         //do state entry actions...
                         Debug.WriteLine("In GUI state: State_HardwareDiscoveryExtended...");
                         this.toolStripStatusLabel1.Text = "hardware discovery in progress...";
@@ -1086,7 +1086,7 @@ namespace NewMiniBatteryExplorer
                         DiscoveryButtonTheme.Text = "Cancel";
                         this.btnConnect.Enabled = false;
                         break;
-                    case StateMachine.StateMachineEvents.EventRaised:
+                    case StateMachine.StateMachineEvents.StateRunEvent:
                         if (SystemControllerClass.Instance.fifoVelocityStatus.FifoSize > 0)
                         {
                             object o = null;
@@ -1114,7 +1114,7 @@ namespace NewMiniBatteryExplorer
                             }
                         }
                         break;
-                    case StateMachine.StateMachineEvents.StateExit:
+                    case StateMachine.StateMachineEvents.StateExitEvent:
                         DiscoveryButtonTheme.Text = DiscoveryButtonThemeText;
                         this.btnConnect.Enabled = true;
                         break;
@@ -1135,7 +1135,7 @@ namespace NewMiniBatteryExplorer
 
                 switch (mea._StateEvent)
                 {
-                    case StateMachine.StateMachineEvents.StateEnter:
+                    case StateMachine.StateMachineEvents.StateEnterEvent:
                         //do state entry actions...
                         Debug.WriteLine("In GUI state: State_HardwareDiscoveryCancel...");
                         this.toolStripStatusLabel1.Text = "cancel hardware discovery...";
@@ -1144,7 +1144,7 @@ namespace NewMiniBatteryExplorer
                         msgObj = new msgStatusDataClass((string)null, "DiscoverHardwareByEthernetCancel");
                         SystemControllerClass.Instance.fifoVelocityCmd.AddToTail(msgObj);
                         break;
-                    case StateMachine.StateMachineEvents.EventRaised:
+                    case StateMachine.StateMachineEvents.StateRunEvent:
                         if (SystemControllerClass.Instance.fifoVelocityStatus.FifoSize > 0)
                         {
                             object o = null;
@@ -1165,7 +1165,7 @@ namespace NewMiniBatteryExplorer
                             }
                         }
                         break;
-                    case StateMachine.StateMachineEvents.StateExit:
+                    case StateMachine.StateMachineEvents.StateExitEvent:
                         DiscoveryButtonTheme.Text = DiscoveryButtonThemeText;
                         // While the form is closing, the buttons stay disabled after the cancel
                         // finishes.
@@ -1325,7 +1325,7 @@ namespace NewMiniBatteryExplorer
                 {
                     Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
                     msgBox.StatusText = errMsg;
-                    msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OkCancel;
+                    msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.CANCEL_OK;
                     msgBox.ShowDialog();
                 }
             }
@@ -1560,7 +1560,7 @@ namespace NewMiniBatteryExplorer
             
             this.btnDiscovery.Enabled = false;
             this.chkDoNotShowAgain.Visible = false;
-            this.connection = ConnectionTypeEnum.Usb;
+            this.connection = ConnectionTypeEnum.USB;
             tabControl1.SelectedTab = tabPageUSB;
             btnDiscoverySetEnable(false);
             this.picBoxConnectionType.Image = NewMiniBatteryExplorer.Properties.Resources.USB_Static;
@@ -1572,7 +1572,7 @@ namespace NewMiniBatteryExplorer
             ConnectButtonTheme.Text = this.m_openFileButtonThemeText;
             this.btnDiscovery.Enabled = false;
             this.chkDoNotShowAgain.Visible = false;
-            this.connection = ConnectionTypeEnum.Database;
+            this.connection = ConnectionTypeEnum.OfflineDatabase;
             //Switch to offline tab
             this.tabControl1.SelectedTab = this.tabPageOffline;
             btnDiscoverySetEnable(false);

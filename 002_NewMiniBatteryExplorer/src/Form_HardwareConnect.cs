@@ -116,7 +116,7 @@ namespace NewMiniBatteryExplorer {
           case ConnectionTypeEnum.USB:
             picBoxConnectionGraphic.Image = global::NewMiniBatteryExplorer.Properties.Resources.USB;
             break;
-          case ConnectionTypeEnum.OffLine:
+          case ConnectionTypeEnum.OfflineDatabase:
             picBoxConnectionGraphic.Image = global::NewMiniBatteryExplorer.Properties.Resources.Offline;
             break;
           default:
@@ -159,7 +159,7 @@ namespace NewMiniBatteryExplorer {
         this.ShowDialog(MainApplicationForm.currentInstance);
         // The return value comes from the controller's connection status, not from the
         // DialogResult of this form.
-        bRet = SystemController.SystemControllerClass.Instance.bHardwareConnectioned == SystemController.SystemControllerClass.EnumConnectionStatus.enConnected ? true : false;
+        bRet = SystemController.SystemControllerClass.Instance.bHardwareConnectioned == SystemController.SystemControllerClass.EnumConnectionStatus.Connected ? true : false;
 
       } else {
         // DoConnect returned false, so no request was queued and the dialog is never shown; bRet
@@ -185,7 +185,7 @@ namespace NewMiniBatteryExplorer {
         // Polls on the UI thread until the controller reports enConnected. DoEvents keeps the
         // dialog painting and the 300 ms sleep bounds CPU use, but there is no timeout: only a
         // "FAILED" message or an exception ends the loop early.
-        while (SystemController.SystemControllerClass.Instance.bHardwareConnectioned != SystemController.SystemControllerClass.EnumConnectionStatus.enConnected) {
+        while (SystemController.SystemControllerClass.Instance.bHardwareConnectioned != SystemController.SystemControllerClass.EnumConnectionStatus.Connected) {
           Application.DoEvents();
 
           //Wait for success
@@ -231,7 +231,7 @@ namespace NewMiniBatteryExplorer {
         // The loop exits normally only once the status is enConnected, so this branch always runs
         // then. The else branch can be reached only if the state changes between the loop test and
         // this test.
-        if (SystemController.SystemControllerClass.Instance.bHardwareConnectioned == SystemController.SystemControllerClass.EnumConnectionStatus.enConnected) {
+        if (SystemController.SystemControllerClass.Instance.bHardwareConnectioned == SystemController.SystemControllerClass.EnumConnectionStatus.Connected) {
 
           State = ProgressConnectionState.PASSED;
           //Hardware conencntion successfull
@@ -308,7 +308,7 @@ namespace NewMiniBatteryExplorer {
       // An empty NetworkAddress skips the checks below and the request is still queued.
       if (_Payload.Data.NetworkAddress.Length > 0) {
         //Offline "connection"
-        if (_Payload.Data.ConnectionType == ConnectionTypeEnum.OffLine) {
+        if (_Payload.Data.ConnectionType == ConnectionTypeEnum.OfflineDatabase) {
           //Offline connection do nothing
         }
 
@@ -318,7 +318,7 @@ namespace NewMiniBatteryExplorer {
           CustomUIControls1.Form_ThemeMessageBox msgBox = new CustomUIControls1.Form_ThemeMessageBox();
           msgBox.StatusText = "Connecting to Simulators is NOT supported at the moment." +
             "  Connect to UXCM using IP, network number, and mac address using the Advanced Network Connection tab.";
-          msgBox.ICON = Form_ThemeMessageBox.IconEnum.WARNING;
+          msgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
           msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
           msgBox.ShowDialog(this);
           return false;
@@ -444,7 +444,7 @@ namespace NewMiniBatteryExplorer {
             }
             break;
 
-          case ConnectionTypeEnum.OffLine:
+          case ConnectionTypeEnum.OfflineDatabase:
             if (State == ProgressConnectionState.PASSED) {
               picBoxConnectionGraphic.Image = global::NewMiniBatteryExplorer.Properties.Resources.Offline_Passed;
             } else {
@@ -481,7 +481,7 @@ namespace NewMiniBatteryExplorer {
       } else {
         CustomUIControls1.Form_ThemeMessageBox msgBox = new CustomUIControls1.Form_ThemeMessageBox();
         msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
-        msgBox.ICON = Form_ThemeMessageBox.IconEnum.WARNING;
+        msgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
         msgBox.StatusText = "Connection attempt has failed.";
 
         this.DialogResult = DialogResult.Cancel;

@@ -500,8 +500,8 @@ namespace NewMiniBatteryExplorer
             if (progressControl11.State != ProgressConnectionState.PASSED)
             {
                 CustomUIControls1.Form_ThemeMessageBox theMsgBox = new CustomUIControls1.Form_ThemeMessageBox();
-                theMsgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.enOk;
-                theMsgBox.ICON = Form_ThemeMessageBox.IconEnum.enFAIL;
+                theMsgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
+                theMsgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_ERROR;
                 theMsgBox.StatusText = "Unable to apply changes, hardware update has failed.";
                 theMsgBox.ShowDialog(MainApplicationForm.currentInstance);
             }

@@ -869,15 +869,15 @@ namespace NewMiniBatteryExplorer
 
             if (!rtestrunning)
             {
-                sstr.ResistanceTestAction = Enum_StringResistanceTestAction.StartResistanceTest;
+                sstr.ResistanceTestAction = Enum_StringResistanceTestAction.Start;
             }
             else
             {
-                sstr.ResistanceTestAction = Enum_StringResistanceTestAction.StopResistanceTest;
+                sstr.ResistanceTestAction = Enum_StringResistanceTestAction.Stop;
             }
 
             //Verify that resistance test can be performed
-            if (sstr.ResistanceTestAction == Enum_StringResistanceTestAction.StartResistanceTest)
+            if (sstr.ResistanceTestAction == Enum_StringResistanceTestAction.Start)
             {
 
                 // Only a start is guarded. Discharge mode refuses outright, while discharge
@@ -911,17 +911,17 @@ namespace NewMiniBatteryExplorer
                 // shown.
                 if (res.ReturnCode == 0)
                 {//-- Successfully Send the Message
-                    if (Enum_StringResistanceTestAction.StopResistanceTest == sstr.ResistanceTestAction)
+                    if (Enum_StringResistanceTestAction.Stop == sstr.ResistanceTestAction)
                     {
                         UpdateStringOperatingMode(MMX, OperatingModeActionType.SetResistanceTestStoppingModeOn);
                     }
-                    else if (sstr.ResistanceTestAction == Enum_StringResistanceTestAction.StartResistanceTest)
+                    else if (sstr.ResistanceTestAction == Enum_StringResistanceTestAction.Start)
                     {
                         UpdateStringOperatingMode(MMX, OperatingModeActionType.SetResistanceTestStartingModeOn);
                     }
                     // Leaving historical view happens only for a successful start, never for a
                     // stop.
-                    if ((null != RTestLeaveHistoricalViewDelegate) && (Enum_StringResistanceTestAction.StartResistanceTest == sstr.ResistanceTestAction))
+                    if ((null != RTestLeaveHistoricalViewDelegate) && (Enum_StringResistanceTestAction.Start == sstr.ResistanceTestAction))
                     {
                         RTestLeaveHistoricalViewDelegate();
                     }
@@ -930,7 +930,7 @@ namespace NewMiniBatteryExplorer
                 {
                     Form_ThemeMessageBox frmMessageBox = new Form_ThemeMessageBox();
                     frmMessageBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
-                    frmMessageBox.ICON = Form_ThemeMessageBox.IconEnum.Exclamation;
+                    frmMessageBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                     frmMessageBox.StatusText = res.ReturnCodeDescription;
                     frmMessageBox.ShowDialog();
                 }
@@ -958,8 +958,8 @@ namespace NewMiniBatteryExplorer
         {
             Form_ThemeMessageBox frmMessageBox = new Form_ThemeMessageBox();
             frmMessageBox = new Form_ThemeMessageBox();
-            frmMessageBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK_Cancel;
-            frmMessageBox.ICON = Form_ThemeMessageBox.IconEnum.Exclamation;
+            frmMessageBox.BoxType = Form_ThemeMessageBox.MsgBoxType.CANCEL_OK;
+            frmMessageBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
             frmMessageBox.StatusText = MessageBoxText;
             frmMessageBox.ShowDialog();
 
@@ -973,7 +973,7 @@ namespace NewMiniBatteryExplorer
             Form_ThemeMessageBox frmMessageBox = new Form_ThemeMessageBox();
             frmMessageBox = new Form_ThemeMessageBox();
             frmMessageBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
-            frmMessageBox.ICON = Form_ThemeMessageBox.IconEnum.Exclamation;
+            frmMessageBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
             frmMessageBox.StatusText = MessageBoxText;
             frmMessageBox.ShowDialog();
         }
@@ -998,7 +998,7 @@ namespace NewMiniBatteryExplorer
 
                     // The request is built with contact Closed, so the Stop branch's check is
                     // always true. Stop queues the same request with the contact Open.
-                    StringResTestReq Rtest = new StringResTestReq(EnumStringResistanceTestContact.Closed, mmx);
+                    StringResTestReq Rtest = new StringResTestReq(EnumStringResistanceTestContact.Start, mmx);
                     Rtest.BatteryID = parnum;
                     Rtest.StringID = strnum;
                     if (Action == EnumTestAction.Start)
@@ -1007,9 +1007,9 @@ namespace NewMiniBatteryExplorer
                     }
                     else
                     {
-                        if (Rtest.ContactState == EnumStringResistanceTestContact.Closed)
+                        if (Rtest.ContactState == EnumStringResistanceTestContact.Start)
                         {
-                            Rtest.ContactState = EnumStringResistanceTestContact.Open;
+                            Rtest.ContactState = EnumStringResistanceTestContact.Stop;
                             App.Instance.RTest.QueueUp_Rtests(Rtest);
                             return;
                         }

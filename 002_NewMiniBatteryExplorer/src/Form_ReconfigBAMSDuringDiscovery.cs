@@ -190,7 +190,7 @@ namespace NewMiniBatteryExplorer
         private void picReconfig_Click(object sender, EventArgs e)
         {
             Form_ThemeMessageBox dlg = new Form_ThemeMessageBox();
-            dlg.ICON = Form_ThemeMessageBox.IconEnum.Error;
+            dlg.ICON = Form_ThemeMessageBox.IconEnum.ICON_ERROR;
             dlg.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
 
             // The list is only refreshed on success; when the request fails the old list stays

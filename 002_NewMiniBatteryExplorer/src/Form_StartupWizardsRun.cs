@@ -483,9 +483,9 @@ namespace NewMiniBatteryExplorer
             this.picStringValidationCheck.BackgroundImage = CustomTheme.GetERRORImage();
             this.picOperationalParameters.BackgroundImage = CustomTheme.GetInProcessImage();
 
-            this.picStep1.BackgroundImage = CustomTheme.GetHardwareNode_DefaultSpriteImage(CustomTheme.EnumStartupStateSprite.NO_CABLE);
-            this.picStep2.BackgroundImage = CustomTheme.GetHardwareNode_DefaultSpriteImage(CustomTheme.EnumStartupStateSprite.FIND_HARDWARE);
-            this.picStep3.BackgroundImage = CustomTheme.GetHardwareNode_DefaultSpriteImage(CustomTheme.EnumStartupStateSprite.FOUND_HARDWARE);
+            this.picStep1.BackgroundImage = CustomTheme.GetHardwareNode_DefaultSpriteImage(CustomTheme.EnumStartupStateSprite.Startup1);
+            this.picStep2.BackgroundImage = CustomTheme.GetHardwareNode_DefaultSpriteImage(CustomTheme.EnumStartupStateSprite.Startup2);
+            this.picStep3.BackgroundImage = CustomTheme.GetHardwareNode_DefaultSpriteImage(CustomTheme.EnumStartupStateSprite.Startup3);
 
             // enNone means nothing has been chosen yet. The form has no control box, so on the
             // shown paths the dialog closes only through a button or the exit icon, and each of
@@ -523,7 +523,7 @@ namespace NewMiniBatteryExplorer
             // Installation validation can be chosen in the default state, while it is in progress,
             // or after it is complete, so the user can always start or repeat it.
             if ((progressStateFlags & CHardwareStartupMgr.Enum_ProgressState.enInstallValidationComplete) == CHardwareStartupMgr.Enum_ProgressState.enInstallValidationComplete ||
-                (progressStateFlags & CHardwareStartupMgr.Enum_ProgressState.enDefaultState) == CHardwareStartupMgr.Enum_ProgressState.enDefaultState ||
+                (progressStateFlags & CHardwareStartupMgr.Enum_ProgressState.enInstallValidationNotStarted) == CHardwareStartupMgr.Enum_ProgressState.enInstallValidationNotStarted ||
                 (progressStateFlags & CHardwareStartupMgr.Enum_ProgressState.enInstallValidationInProgress) == CHardwareStartupMgr.Enum_ProgressState.enInstallValidationInProgress)
             {
                 this.cmdInstallationValidation.Enabled = true;

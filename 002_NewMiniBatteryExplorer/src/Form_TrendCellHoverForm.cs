@@ -43,20 +43,20 @@ namespace NewMiniBatteryExplorer
             base.OnLoad(e);
 
             ButtonRight = new ThemeButton(btnAdd, ">>", true);
-            ButtonRight.TextAlignment = ThemeButton.ButtonTextAlignment.MiddleCenter;
+            ButtonRight.TextAlignment = ThemeButton.ButtonTextAlignment.Centered;
             ButtonLeft = new ThemeButton(btnRemove, "<<", true);
-            ButtonLeft.TextAlignment = ThemeButton.ButtonTextAlignment.MiddleCenter;
+            ButtonLeft.TextAlignment = ThemeButton.ButtonTextAlignment.Centered;
 
             string buttonText1 = "+ All";
             string buttonText2 = "- All";
             ButtonAddAll = new ThemeButton(btnAddAll, buttonText1, true);
-            ButtonAddAll.TextAlignment = ThemeButton.ButtonTextAlignment.MiddleCenter;
+            ButtonAddAll.TextAlignment = ThemeButton.ButtonTextAlignment.Centered;
             ButtonRemoveAll = new ThemeButton(btnRemoveAll, buttonText2, true);
-            ButtonRemoveAll.TextAlignment = ThemeButton.ButtonTextAlignment.MiddleCenter;
+            ButtonRemoveAll.TextAlignment = ThemeButton.ButtonTextAlignment.Centered;
 
             string buttonText3 = "Apply";
             ButtonApply = new ThemeButton(btnApply, buttonText3, true);
-            ButtonApply.TextAlignment = ThemeButton.ButtonTextAlignment.MiddleCenter;
+            ButtonApply.TextAlignment = ThemeButton.ButtonTextAlignment.Centered;
 
             _Units = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.views);
 
@@ -68,7 +68,7 @@ namespace NewMiniBatteryExplorer
             // are only filled when a string is present.
             if (_currentString == null)
                 return;
-            _Operations.MoveItems(CellTrendSelection.EnumMoveDirection.MoveTo);
+            _Operations.MoveItems(CellTrendSelection.EnumMoveDirection.LeftToRight);
             listBox1.Update();
             listBox2.Update();
         }
@@ -78,7 +78,7 @@ namespace NewMiniBatteryExplorer
             if (_currentString == null)
                 return;
 
-            _Operations.MoveItems(CellTrendSelection.EnumMoveDirection.MoveFrom);
+            _Operations.MoveItems(CellTrendSelection.EnumMoveDirection.RightToLeft);
 
             listBox1.Update();
             listBox2.Update();
@@ -172,7 +172,7 @@ namespace NewMiniBatteryExplorer
         {
             if (_currentString == null)
                 return;
-            _Operations.MoveItems(CellTrendSelection.EnumMoveDirection.MoveTo, true);
+            _Operations.MoveItems(CellTrendSelection.EnumMoveDirection.LeftToRight, true);
             listBox1.Update();
             listBox2.Update();
         }
@@ -181,7 +181,7 @@ namespace NewMiniBatteryExplorer
         {
             if (_currentString == null)
                 return;
-            _Operations.MoveItems(CellTrendSelection.EnumMoveDirection.MoveFrom, true);
+            _Operations.MoveItems(CellTrendSelection.EnumMoveDirection.RightToLeft, true);
             listBox1.Update();
             listBox2.Update();
         }

@@ -56,7 +56,7 @@ namespace NewMiniBatteryExplorer
         {
             switch (mea._StateEvent)
             {
-                case StateMachineEvents.Event_StateEnter:
+                case StateMachineEvents.StateEnterEvent:
                     BLayer.Misc.UserPreferences.Instance.LoadPreferences();
                     // Preferences must be loaded first, because the logging flag and the discharge
                     // settings below are read from them.
@@ -72,15 +72,15 @@ namespace NewMiniBatteryExplorer
                     MainApplicationForm.currentInstance.WorkerThread.ReportProgress((int)GuiMessageType.Clear);
                     UpdateStatusBar("");
                     break;
-                case StateMachineEvents.Event_Timer:
+                case StateMachineEvents.StateRunEvent:
                     // The first timer tick after startup starts the wizard and moves to Idle, so
                     // startup lasts a single tick.
                     MainApplicationForm.currentInstance.WorkerThread.ReportProgress((int)GuiMessageType.DoWizard);
                     mea.Machine.TransitionTo((ushort)UIStateMachineStates.State_Idle);
                     break;
-                case StateMachineEvents.Event_User:
+                case StateMachineEvents.StateUserEvent:
                     break;
-                case StateMachineEvents.Event_StateExit:
+                case StateMachineEvents.StateExitEvent:
                     break;
 
             }
@@ -106,7 +106,7 @@ namespace NewMiniBatteryExplorer
 
             // The loop keeps trying until the controller reports a connection, or until the user
             // cancels discovery.
-            while (SystemControllerClass.EnumConnectionStatus.NO_CONNECTION == SystemControllerClass.Instance.bHardwareConnectioned)
+            while (SystemControllerClass.EnumConnectionStatus.NotConnected == SystemControllerClass.Instance.bHardwareConnectioned)
             {
                 NewIp = BLayer.Misc.UserPreferences.Instance.UserPreference.GetLastIpConnection();
                 // Discovery is shown when the caller asks for it or when no previous connection is
@@ -141,7 +141,7 @@ namespace NewMiniBatteryExplorer
                 // For a database connection the description is used as the host database name, and
                 // the network address is blanked in the session info only. Data.NetworkAddress
                 // keeps the IP string.
-                if (ConnType == BLayer.VOW.Entities.ConnectionTypeEnum.DATABASE)
+                if (ConnType == BLayer.VOW.Entities.ConnectionTypeEnum.OfflineDatabase)
                 {
                     newNode.CurrentSessionInfo.HostDatabaseName = NewIp.Description;
                     newNode.CurrentSessionInfo.NetworkAddress = string.Empty;
@@ -153,13 +153,13 @@ namespace NewMiniBatteryExplorer
 
                 switch (ConnType)
                 {
-                    case BLayer.VOW.Entities.ConnectionTypeEnum.ETHERNET:
+                    case BLayer.VOW.Entities.ConnectionTypeEnum.Network:
                         FormHwConnect.TextExtraTitleInfo = ": " + newNode.Data.NetworkAddress;
                         break;
                     case BLayer.VOW.Entities.ConnectionTypeEnum.USB:
                         FormHwConnect.TextExtraTitleInfo = ": By USB";
                         break;
-                    case BLayer.VOW.Entities.ConnectionTypeEnum.DATABASE:
+                    case BLayer.VOW.Entities.ConnectionTypeEnum.OfflineDatabase:
                         FormHwConnect.TextExtraTitleInfo = ": To Database";
                         break;
                 }
@@ -178,7 +178,7 @@ namespace NewMiniBatteryExplorer
                 // After a cancelled attempt the connecting flag is cleared. Discovery is then
                 // forced on the next pass if there is still no connection.
                 SystemControllerClass.Instance.SetClientConnecting(false);
-                b_show_discovery = SystemControllerClass.EnumConnectionStatus.NO_CONNECTION == SystemControllerClass.Instance.bHardwareConnectioned;
+                b_show_discovery = SystemControllerClass.EnumConnectionStatus.NotConnected == SystemControllerClass.Instance.bHardwareConnectioned;
             }
 
             // The result is true only when the connect form reached PASSED. Breaking out of
@@ -216,7 +216,7 @@ namespace NewMiniBatteryExplorer
         {
             bool bret = false;
 
-            if (SystemControllerClass.Instance.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.CONNECTION_OK)
+            if (SystemControllerClass.Instance.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.Connected)
             {
                 // The ready check is overridden so the disconnect command can be sent even when
                 // the hardware is reported as not ready.
@@ -239,7 +239,7 @@ namespace NewMiniBatteryExplorer
         {
             SystemControllerClass.EnumConnectionStatus nConnectionStatus;
             nConnectionStatus = SystemControllerClass.Instance.bHardwareConnectioned;
-            if (nConnectionStatus == SystemControllerClass.EnumConnectionStatus.CONNECTION_OK)
+            if (nConnectionStatus == SystemControllerClass.EnumConnectionStatus.Connected)
             {
                 MainApplicationForm.currentInstance.CurrentMenuTheme.RenameMenuItemText("File", "Connect To Monitor", "Disconnect From Monitor");
             }
@@ -301,7 +301,7 @@ namespace NewMiniBatteryExplorer
             {
                 Form_ThemeMessageBox msg = new Form_ThemeMessageBox();
                 msg.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
-                msg.ICON = Form_ThemeMessageBox.IconEnum.ERROR;
+                msg.ICON = Form_ThemeMessageBox.IconEnum.ICON_ERROR;
                 msg.StatusText = "Try restoring the UXCM database using the menu option Tools->Restore.";
                 msg.ShowDialog(MainApplicationForm.currentInstance);
             }
@@ -323,14 +323,14 @@ namespace NewMiniBatteryExplorer
 
 			switch (mea._StateEvent)
 			{
-				case SystemController.StateMachine.StateMachineEvents.Event_StateEnter:
+				case SystemController.StateMachine.StateMachineEvents.StateEnterEvent:
 					MainApplicationForm.currentInstance.StatusStripText = "Loading Configuration File...";
 					// The counter has to be reset on entry, or a second load would start with the
 					// count left over from the first and skip the tick-driven steps.
 					TimerCounter = 0;
 					break;
 									
-				case SystemController.StateMachine.StateMachineEvents.Event_StateSetup:
+				case SystemController.StateMachine.StateMachineEvents.StateSetupEvent:
 					// The payload is the full path passed to TransitionTo by
 					// LoadConfigurationFile_Raw. The file name and the directory are stored
 					// separately, and VOW.Open is given the directory.
@@ -343,7 +343,7 @@ namespace NewMiniBatteryExplorer
 					break;
 					 
 				  
-				case SystemController.StateMachine.StateMachineEvents.Event_Timer:
+				case SystemController.StateMachine.StateMachineEvents.StateRunEvent:
 					// The loading steps are spread over timer ticks rather than run all at once.
 					// At tick 15 the status text names the file. At tick 20 the layout goes
 					// vertical and the tree is cleared. At tick 25 the tree is populated. At tick
@@ -369,12 +369,12 @@ namespace NewMiniBatteryExplorer
                     if (TimerCounter == 45)
                     {
                         
-                        mea.Machine.NewEvent(StateMachineEvents.Event_User);
+                        mea.Machine.NewEvent(StateMachineEvents.StateUserEvent);
                     }
 					TimerCounter++;
 					break;
 
-				case SystemController.StateMachine.StateMachineEvents.Event_User:
+				case SystemController.StateMachine.StateMachineEvents.StateUserEvent:
 					// Returning to the saved state relies on LoadConfigurationFile_Raw having
 					// called SaveCurrentState before the transition into this state.
 					mea.Machine.TransitionTo(mea.Machine.GetSavedState());
@@ -382,7 +382,7 @@ namespace NewMiniBatteryExplorer
 					Console.WriteLine(message);
 					break;
 
-				case SystemController.StateMachine.StateMachineEvents.Event_StateExit:
+				case SystemController.StateMachine.StateMachineEvents.StateExitEvent:
                     MainApplicationForm.currentInstance.StatusStripText = "Done.";
 					break;
 			}
@@ -406,11 +406,11 @@ namespace NewMiniBatteryExplorer
 
         private void Load_UI_StateMachineStates()
         {
-            // The State_SwitchToDebug ID is registered to the config-file loading handler. Code
+            // The State_LoadConfigFile ID is registered to the config-file loading handler. Code
             // that checks for that state is checking for a load in progress.
             SystemControllerClass.Instance.uiStateMachine.Add_State((ushort)UIStateMachineStates.State_Start, new EventHandler<StateMachineEventArgs>(UI_State_AppStartup));
             SystemControllerClass.Instance.uiStateMachine.Add_State((ushort)UIStateMachineStates.State_Idle, new EventHandler<StateMachineEventArgs>(UI_State_IdleNormal));
-            SystemControllerClass.Instance.uiStateMachine.Add_State((ushort)UIStateMachineStates.State_SwitchToDebug, new EventHandler<StateMachineEventArgs>(UI_State_MenuLoadConfigFile));
+            SystemControllerClass.Instance.uiStateMachine.Add_State((ushort)UIStateMachineStates.State_LoadConfigFile, new EventHandler<StateMachineEventArgs>(UI_State_MenuLoadConfigFile));
 
         }
         #endregion  Register the state machines.
@@ -627,7 +627,7 @@ namespace NewMiniBatteryExplorer
         public static void LoadConfigurationFile_Raw(string fullpath)
         {
             // make sure we are not in menu state
-            if (SystemControllerClass.Instance.uiStateMachine.CurrentState == (ushort)UIStateMachineStates.State_SwitchToDebug)
+            if (SystemControllerClass.Instance.uiStateMachine.CurrentState == (ushort)UIStateMachineStates.State_LoadConfigFile)
             {
                 MessageBox.Show("Currently Opening Configuration file. Please wait.");
                 return;
@@ -642,11 +642,11 @@ namespace NewMiniBatteryExplorer
                 return;
             }
 
-            if (SystemControllerClass.Instance.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.CONNECTION_OK)
+            if (SystemControllerClass.Instance.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.Connected)
             {
                 Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
 
-                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.YESDISMISS;
+                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.CANCEL_OK;
                 msgBox.StatusText = "You are currently connected to hardware.";
                 msgBox.StatusText = "Select OK to Disconnect from hardware and open Configuration file.";
                 msgBox.StatusText = " ";
@@ -665,7 +665,7 @@ namespace NewMiniBatteryExplorer
                 // The current state must be saved before the transition, because the load state
                 // goes back to it through GetSavedState when it finishes.
                 SystemControllerClass.Instance.uiStateMachine.SaveCurrentState();
-                SystemControllerClass.Instance.uiStateMachine.TransitionTo((ushort)UIStateMachineStates.State_SwitchToDebug, fullpath);
+                SystemControllerClass.Instance.uiStateMachine.TransitionTo((ushort)UIStateMachineStates.State_LoadConfigFile, fullpath);
             }
         }
 
@@ -679,11 +679,11 @@ namespace NewMiniBatteryExplorer
             // The hardware check comes before the state check here, the reverse of
             // LoadConfigurationFile_Raw, so a connected user is prompted even while a load is
             // running.
-            if (SystemControllerClass.Instance.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.CONNECTION_OK)
+            if (SystemControllerClass.Instance.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.Connected)
             {
                 Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
 
-                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.YESDISMISS;
+                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.CANCEL_OK;
                 msgBox.StatusText = "You are currently connected to hardware.";
                 msgBox.StatusText = "Select OK to Disconnect from hardware and open Configuration file.";
                 msgBox.StatusText = " ";
@@ -694,7 +694,7 @@ namespace NewMiniBatteryExplorer
                 }
             }
 
-            if (SystemControllerClass.Instance.uiStateMachine.CurrentState == (ushort)UIStateMachineStates.State_SwitchToDebug)
+            if (SystemControllerClass.Instance.uiStateMachine.CurrentState == (ushort)UIStateMachineStates.State_LoadConfigFile)
             {
                 MessageBox.Show("Currently Opening Configuration file. Please wait.");
                 return;
@@ -744,7 +744,7 @@ namespace NewMiniBatteryExplorer
                 msgBox.ICON = Form_ThemeMessageBox.IconEnum.QUESTION;
                 msgBox.StatusText = "Changes have been made to the Configuration file\r\n";
                 msgBox.StatusText = "Do you want to save the Configuration file, prior to connecting to hardware?";
-                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.YESNO;
+                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
                 if (msgBox.ShowDialog() == DialogResult.Yes)
                  {
                      // The save goes to IniFileFilename. The load state sets that to the file name
@@ -766,7 +766,7 @@ namespace NewMiniBatteryExplorer
         {
             Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
             msgBox.StatusText = "Saving Confile file: " + SystemControllerClass.Instance.ConfigFile.IniFileFilename;
-            msgBox.ICON = Form_ThemeMessageBox.IconEnum.ERROR;
+            msgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_ERROR;
             DialogResult result = msgBox.ShowDialog();
             if (result != DialogResult.Cancel) 
             {
@@ -788,7 +788,7 @@ namespace NewMiniBatteryExplorer
         {
             SaveFileDialog SaveFile = new SaveFileDialog();
 
-            if (SystemControllerClass.Instance.uiStateMachine.CurrentState == (ushort)UIStateMachineStates.State_SwitchToDebug)
+            if (SystemControllerClass.Instance.uiStateMachine.CurrentState == (ushort)UIStateMachineStates.State_LoadConfigFile)
             {
                 MessageBox.Show("Currently Opening Configuration file. Please wait.");
                 return;
@@ -888,12 +888,12 @@ namespace NewMiniBatteryExplorer
             string message;
             switch (mea._StateEvent)
             {
-                case SystemController.StateMachine.StateMachineEvents.Event_StateEnter:
+                case SystemController.StateMachine.StateMachineEvents.StateEnterEvent:
                     break;
-                case SystemController.StateMachine.StateMachineEvents.Event_StateSetup:
+                case SystemController.StateMachine.StateMachineEvents.StateSetupEvent:
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Event_Timer:
+                case SystemController.StateMachine.StateMachineEvents.StateRunEvent:
 	                try
 					{           
 						// The idle tick holds the shared GUI mutex for up to three minutes while
@@ -924,12 +924,12 @@ namespace NewMiniBatteryExplorer
 					}
                     break;
 
-				case SystemController.StateMachine.StateMachineEvents.Event_User:
+				case SystemController.StateMachine.StateMachineEvents.StateUserEvent:
 						message = ("Fired a USER event in CURRENT STATE: [" + mea._currentState.ToString() + "]");
 						Console.WriteLine(message);
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Event_StateExit:
+                case SystemController.StateMachine.StateMachineEvents.StateExitEvent:
                     break;
             }
         }

@@ -258,8 +258,8 @@ namespace NewMiniBatteryExplorer
 
             // Example: a file connection that is connected gives false, while any type that is
             // disconnected gives true.
-            bool bMenuItemsEnabled = (connectionType != ConnectionTypeEnum.FILE_TYPE_CONNECTION);
-            if (connectionState == SystemControllerClass.EnumConnectionStatus.CS_DISCONNECTED)
+            bool bMenuItemsEnabled = (connectionType != ConnectionTypeEnum.OfflineDatabase);
+            if (connectionState == SystemControllerClass.EnumConnectionStatus.NotConnected)
             {
                 bMenuItemsEnabled = true;
             }

@@ -112,7 +112,7 @@ namespace NewMiniBatteryExplorer
         {
             bool blRetVal = false;
             Form_ThemeMessageBox mb = new Form_ThemeMessageBox();
-            mb.BoxType = Form_ThemeMessageBox.MsgBoxType.YesNo;
+            mb.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
             mb.StatusText = string.Format("Are you sure you want to delete '{0}' and all its dependencies?", str_nodeDescription);
          
             DialogResult result = mb.ShowDialog();   
@@ -439,8 +439,8 @@ namespace NewMiniBatteryExplorer
             // The reason is filtered before marshalling, so visits for other reasons never cost a
             // cross-thread call. Customers are the only type handled for UpdateGUI here; every
             // other type reacts only to Rebuild.
-            if ( e.ReasonForVisitingNode != ReasonVOWNodeVisitEnum.Rebuild &&
-                e.ReasonForVisitingNode != ReasonVOWNodeVisitEnum.UpdateGUI )
+            if ( e.ReasonForVisitingNode != ReasonVOWNodeVisitEnum.enTraverseVOW &&
+                e.ReasonForVisitingNode != ReasonVOWNodeVisitEnum.enEditVOWNode )
                 return;
 
             TreeView tv = MainApplicationForm.currentInstance.TreeCtrlAdapter.TreeViewControl;
@@ -459,7 +459,7 @@ namespace NewMiniBatteryExplorer
         }
         private static void OnVisitCustomer( object sender, VisitNodeEventHandlerArgs<CustomerBO> e )
         {
-            if ( e.ReasonForVisitingNode == ReasonVOWNodeVisitEnum.Rebuild )
+            if ( e.ReasonForVisitingNode == ReasonVOWNodeVisitEnum.enTraverseVOW )
             {
                 // Clearing first means that a Rebuild never appends to a stale tree. Any nodes
                 // added before this customer visit are discarded.
@@ -478,7 +478,7 @@ namespace NewMiniBatteryExplorer
                 nodeCustomer.Text = e.Node.Data.Name;
                 MainApplicationForm.currentInstance.TreeCtrlAdapter.AddNodeCustomer( nodeBatteryExplorer, nodeCustomer );
             }
-            else if ( e.ReasonForVisitingNode == ReasonVOWNodeVisitEnum.UpdateGUI )
+            else if ( e.ReasonForVisitingNode == ReasonVOWNodeVisitEnum.enEditVOWNode )
             {
                 //Update any changed properties in the node
                 CTreeControlNodeCustomer nodeCustomer = e.Node.Tag as CTreeControlNodeCustomer;
@@ -494,7 +494,7 @@ namespace NewMiniBatteryExplorer
         private static VisitLocationDelegate _visitLocationDelegate = new VisitLocationDelegate(OnVisitLocation);
         static void mgr_OnVisitLocation(object sender, VisitNodeEventHandlerArgs<LocationBO> e )
         {
-            if ( e.ReasonForVisitingNode != ReasonVOWNodeVisitEnum.Rebuild )
+            if ( e.ReasonForVisitingNode != ReasonVOWNodeVisitEnum.enTraverseVOW )
                 return;
 
             TreeView tv = MainApplicationForm.currentInstance.TreeCtrlAdapter.TreeViewControl;
@@ -523,7 +523,7 @@ namespace NewMiniBatteryExplorer
         private static VisitHardwareDelegate _visitHardwareDelegate = new VisitHardwareDelegate(OnVisitHardware);
         static void mgr_OnVisitHardware(object sender, VisitNodeEventHandlerArgs<HardwareBO> e )
         {
-            if ( e.ReasonForVisitingNode != ReasonVOWNodeVisitEnum.Rebuild )
+            if ( e.ReasonForVisitingNode != ReasonVOWNodeVisitEnum.enTraverseVOW )
                 return;
             
             // This check runs on the calling thread, before any switch to the UI thread, and only
@@ -558,7 +558,7 @@ namespace NewMiniBatteryExplorer
         private static VisitBatteryDelegate _visitBatteryDelegate = new VisitBatteryDelegate(OnVisitBattery);
         static void mgr_OnVisitBattery(object sender, VisitNodeEventHandlerArgs<BatteryBO> e )
         {
-            if ( e.ReasonForVisitingNode != ReasonVOWNodeVisitEnum.Rebuild )
+            if ( e.ReasonForVisitingNode != ReasonVOWNodeVisitEnum.enTraverseVOW )
                 return;
 
             TreeView tv = MainApplicationForm.currentInstance.TreeCtrlAdapter.TreeViewControl;
@@ -587,7 +587,7 @@ namespace NewMiniBatteryExplorer
         private static VisitStringDelegate _visitStringDelegate = new VisitStringDelegate(OnVisitString);
         static void mgr_OnVisitString(object sender, VisitNodeEventHandlerArgs<StringBO> e )
         {
-            if ( e.ReasonForVisitingNode != ReasonVOWNodeVisitEnum.Rebuild )
+            if ( e.ReasonForVisitingNode != ReasonVOWNodeVisitEnum.enTraverseVOW )
                 return;
 
             TreeView tv = MainApplicationForm.currentInstance.TreeCtrlAdapter.TreeViewControl;
@@ -627,7 +627,7 @@ namespace NewMiniBatteryExplorer
         {
             string str = "Not implemented, yet.  Please ignore this message box.";
             Form_ThemeMessageBox dlg = new Form_ThemeMessageBox();
-            dlg.BoxType = Form_ThemeMessageBox.MsgBoxType.OKOnly;
+            dlg.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
 
             dlg.StatusText = str;
             dlg.ShowDialog();
@@ -661,7 +661,7 @@ namespace NewMiniBatteryExplorer
         {
             // Only the text of an existing node is refreshed here, and no nodes are created. If
             // the customer's Tag is not a TreeNode, nothing happens.
-            if ( e.ReasonForVisitingNode == ReasonVOWNodeVisitEnum.UpdateGUI )
+            if ( e.ReasonForVisitingNode == ReasonVOWNodeVisitEnum.enEditVOWNode )
             {
                 //Update any changed properties in the node
                 System.Windows.Forms.TreeNode theNode = e.Node.Tag as System.Windows.Forms.TreeNode;
@@ -772,14 +772,14 @@ namespace NewMiniBatteryExplorer
 
             // An update is attempted only while connected. The message carries the object and its
             // type name, and the type name is also used as the MessageID.
-            if (SystemControllerClass.Instance.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.enConnected)
+            if (SystemControllerClass.Instance.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.Connected)
             {
-                blRetVal = CommitChangesToHardware( new msgStatusDataClass( bo, bo_type, msgStatusDataClass.CommandType.VOWChanged) { MessageID = bo_type } );
+                blRetVal = CommitChangesToHardware( new msgStatusDataClass( bo, bo_type, msgStatusDataClass.CommandType.UPDATE) { MessageID = bo_type } );
             }
             else
             {
                 Form_ThemeMessageBox dlg = new Form_ThemeMessageBox( );
-                dlg.ICON = Form_ThemeMessageBox.IconEnum.Information;
+                dlg.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION;
                 if ( frm != null )
                     dlg.ShowDialog( frm );
                 else

@@ -178,7 +178,7 @@ namespace NewMiniBatteryExplorer.BusinessLayer
 
                 var tmpForm = new Form_ThemeMessageBox
                                   {
-                                      BoxType = Form_ThemeMessageBox.MsgBoxType.enInformational,
+                                      BoxType = Form_ThemeMessageBox.MsgBoxType.OK,
                                       StatusText = "Connect to hardware monitor first."
                                   };
 
@@ -234,7 +234,7 @@ namespace NewMiniBatteryExplorer.BusinessLayer
                                         {
                                             var tmpSoftHardwareConfigResponse = new CAbsHWResponse();
                                             var hwConfigRequest = new HardwareStartupConfig.PostHardwareConfigurationTaskReq();
-                                            hwConfigRequest.WriteHWGranularity = HardwareStartupConfig.PostHardwareConfigurationTaskReq.WriteHWConfigGranularity.enAllConfiguration;
+                                            hwConfigRequest.WriteHWGranularity = HardwareStartupConfig.PostHardwareConfigurationTaskReq.WriteHWConfigGranularity.All;
                                             HALSetupMode.Instance.PostHardwareConfigurationTask(hwConfigRequest, ref tmpSoftHardwareConfigResponse);
                                         }
                                         break;
@@ -265,7 +265,7 @@ namespace NewMiniBatteryExplorer.BusinessLayer
                             {
                                 var tmpSoftHardwareConfigResponse = new CAbsHWResponse();
                                 var hwConfigRequest = new HardwareStartupConfig.PostHardwareConfigurationTaskReq();
-                                hwConfigRequest.WriteHWGranularity = HardwareStartupConfig.PostHardwareConfigurationTaskReq.WriteHWConfigGranularity.enAllConfiguration;
+                                hwConfigRequest.WriteHWGranularity = HardwareStartupConfig.PostHardwareConfigurationTaskReq.WriteHWConfigGranularity.All;
                                 HALSetupMode.Instance.PostHardwareConfigurationTask(hwConfigRequest, ref tmpSoftHardwareConfigResponse);
                             }
                             break;

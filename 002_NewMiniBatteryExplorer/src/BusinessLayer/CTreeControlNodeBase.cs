@@ -449,7 +449,7 @@ namespace NewMiniBatteryExplorer.BusinessLayer
             {
                 // Items are enabled only when the active session is not Online. If the session
                 // lookup throws, the catch below keeps the item in its default enabled state.
-                bool bEnable = (ConnectionTypeEnum.Online != SystemController.SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType);
+                bool bEnable = (ConnectionTypeEnum.Network != SystemController.SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType);
                 menuStrip.Items[0].Enabled = bEnable;
             }
             catch (System.Exception ex)
@@ -612,22 +612,22 @@ namespace NewMiniBatteryExplorer.BusinessLayer
             {
                 //nothing to do
             }
-            else if (m_VOWNode.Data.LinkerConfigurationState < EnumLinkerConfigurationState.Installation)
+            else if (m_VOWNode.Data.LinkerConfigurationState < EnumLinkerConfigurationState.InstallValidationComplete)
             {
                 StateSet(Enum_StateImageKeys.hwInstall);
             }
-            else if (m_VOWNode.Data.LinkerConfigurationState < EnumLinkerConfigurationState.Configuration)
+            else if (m_VOWNode.Data.LinkerConfigurationState < EnumLinkerConfigurationState.HardwareConfigurationComplete)
             {
                 StateClear(Enum_StateImageKeys.hwInstall);
                 StateSet(Enum_StateImageKeys.hwConfig);
             }
-            else if (m_VOWNode.Data.LinkerConfigurationState < EnumLinkerConfigurationState.Validation)
+            else if (m_VOWNode.Data.LinkerConfigurationState < EnumLinkerConfigurationState.StringValidationComplete)
             {
                 StateClear(Enum_StateImageKeys.hwInstall);
                 StateClear(Enum_StateImageKeys.hwConfig);
                 StateSet(Enum_StateImageKeys.hwValidation);
             }
-            else if (m_VOWNode.Data.LinkerConfigurationState >= EnumLinkerConfigurationState.Validation)
+            else if (m_VOWNode.Data.LinkerConfigurationState >= EnumLinkerConfigurationState.StringValidationComplete)
             {
                 StateClear(Enum_StateImageKeys.hwInstall);
                 StateClear(Enum_StateImageKeys.hwConfig);
@@ -686,7 +686,7 @@ namespace NewMiniBatteryExplorer.BusinessLayer
         {
             try
             {
-                bool bEnable = (ConnectionTypeEnum.Online != SystemController.SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType);
+                bool bEnable = (ConnectionTypeEnum.Network != SystemController.SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType);
 
                 // All items are enabled or disabled together, depending on whether the connection
                 // is Online.
@@ -829,7 +829,7 @@ namespace NewMiniBatteryExplorer.BusinessLayer
         {
             try
             {
-                bool bEnable = (ConnectionTypeEnum.Online != SystemController.SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType);
+                bool bEnable = (ConnectionTypeEnum.Network != SystemController.SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType);
 
                 foreach (ToolStripItem item in menuStrip.Items)
                 {
@@ -984,7 +984,7 @@ namespace NewMiniBatteryExplorer.BusinessLayer
         {
             try
             {
-                bool bEnable = (ConnectionTypeEnum.Online != SystemController.SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType);
+                bool bEnable = (ConnectionTypeEnum.Network != SystemController.SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType);
 
                 foreach (ToolStripItem item in menuStrip.Items)
                 {
@@ -1055,7 +1055,7 @@ namespace NewMiniBatteryExplorer.BusinessLayer
 
             // An uncommissioned string keeps hwValidation set. Through propagation, this can also
             // make the validation wizard appear on the parent hardware unit's menu.
-            if (m_VOWNode.StartupEngineerData.CommissionedStatus == EnumStringCommissionedStatus.Uncommissioned)
+            if (m_VOWNode.StartupEngineerData.CommissionedStatus == EnumStringCommissionedStatus.NotCommissioned)
             {
                 StateSet(Enum_StateImageKeys.hwValidation);
             }

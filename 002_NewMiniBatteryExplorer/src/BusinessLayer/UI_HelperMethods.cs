@@ -49,7 +49,7 @@ namespace NewMiniBatteryExplorer.BusinessLayer
         public static void UnZipFiles(string zipFilename, string destFolder, string fileMask, string password)
         {
             Form_ThemeMessageBox messageBoxError = new Form_ThemeMessageBox();
-            messageBoxError.BoxType = Form_ThemeMessageBox.MsgBoxType.MsgOK;
+            messageBoxError.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
 
             // A missing archive is reported to the user, not thrown.
             if (!File.Exists(zipFilename))

@@ -30,7 +30,7 @@ namespace NewMiniBatteryExplorer.BusinessLayer
 			{
 				CustomUIControls1.Form_ThemeMessageBox MessageBoxWith = new CustomUIControls1
 					.Form_ThemeMessageBox();
-				MessageBoxWith.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.ErrorBox;
+				MessageBoxWith.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.OK;
 				MessageBoxWith.StatusText = "There is no connection to the Monitor.";
 				MessageBoxWith.ShowDialog();
 				ExtractedFiles = null;
@@ -41,7 +41,7 @@ namespace NewMiniBatteryExplorer.BusinessLayer
 			}
 
 			CustomUIControls1.Form_ThemeMessageBox diag2 = new CustomUIControls1.Form_ThemeMessageBox();
-			diag2.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.YesNoBox;
+			diag2.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.YES_NO;
 			diag2.StatusText = "Are you sure you wish to upgrade UXCM?";
 			diag2.StatusText = "Select 'Yes' to continue.";
 			DialogResult result1 = diag2.ShowDialog();

@@ -304,21 +304,21 @@ namespace NewMiniBatteryExplorer.Controls
             AlarmString = string.Empty;
             switch (selectedAlarmType)
             {
-                case Enum_EventIdentifier.HighAmbientTemp:
-                case Enum_EventIdentifier.HighCellTemp:
+                case Enum_EventIdentifier.HighAmbientTemperature:
+                case Enum_EventIdentifier.HighCellTemperature:
                 case Enum_EventIdentifier.HighCellTemp_NOTUSED:
                     AlarmString = "High Ambient Or Cell Temperature"; returnValue = true; helpProvider.SetHelpKeyword(ctl, "BEH_HIGH_CELL_OR_AMBIENT_TEMPERATURE.htm"); break;
                 case Enum_EventIdentifier.HighCellVoltage:
                     AlarmString = "High Cell Voltage"; returnValue = true; helpProvider.SetHelpKeyword(ctl, "BEH_HIGH_CELL_VOLTAGE.htm"); break;
                 case Enum_EventIdentifier.HighFloatCurrent:
                     AlarmString = "High Float Current"; returnValue = true; helpProvider.SetHelpKeyword(ctl, "BEH_HIGH_FLOAT_CURRENT.htm"); break;
-                case Enum_EventIdentifier.HighIntercellResistance:
+                case Enum_EventIdentifier.HighInterCellResistance:
                 case Enum_EventIdentifier.HighIntertierResistance:
                     AlarmString = "High Intercell/Intertier Resistance"; returnValue = true; helpProvider.SetHelpKeyword(ctl, "BEH_HIGH_INTERCELL_INTERTIER_RESIST.htm"); break;
 
                 case Enum_EventIdentifier.HighInternalCellImpedance:
                     break;
-                case Enum_EventIdentifier.HighInternalCellResistance:
+                case Enum_EventIdentifier.HighInternalResistance:
                     returnValue = true; AlarmString = "High Internal Cell Resistance"; helpProvider.SetHelpKeyword(ctl, "BEH_HIGH_INTERNAL_CELL_RESISTANCE.htm"); break;
                 case Enum_EventIdentifier.HighOverallVoltage:
                     returnValue = true; AlarmString = "High Overall Voltage"; helpProvider.SetHelpKeyword(ctl, "BEH_HIGH_OVERALL_VOLTAGE.htm"); break;
@@ -327,8 +327,8 @@ namespace NewMiniBatteryExplorer.Controls
 
                 case Enum_EventIdentifier.LifetimeElapsed:
                     break;
-                case Enum_EventIdentifier.LowAmbientTemp:
-                case Enum_EventIdentifier.LowCellTemp:
+                case Enum_EventIdentifier.LowAmbientTemperature:
+                case Enum_EventIdentifier.LowCellTemperature:
                 case Enum_EventIdentifier.LowCellTemp_NOTUSED:
                     returnValue = true; AlarmString = "Low Cell Or Ambient Temperature"; helpProvider.SetHelpKeyword(ctl, "BEH_LOW_CELL_OR_AMBIENT_TEMPERATURE.htm"); break;
                 case Enum_EventIdentifier.LowCellVoltage:
@@ -337,13 +337,13 @@ namespace NewMiniBatteryExplorer.Controls
                     break;
                 case Enum_EventIdentifier.LowFloatCurrent:
                     returnValue = true; AlarmString = "Low Float Current"; helpProvider.SetHelpKeyword(ctl, "BEH_LOW_FLOAT_CURRENT.htm"); break;
-                case Enum_EventIdentifier.LowInternalCellResistance:
+                case Enum_EventIdentifier.LowInternalResistance:
                     returnValue = true; AlarmString = "Low Internal Cell Resistance"; helpProvider.SetHelpKeyword(ctl, "BEH_LOW_INTERNAL_CELL_RESISTANCE.htm"); break;
 
                 case Enum_EventIdentifier.LowOverallVoltage:
                     returnValue = true; AlarmString = "Low Overall Voltage"; helpProvider.SetHelpKeyword(ctl, "BEH_LOW_OVERALL_VOLTAGE.htm"); break;
 
-                case Enum_EventIdentifier.Equalize:
+                case Enum_EventIdentifier.StringEqualizeMode:
                     returnValue = true; AlarmString = "Equalize Mode"; helpProvider.SetHelpKeyword(ctl, "BEH_EQUALIZE_MODE.htm"); break;
                 case Enum_EventIdentifier.TR_ResistiveLoss:
                 case Enum_EventIdentifier.TR_ConductivityLoss:
@@ -813,28 +813,28 @@ namespace NewMiniBatteryExplorer.Controls
 
             switch (alarmInfo.alarmType)
             {
-                case Enum_EventIdentifier.Discharge:
+                case Enum_EventIdentifier.BatteryDischarge:
                     // These branches call the unit lookup but discard its result, so discharge
                     // alarms show no unit text.
                     if (this.GetBatteryDischargeType() == Enum_DischargeTrigger.Current)
                     {
-                        UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.DischargeCurrent);
+                        UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.CurrentAmps);
                     }
                     else
                     {
-                        UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.RippleCurrent);
+                        UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.CurrentAmps);
                     }
                     break;                
 
                 case Enum_EventIdentifier.TemperatureCV_P:
-                    UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.DischargeCurrent);
+                    UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.CurrentAmps);
                     break;
 
-                case Enum_EventIdentifier.LowAmbientTemp:
-                case Enum_EventIdentifier.LowCellTemp:
-                case Enum_EventIdentifier.HighCellTemp:
+                case Enum_EventIdentifier.LowAmbientTemperature:
+                case Enum_EventIdentifier.LowCellTemperature:
+                case Enum_EventIdentifier.HighCellTemperature:
                 case Enum_EventIdentifier.HighCellTemp_NOTUSED:
-                case Enum_EventIdentifier.HighAmbientTemp:
+                case Enum_EventIdentifier.HighAmbientTemperature:
                 case Enum_EventIdentifier.LowCellTemp_NOTUSED:
                 case Enum_EventIdentifier.LowInternalCellConductance_ICE:
                 case Enum_EventIdentifier.HighInternalCellConductance_ICE:
@@ -846,12 +846,12 @@ namespace NewMiniBatteryExplorer.Controls
 
                 case Enum_EventIdentifier.HighFloatCurrent:
                 case Enum_EventIdentifier.LowFloatCurrent:
-                    txt = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.FloatCurrent);
+                    txt = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.CurrentMilliAmps);
                     break;
 
                 case Enum_EventIdentifier.LifetimeElapsed:
                 case Enum_EventIdentifier.HighRippleCurrent:
-                    txt = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.RippleCurrent);
+                    txt = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.CurrentAmps);
                     break;
 
                 // volts
@@ -860,23 +860,23 @@ namespace NewMiniBatteryExplorer.Controls
                 case Enum_EventIdentifier.LowCellVoltageTest:
                 case Enum_EventIdentifier.LowCellVoltage:
                 case Enum_EventIdentifier.LowOverallVoltage:
-                case Enum_EventIdentifier.Equalize:
+                case Enum_EventIdentifier.StringEqualizeMode:
                 case Enum_EventIdentifier.VoltageCV:
                     txt = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.Voltage);
                     break;
 
                 // ohms
-                case Enum_EventIdentifier.HighIntercellResistance:
-                    txt = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.IntercellResistance);
+                case Enum_EventIdentifier.HighInterCellResistance:
+                    txt = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.InterCellResistance);
                     break;
 
-                case Enum_EventIdentifier.HighInternalCellResistance:
-                case Enum_EventIdentifier.LowInternalCellResistance:
-                    txt = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.InternalResistance);
+                case Enum_EventIdentifier.HighInternalResistance:
+                case Enum_EventIdentifier.LowInternalResistance:
+                    txt = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.CellResistance);
                     break;
 
                 case Enum_EventIdentifier.HighIntertierResistance:
-                    txt = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.IntertierResistance);
+                    txt = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.InterTierResistance);
                     break;
 
                 case Enum_EventIdentifier.AllAlarms:
@@ -914,10 +914,10 @@ namespace NewMiniBatteryExplorer.Controls
             float temp;
             switch (alarmType)
             {
-                case Enum_EventIdentifier.HighCellTemp:
-                case Enum_EventIdentifier.HighAmbientTemp:
-                case Enum_EventIdentifier.LowCellTemp:
-                case Enum_EventIdentifier.LowAmbientTemp:
+                case Enum_EventIdentifier.HighCellTemperature:
+                case Enum_EventIdentifier.HighAmbientTemperature:
+                case Enum_EventIdentifier.LowCellTemperature:
+                case Enum_EventIdentifier.LowAmbientTemperature:
                     // Temperatures are compared after conversion to the user's unit, so the
                     // unavailable marker 3276.7 is converted the same way before the comparison.
                     float temperatureUnavailable = (float)UserPreferences.Instance.GetConvertedTemperature(3276.7f, false);
@@ -937,12 +937,12 @@ namespace NewMiniBatteryExplorer.Controls
                     break;
 
                 case Enum_EventIdentifier.LifetimeElapsed:
-                case Enum_EventIdentifier.HighInternalCellResistance:
-                case Enum_EventIdentifier.LowInternalCellResistance:
+                case Enum_EventIdentifier.HighInternalResistance:
+                case Enum_EventIdentifier.LowInternalResistance:
                 case Enum_EventIdentifier.LowFloatCurrent:
                 case Enum_EventIdentifier.HighFloatCurrent:
                 case Enum_EventIdentifier.HighRippleCurrent:
-                case Enum_EventIdentifier.HighIntercellResistance:
+                case Enum_EventIdentifier.HighInterCellResistance:
                 case Enum_EventIdentifier.HighIntertierResistance:                
                     // These types use a whole-number marker, so values are rounded to an integer
                     // before the comparison with 32767.
@@ -974,7 +974,7 @@ namespace NewMiniBatteryExplorer.Controls
             try
             {
                 bool b_enabled = (SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType !=
-                                        ConnectionTypeEnum.EmbeddedConnection);
+                                        ConnectionTypeEnum.OfflineDatabase);
                 this.tbtn_ackActiveAlarm.Enabled = b_enabled;
                 this.tbtn_resetAllActiveAlarms.Enabled = b_enabled;
             }

@@ -103,7 +103,7 @@ namespace NewMiniBatteryExplorer.Controls
             this.graphicalStringPanelVoltage.Name = "graphicalStringPanelVoltage";
             this.graphicalStringPanelVoltage.Size = new System.Drawing.Size(886, 371);
             this.graphicalStringPanelVoltage.TabIndex = 1;
-            this.graphicalStringPanelVoltage.viewParameterType = EnumDataViewType.enCellTemperature;
+            this.graphicalStringPanelVoltage.viewParameterType = EnumDataViewType.Temperature;
             this.graphicalStringPanelVoltage.Enter += new System.EventHandler(this.graphicalStringPanel2_Enter);
             // 
             // CellTempPage
@@ -132,7 +132,7 @@ namespace NewMiniBatteryExplorer.Controls
             this.graphicalStringPanelTemperature.Name = "graphicalStringPanelTemperature";
             this.graphicalStringPanelTemperature.Size = new System.Drawing.Size(886, 371);
             this.graphicalStringPanelTemperature.TabIndex = 1;
-            this.graphicalStringPanelTemperature.viewParameterType = EnumDataViewType.enCellTemperature;
+            this.graphicalStringPanelTemperature.viewParameterType = EnumDataViewType.Temperature;
             // 
             // CellResistancesPage
             // 
@@ -159,7 +159,7 @@ namespace NewMiniBatteryExplorer.Controls
             this.graphicalStringPanelCellResistance.Name = "graphicalStringPanelCellResistance";
             this.graphicalStringPanelCellResistance.Size = new System.Drawing.Size(886, 371);
             this.graphicalStringPanelCellResistance.TabIndex = 1;
-            this.graphicalStringPanelCellResistance.viewParameterType = EnumDataViewType.enCellTemperature;
+            this.graphicalStringPanelCellResistance.viewParameterType = EnumDataViewType.Temperature;
             // 
             // ICResistancePage
             // 
@@ -187,7 +187,7 @@ namespace NewMiniBatteryExplorer.Controls
             this.graphicalStringPanelInterCellResistance.Name = "graphicalStringPanelInterCellResistance";
             this.graphicalStringPanelInterCellResistance.Size = new System.Drawing.Size(886, 371);
             this.graphicalStringPanelInterCellResistance.TabIndex = 1;
-            this.graphicalStringPanelInterCellResistance.viewParameterType = EnumDataViewType.enCellTemperature;
+            this.graphicalStringPanelInterCellResistance.viewParameterType = EnumDataViewType.Temperature;
             // 
             // AlarmsPage
             // 

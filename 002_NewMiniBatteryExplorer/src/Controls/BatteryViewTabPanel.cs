@@ -89,10 +89,10 @@ namespace NewMiniBatteryExplorer.Controls
             // These view types replace the designer values, which set every panel to
             // enCellTemperature. SetThresholds and UpdateSeaUrchinControlsForPanel branch on
             // viewParameterType, so it must be correct before either runs.
-            graphicalStringPanelVoltage.viewParameterType = EnumDataViewType.enCellVoltage;
-            graphicalStringPanelTemperature.viewParameterType = EnumDataViewType.enCellTemperature;
-            graphicalStringPanelCellResistance.viewParameterType = EnumDataViewType.enCellResistance;
-            graphicalStringPanelInterCellResistance.viewParameterType = EnumDataViewType.enInterCellResistance;
+            graphicalStringPanelVoltage.viewParameterType = EnumDataViewType.Voltage;
+            graphicalStringPanelTemperature.viewParameterType = EnumDataViewType.Temperature;
+            graphicalStringPanelCellResistance.viewParameterType = EnumDataViewType.CellResistance;
+            graphicalStringPanelInterCellResistance.viewParameterType = EnumDataViewType.InterCellResistance;
 
             // Each panel gets a fixed pool of MaxStringsPerBattery charts, one per possible
             // string. Chart index equals the string's index in battery.Strings, and charts beyond
@@ -204,28 +204,28 @@ namespace NewMiniBatteryExplorer.Controls
                     EnumStringAlarmConfigState enum_StringCellTempLowThresholdEnable = iStrinBO.AlarmData.LowCellTemperatureIndividualThresholdEnable;
 
                     // enable/disable panel thresholds
-                    if (panel.viewParameterType == EnumDataViewType.enCellVoltage)
+                    if (panel.viewParameterType == EnumDataViewType.Voltage)
                     {
                         // A string uses per-cell thresholds only when its individual setting is
                         // "arming". Any other state falls back to the string's global threshold.
-                        if (enum_StringCellVoltageHighThresholdEnable == EnumStringAlarmConfigState.arming)
+                        if (enum_StringCellVoltageHighThresholdEnable == EnumStringAlarmConfigState.Enabled)
                             panel.LocalHighThresholdEnable(jCounter, true);
                         else
                             panel.LocalHighThresholdEnable(jCounter, false);
 
-                        if (enum_StringCellVoltageLowThresholdEnable == EnumStringAlarmConfigState.arming)
+                        if (enum_StringCellVoltageLowThresholdEnable == EnumStringAlarmConfigState.Enabled)
                             panel.LocalLowThresholdEnable(jCounter, true);
                         else
                             panel.LocalLowThresholdEnable(jCounter, false);
                     }
                     else
                     {
-                        if (enum_StringCellTempHighThresholdEnable == EnumStringAlarmConfigState.arming)
+                        if (enum_StringCellTempHighThresholdEnable == EnumStringAlarmConfigState.Enabled)
                             panel.LocalHighThresholdEnable(jCounter, true);
                         else
                             panel.LocalHighThresholdEnable(jCounter, false);
 
-                        if (enum_StringCellTempLowThresholdEnable == EnumStringAlarmConfigState.arming)
+                        if (enum_StringCellTempLowThresholdEnable == EnumStringAlarmConfigState.Enabled)
                             panel.LocalLowThresholdEnable(jCounter, true);
                         else
                             panel.LocalLowThresholdEnable(jCounter, false);
@@ -269,9 +269,9 @@ namespace NewMiniBatteryExplorer.Controls
                     for (int iCount = 0; iCount < nCount; iCount++)
                     {
                         // individual cell high/low thresholds
-                        if (panel.viewParameterType == EnumDataViewType.enCellVoltage)
+                        if (panel.viewParameterType == EnumDataViewType.Voltage)
                         {
-                            if (enum_StringCellVoltageHighThresholdEnable == EnumStringAlarmConfigState.arming)
+                            if (enum_StringCellVoltageHighThresholdEnable == EnumStringAlarmConfigState.Enabled)
                             {
                                 // Individual Cell HZT defined
                                 fValue1 = cells[iCount].Data.CellVoltageHighThreshold;
@@ -286,7 +286,7 @@ namespace NewMiniBatteryExplorer.Controls
 
                             panel.GlobalHighThreshold(jCounter, fValue1);
 
-                            if (enum_StringCellVoltageLowThresholdEnable == EnumStringAlarmConfigState.arming)
+                            if (enum_StringCellVoltageLowThresholdEnable == EnumStringAlarmConfigState.Enabled)
                             {
                                 // Individual Cell HZT defined
                                 fValue2 = cells[iCount].Data.CellVoltageLowThreshold;
@@ -303,7 +303,7 @@ namespace NewMiniBatteryExplorer.Controls
                         }
                         else
                         {
-                            if (enum_StringCellTempHighThresholdEnable == EnumStringAlarmConfigState.arming)
+                            if (enum_StringCellTempHighThresholdEnable == EnumStringAlarmConfigState.Enabled)
                             {
                                 fValue1 = cells[iCount].Data.CellTemperatureHighThreshold;
                                 panel.LocalHighThreshold(jCounter, iCount, fValue1, EnumThresholdType.IHT);
@@ -317,7 +317,7 @@ namespace NewMiniBatteryExplorer.Controls
 
                             panel.GlobalHighThreshold(jCounter, fValue1);
 
-                            if (enum_StringCellTempLowThresholdEnable == EnumStringAlarmConfigState.arming)
+                            if (enum_StringCellTempLowThresholdEnable == EnumStringAlarmConfigState.Enabled)
                             {
                                 // Individual Cell HZT defined
                                 fValue2 = cells[iCount].Data.CellTemperatureLowThreshold;
@@ -362,7 +362,7 @@ namespace NewMiniBatteryExplorer.Controls
         private void DoNodeSelection(object sender, EventArgs e)
         {
             _bHistoryFilesPresentOld = _bHistoryFilesPresent;
-            _bHistoryFilesPresent = (int) EnumFileDownloadStatus.Complete;
+            _bHistoryFilesPresent = (int) EnumFileDownloadStatus.Downloaded;
 
             graphicalStringPanelCellResistance.SetVowBattery(_currentBattery, false);
             graphicalStringPanelInterCellResistance.SetVowBattery(_currentBattery, true);
@@ -443,8 +443,8 @@ namespace NewMiniBatteryExplorer.Controls
                         if (jCounter < vowBatStrings.Count)
                         {
                             CurrentStringName = vowBatStrings[jCounter].Data.Name;
-                            if ((panel.viewParameterType == EnumDataViewType.enCellTemperature)
-                                || (panel.viewParameterType == EnumDataViewType.enCellVoltage))
+                            if ((panel.viewParameterType == EnumDataViewType.Temperature)
+                                || (panel.viewParameterType == EnumDataViewType.Voltage))
                             {
                                 panel.SetSeaUrchinVisibility(jCounter, true);
                             }
@@ -473,7 +473,7 @@ namespace NewMiniBatteryExplorer.Controls
         {
             switch (mea._StateEvent)
             {
-                case SystemController.StateMachine.StateMachineEvents.Entry:
+                case SystemController.StateMachine.StateMachineEvents.StateEnterEvent:
                     {
                         // The battery-selection and cell-loaded handlers are registered on Entry,
                         // so they are registered once each time this state is entered.
@@ -483,7 +483,7 @@ namespace NewMiniBatteryExplorer.Controls
                         SystemControllerClass.Instance.Register_CellEntitiesLoaded(OnCellEntitiesLoaded);
                     }
                     break;
-                case SystemController.StateMachine.StateMachineEvents.TimerEvent:
+                case SystemController.StateMachine.StateMachineEvents.StateRunEvent:
                     {
                         // Force update at timer tick
                         graphicalStringPanelVoltage.ScaleSeaUrchins();
@@ -509,14 +509,14 @@ namespace NewMiniBatteryExplorer.Controls
         {
             switch (mea._StateEvent)
             {
-                case SystemController.StateMachine.StateMachineEvents.Entry:
+                case SystemController.StateMachine.StateMachineEvents.StateEnterEvent:
                     {
                         bCellsHaveBeenLoaded = true;
                     }
                     break;
-                case SystemController.StateMachine.StateMachineEvents.TimerEvent:
+                case SystemController.StateMachine.StateMachineEvents.StateRunEvent:
                     {
-                        if(SystemControllerClass.Instance.bHardwareConnectioned != SystemControllerClass.EnumConnectionStatus.connected)
+                        if(SystemControllerClass.Instance.bHardwareConnectioned != SystemControllerClass.EnumConnectionStatus.Connected)
                         {
                             bCellsHaveBeenLoaded = false;
                             bStringNodeSelected = false;
@@ -535,12 +535,12 @@ namespace NewMiniBatteryExplorer.Controls
                 // This rebuild runs once per selection, in a fixed order. View types come first,
                 // then the battery binding, then the chart mapping, then thresholds, because
                 // SetThresholds indexes charts by string position.
-                case SystemController.StateMachine.StateMachineEvents.Entry:
+                case SystemController.StateMachine.StateMachineEvents.StateEnterEvent:
                     {
-                        graphicalStringPanelVoltage.viewParameterType = EnumDataViewType.enCellVoltage;
-                        graphicalStringPanelTemperature.viewParameterType = EnumDataViewType.enCellTemperature;
-                        graphicalStringPanelCellResistance.viewParameterType = EnumDataViewType.enCellResistance;
-                        graphicalStringPanelInterCellResistance.viewParameterType = EnumDataViewType.enInterCellResistance;
+                        graphicalStringPanelVoltage.viewParameterType = EnumDataViewType.Voltage;
+                        graphicalStringPanelTemperature.viewParameterType = EnumDataViewType.Temperature;
+                        graphicalStringPanelCellResistance.viewParameterType = EnumDataViewType.CellResistance;
+                        graphicalStringPanelInterCellResistance.viewParameterType = EnumDataViewType.InterCellResistance;
 
                         graphicalStringPanelVoltage.SetVowBattery(_currentBattery, false);
                         graphicalStringPanelTemperature.SetVowBattery(_currentBattery, false);
@@ -572,7 +572,7 @@ namespace NewMiniBatteryExplorer.Controls
                         graphicalStringPanelInterCellResistance.ScaleSeaUrchins();
                         // Live voltage and temperature are read only while the hardware is
                         // connected. The resistance panels are refreshed either way.
-                        if (SystemControllerClass.Instance.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.connected)
+                        if (SystemControllerClass.Instance.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.Connected)
                         {
                             graphicalStringPanelVoltage.UpdateCellData();
                             graphicalStringPanelTemperature.UpdateCellData();
@@ -589,7 +589,7 @@ namespace NewMiniBatteryExplorer.Controls
                         bStringNodeSelected = true; 
                     }
                     break;
-                case SystemController.StateMachine.StateMachineEvents.TimerEvent:
+                case SystemController.StateMachine.StateMachineEvents.StateRunEvent:
                     {
                         // NodeSelected lasts one tick: the rebuild runs on Entry, and the next
                         // tick hands over to idle refreshing.
@@ -605,7 +605,7 @@ namespace NewMiniBatteryExplorer.Controls
             {
                 // A button event reapplies the thresholds, so changed alarm settings show without
                 // selecting the battery again.
-                case SystemController.StateMachine.StateMachineEvents.ButtonClick:
+                case SystemController.StateMachine.StateMachineEvents.StateUserEvent:
                     {
                         if (_currentBattery != null)
                         {
@@ -617,7 +617,7 @@ namespace NewMiniBatteryExplorer.Controls
                     }
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.TimerEvent:
+                case SystemController.StateMachine.StateMachineEvents.StateRunEvent:
                     {
                         try
                         {
@@ -743,10 +743,10 @@ namespace NewMiniBatteryExplorer.Controls
                 switch (param)
                 {
                     case Enum_OptionalParameter.enCellTemperature:
-                        bIsEnabled = vowBatStrings[i].Data.Enable_IndividualCellTempMonitoring == EnumMonitorEnable.enable;
+                        bIsEnabled = vowBatStrings[i].Data.Enable_IndividualCellTempMonitoring == EnumMonitorEnable.Enabled;
                         break;
                     case Enum_OptionalParameter.enICResistance:
-                        bIsEnabled = vowBatStrings[i].Data.Enable_IntercellResistanceMonitoring == EnumMonitorEnable.enable;
+                        bIsEnabled = vowBatStrings[i].Data.Enable_IntercellResistanceMonitoring == EnumMonitorEnable.Enabled;
                         break;
                 }
                 if (bIsEnabled)

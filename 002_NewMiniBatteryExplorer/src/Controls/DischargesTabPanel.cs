@@ -581,14 +581,14 @@ namespace NewMiniBatteryExplorer.Controls
                 if (App.Instance.UserSessions.CurrentString.Data.Enable_AmbientTempMonitoring == EnumMonitorEnable.Enabled)
                 {
                     //String Voltage
-                    unitsStr = UserPreferences.Instance.GetUnitsStringSymbol(EnumDataViewTypeEx.StringVoltage);
+                    unitsStr = UserPreferences.Instance.GetUnitsStringSymbol(EnumDataViewTypeEx.OverallVoltage);
                     dp.lblOveralVoltage.Text = m_stringSummaryOverallVoltage.ToString("F1") + " " + unitsStr;
                     // The high side is passed as disabled with a zero threshold, so string voltage
                     // can only raise the low (yellow) alarm.
                     SetAlarmColor(dp.lblOveralVoltage, m_stringSummaryOverallVoltage, 0.0f, false, m_stringSummaryOverallVoltageAlarmThresholdLow, m_stringSummaryOverallVoltageAlarmEnabled);
 
                     //Temperatures Unit
-                    unitsStr = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.StringTemperature);
+                    unitsStr = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.Temperature);
 
                     // Readings above 10000 are shown as "N/A" instead of a number, but the alarm
                     // colour below is still worked out from the raw reading, so such a value can
@@ -618,7 +618,7 @@ namespace NewMiniBatteryExplorer.Controls
                 {
                     SetNoAlarmColor(dp.lblAmbientTemp1);
                     SetNoAlarmColor(dp.lblAmbientTemp2);
-                    unitsStr = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.StringTemperature);
+                    unitsStr = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.Temperature);
                     dp.lblAmbientTemp1.Text = string.Format("N/A {0}", unitsStr);
                     dp.lblAmbientTemp2.Text = string.Format("N/A {0}", unitsStr);
                 }
@@ -637,7 +637,7 @@ namespace NewMiniBatteryExplorer.Controls
                 // the designer must not change.
                 if (0 == tabControl1.SelectedIndex)
                 {
-                    unitsStr = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.StuatusVoltage);
+                    unitsStr = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.Voltage);
                     // A cell number of 0 or less means no cell is selected, so the caption shows a
                     // blank in place of the number.
                     dp.labelCell.Text = string.Format("Cell ({0})", m_cellVoltageSummary.cellNumberSelected > 0 ? m_cellVoltageSummary.cellNumberSelected.ToString() : " ");
@@ -650,7 +650,7 @@ namespace NewMiniBatteryExplorer.Controls
                 }
                 else
                 {
-                    unitsStr = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.CellTemperature);
+                    unitsStr = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.Temperature);
                     dp.labelCell.Text = string.Format("Cell ({0})", m_cellTemperatureSummary.cellNumberSelected > 0 ? m_cellTemperatureSummary.cellNumberSelected.ToString() : " ");
                     dp.lblCellNum.Text = string.Format("{0:0.00} {1}", m_cellTemperatureSummary.cellValueSelected, unitsStr);
                     dp.lblCellAvg.Text = string.Format("{0:0.00} {1}", m_cellTemperatureSummary.cellValueAvg, unitsStr);
@@ -1002,7 +1002,7 @@ namespace NewMiniBatteryExplorer.Controls
                 toolStripButton_Stop.BackgroundImageLayout = ImageLayout.Stretch;
 
                 // Update image
-                toolStripButton_Stop.Image = (Image)CustomTheme.GetDischargeToolbarImage(CustomTheme.EnumGetDischargeToolbarImage.enStop);
+                toolStripButton_Stop.Image = (Image)CustomTheme.GetDischargeToolbarImage(CustomTheme.EnumGetDischargeToolbarImage.Stop);
 
                 // add event handler
                 toolStripButton_Stop.Click += new EventHandler(toolStripButton_Stop_Click);
@@ -1013,7 +1013,7 @@ namespace NewMiniBatteryExplorer.Controls
                 toolStripButton_Play.BackgroundImageLayout = ImageLayout.Stretch;
 
                 // Loads images at runtime
-                toolStripButton_Play.Image = (Image)CustomTheme.GetDischargeToolbarImage(CustomTheme.EnumGetDischargeToolbarImage.enPlay);
+                toolStripButton_Play.Image = (Image)CustomTheme.GetDischargeToolbarImage(CustomTheme.EnumGetDischargeToolbarImage.Play);
 
                 // Add event handler
                 toolStripButton_Play.Click += new EventHandler(toolStripButton_Play_Click);
@@ -1024,7 +1024,7 @@ namespace NewMiniBatteryExplorer.Controls
                 toolStripButton_Step.BackgroundImageLayout = ImageLayout.Stretch;
 
                 // Load images at run time
-                toolStripButton_Step.Image = (Image)CustomTheme.GetDischargeToolbarImage(CustomTheme.EnumGetDischargeToolbarImage.enStepForward);
+                toolStripButton_Step.Image = (Image)CustomTheme.GetDischargeToolbarImage(CustomTheme.EnumGetDischargeToolbarImage.StepPlus);
 
                 // add event handler
                 toolStripButton_Step.Click += new EventHandler(toolStripButton_Step_Click);
@@ -1035,7 +1035,7 @@ namespace NewMiniBatteryExplorer.Controls
                 toolStripButton_Step2.BackgroundImageLayout = ImageLayout.Stretch;
 
                 // Update image
-                toolStripButton_Step2.Image = (Image)CustomTheme.GetDischargeToolbarImage(CustomTheme.EnumGetDischargeToolbarImage.enStepBackward);
+                toolStripButton_Step2.Image = (Image)CustomTheme.GetDischargeToolbarImage(CustomTheme.EnumGetDischargeToolbarImage.StepMinus);
 
                 // add event handler
                 toolStripButton_Step2.Click += new EventHandler(toolStripButton_Step2_Click);

@@ -414,7 +414,7 @@ namespace NewMiniBatteryExplorer.Controls
 
             // Readings are refreshed only while the hardware connection is up; otherwise the
             // charts and summary keep their last values.
-            if (SystemControllerClass.Instance.bHardwareConnectioned != SystemControllerClass.EnumConnectionStatus.Connectioned) return;
+            if (SystemControllerClass.Instance.bHardwareConnectioned != SystemControllerClass.EnumConnectionStatus.Connected) return;
 
             for (int strCnt = 0; strCnt < numStrings; strCnt++)
             {
@@ -503,7 +503,7 @@ namespace NewMiniBatteryExplorer.Controls
                     // In the temperature view the visibility asked for is overridden: a chart is
                     // shown only when its string has per-cell temperature monitoring enabled, and
                     // hidden otherwise.
-                    if (this.viewParameterType == EnumDataViewType.CellTemperature)
+                    if (this.viewParameterType == EnumDataViewType.Temperature)
                     {
                         // Indices past the last string fall into the else branch and are hidden.
                         if (i < _currentBattery.Strings.Count && _currentBattery.Strings[i].Data.Enable_IndividualCellTempMonitoring == EnumMonitorEnable.Enabled)
@@ -841,9 +841,9 @@ namespace NewMiniBatteryExplorer.Controls
             this.summaryInfoPanel1.SiblingPanelType = EnumSiblingPanelType.GraphicalStringPanel;
             this.summaryInfoPanel1.Size = new System.Drawing.Size(920, 137);
             this.summaryInfoPanel1.TabIndex = 14;
-            this.summaryInfoPanel1.TemperatureScale = BLayer.Misc.EnumUserPreferencesTemperature.FAHRENHEIT;
+            this.summaryInfoPanel1.TemperatureScale = BLayer.Misc.EnumUserPreferencesTemperature.Farenheight;
             this.summaryInfoPanel1.TrendMode = false;
-            this.summaryInfoPanel1.viewParameterType = BLayer.Misc.EnumDataViewType.CellTemperature;
+            this.summaryInfoPanel1.viewParameterType = BLayer.Misc.EnumDataViewType.Temperature;
             // 
             // lblPieChartHelpText
             // 
@@ -889,7 +889,7 @@ namespace NewMiniBatteryExplorer.Controls
             this.pieChartControl1.Size = new System.Drawing.Size(137, 145);
             this.pieChartControl1.TabIndex = 0;
             this.pieChartControl1.TextPieTitle = "String 1";
-            this.pieChartControl1.ViewType = BLayer.Misc.EnumDataViewType.CellVoltage;
+            this.pieChartControl1.ViewType = BLayer.Misc.EnumDataViewType.Voltage;
             // 
             // GraphicalStringPanel
             // 

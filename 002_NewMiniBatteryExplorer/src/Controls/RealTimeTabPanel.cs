@@ -143,11 +143,11 @@ namespace NewMiniBatteryExplorer.Controls
             this.rtBarChartCellContrainerIC.bShowStringSummaryBox = true;
             this.rtBarChartContainerInterTier.bShowStringSummaryBox = true;
 
-            this.rtBarChartContrainerVoltage.ViewType = EnumDataViewType.CellVoltage;
-            this.rtBarChartCellContrainerTemperature.ViewType = EnumDataViewType.CellTemperature;
+            this.rtBarChartContrainerVoltage.ViewType = EnumDataViewType.Voltage;
+            this.rtBarChartCellContrainerTemperature.ViewType = EnumDataViewType.Temperature;
             this.rtBarChartCellContrainerCellResistance.ViewType = EnumDataViewType.CellResistance;
-            this.rtBarChartCellContrainerIC.ViewType = EnumDataViewType.Intercell;
-            this.rtBarChartContainerInterTier.ViewType = EnumDataViewType.Intertier;
+            this.rtBarChartCellContrainerIC.ViewType = EnumDataViewType.InterCellResistance;
+            this.rtBarChartContainerInterTier.ViewType = EnumDataViewType.InterTierResistance;
 
             // History-loaded notifications go to all five bar charts, whichever tab is currently
             // showing.
@@ -218,7 +218,7 @@ namespace NewMiniBatteryExplorer.Controls
                 vArgs.ViewType = BLayer.Misc.App.Instance.ViewType;
                 BLayer.Misc.App.Instance.OnViewTypeChanged(sender, vArgs);
             }
-            else if (BLayer.Misc.App.Instance.ViewType == EnumDataViewType.CellVoltage || BLayer.Misc.App.Instance.ViewType == EnumDataViewType.CellTemperature)
+            else if (BLayer.Misc.App.Instance.ViewType == EnumDataViewType.Voltage || BLayer.Misc.App.Instance.ViewType == EnumDataViewType.Temperature)
             {
                 SetDateTimePickerHistoryDatesToCurrentString(EnumFileToDownload.StringHistory);
 
@@ -329,7 +329,7 @@ namespace NewMiniBatteryExplorer.Controls
 						// Dates are queried for the session's current string, but they are stored
 						// on the string named in the download info. The two are different when a
 						// download finishes after the selection has changed.
-						int countSH = RawSqlHelper.StringHistory.SelectStringHistoryCellDataTimes(0, bID, sID, ref datesSH);
+						int countSH = RawSqlHelper.StringHistory.SelectStringHistoryCellDataTimes(0, bID, sID, out datesSH);
                         
                         bo.StringHistoryDates = datesSH;
 
@@ -337,7 +337,7 @@ namespace NewMiniBatteryExplorer.Controls
 						heargsSH.BatteryID = bID;
 						heargsSH.StringID = sID;
 							heargsSH.HistoryDates =datesSH;
-						heargsSH.HistType = RawSqlDataHelperClass.HistoryType.CellHistoryAsCurrent;
+						heargsSH.HistType = RawSqlDataHelperClass.HistoryType.CellHistory;
 						OnAllHistoryRecordsLoaded(this, heargsSH);
 
 						break;
@@ -350,13 +350,13 @@ namespace NewMiniBatteryExplorer.Controls
 						List<DateTime> datesRH = null;
 						sID = App.Instance.UserSessions.CurrentString.Data.ID;
 						bID = App.Instance.UserSessions.CurrentString.BatteryBOParent.Data.ID;
-						int countRH = RawSqlHelper.ResistanceHistory.SelectResistanceHistoryCellDataTimes(0, bID, sID, ref datesRH);
+						int countRH = RawSqlHelper.ResistanceHistory.SelectResistanceHistoryCellDataTimes(0, bID, sID, out datesRH);
                         bo.StringResistanceHistoryDates = datesRH;
 						RawSqlDataHelperClass.HistoryDatesArgs heargsRH = new RawSqlDataHelperClass.HistoryDatesArgs();
 						heargsRH.HistoryDates = datesRH;
 						heargsRH.BatteryID = bID;
 						heargsRH.StringID = sID;
-						heargsRH.HistType = RawSqlDataHelperClass.HistoryType.CellHistoryAsResistance;
+						heargsRH.HistType = RawSqlDataHelperClass.HistoryType.CellResistance;
 						OnAllHistoryRecordsLoaded(this, heargsRH);
 
                         break;
@@ -445,7 +445,7 @@ namespace NewMiniBatteryExplorer.Controls
                 {
                     temperature = "N/A";
                 }
-                ValueAmbientTemp1.Text = string.Format("{0:F0} {1}", temperature, UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.CellTemperature));
+                ValueAmbientTemp1.Text = string.Format("{0:F0} {1}", temperature, UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.Temperature));
             }
             else
             {
@@ -463,7 +463,7 @@ namespace NewMiniBatteryExplorer.Controls
                 {
                     temperature = "N/A";
                 }
-                ValueAmbientTemp2.Text = string.Format("{0:F0} {1}", temperature, UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.CellTemperature));
+                ValueAmbientTemp2.Text = string.Format("{0:F0} {1}", temperature, UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.Temperature));
             }
             else
             {
@@ -669,10 +669,10 @@ namespace NewMiniBatteryExplorer.Controls
             {
 
 
-                case SystemController.StateMachine.StateMachineEvents.Init:
+                case SystemController.StateMachine.StateMachineEvents.StateSetupEvent:
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Enter:
+                case SystemController.StateMachine.StateMachineEvents.StateEnterEvent:
 
                     // Controller callbacks are registered on entering the init state. Init is
                     // passed on the next Execute, so each of these is registered once for each
@@ -683,11 +683,11 @@ namespace NewMiniBatteryExplorer.Controls
 
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Execute:
+                case SystemController.StateMachine.StateMachineEvents.StateRunEvent:
                     mea.Machine.TransitionTo((ushort)RealTimeTabPanelStates.State_RunIdle);
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Exit:
+                case SystemController.StateMachine.StateMachineEvents.StateExitEvent:
                     break;
 
                 default:
@@ -705,7 +705,7 @@ namespace NewMiniBatteryExplorer.Controls
                 //selected. This will get the _currentBatteryID and 
                 //_currentStringID and put it into a global variable
 
-                case SystemController.StateMachine.StateMachineEvents.Init:
+                case SystemController.StateMachine.StateMachineEvents.StateSetupEvent:
                     // Nothing has been selected yet, so returning here keeps the previous string's
                     // charts on screen.
                     if (null == _currentString)
@@ -732,11 +732,11 @@ namespace NewMiniBatteryExplorer.Controls
                     this.rtBarChartCellContrainerIC.StopUpdates();
                     this.rtBarChartContainerInterTier.StopUpdates();
                     
-                    this.rtBarChartContrainerVoltage.ViewType = EnumDataViewType.CellVoltage;
-                    this.rtBarChartCellContrainerTemperature.ViewType = EnumDataViewType.CellTemperature;
+                    this.rtBarChartContrainerVoltage.ViewType = EnumDataViewType.Voltage;
+                    this.rtBarChartCellContrainerTemperature.ViewType = EnumDataViewType.Temperature;
                     this.rtBarChartCellContrainerCellResistance.ViewType = EnumDataViewType.CellResistance;
-                    this.rtBarChartCellContrainerIC.ViewType = EnumDataViewType.Intercell;
-                    this.rtBarChartContainerInterTier.ViewType = EnumDataViewType.Intertier;
+                    this.rtBarChartCellContrainerIC.ViewType = EnumDataViewType.InterCellResistance;
+                    this.rtBarChartContainerInterTier.ViewType = EnumDataViewType.InterTierResistance;
                     
                     this.rtBarChartContrainerVoltage.ChangeCellCount((int)_numcells, _currentString);
                     this.rtBarChartCellContrainerTemperature.ChangeCellCount((int)_numcells, _currentString);
@@ -758,14 +758,14 @@ namespace NewMiniBatteryExplorer.Controls
 
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Enter:
+                case SystemController.StateMachine.StateMachineEvents.StateEnterEvent:
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Execute:
+                case SystemController.StateMachine.StateMachineEvents.StateRunEvent:
                     mea.Machine.TransitionTo((ushort)RealTimeTabPanelStates.State_RunIdle);
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Exit:
+                case SystemController.StateMachine.StateMachineEvents.StateExitEvent:
                     break;
 
                 default:
@@ -794,13 +794,13 @@ namespace NewMiniBatteryExplorer.Controls
             switch (mea._StateEvent)
             {
 
-                case SystemController.StateMachine.StateMachineEvents.Init:
+                case SystemController.StateMachine.StateMachineEvents.StateSetupEvent:
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Enter:
+                case SystemController.StateMachine.StateMachineEvents.StateEnterEvent:
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Execute:
+                case SystemController.StateMachine.StateMachineEvents.StateRunEvent:
 
                     //only update at a certain frequency
                     if ((TimerCounter = TimerCounter + _TimerIncrement) < _TimerIncrement * 2)
@@ -812,7 +812,7 @@ namespace NewMiniBatteryExplorer.Controls
                     {
                         try
                         {
-                            if (SystemController.SystemControllerClass.Instance.bHardwareConnectioned == SystemController.SystemControllerClass.EnumConnectionStatus.bHardwareConnectioned_Y)
+                            if (SystemController.SystemControllerClass.Instance.bHardwareConnectioned == SystemController.SystemControllerClass.EnumConnectionStatus.Connected)
                             {
                                 UpdateRealtimeData();
 
@@ -830,7 +830,7 @@ namespace NewMiniBatteryExplorer.Controls
                     TimerCounter = 0;
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Exit:
+                case SystemController.StateMachine.StateMachineEvents.StateExitEvent:
                     break;
 
                 default:
@@ -853,18 +853,18 @@ namespace NewMiniBatteryExplorer.Controls
         {
             switch (mea._StateEvent)
             {
-                case SystemController.StateMachine.StateMachineEvents.Init:
+                case SystemController.StateMachine.StateMachineEvents.StateSetupEvent:
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Enter:
+                case SystemController.StateMachine.StateMachineEvents.StateEnterEvent:
                     string buf = string.Format("*** RePopulateSeaUrchinsForPanel *** STATE: [{0}]", mea._currentState);
                     System.Console.WriteLine(buf);
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Execute:
+                case SystemController.StateMachine.StateMachineEvents.StateRunEvent:
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Exit:
+                case SystemController.StateMachine.StateMachineEvents.StateExitEvent:
                     break;
 
                 default:
@@ -882,23 +882,23 @@ namespace NewMiniBatteryExplorer.Controls
         {
             switch (mea._StateEvent)
             {
-                case SystemController.StateMachine.StateMachineEvents.Init:
+                case SystemController.StateMachine.StateMachineEvents.StateSetupEvent:
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Enter:
+                case SystemController.StateMachine.StateMachineEvents.StateEnterEvent:
                     string buf = string.Format("*** RePopulateSeaUrchinsForPanel *** STATE: [{0}]", mea._currentState);
                     System.Console.WriteLine(buf);
 
-                    if (SystemController.SystemControllerClass.Instance.bHardwareConnectioned == SystemController.SystemControllerClass.EnumConnectionStatus.bHardwareConnectioned_Y)
+                    if (SystemController.SystemControllerClass.Instance.bHardwareConnectioned == SystemController.SystemControllerClass.EnumConnectionStatus.Connected)
                     {
                         mea.Machine.TransitionTo((ushort)RealTimeTabPanelStates.State_RunIdle);
                     }
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Execute:
+                case SystemController.StateMachine.StateMachineEvents.StateRunEvent:
                     break;
 
-                case SystemController.StateMachine.StateMachineEvents.Exit:
+                case SystemController.StateMachine.StateMachineEvents.StateExitEvent:
                     break;
 
                 default:
@@ -965,12 +965,12 @@ namespace NewMiniBatteryExplorer.Controls
 		private void SetDefaultView()
 		{
 			overallParametersTrendPanel3.TitleChartArea = "Overall Voltage";
-            overallParametersTrendPanel3.ViewType = EnumDataViewType.CellVoltage;
+            overallParametersTrendPanel3.ViewType = EnumDataViewType.Voltage;
             
 
             // The trend is drawn only after the string history has fully downloaded. Until then
             // the title and view type change but nothing is plotted.
-            if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.DownloadingCompleted)
+            if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.Downloaded)
                 SelectTrend(EnumSelectSystemParameter.OverallVoltage);
 			
 		}
@@ -981,7 +981,7 @@ namespace NewMiniBatteryExplorer.Controls
 		{
 			// The summary links do nothing until the string history has finished downloading. Each
 			// click handler rechecks this, and SelectTrend checks it again.
-			if(FileDownloadStatusClass.Instance.Status_StringHistory != EnumFileDownloadStatus.DownloadingCompleted)
+			if(FileDownloadStatusClass.Instance.Status_StringHistory != EnumFileDownloadStatus.Downloaded)
 				return;
 			SetDefaultView();
 			SetLinkLabelColors(lnkOverallVoltage);
@@ -989,52 +989,52 @@ namespace NewMiniBatteryExplorer.Controls
 
         private void OnClick_SummaryCurrent(object sender, EventArgs e)
 		{
-			if(FileDownloadStatusClass.Instance.Status_StringHistory != EnumFileDownloadStatus.DownloadingCompleted)
+			if(FileDownloadStatusClass.Instance.Status_StringHistory != EnumFileDownloadStatus.Downloaded)
 				return;
 			this.overallParametersTrendPanel3.TitleChartArea = "String Current";
-            this.overallParametersTrendPanel3.ViewType = EnumDataViewType.SummaryCurrent;
+            this.overallParametersTrendPanel3.ViewType = EnumDataViewType.CurrentAmps;
 			SelectTrend(EnumSelectSystemParameter.SummaryCurrent);
 			SetLinkLabelColors(lnkStringCurrent);
 		}
 
         private void OnClick_FloatCurrent(object sender, EventArgs e)
 		{
-			if(FileDownloadStatusClass.Instance.Status_StringHistory != EnumFileDownloadStatus.DownloadingCompleted)
+			if(FileDownloadStatusClass.Instance.Status_StringHistory != EnumFileDownloadStatus.Downloaded)
 				return;
 			this.overallParametersTrendPanel3.TitleChartArea = "Float Current";
-			this.overallParametersTrendPanel3.ViewType = EnumDataViewType.FloatCurrent;
+			this.overallParametersTrendPanel3.ViewType = EnumDataViewType.CurrentMilliAmps;
 			SelectTrend(EnumSelectSystemParameter.FloatCurrent);
 			SetLinkLabelColors(lnkFloatCurrent);
 		}
 
         private void OnClick_RippleCurrent(object sender, EventArgs e)
 		{
-			if(FileDownloadStatusClass.Instance.Status_StringHistory != EnumFileDownloadStatus.DownloadingCompleted)
+			if(FileDownloadStatusClass.Instance.Status_StringHistory != EnumFileDownloadStatus.Downloaded)
 				return;
 			this.overallParametersTrendPanel3.TitleChartArea = "Ripple Current";
 			// The ripple trend uses the SummaryCurrent view type. Only the parameter passed to
 			// SelectTrend separates it from string current.
-			this.overallParametersTrendPanel3.ViewType = EnumDataViewType.SummaryCurrent;
+			this.overallParametersTrendPanel3.ViewType = EnumDataViewType.CurrentAmps;
 			SelectTrend(EnumSelectSystemParameter.RippleCurrent);
 			SetLinkLabelColors(lnkRippleCurrent);
 		}
 
         private void OnClick_AmbientTemp1(object sender, EventArgs e)
 		{
-			if(FileDownloadStatusClass.Instance.Status_StringHistory != EnumFileDownloadStatus.DownloadingCompleted)
+			if(FileDownloadStatusClass.Instance.Status_StringHistory != EnumFileDownloadStatus.Downloaded)
 				return;
 			this.overallParametersTrendPanel3.TitleChartArea = "Ambient Temperature (1)";
-			this.overallParametersTrendPanel3.ViewType = EnumDataViewType.CellTemperature;
+			this.overallParametersTrendPanel3.ViewType = EnumDataViewType.Temperature;
 			SelectTrend(EnumSelectSystemParameter.AmbientTemp1);
 			SetLinkLabelColors(lnkAmbientTemp1);
 		}
 
         private void OnClick_AmbientTemp2(object sender, EventArgs e)
 		{
-			if(FileDownloadStatusClass.Instance.Status_StringHistory != EnumFileDownloadStatus.DownloadingCompleted)
+			if(FileDownloadStatusClass.Instance.Status_StringHistory != EnumFileDownloadStatus.Downloaded)
 				return;
 			this.overallParametersTrendPanel3.TitleChartArea = "Ambient Temperature (2)";
-			this.overallParametersTrendPanel3.ViewType = EnumDataViewType.CellTemperature;
+			this.overallParametersTrendPanel3.ViewType = EnumDataViewType.Temperature;
 			SelectTrend(EnumSelectSystemParameter.AmbientTemp2);
 			SetLinkLabelColors(lnkAmbientTemp2);
 		}
@@ -1064,31 +1064,31 @@ namespace NewMiniBatteryExplorer.Controls
 			{
 				// An unknown parameter falls back to the overall voltage trend.
 				default:
-					if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.DownloadingCompleted)
+					if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.Downloaded)
 						this.overallParametersTrendPanel3.PopulateParameterTrendOnLoad(EnumSelectSystemParameter.OverallVoltage);
 					break;
 				case EnumSelectSystemParameter.OverallVoltage:
-					if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.DownloadingCompleted)
+					if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.Downloaded)
 						this.overallParametersTrendPanel3.PopulateParameterTrendOnLoad(EnumSelectSystemParameter.OverallVoltage);
 					break;
 				case EnumSelectSystemParameter.SummaryCurrent:
-					if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.DownloadingCompleted)
+					if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.Downloaded)
 						this.overallParametersTrendPanel3.PopulateParameterTrendOnLoad(EnumSelectSystemParameter.SummaryCurrent);
 					break;
                 case EnumSelectSystemParameter.FloatCurrent:
-					if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.DownloadingCompleted)
+					if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.Downloaded)
 						this.overallParametersTrendPanel3.PopulateParameterTrendOnLoad(EnumSelectSystemParameter.FloatCurrent);
 					break;
                 case EnumSelectSystemParameter.RippleCurrent:
-					if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.DownloadingCompleted)
+					if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.Downloaded)
 						this.overallParametersTrendPanel3.PopulateParameterTrendOnLoad(EnumSelectSystemParameter.RippleCurrent);
 					break;
 				case EnumSelectSystemParameter.AmbientTemp1:
-					if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.DownloadingCompleted)
+					if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.Downloaded)
 						this.overallParametersTrendPanel3.PopulateParameterTrendOnLoad(EnumSelectSystemParameter.AmbientTemp1);
 					break;
 				case EnumSelectSystemParameter.AmbientTemp2:
-					if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.DownloadingCompleted)
+					if(FileDownloadStatusClass.Instance.Status_StringHistory == EnumFileDownloadStatus.Downloaded)
 						this.overallParametersTrendPanel3.PopulateParameterTrendOnLoad(EnumSelectSystemParameter.AmbientTemp2);
 					break;
 			}//end switch
@@ -1340,7 +1340,7 @@ namespace NewMiniBatteryExplorer.Controls
             this.rtBarChartContrainerVoltage.SiblingPanelType = NewMiniBatteryExplorer.Controls.EnumSiblingPanelType.RtBarChartControl2;
             this.rtBarChartContrainerVoltage.Size = new System.Drawing.Size(1046, 430);
             this.rtBarChartContrainerVoltage.TabIndex = 0;
-            this.rtBarChartContrainerVoltage.ViewType = BLayer.Misc.EnumDataViewType.CellVoltage;
+            this.rtBarChartContrainerVoltage.ViewType = BLayer.Misc.EnumDataViewType.Voltage;
             // 
             // CellTempPage
             // 
@@ -1373,7 +1373,7 @@ namespace NewMiniBatteryExplorer.Controls
             this.rtBarChartCellContrainerTemperature.SiblingPanelType = NewMiniBatteryExplorer.Controls.EnumSiblingPanelType.RtBarChartControl2;
             this.rtBarChartCellContrainerTemperature.Size = new System.Drawing.Size(1046, 430);
             this.rtBarChartCellContrainerTemperature.TabIndex = 1;
-            this.rtBarChartCellContrainerTemperature.ViewType = BLayer.Misc.EnumDataViewType.CellTemperature;
+            this.rtBarChartCellContrainerTemperature.ViewType = BLayer.Misc.EnumDataViewType.Temperature;
             // 
             // CellPage
             // 
@@ -1407,7 +1407,7 @@ namespace NewMiniBatteryExplorer.Controls
             this.rtBarChartCellContrainerCellResistance.SiblingPanelType = NewMiniBatteryExplorer.Controls.EnumSiblingPanelType.RtBarChartControl2;
             this.rtBarChartCellContrainerCellResistance.Size = new System.Drawing.Size(1046, 430);
             this.rtBarChartCellContrainerCellResistance.TabIndex = 2;
-            this.rtBarChartCellContrainerCellResistance.ViewType = BLayer.Misc.EnumDataViewType.CellTemperature;
+            this.rtBarChartCellContrainerCellResistance.ViewType = BLayer.Misc.EnumDataViewType.Temperature;
             // 
             // IcPage
             // 
@@ -1441,7 +1441,7 @@ namespace NewMiniBatteryExplorer.Controls
             this.rtBarChartCellContrainerIC.SiblingPanelType = NewMiniBatteryExplorer.Controls.EnumSiblingPanelType.RtBarChartControl2;
             this.rtBarChartCellContrainerIC.Size = new System.Drawing.Size(1046, 430);
             this.rtBarChartCellContrainerIC.TabIndex = 3;
-            this.rtBarChartCellContrainerIC.ViewType = BLayer.Misc.EnumDataViewType.CellTemperature;
+            this.rtBarChartCellContrainerIC.ViewType = BLayer.Misc.EnumDataViewType.Temperature;
             // 
             // IntertierPage
             // 
@@ -1474,7 +1474,7 @@ namespace NewMiniBatteryExplorer.Controls
             this.rtBarChartContainerInterTier.SiblingPanelType = NewMiniBatteryExplorer.Controls.EnumSiblingPanelType.RtBarChartControl2;
             this.rtBarChartContainerInterTier.Size = new System.Drawing.Size(1046, 430);
             this.rtBarChartContainerInterTier.TabIndex = 4;
-            this.rtBarChartContainerInterTier.ViewType = BLayer.Misc.EnumDataViewType.Intertier;
+            this.rtBarChartContainerInterTier.ViewType = BLayer.Misc.EnumDataViewType.InterTierResistance;
             // 
             // SummaryPage
             // 

@@ -336,13 +336,13 @@ namespace NewMiniBatteryExplorer.Controls
                     if (_HighGlobalThesholdEnable) _HighThesholdValue = _currentString.AlarmData.CellTemperatureHighGlobalThreshold;
                     if (_LowGlobalThesholdEnable) _LowThesholdValue = _currentString.AlarmData.CellTemperatureLowGlobalThreshold;
                     break;
-                case EnumDataViewType.Intercell:
+                case EnumDataViewType.InterCellResistance:
                     _HighGlobalThesholdEnable = _currentString.AlarmData.HighInterCellResistanceIndividualThresholdEnable == EnumStringAlarmConfigState.Disabled ? false : true;
                     if (_HighGlobalThesholdEnable) _HighThesholdValue = _currentString.AlarmData.IntercellResistanceHighGlobalThreshold;
                     _LowGlobalThesholdEnable = false;
                     _LowThesholdValue = 0;
                     break;
-                case EnumDataViewType.Cell:
+                case EnumDataViewType.CellResistance:
                     _HighGlobalThesholdEnable = _currentString.AlarmData.HighCellResistanceIndividualThresholdEnable == EnumStringAlarmConfigState.Disabled ? false : true;
                     _LowGlobalThesholdEnable = _currentString.AlarmData.LowCellResistanceIndividualThresholdEnable == EnumStringAlarmConfigState.Disabled ? false : true;
                     if (_HighGlobalThesholdEnable) _HighThesholdValue = _currentString.AlarmData.InternalResistanceHighGlobalThreshold;
@@ -362,10 +362,10 @@ namespace NewMiniBatteryExplorer.Controls
                 case EnumDataViewType.Temperature:
                     High = _currentString.AlarmData.CellTemperatureHighGlobalThreshold;
                     break;
-                case EnumDataViewType.Cell:
+                case EnumDataViewType.CellResistance:
                     High = _currentString.AlarmData.InternalResistanceHighGlobalThreshold;
                     break;
-                case EnumDataViewType.Intercell:
+                case EnumDataViewType.InterCellResistance:
                     High = _currentString.AlarmData.IntercellResistanceHighGlobalThreshold;
                     break;
             }
@@ -393,13 +393,13 @@ namespace NewMiniBatteryExplorer.Controls
                         Low = _vowCellBOs[CellIndex].Data.CellTemperatureLowThreshold;
 
                         break;
-                    case EnumDataViewType.Cell:
+                    case EnumDataViewType.CellResistance:
                         High = _vowCellBOs[CellIndex].Data.InternalResistanceHighThreshold;
 
                         Low = _vowCellBOs[CellIndex].Data.InternalResistanceLowThreshold;
 
                         break;
-                    case EnumDataViewType.Intercell:
+                    case EnumDataViewType.InterCellResistance:
                         High = _vowCellBOs[CellIndex].Data.InterCellResistanceHighThreshold;
 
                         Low = 0;
@@ -428,12 +428,12 @@ namespace NewMiniBatteryExplorer.Controls
 
                         Low = _currentString.AlarmData.CellTemperatureLowGlobalThreshold;
                         break;
-                    case EnumDataViewType.Cell:
+                    case EnumDataViewType.CellResistance:
                         High = _currentString.AlarmData.InternalResistanceHighGlobalThreshold;
 
                         Low = _currentString.AlarmData.InternalResistanceLowGlobalThreshold;
                         break;
-                    case EnumDataViewType.Intercell:
+                    case EnumDataViewType.InterCellResistance:
                         High = _currentString.AlarmData.IntercellResistanceHighGlobalThreshold;
                         Low = 0;
                         break;
@@ -836,7 +836,7 @@ namespace NewMiniBatteryExplorer.Controls
                 case EnumDataViewType.Temperature:
                     temp = (float)_vowCellBOs[(int)CellIndex].Data.Temperature;
                     break;
-                case EnumDataViewType.Intercell:
+                case EnumDataViewType.InterCellResistance:
                     temp = (float)_vowCellBOs[(int)CellIndex].Data.DiagIntercellResistance;
                     break;
                 default:
@@ -1153,8 +1153,8 @@ namespace NewMiniBatteryExplorer.Controls
         private void DisplayErrorMessageBox(string msg)
         {
             var error = new CustomUIControls1.Form_ThemeMessageBox();
-            error.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.OnlyCloseBtn;
-            error.ICON = CustomUIControls1.Form_ThemeMessageBox.IconEnum.ERRORIcon;
+            error.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.OK;
+            error.ICON = CustomUIControls1.Form_ThemeMessageBox.IconEnum.ICON_ERROR;
             error.StatusText = msg;
             error.Show(this);
         }
@@ -1178,17 +1178,17 @@ namespace NewMiniBatteryExplorer.Controls
             string tabName = MainApplicationForm.currentInstance.ThreePanePanel.realTimeTabPanel1.SelectedTabName;
             if (tabName == "CellPage" || tabName == "IcPage")
             {
-                HistoryFileToCheckFor = EnumFileToDownload.CellRes;
+                HistoryFileToCheckFor = EnumFileToDownload.ResistanceHistory;
                 IsReady = DataTableMethods.HasCellResistanceHistoryBeenDownloaded(batteryID, stringID);
             }
             else if (tabName == "CellVoltagePage" || tabName == "CellTempPage")
             {
-                HistoryFileToCheckFor = EnumFileToDownload.Cell;
+                HistoryFileToCheckFor = EnumFileToDownload.StringHistory;
                 IsReady = DataTableMethods.HasCellHistoryBeenDownloaded(batteryID, stringID);
             }
             else
             {
-                HistoryFileToCheckFor = EnumFileToDownload.Undefined;
+                HistoryFileToCheckFor = EnumFileToDownload.NotDefined_Last;
             }
             if (!IsReady)
             {

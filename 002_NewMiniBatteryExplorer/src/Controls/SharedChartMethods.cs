@@ -28,7 +28,7 @@ namespace NewMiniBatteryExplorer.Controls
 
             // The intertier check uses the app's current view type, not the viewType argument, so
             // the remap depends on global state.
-            if (BLayer.Misc.App.Instance.ViewType == BLayer.Misc.EnumDataViewType.enInterTierResistance)
+            if (BLayer.Misc.App.Instance.ViewType == BLayer.Misc.EnumDataViewType.InterTierResistance)
             {
                 // Maps an intertier position to the cell ID it belongs to; 0 means no match or the
                 // reference cell.
@@ -49,7 +49,7 @@ namespace NewMiniBatteryExplorer.Controls
             // the condition clears.
             switch (viewType)
             {
-                case BLayer.Misc.EnumDataViewType.enVoltage:
+                case BLayer.Misc.EnumDataViewType.Voltage:
                     {
                         if (curCell.Data.Event_lowCellVoltage.isActive ||
                             curCell.Data.Event_lowCellVoltage.isSet)
@@ -59,7 +59,7 @@ namespace NewMiniBatteryExplorer.Controls
                             color = System.Drawing.Color.Red;
                         break;
                     }
-                case BLayer.Misc.EnumDataViewType.enResistance:
+                case BLayer.Misc.EnumDataViewType.CellResistance:
                     {
                         if (curCell.Data.Event_lowInternalCellResistance.isActive ||
                             curCell.Data.Event_lowInternalCellResistance.isSet)
@@ -70,21 +70,21 @@ namespace NewMiniBatteryExplorer.Controls
                         break;
                     }
                 // Intercell and intertier views only have a high alarm, so they never show yellow.
-                case BLayer.Misc.EnumDataViewType.enInterCellResistance:
+                case BLayer.Misc.EnumDataViewType.InterCellResistance:
                     {
                         if ((curCell.Data.Event_highInterCellResistance.isActive) ||
                             curCell.Data.Event_highInterCellResistance.isSet)
                             color = System.Drawing.Color.Red;
                         break;
                     }
-                case BLayer.Misc.EnumDataViewType.enInterTierResistance:
+                case BLayer.Misc.EnumDataViewType.InterTierResistance:
                     {
                         if ((curCell.Data.Event_highInterTierResistance.isActive) ||
                         curCell.Data.Event_highInterTierResistance.isSet)
                             color = System.Drawing.Color.Red;
                         break;
                     }
-                case BLayer.Misc.EnumDataViewType.enTemperature:
+                case BLayer.Misc.EnumDataViewType.Temperature:
                     {
                         if (curCell.Data.Event_lowCellTemperature.isActive ||
                            curCell.Data.Event_lowCellTemperature.isSet)
@@ -94,7 +94,7 @@ namespace NewMiniBatteryExplorer.Controls
                             color = System.Drawing.Color.Red;
                         break;
                     }
-                case BLayer.Misc.EnumDataViewType.enDischargeView:
+                case BLayer.Misc.EnumDataViewType.VoltageDischarge:
                     {
                         if (curCell.Data.Event_dischargeLowCellVoltage.isActive ||
                             curCell.Data.Event_dischargeLowCellVoltage.isSet)

@@ -579,12 +579,12 @@ namespace NewMiniBatteryExplorer.Hardware
             if (req.ResistanceTestAction == Enum_StringResistanceTestAction.Start)
             {
                 title = "Starting String Resistance Test";
-                hwCmd = msgStatusDataClass.CommandType.STRING_RESISTANCE_TEST_START;
+                hwCmd = msgStatusDataClass.CommandType.STARTTEST;
             }
             else
             {
                 title = "Stopping String Resistance Test";
-                hwCmd = msgStatusDataClass.CommandType.STRING_RESISTANCE_TEST_STOP;
+                hwCmd = msgStatusDataClass.CommandType.STOPTEST;
             }
 
             // Linkage specific data
@@ -1414,7 +1414,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             string MessageID = string.Empty;
             // Both resistance test command types count, whatever the message ID is.
-            if (msg.RequestType == msgStatusDataClass.CommandType.STRING_RESISTANCE_TEST_STOP || msg.RequestType == msgStatusDataClass.CommandType.STRING_RESISTANCE_TEST_START)
+            if (msg.RequestType == msgStatusDataClass.CommandType.STOPTEST || msg.RequestType == msgStatusDataClass.CommandType.STARTTEST)
             {
                 ret = true;
             }

@@ -192,13 +192,13 @@ namespace NewMiniBatteryExplorer.User_Interface
                         series.Points[index].BackGradientEndColor = Color.Yellow;
                         series.Points[index].BackGradientType = GradientType.VerticalCenter;
                         break;
-                    case CustomTheme.SeriesColors.DarkPurple:                
+                    case CustomTheme.SeriesColors.Purple:                
                         //bars                    
                         series.Points[index].Color = Color.Purple;
                         series.Points[index].BackGradientEndColor = Color.Lavender;
                         series.Points[index].BackGradientType = GradientType.VerticalCenter;
                         break;
-                    case CustomTheme.SeriesColors.Black:                
+                    case CustomTheme.SeriesColors.LAST_BLACK:                
                         //bars
                         series.Points[index].Color = Color.Black;
                         series.Points[index].BackGradientEndColor = Color.White;
@@ -242,7 +242,7 @@ namespace NewMiniBatteryExplorer.User_Interface
                     series.Color = Color.Brown;
                     series.BackGradientEndColor = Color.Yellow;                    
                     break;
-                case CustomTheme.SeriesColors.DarkPurple:                
+                case CustomTheme.SeriesColors.Purple:                
                     //bars                    
                     series.Color = Color.Purple;
                     series.BackGradientEndColor = Color.Lavender;                    
@@ -320,7 +320,7 @@ namespace NewMiniBatteryExplorer.User_Interface
             series.YValueType = ChartValueTypes.Single;
             series.BackGradientType = GradientType.VerticalCenter;
             series.BorderStyle = ChartDashStyle.Solid;
-            series.ShadowColor = CustomTheme.GetColor(CustomTheme.SeriesColors.MarkerHiddenBlue);
+            series.ShadowColor = CustomTheme.GetColor(CustomTheme.SeriesColors.DarkBlue);
             series.BorderColor = Color.FromArgb(180, 26, 59, 105);
             series.MarkerStyle = MarkerStyle.Circle;
             series.MarkerSize = 6;
@@ -343,7 +343,7 @@ namespace NewMiniBatteryExplorer.User_Interface
         {
             series.Color = CustomTheme.GetColor(BarColor);
             series.ShadowOffset = 1;
-            series.ShadowColor = CustomTheme.GetColor(CustomTheme.SeriesColors.MarkerHiddenBlue);
+            series.ShadowColor = CustomTheme.GetColor(CustomTheme.SeriesColors.DarkBlue);
         }
 
         /// <summary>
@@ -465,11 +465,11 @@ namespace NewMiniBatteryExplorer.User_Interface
                     break;
                 //Dark Yellow
                 case Enum_EventIdentifier.DRV_VoltageAbnormalAlarm: //Delta sensitive high/low abnormal
-                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.CustomColor2);
+                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.DarkGoldenrod);
                     break;
                 //Dark Red
                 case Enum_EventIdentifier.DRV_FlashFailAlarm: //Delta not in range
-                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.CustomColor1);
+                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.DarkRed);
                     break;
                 //Pink                 
                 case Enum_EventIdentifier.DRV_RampFailAlarm: //Delta sensitive low abnormal
@@ -477,7 +477,7 @@ namespace NewMiniBatteryExplorer.User_Interface
                     break;
                 //Whitesmoke
                 case Enum_EventIdentifier.DRV_GTPhaseTooShortAlarm: //Gain too high
-                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.Whitesmoke);
+                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.WhiteSmoke);
                     break;
                 //Wheat
                 case Enum_EventIdentifier.DRV_GTPhaseTooLongAlarm: //Gain too low
@@ -485,15 +485,15 @@ namespace NewMiniBatteryExplorer.User_Interface
                     break;
                 //Darkslateblue
                 case Enum_EventIdentifier.ABN_OpenCellAlarm: //Open Cell
-                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.Darkslateblue);
+                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.DarkSlateBlue);
                     break;
                 //Mediumorchid
                 case Enum_EventIdentifier.ABN_ShortedCellAlarm: //Shorted Cell
-                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.Mediumorchid);
+                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.MediumOrchid);
                     break;
                 //Mediumaquamarine
                 case Enum_EventIdentifier.DRV_VoltageGainSanityLowAlarm: //Gain Insane Low
-                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.Mediumaquamarine);
+                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.MediumAquamarine);
                     break;
                 //Yellow
                 case Enum_EventIdentifier.DRV_VoltageGainSanityHighAlarm: //Gain Insane High
@@ -509,7 +509,7 @@ namespace NewMiniBatteryExplorer.User_Interface
                     break;
                 //Darkgreen
                 case Enum_EventIdentifier.DRV_I2CConnectionAlarm: //I2zC Connection
-                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.Darkgreen);
+                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.DarkGreen);
                     break;
                 //Purple
                 case Enum_EventIdentifier.DRV_EFuseProgramFailAlarm: //EFuse program fail
@@ -517,7 +517,7 @@ namespace NewMiniBatteryExplorer.User_Interface
                     break;
                 //Darkorange           
                 case Enum_EventIdentifier.DRV_CRCErrorAlarm: //EFuse file crc error
-                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.Darkorange);
+                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.DarkOrange);
                     break;
                 //MediumSeaGreen 
                 case Enum_EventIdentifier.DRV_EFuseDataFileMissingAlarm: //EFuse file missing
@@ -541,7 +541,7 @@ namespace NewMiniBatteryExplorer.User_Interface
                     break;
                 //Grey                
                 case Enum_EventIdentifier.EVT31_OpenCellDetected: //open cell detected
-                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.Grey);
+                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.Gray);
                     break;
                 //DarkTurquoise                 
                 case Enum_EventIdentifier.EVT32_GateTimingPhaseOverLimit: //Gate timing phase over limit
@@ -549,11 +549,11 @@ namespace NewMiniBatteryExplorer.User_Interface
                     break;
                 //Steelblue 
                 case Enum_EventIdentifier.EVT33_UnabletoPersistEEPROM: //eeprom issue, unable to persist memspace
-                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.Steelblue);
+                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.SteelBlue);
                     break;
                 //CornflowerBlue                  
                 case Enum_EventIdentifier.EVT34_EEPROMErased: //eeprom erased (not really needed...)
-                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.Cornflowerblue);
+                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.CornflowerBlue);
                     break;
                 //Brown 
                 case Enum_EventIdentifier.WAR01_HW01FailedToLock: //HW1failed to lock
@@ -561,7 +561,7 @@ namespace NewMiniBatteryExplorer.User_Interface
                     break;
                 //Pink             
                 case Enum_EventIdentifier.WAR03_HW03FailedToLock: //HW03 failed to lock
-                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.Pink2);
+                    color = CustomTheme.GetColor(CustomTheme.SeriesColors.Pink);
                     break;
                 //Plum
                 case Enum_EventIdentifier.WAR02_CELL_OPEN_CELL: //Warning Cell open cell

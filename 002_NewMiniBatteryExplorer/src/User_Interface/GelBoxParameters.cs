@@ -95,7 +95,7 @@ namespace NewMiniBatteryExplorer.User_Interface
         /// </summary>
         public void SetTempUnits()
         {
-            UnitText[4] = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.AmbTemp);      // Ambient Temp 
+            UnitText[4] = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.Temperature);      // Ambient Temp 
             UnitText[5] = UnitText[4];
         }
 

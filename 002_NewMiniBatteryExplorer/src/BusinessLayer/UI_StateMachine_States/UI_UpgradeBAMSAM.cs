@@ -40,7 +40,7 @@ namespace NewMiniBatteryExplorer.BusinessLayer.UI_StateMachine_States
 
             // Only BMSl gets the generic title and filter. Every other hardware type shows
             // SAMDeviceType in both.
-            if(hardwareType == HardwareStartupConfig.HardwareType.BMSl)
+            if(hardwareType == HardwareStartupConfig.HardwareType.BAM)
             {
                 dlgOpenFile.Title = "Load Firmware File";
                 // The extension fills both the label and the pattern, e.g. "Firmware file

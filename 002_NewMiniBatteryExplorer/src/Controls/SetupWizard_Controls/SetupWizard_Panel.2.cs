@@ -266,7 +266,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             if (currentBattery == null)
             {
                 Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
-                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.enOKBox;
+                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
                 msgBox.StatusText = "Select or create battery first.";
                 DialogResult drsl1 = msgBox.ShowDialog(this);
                 ActiveWizardStep = WizardStepEnum.enBatterySelection;
@@ -292,7 +292,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             if (currentBattery == null)
             {
                 Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
-                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.enOKBox;
+                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
                 msgBox.StatusText = "Select or create battery first.";
                 DialogResult drsl1 = msgBox.ShowDialog(this);
                 ActiveWizardStep = WizardStepEnum.enBatterySelection;
@@ -300,7 +300,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             else if (!(m_batteryView.NumberOfStrings > 1))
             {
                 Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
-                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.enOKBox;
+                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
                 msgBox.StatusText = "Internal error: Use this wizard page if you have 2+ Strings";
                 DialogResult drsl1 = msgBox.ShowDialog(this);
                 ActiveWizardStep = WizardStepEnum.enBattery;
@@ -320,7 +320,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             if (currentBattery == null)
             {
                 Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
-                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.enOKBox;
+                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
                 msgBox.StatusText = "Select or create battery first.";
                 DialogResult drsl1 = msgBox.ShowDialog(this);
                 ActiveWizardStep = WizardStepEnum.enBatterySelection;
@@ -328,7 +328,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             else if (currentString == null)
             {
                 Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
-                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.enOKBox;
+                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
                 msgBox.StatusText = "Select or create String first.";
                 DialogResult drsl1 = msgBox.ShowDialog(this);
                 ActiveWizardStep = WizardStepEnum.enBatterySelection;
@@ -352,7 +352,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             if (currentBattery == null)
             {
                 Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
-                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.enOKBox;
+                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
                 msgBox.StatusText = "Select or create battery first.";
                 DialogResult drsl1 = msgBox.ShowDialog(this);
                 ActiveWizardStep = WizardStepEnum.enBatterySelection;
@@ -360,7 +360,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             else if (currentString == null)
             {
                 Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
-                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.enOKBox;
+                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
                 msgBox.StatusText = "Select or create String first.";
                 DialogResult drsl1 = msgBox.ShowDialog(this);
                 ActiveWizardStep = WizardStepEnum.enBatterySelection;

@@ -42,7 +42,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 result = HALSetupMode.Instance.Update(
                     vowCustomer, 
-                    SystemController.msgStatusDataClass.CommandType.MODIFY);
+                    SystemController.msgStatusDataClass.CommandType.UPDATE);
             }
 
             if (result)
@@ -101,7 +101,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 result = HALSetupMode.Instance.Update(
                     vowLocation, 
-                    SystemController.msgStatusDataClass.CommandType.MODIFY);
+                    SystemController.msgStatusDataClass.CommandType.UPDATE);
             }
 
             if (result)
@@ -241,30 +241,30 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 m_optionalParametersView.StringCurrentSelected
                     = currVowBatteryString.Data.Enable_StringCurrentMonitoring
-                    == BLayer.VOW.Entities.EnumMonitorEnable.ENABLE;
+                    == BLayer.VOW.Entities.EnumMonitorEnable.Enabled;
 
                 m_optionalParametersView.FloatCurrentSelected
                     = currVowBatteryString.Data.Enable_FloatCurrentMonitoring
-                    == BLayer.VOW.Entities.EnumMonitorEnable.ENABLE;
+                    == BLayer.VOW.Entities.EnumMonitorEnable.Enabled;
 
                 m_optionalParametersView.RippleCurrentSelected
                     = currVowBatteryString.Data.Enable_RippleCurrentMonitoring
-                    == BLayer.VOW.Entities.EnumMonitorEnable.ENABLE;
+                    == BLayer.VOW.Entities.EnumMonitorEnable.Enabled;
 
                 m_optionalParametersView.AmbientTemperatureSelected
                     = currVowBatteryString.Data.Enable_AmbientTempMonitoring
-                    == BLayer.VOW.Entities.EnumMonitorEnable.ENABLE;
+                    == BLayer.VOW.Entities.EnumMonitorEnable.Enabled;
 
                 m_optionalParametersView.AmbientTemperatureCount
                     = currVowBatteryString.Data.NumberOfAmbientTemperatureProbes;
 
                 m_optionalParametersView.IndividualCellTemperatureSelected
                     = currVowBatteryString.Data.Enable_IndividualCellTempMonitoring
-                    == BLayer.VOW.Entities.EnumMonitorEnable.ENABLE;
+                    == BLayer.VOW.Entities.EnumMonitorEnable.Enabled;
 
                 m_optionalParametersView.IntercellResistanceSelected
                     = currVowBatteryString.Data.Enable_IntercellResistanceMonitoring
-                    == BLayer.VOW.Entities.EnumMonitorEnable.ENABLE;
+                    == BLayer.VOW.Entities.EnumMonitorEnable.Enabled;
 
                 m_optionalParametersView.StringCurrentTransRatio
                     = currVowBatteryString.Data.StringCurrentMultiplier;
@@ -565,7 +565,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
                     if ((m_saveMode == Enum_SaveMode.enOnlineAndOffline) || (m_saveMode == Enum_SaveMode.enOnlineOnly))
                     {
                         result = HALSetupMode.Instance.Update(
-                            newVowBat, SystemController.msgStatusDataClass.CommandType.MODIFY);
+                            newVowBat, SystemController.msgStatusDataClass.CommandType.UPDATE);
                     }
 
                     if (result)
@@ -677,7 +677,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
                     DialogResult resultDialog = new Form_ThemeMessageBox
                     {
 
-                        BoxType = Form_ThemeMessageBox.MsgBoxType.Ok,
+                        BoxType = Form_ThemeMessageBox.MsgBoxType.OK,
                         StatusText = "Internal Error: Battery Setup page did not save properly"
                     }.ShowDialog(this);
 
@@ -826,7 +826,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
                 BreakText += string.Format("Do not exceed a value of {0} for your string settings.", cellByString);
                 DialogResult result = new Form_ThemeMessageBox
                 {
-                    BoxType = Form_ThemeMessageBox.MsgBoxType.Ok,
+                    BoxType = Form_ThemeMessageBox.MsgBoxType.OK,
                     StatusText = BreakText
                 }.ShowDialog(this);
             }

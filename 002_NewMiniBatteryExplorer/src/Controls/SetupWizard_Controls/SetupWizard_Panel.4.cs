@@ -41,7 +41,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             if (null == batBo)
             {
                 Form_ThemeMessageBox errMsgBox = new Form_ThemeMessageBox();
-                errMsgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.enUnSavedDataWarning;
+                errMsgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
                 errMsgBox.StatusText = "Internal Error: There is Battery currently selected";
                 DialogResult dr = errMsgBox.ShowDialog(this);// always internal;
                 return false;
@@ -62,17 +62,17 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
                 // Every string gets the same flags, counts and transformer ratios; the view holds
                 // one set of values for the whole battery.
                 stringData.Data.Enable_StringCurrentMonitoring = m_optionalParametersView.StringCurrentSelected
-                    ? EnumMonitorEnable.enEnable : EnumMonitorEnable.enDisable;
+                    ? EnumMonitorEnable.Enabled : EnumMonitorEnable.Disabled;
                 stringData.Data.Enable_FloatCurrentMonitoring = m_optionalParametersView.FloatCurrentSelected
-                    ? EnumMonitorEnable.enEnable : EnumMonitorEnable.enDisable;
+                    ? EnumMonitorEnable.Enabled : EnumMonitorEnable.Disabled;
                 stringData.Data.Enable_RippleCurrentMonitoring = m_optionalParametersView.RippleCurrentSelected
-                    ? EnumMonitorEnable.enEnable : EnumMonitorEnable.enDisable;
+                    ? EnumMonitorEnable.Enabled : EnumMonitorEnable.Disabled;
                 stringData.Data.Enable_AmbientTempMonitoring = m_optionalParametersView.AmbientTemperatureSelected
-                    ? EnumMonitorEnable.enEnable : EnumMonitorEnable.enDisable;
+                    ? EnumMonitorEnable.Enabled : EnumMonitorEnable.Disabled;
                 stringData.Data.Enable_IndividualCellTempMonitoring = m_optionalParametersView.IndividualCellTemperatureSelected
-                    ? EnumMonitorEnable.enEnable : EnumMonitorEnable.enDisable;
+                    ? EnumMonitorEnable.Enabled : EnumMonitorEnable.Disabled;
                 stringData.Data.Enable_IntercellResistanceMonitoring = m_optionalParametersView.IntercellResistanceSelected
-                    ? EnumMonitorEnable.enEnable : EnumMonitorEnable.enDisable;
+                    ? EnumMonitorEnable.Enabled : EnumMonitorEnable.Disabled;
                 // The cast to ushort does not range-check, so the count must already lie between 0
                 // and 65535.
                 stringData.Data.NumberOfAmbientTemperatureProbes = (ushort)m_optionalParametersView.AmbientTemperatureCount;
@@ -101,7 +101,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
                 List<CDischargeAlarmSettings> list = dap.PopulateDischargeParameters(string.Empty, string.Empty);
                 // The commit goes to the hardware only in the online modes; an offline-only save
                 // still builds and passes the settings.
-                bool b_commit = ((Enum_SaveMode.enOnline == m_saveMode ||
+                bool b_commit = ((Enum_SaveMode.enOnlineOnly == m_saveMode ||
                     m_saveMode == Enum_SaveMode.enOnlineAndOffline) ? true : false);
                 // This result is what the method returns when the loop ends normally, so only the
                 // last string's commit decides success.
@@ -123,10 +123,10 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // layer.
             batBo.Data = (BatteryData)batData.Clone();
             b_ok = true;
-            if (m_saveMode == Enum_SaveMode.enOnline ||
+            if (m_saveMode == Enum_SaveMode.enOnlineOnly ||
                         m_saveMode == Enum_SaveMode.enOnlineAndOffline)
             {
-                b_ok = NewMiniBatteryExplorer.Hardware.HALSetupMode.Instance.Update<BatteryBO>(batBo,SystemController.msgStatusDataClass.CommandType.STRING_CURR_TRANS_RATIO_SET);
+                b_ok = NewMiniBatteryExplorer.Hardware.HALSetupMode.Instance.Update<BatteryBO>(batBo,SystemController.msgStatusDataClass.CommandType.UPDATE);
             }
             return b_ok;
         }
@@ -141,10 +141,10 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // layer.
             strBo.Data = (StringData)strData.Clone();
             b_ok = true;
-            if (m_saveMode == Enum_SaveMode.enOnline ||
+            if (m_saveMode == Enum_SaveMode.enOnlineOnly ||
                         m_saveMode == Enum_SaveMode.enOnlineAndOffline)
             {
-                b_ok = NewMiniBatteryExplorer.Hardware.HALSetupMode.Instance.Update<StringBO>(strBo, SystemController.msgStatusDataClass.CommandType.STRING_CURR_TRANS_RATIO_SET);
+                b_ok = NewMiniBatteryExplorer.Hardware.HALSetupMode.Instance.Update<StringBO>(strBo, SystemController.msgStatusDataClass.CommandType.UPDATE);
             }
             return b_ok;
         }
@@ -205,7 +205,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // added to the thresholds set above.
             PopulateFloatAlarmParametersToLinker(ref newAlarmData);
                 
-            if(b_ok && (m_saveMode == Enum_SaveMode.enOnline ||
+            if(b_ok && (m_saveMode == Enum_SaveMode.enOnlineOnly ||
                               m_saveMode == Enum_SaveMode.enOnlineAndOffline))
             {
                 // We did our test on a refresh of the data, SO WE SHOULD apply the limit change to this thing ..
@@ -335,39 +335,39 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
         {
             if(fas.AlarmEnabled)
             {
-                alarmData.Data.HighRippleCurrentAlarmEnable = EnumStringAlarmConfigState.enON;
+                alarmData.Data.HighRippleCurrentAlarmEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighRippleCurrentAlarmEnable = EnumStringAlarmConfigState.enOFF;
+                alarmData.Data.HighRippleCurrentAlarmEnable = EnumStringAlarmConfigState.Disabled;
             }
                 
             if (fas.ReportEnabled)
             {
-                alarmData.Data.HighRippleCurrentAlarmReporting = EnumStringAlarmConfigState.enON;
+                alarmData.Data.HighRippleCurrentAlarmReporting = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighRippleCurrentAlarmReporting = EnumStringAlarmConfigState.enOFF;
+                alarmData.Data.HighRippleCurrentAlarmReporting = EnumStringAlarmConfigState.Disabled;
             }
 
             // There is no else here, so when neither contact flag is set the contact keeps its
             // earlier value. When both are set, maintenance wins because it is assigned last.
             if (fas.CriticalContact)
             {
-                alarmData.Data.HighRippleCurrentAlarmContact = EnumStringAlarmMaintenance.enEVENT;
+                alarmData.Data.HighRippleCurrentAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
             if (fas.MaintenanceContact)
             {
-                alarmData.Data.HighRippleCurrentAlarmContact = EnumStringAlarmMaintenance.enMAINTENANCE;
+                alarmData.Data.HighRippleCurrentAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             }
             if (fas.LatchEvent)
             {
-                alarmData.Data.HighRippleCurrentAlarmLatch = EnumStringAlarmConfigLatching.enLATCHON;
+                alarmData.Data.HighRippleCurrentAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             }
             else
             {
-                alarmData.Data.HighRippleCurrentAlarmLatch = EnumStringAlarmConfigLatching.enLATCHOFF;
+                alarmData.Data.HighRippleCurrentAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
             }
 
         }
@@ -379,38 +379,38 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
         {
             if (fas.AlarmEnabled)
             {
-                alarmData.Data.HighFloatCurrentAlarmEnable = EnumStringAlarmConfigState.enON;
+                alarmData.Data.HighFloatCurrentAlarmEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighFloatCurrentAlarmEnable = EnumStringAlarmConfigState.enOFF;
+                alarmData.Data.HighFloatCurrentAlarmEnable = EnumStringAlarmConfigState.Disabled;
             }
 
             if (fas.ReportEnabled)
             {
-                alarmData.Data.HighFloatCurrentAlarmReporting = EnumStringAlarmConfigState.enON;
+                alarmData.Data.HighFloatCurrentAlarmReporting = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighFloatCurrentAlarmReporting = EnumStringAlarmConfigState.enOFF;
+                alarmData.Data.HighFloatCurrentAlarmReporting = EnumStringAlarmConfigState.Disabled;
             }
 
             if (fas.CriticalContact)
             {
-                alarmData.Data.HighFloatCurrentAlarmContact = EnumStringAlarmMaintenance.enEVENT;
+                alarmData.Data.HighFloatCurrentAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
             // Runs after the critical check, so maintenance wins when both flags are true.
             if (fas.MaintenanceContact)
             {
-                alarmData.Data.HighFloatCurrentAlarmContact = EnumStringAlarmMaintenance.enMAINTENANCE;
+                alarmData.Data.HighFloatCurrentAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             }
             if (fas.LatchEvent)
             {
-                alarmData.Data.HighFloatCurrentAlarmLatch = EnumStringAlarmConfigLatching.enLATCHON;
+                alarmData.Data.HighFloatCurrentAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             }
             else
             {
-                alarmData.Data.HighFloatCurrentAlarmLatch = EnumStringAlarmConfigLatching.enLATCHOFF;
+                alarmData.Data.HighFloatCurrentAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
             }
 
         }
@@ -422,39 +422,39 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
         {
             if (fas.AlarmEnabled)
             {
-                alarmData.Data.LowFloatCurrentAlarmEnable = EnumStringAlarmConfigState.enON;
+                alarmData.Data.LowFloatCurrentAlarmEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.LowFloatCurrentAlarmEnable = EnumStringAlarmConfigState.enOFF;
+                alarmData.Data.LowFloatCurrentAlarmEnable = EnumStringAlarmConfigState.Disabled;
             }
 
             if (fas.ReportEnabled)
             {
-                alarmData.Data.LowFloatCurrentAlarmReporting = EnumStringAlarmConfigState.enON;
+                alarmData.Data.LowFloatCurrentAlarmReporting = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.LowFloatCurrentAlarmReporting = EnumStringAlarmConfigState.enOFF;
+                alarmData.Data.LowFloatCurrentAlarmReporting = EnumStringAlarmConfigState.Disabled;
             }
 
             if (fas.CriticalContact)
             {
-                alarmData.Data.LowFloatCurrentAlarmContact = EnumStringAlarmMaintenance.enEVENT;
+                alarmData.Data.LowFloatCurrentAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
             // Maintenance overrides critical when both are set, and the contact is left unchanged
             // when neither is set.
             if (fas.MaintenanceContact)
             {
-                alarmData.Data.LowFloatCurrentAlarmContact = EnumStringAlarmMaintenance.enMAINTENANCE;
+                alarmData.Data.LowFloatCurrentAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             }
             if (fas.LatchEvent)
             {
-                alarmData.Data.LowFloatCurrentAlarmLatch = EnumStringAlarmConfigLatching.enLATCHON;
+                alarmData.Data.LowFloatCurrentAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             }
             else
             {
-                alarmData.Data.LowFloatCurrentAlarmLatch = EnumStringAlarmConfigLatching.enLATCHOFF;
+                alarmData.Data.LowFloatCurrentAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
             }
 
         }
@@ -466,39 +466,39 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
         {
             if (fas.AlarmEnabled)
             {
-                alarmData.Data.HighStringCurrentAlarmEnable = EnumStringAlarmConfigState.enON;
+                alarmData.Data.HighStringCurrentAlarmEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighStringCurrentAlarmEnable = EnumStringAlarmConfigState.enOFF;
+                alarmData.Data.HighStringCurrentAlarmEnable = EnumStringAlarmConfigState.Disabled;
             }
 
             if (fas.ReportEnabled)
             {
-                alarmData.Data.HighStringCurrentAlarmReporting = EnumStringAlarmConfigState.enON;
+                alarmData.Data.HighStringCurrentAlarmReporting = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighStringCurrentAlarmReporting = EnumStringAlarmConfigState.enOFF;
+                alarmData.Data.HighStringCurrentAlarmReporting = EnumStringAlarmConfigState.Disabled;
             }
 
             if (fas.CriticalContact)
             {
-                alarmData.Data.HighStringCurrentAlarmContact = EnumStringAlarmMaintenance.enEVENT;
+                alarmData.Data.HighStringCurrentAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
             // Maintenance overrides critical when both are set, and the contact is left unchanged
             // when neither is set.
             if (fas.MaintenanceContact)
             {
-                alarmData.Data.HighStringCurrentAlarmContact = EnumStringAlarmMaintenance.enMAINTENANCE;
+                alarmData.Data.HighStringCurrentAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             }
             if (fas.LatchEvent)
             {
-                alarmData.Data.HighStringCurrentAlarmLatch = EnumStringAlarmConfigLatching.enLATCHON;
+                alarmData.Data.HighStringCurrentAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             }
             else
             {
-                alarmData.Data.HighStringCurrentAlarmLatch = EnumStringAlarmConfigLatching.enLATCHOFF;
+                alarmData.Data.HighStringCurrentAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
             }
 
         }

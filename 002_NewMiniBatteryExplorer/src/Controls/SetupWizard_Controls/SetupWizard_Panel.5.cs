@@ -22,21 +22,21 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // Check Enable Alarm Status
             if (fas.AlarmEnabled)
             {
-                alarmData.Data.HighOverallVoltageAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighOverallVoltageAlarmEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighOverallVoltageAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighOverallVoltageAlarmEnable = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Enable Reporting Status
             if (fas.ReportEnabled)
             {
-                alarmData.Data.HighOverallVoltageAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighOverallVoltageAlarmReporting = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighOverallVoltageAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighOverallVoltageAlarmReporting = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Critical
@@ -45,7 +45,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
                 // Critical is applied first so that the maintenance check below can replace it. If
                 // both CriticalContact and MaintenanceContact are true, the stored contact ends as
                 // MAINTENANCE_CODE.
-                alarmData.Data.HighOverallVoltageAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+                alarmData.Data.HighOverallVoltageAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
 
             // Check Maintenance
@@ -55,17 +55,17 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
                 // HighOverallVoltageAlarmContact keeps whatever value alarmData already held
                 // rather than being reset. Callers that need a known contact must set it before
                 // this runs.
-                alarmData.Data.HighOverallVoltageAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+                alarmData.Data.HighOverallVoltageAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             }
 
             // Check Latch
             if (fas.LatchEvent)
             {
-                alarmData.Data.HighOverallVoltageAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+                alarmData.Data.HighOverallVoltageAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             }
             else
             {
-                alarmData.Data.HighOverallVoltageAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+                alarmData.Data.HighOverallVoltageAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
             }
         }
 
@@ -79,21 +79,21 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // Check Enable Alarm Status
             if (fas.AlarmEnabled)
             {
-                alarmData.Data.LowOverallVoltageAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.LowOverallVoltageAlarmEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.LowOverallVoltageAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.LowOverallVoltageAlarmEnable = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Enable Reporting Status
             if (fas.ReportEnabled)
             {
-                alarmData.Data.LowOverallVoltageAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.LowOverallVoltageAlarmReporting = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.LowOverallVoltageAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.LowOverallVoltageAlarmReporting = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Critical
@@ -101,7 +101,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 // Maintenance is checked after this, so when both flags are true the final value
                 // is MAINTENANCE_CODE.
-                alarmData.Data.LowOverallVoltageAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+                alarmData.Data.LowOverallVoltageAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
 
             // Check Maintenance
@@ -109,17 +109,17 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 // When both contact flags are false, the existing LowOverallVoltageAlarmContact is
                 // left untouched.
-                alarmData.Data.LowOverallVoltageAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+                alarmData.Data.LowOverallVoltageAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             }
 
             // Check Latch
             if (fas.LatchEvent)
             {
-                alarmData.Data.LowOverallVoltageAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+                alarmData.Data.LowOverallVoltageAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             }
             else
             {
-                alarmData.Data.LowOverallVoltageAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+                alarmData.Data.LowOverallVoltageAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
             }
         }
 
@@ -133,28 +133,28 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // Check Enable Alarm Status
             if (fas.AlarmEnabled)
             {
-                alarmData.Data.HighAmbientTemperatureAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighAmbientTemperatureAlarmEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighAmbientTemperatureAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighAmbientTemperatureAlarmEnable = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Enable Reporting Status
             if (fas.ReportEnabled)
             {
-                alarmData.Data.HighAmbientTemperatureAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighAmbientTemperatureAlarmReporting = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighAmbientTemperatureAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighAmbientTemperatureAlarmReporting = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Critical
             if (fas.CriticalContact)
             {
                 // If both contact flags are set, the maintenance assignment that follows wins.
-                alarmData.Data.HighAmbientTemperatureAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+                alarmData.Data.HighAmbientTemperatureAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
 
             // Check Maintenance
@@ -162,17 +162,17 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 // Without either contact flag, HighAmbientTemperatureAlarmContact is not changed
                 // here.
-                alarmData.Data.HighAmbientTemperatureAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+                alarmData.Data.HighAmbientTemperatureAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             }
 
             // Check Latch
             if (fas.LatchEvent)
             {
-                alarmData.Data.HighAmbientTemperatureAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+                alarmData.Data.HighAmbientTemperatureAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             }
             else
             {
-                alarmData.Data.HighAmbientTemperatureAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+                alarmData.Data.HighAmbientTemperatureAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
             }
 
             // Check I. Threshold
@@ -180,11 +180,11 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 // IndividualThresholdAssigned is mapped onto the ENABLED_ALARM/DISABLED_ALARM
                 // state enum, the same one used for enable and reporting.
-                alarmData.Data.HighAmbientTempratureIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighAmbientTempratureIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighAmbientTempratureIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighAmbientTempratureIndividualThresholdEnable = EnumStringAlarmConfigState.Disabled;
             }
         }
 
@@ -198,21 +198,21 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // Check Enable Alarm Status
             if (fas.AlarmEnabled)
             {
-                alarmData.Data.LowAmbientTemperatureAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.LowAmbientTemperatureAlarmEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.LowAmbientTemperatureAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.LowAmbientTemperatureAlarmEnable = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Enable Reporting Status
             if (fas.ReportEnabled)
             {
-                alarmData.Data.LowAmbientTemperatureAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.LowAmbientTemperatureAlarmReporting = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.LowAmbientTemperatureAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.LowAmbientTemperatureAlarmReporting = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Critical
@@ -220,7 +220,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 // When both flags are true, the maintenance check below overrides this critical
                 // code.
-                alarmData.Data.LowAmbientTemperatureAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+                alarmData.Data.LowAmbientTemperatureAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
 
             // Check Maintenance
@@ -228,27 +228,27 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 // Leaving both contact flags false keeps the current
                 // LowAmbientTemperatureAlarmContact.
-                alarmData.Data.LowAmbientTemperatureAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+                alarmData.Data.LowAmbientTemperatureAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             }
 
             // Check Latch
             if (fas.LatchEvent)
             {
-                alarmData.Data.LowAmbientTemperatureAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+                alarmData.Data.LowAmbientTemperatureAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             }
             else
             {
-                alarmData.Data.LowAmbientTemperatureAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+                alarmData.Data.LowAmbientTemperatureAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
             }
 
             // Check I. Threshold
             if (fas.IndividualThresholdAssigned)
             {
-                alarmData.Data.LowAmbientTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.LowAmbientTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.LowAmbientTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.LowAmbientTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.Disabled;
             }
         }
 
@@ -262,21 +262,21 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // Check Enable Alarm Status
             if (fas.AlarmEnabled)
             {
-                alarmData.Data.HighInterTierResistanceAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighInterTierResistanceAlarmEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighInterTierResistanceAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighInterTierResistanceAlarmEnable = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Enable Reporting Status
             if (fas.ReportEnabled)
             {
-                alarmData.Data.HighInterTierResistanceAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighInterTierResistanceAlarmReporting = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighInterTierResistanceAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighInterTierResistanceAlarmReporting = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Critical
@@ -284,7 +284,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 // If both CriticalContact and MaintenanceContact are set, MAINTENANCE_CODE is what
                 // remains.
-                alarmData.Data.HighInterTierResistanceAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+                alarmData.Data.HighInterTierResistanceAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
 
             // Check Maintenance
@@ -292,27 +292,27 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 // With neither contact flag set, HighInterTierResistanceAlarmContact keeps its
                 // existing value.
-                alarmData.Data.HighInterTierResistanceAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+                alarmData.Data.HighInterTierResistanceAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             }
 
             // Check Latch
             if (fas.LatchEvent)
             {
-                alarmData.Data.HighInterTierResistanceAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+                alarmData.Data.HighInterTierResistanceAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             }
             else
             {
-                alarmData.Data.HighInterTierResistanceAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+                alarmData.Data.HighInterTierResistanceAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
             }
 
             // Check I. Threshold
             if (fas.IndividualThresholdAssigned)
             {
-                alarmData.Data.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Disabled;
             }
         }
 
@@ -326,21 +326,21 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // Check Enable Alarm Status
             if (fas.AlarmEnabled)
             {
-                alarmData.Data.HighInterCellResistanceAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighInterCellResistanceAlarmEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighInterCellResistanceAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighInterCellResistanceAlarmEnable = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Enable Reporting Status
             if (fas.ReportEnabled)
             {
-                alarmData.Data.HighInterCellResistanceAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighInterCellResistanceAlarmReporting = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighInterCellResistanceAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighInterCellResistanceAlarmReporting = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Critical
@@ -348,24 +348,24 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 // Maintenance is evaluated afterwards and replaces this value when both flags are
                 // true.
-                alarmData.Data.HighInterCellResistanceAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+                alarmData.Data.HighInterCellResistanceAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
 
             // Check Maintenance
             if (fas.MaintenanceContact)
             {
                 // If neither flag is set, HighInterCellResistanceAlarmContact is left as it was.
-                alarmData.Data.HighInterCellResistanceAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+                alarmData.Data.HighInterCellResistanceAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             }
 
             // Check Latch
             if (fas.LatchEvent)
             {
-                alarmData.Data.HighInterCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+                alarmData.Data.HighInterCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             }
             else
             {
-                alarmData.Data.HighInterCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+                alarmData.Data.HighInterCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
             }
 
             // Check I. Threshold
@@ -374,11 +374,11 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
                 // This is the last write to HighInterCellResistanceIndividualThresholdEnable
                 // within this method. When several populate methods run on the same alarmData, the
                 // one that runs last decides this field.
-                alarmData.Data.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Disabled;
             }
         }
 
@@ -392,55 +392,55 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // Check Enable Alarm Status
             if (fas.AlarmEnabled)
             {
-                alarmData.Data.HighCellResistanceAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighCellResistanceAlarmEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighCellResistanceAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighCellResistanceAlarmEnable = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Enable Reporting Status
             if (fas.ReportEnabled)
             {
-                alarmData.Data.HighCellResistanceAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighCellResistanceAlarmReporting = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighCellResistanceAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighCellResistanceAlarmReporting = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Critical
             if (fas.CriticalContact)
             {
                 // A later maintenance flag overrides this critical code.
-                alarmData.Data.HighCellResistanceAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+                alarmData.Data.HighCellResistanceAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
 
             // Check Maintenance
             if (fas.MaintenanceContact)
             {
                 // Without either contact flag, HighCellResistanceAlarmContact is not touched.
-                alarmData.Data.HighCellResistanceAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+                alarmData.Data.HighCellResistanceAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             }
 
             // Check Latch
             if (fas.LatchEvent)
             {
-                alarmData.Data.HighCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+                alarmData.Data.HighCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             }
             else
             {
-                alarmData.Data.HighCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+                alarmData.Data.HighCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
             }
 
             // Check I. Threshold
             if (fas.IndividualThresholdAssigned)
             {
-                alarmData.Data.HighCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Disabled;
             }
         }
 
@@ -453,28 +453,28 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // Check Enable Alarm Status
             if (fas.AlarmEnabled)
             {
-                alarmData.Data.LowCellResistanceAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.LowCellResistanceAlarmEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.LowCellResistanceAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.LowCellResistanceAlarmEnable = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Enable Reporting Status
             if (fas.ReportEnabled)
             {
-                alarmData.Data.LowCellResistanceAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.LowCellResistanceAlarmReporting = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.LowCellResistanceAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.LowCellResistanceAlarmReporting = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Critical
             if (fas.CriticalContact)
             {
                 // If MaintenanceContact is also true, the next check replaces this value.
-                alarmData.Data.LowCellResistanceAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+                alarmData.Data.LowCellResistanceAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
 
             // Check Maintenance
@@ -482,27 +482,27 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 // When both contact flags are false, the previous LowCellResistanceAlarmContact
                 // survives.
-                alarmData.Data.LowCellResistanceAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+                alarmData.Data.LowCellResistanceAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             }
 
             // Check Latch
             if (fas.LatchEvent)
             {
-                alarmData.Data.LowCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+                alarmData.Data.LowCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             }
             else
             {
-                alarmData.Data.LowCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+                alarmData.Data.LowCellResistanceAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
             }
 
             // Check I. Threshold
             if (fas.IndividualThresholdAssigned)
             {
-                alarmData.Data.LowCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.LowCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.LowCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.LowCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Disabled;
             }
         }
 
@@ -515,28 +515,28 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // Check Enable Alarm Status
             if (fas.AlarmEnabled)
             {
-                alarmData.Data.HighCellTemperatureAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighCellTemperatureAlarmEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighCellTemperatureAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighCellTemperatureAlarmEnable = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Enable Reporting Status
             if (fas.ReportEnabled)
             {
-                alarmData.Data.HighCellTemperatureAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighCellTemperatureAlarmReporting = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighCellTemperatureAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighCellTemperatureAlarmReporting = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Critical
             if (fas.CriticalContact)
             {
                 // Maintenance is checked after critical, so it wins when both are true.
-                alarmData.Data.HighCellTemperatureAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+                alarmData.Data.HighCellTemperatureAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
 
             // Check Maintenance
@@ -544,27 +544,27 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 // If neither contact flag is set, HighCellTemperatureAlarmContact keeps its prior
                 // value.
-                alarmData.Data.HighCellTemperatureAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+                alarmData.Data.HighCellTemperatureAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             }
 
             // Check Latch
             if (fas.LatchEvent)
             {
-                alarmData.Data.HighCellTemperatureAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+                alarmData.Data.HighCellTemperatureAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             }
             else
             {
-                alarmData.Data.HighCellTemperatureAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+                alarmData.Data.HighCellTemperatureAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
             }
 
             // Check I. Threshold
             if (fas.IndividualThresholdAssigned)
             {
-                alarmData.Data.HighCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.HighCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.HighCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.Disabled;
             }
         }
 
@@ -578,55 +578,55 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // Check Enable Alarm Status
             if (fas.AlarmEnabled)
             {
-                alarmData.Data.LowCellTemperatureAlarmEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.LowCellTemperatureAlarmEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.LowCellTemperatureAlarmEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.LowCellTemperatureAlarmEnable = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Enable Reporting Status
             if (fas.ReportEnabled)
             {
-                alarmData.Data.LowCellTemperatureAlarmReporting = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.LowCellTemperatureAlarmReporting = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.LowCellTemperatureAlarmReporting = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.LowCellTemperatureAlarmReporting = EnumStringAlarmConfigState.Disabled;
             }
 
             // Check Critical
             if (fas.CriticalContact)
             {
                 // When both flags are true, the following maintenance assignment overrides this.
-                alarmData.Data.LowCellTemperatureAlarmContact = EnumStringAlarmMaintenance.CRITICAL_CODE;
+                alarmData.Data.LowCellTemperatureAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
 
             // Check Maintenance
             if (fas.MaintenanceContact)
             {
                 // With both contact flags false, LowCellTemperatureAlarmContact is left unchanged.
-                alarmData.Data.LowCellTemperatureAlarmContact = EnumStringAlarmMaintenance.MAINTENANCE_CODE;
+                alarmData.Data.LowCellTemperatureAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             }
 
             // Check Latch
             if (fas.LatchEvent)
             {
-                alarmData.Data.LowCellTemperatureAlarmLatch = EnumStringAlarmConfigLatching.ENABLED_ALARMLATCH;
+                alarmData.Data.LowCellTemperatureAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             }
             else
             {
-                alarmData.Data.LowCellTemperatureAlarmLatch = EnumStringAlarmConfigLatching.DISABLED_ALARMLATCH;
+                alarmData.Data.LowCellTemperatureAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
             }
 
             // Check I. Threshold
             if (fas.IndividualThresholdAssigned)
             {
-                alarmData.Data.LowCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.ENABLED_ALARM;
+                alarmData.Data.LowCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.LowCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.DISABLED_ALARM;
+                alarmData.Data.LowCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.Disabled;
             }
         }
         #endregion

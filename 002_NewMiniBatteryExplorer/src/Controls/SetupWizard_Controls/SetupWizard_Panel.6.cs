@@ -24,98 +24,98 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // record. Each of the other PopulateDefaultValuesTo methods below follows the same
             // pattern for its own alarm.
             if (fas.AlarmEnabled)
-                alarmData.Data.HighCellVoltageAlarmEnable = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.HighCellVoltageAlarmEnable = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.HighCellVoltageAlarmEnable = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.HighCellVoltageAlarmEnable = EnumStringAlarmConfigState.Disabled;
             if (fas.ReportEnabled)
-                alarmData.Data.HighCellVoltageAlarmReporting = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.HighCellVoltageAlarmReporting = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.HighCellVoltageAlarmReporting = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.HighCellVoltageAlarmReporting = EnumStringAlarmConfigState.Disabled;
             // The contact field is written only when CriticalContact or MaintenanceContact is set.
             // If neither is set, it keeps whatever value the record already held. If both are set,
             // the maintenance check runs second, so enModeOn wins.
             if (fas.CriticalContact)
-                alarmData.Data.HighCellVoltageAlarmContact = EnumStringAlarmMaintenance.enModeOff;
+                alarmData.Data.HighCellVoltageAlarmContact = EnumStringAlarmMaintenance.Critical;
             // A maintenance contact maps to enModeOn and a critical contact maps to enModeOff. If
             // these two checks are reordered, the "both flags set" case flips to the other value.
             if (fas.MaintenanceContact)
-                alarmData.Data.HighCellVoltageAlarmContact = EnumStringAlarmMaintenance.enModeOn;
+                alarmData.Data.HighCellVoltageAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             if (fas.LatchEvent)
-                alarmData.Data.HighCellVoltageAlarmLatch = EnumStringAlarmConfigLatching.enModeOn;
+                alarmData.Data.HighCellVoltageAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             else
-                alarmData.Data.HighCellVoltageAlarmLatch = EnumStringAlarmConfigLatching.enModeOff;
+                alarmData.Data.HighCellVoltageAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
             // Only the cell-voltage alarms carry an individual threshold flag. None of the
             // temperature, thermal-runaway, equalize or offline methods set one.
             if (fas.IndividualThresholdAssigned)
-                alarmData.Data.HighCellVoltageIndividualThresholdEnable = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.HighCellVoltageIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.HighCellVoltageIndividualThresholdEnable = EnumStringAlarmConfigState.enModeDisabled;            
+                alarmData.Data.HighCellVoltageIndividualThresholdEnable = EnumStringAlarmConfigState.Disabled;            
         }
         private static void PopulateDefaultValuesToLowCellVoltage(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
         {
             if (fas.AlarmEnabled)
-                alarmData.Data.LowCellVoltageAlarmEnable = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.LowCellVoltageAlarmEnable = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.LowCellVoltageAlarmEnable = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.LowCellVoltageAlarmEnable = EnumStringAlarmConfigState.Disabled;
             if (fas.ReportEnabled)
-                alarmData.Data.LowCellVoltageAlarmReporting = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.LowCellVoltageAlarmReporting = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.LowCellVoltageAlarmReporting = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.LowCellVoltageAlarmReporting = EnumStringAlarmConfigState.Disabled;
             // As with high cell voltage, the contact is left unchanged when neither flag is set,
             // and maintenance wins when both are set.
             if (fas.CriticalContact)
-                alarmData.Data.LowCellVoltageAlarmContact = EnumStringAlarmMaintenance.enModeOff;
+                alarmData.Data.LowCellVoltageAlarmContact = EnumStringAlarmMaintenance.Critical;
             if (fas.MaintenanceContact)
-                alarmData.Data.LowCellVoltageAlarmContact = EnumStringAlarmMaintenance.enModeOn;
+                alarmData.Data.LowCellVoltageAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             if (fas.LatchEvent)
-                alarmData.Data.LowCellVoltageAlarmLatch = EnumStringAlarmConfigLatching.enModeOn;
+                alarmData.Data.LowCellVoltageAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             else
-                alarmData.Data.LowCellVoltageAlarmLatch = EnumStringAlarmConfigLatching.enModeOff;            
+                alarmData.Data.LowCellVoltageAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;            
             if (fas.IndividualThresholdAssigned)
-                alarmData.Data.LowCellVoltageIndividualThresholdEnable = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.LowCellVoltageIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.LowCellVoltageIndividualThresholdEnable = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.LowCellVoltageIndividualThresholdEnable = EnumStringAlarmConfigState.Disabled;
 
         }
         private static void PopulateDefaultValuesToCellToCellTemperature(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
         {
             if (fas.AlarmEnabled)
-                alarmData.Data.CellToCellTemperatureDeviationEnable = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.CellToCellTemperatureDeviationEnable = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.CellToCellTemperatureDeviationEnable = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.CellToCellTemperatureDeviationEnable = EnumStringAlarmConfigState.Disabled;
             if (fas.ReportEnabled)
-                alarmData.Data.CellToCellTemperatureDeviationReporting = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.CellToCellTemperatureDeviationReporting = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.CellToCellTemperatureDeviationReporting = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.CellToCellTemperatureDeviationReporting = EnumStringAlarmConfigState.Disabled;
             // The contact is left unchanged when neither contact flag is set, and the maintenance
             // check runs last, so it wins when both are set.
             if (fas.CriticalContact)
-                alarmData.Data.CellToCellTemperatureDeviationContact = EnumStringAlarmMaintenance.enModeOff;
+                alarmData.Data.CellToCellTemperatureDeviationContact = EnumStringAlarmMaintenance.Critical;
             if (fas.MaintenanceContact)
-                alarmData.Data.CellToCellTemperatureDeviationContact = EnumStringAlarmMaintenance.enModeOn;
+                alarmData.Data.CellToCellTemperatureDeviationContact = EnumStringAlarmMaintenance.Maintenance;
             if (fas.LatchEvent)
-                alarmData.Data.CellToCellTemperatureDeviationLatch = EnumStringAlarmConfigLatching.enModeOn;
+                alarmData.Data.CellToCellTemperatureDeviationLatch = EnumStringAlarmConfigLatching.Latched;
             else
-                alarmData.Data.CellToCellTemperatureDeviationLatch = EnumStringAlarmConfigLatching.enModeOff;
+                alarmData.Data.CellToCellTemperatureDeviationLatch = EnumStringAlarmConfigLatching.UnLatched;
         }
         private static void PopulateDefaultValuesToCellToAmbientTemperature(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
         {
             if (fas.AlarmEnabled)
-                alarmData.Data.CellToAmbientTemperatureDeviationEnable = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.CellToAmbientTemperatureDeviationEnable = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.CellToAmbientTemperatureDeviationEnable = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.CellToAmbientTemperatureDeviationEnable = EnumStringAlarmConfigState.Disabled;
             if (fas.ReportEnabled)
-                alarmData.Data.CellToAmbientTemperatureDeviationReporting = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.CellToAmbientTemperatureDeviationReporting = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.CellToAmbientTemperatureDeviationReporting = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.CellToAmbientTemperatureDeviationReporting = EnumStringAlarmConfigState.Disabled;
             if (fas.CriticalContact)
-                alarmData.Data.CellToAmbientTemperatureDeviationContact = EnumStringAlarmMaintenance.enModeOff;
+                alarmData.Data.CellToAmbientTemperatureDeviationContact = EnumStringAlarmMaintenance.Critical;
             if (fas.MaintenanceContact)
-                alarmData.Data.CellToAmbientTemperatureDeviationContact = EnumStringAlarmMaintenance.enModeOn;
+                alarmData.Data.CellToAmbientTemperatureDeviationContact = EnumStringAlarmMaintenance.Maintenance;
             if (fas.LatchEvent)
-                alarmData.Data.CellToAmbientTemperatureDeviationLatch = EnumStringAlarmConfigLatching.enModeOn;
+                alarmData.Data.CellToAmbientTemperatureDeviationLatch = EnumStringAlarmConfigLatching.Latched;
             else
-                alarmData.Data.CellToAmbientTemperatureDeviationLatch = EnumStringAlarmConfigLatching.enModeOff;
+                alarmData.Data.CellToAmbientTemperatureDeviationLatch = EnumStringAlarmConfigLatching.UnLatched;
         }
         /// <summary>
         /// Writes the thermal runaway alarm's own fields. The "Toth" methods that follow fill in
@@ -124,21 +124,21 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
         private static void PopulateDefaultValuesTothThermalRunaway(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
         {
             if (fas.AlarmEnabled)
-                alarmData.Data.ThermalRunawayAlarmEnable = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.ThermalRunawayAlarmEnable = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.ThermalRunawayAlarmEnable = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.ThermalRunawayAlarmEnable = EnumStringAlarmConfigState.Disabled;
             if (fas.ReportEnabled)
-                alarmData.Data.ThermalRunawayAlarmReporting = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.ThermalRunawayAlarmReporting = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.ThermalRunawayAlarmReporting = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.ThermalRunawayAlarmReporting = EnumStringAlarmConfigState.Disabled;
             if (fas.CriticalContact)
-                alarmData.Data.ThermalRunawayAlarmContact = EnumStringAlarmMaintenance.enModeOff;
+                alarmData.Data.ThermalRunawayAlarmContact = EnumStringAlarmMaintenance.Critical;
             if (fas.MaintenanceContact)
-                alarmData.Data.ThermalRunawayAlarmContact = EnumStringAlarmMaintenance.enModeOn;
+                alarmData.Data.ThermalRunawayAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             if (fas.LatchEvent)
-                alarmData.Data.ThermalRunawayAlarmLatch = EnumStringAlarmConfigLatching.enModeOn;
+                alarmData.Data.ThermalRunawayAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             else
-                alarmData.Data.ThermalRunawayAlarmLatch = EnumStringAlarmConfigLatching.enModeOff;
+                alarmData.Data.ThermalRunawayAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
         }
         /// <summary>
         /// This targets the ThermalRunaway_ cell-to-cell fields, which are separate from the plain
@@ -147,21 +147,21 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
         private static void PopulateDefaultValuesTothCellToCellTemperature(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
         {
             if (fas.AlarmEnabled)
-                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmEnable = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmEnable = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmEnable = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmEnable = EnumStringAlarmConfigState.Disabled;
             if (fas.ReportEnabled)
-                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmReporting = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmReporting = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmReporting = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmReporting = EnumStringAlarmConfigState.Disabled;
             if (fas.CriticalContact)
-                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmContact = EnumStringAlarmMaintenance.enModeOff;
+                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmContact = EnumStringAlarmMaintenance.Critical;
             if (fas.MaintenanceContact)
-                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmContact = EnumStringAlarmMaintenance.enModeOn;
+                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             if (fas.LatchEvent)
-                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmLatch = EnumStringAlarmConfigLatching.enModeOn;
+                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             else
-                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmLatch = EnumStringAlarmConfigLatching.enModeOff;
+                alarmData.Data.ThermalRunaway_CellToCellTemperatureDeviationAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
         }
         /// <summary>
         /// This targets the ThermalRunaway_ cell-to-ambient fields, which are separate from the
@@ -170,21 +170,21 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
         private static void PopulateDefaultValuesTothCellToAmbientTemperature(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
         {
             if (fas.AlarmEnabled)
-                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmEnable = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmEnable = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmEnable = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmEnable = EnumStringAlarmConfigState.Disabled;
             if (fas.ReportEnabled)
-                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmReporting = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmReporting = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmReporting = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmReporting = EnumStringAlarmConfigState.Disabled;
             if (fas.CriticalContact)
-                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmContact = EnumStringAlarmMaintenance.enModeOff;
+                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmContact = EnumStringAlarmMaintenance.Critical;
             if (fas.MaintenanceContact)
-                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmContact = EnumStringAlarmMaintenance.enModeOn;
+                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             if (fas.LatchEvent)
-                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmLatch = EnumStringAlarmConfigLatching.enModeOn;
+                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             else
-                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmLatch = EnumStringAlarmConfigLatching.enModeOff;
+                alarmData.Data.ThermalRunaway_CellToAmbientTemperatureDeviationAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
         }
         /// <summary>
         /// Level 1 and level 2 charger current use separate field sets. They are populated
@@ -193,59 +193,59 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
         private static void PopulateDefaultValuesTothChargerCurrentLevel1(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
         {
             if (fas.AlarmEnabled)
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmEnable = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmEnable = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmEnable = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmEnable = EnumStringAlarmConfigState.Disabled;
             if (fas.ReportEnabled)
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmReporting = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmReporting = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmReporting = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmReporting = EnumStringAlarmConfigState.Disabled;
             if (fas.CriticalContact)
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmContact = EnumStringAlarmMaintenance.enModeOff;
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmContact = EnumStringAlarmMaintenance.Critical;
             if (fas.MaintenanceContact)
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmContact = EnumStringAlarmMaintenance.enModeOn;
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmContact = EnumStringAlarmMaintenance.Maintenance;
             if (fas.LatchEvent)
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmLatch = EnumStringAlarmConfigLatching.enModeOn;
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmLatch = EnumStringAlarmConfigLatching.Latched;
             else
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmLatch = EnumStringAlarmConfigLatching.enModeOff;
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel1AlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
         }
         private static void PopulateDefaultValuesTothChargerCurrentLevel2(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
         {
             if (fas.AlarmEnabled)
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmEnable = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmEnable = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmEnable = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmEnable = EnumStringAlarmConfigState.Disabled;
             if (fas.ReportEnabled)
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmReporting = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmReporting = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmReporting = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmReporting = EnumStringAlarmConfigState.Disabled;
             if (fas.CriticalContact)
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmContact = EnumStringAlarmMaintenance.enModeOff;
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmContact = EnumStringAlarmMaintenance.Critical;
             if (fas.MaintenanceContact)
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmContact = EnumStringAlarmMaintenance.enModeOn;
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmContact = EnumStringAlarmMaintenance.Maintenance;
             if (fas.LatchEvent)
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmLatch = EnumStringAlarmConfigLatching.enModeOn;
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmLatch = EnumStringAlarmConfigLatching.Latched;
             else
-                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmLatch = EnumStringAlarmConfigLatching.enModeOff;            
+                alarmData.Data.ThermalRunaway_ChargerCurrentLevel2AlarmLatch = EnumStringAlarmConfigLatching.UnLatched;            
         }
         private static void PopulateDefaultValuesToEqualizeMode(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
         {
             if (fas.AlarmEnabled)
-                alarmData.Data.EqualizeAlarmEnable = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.EqualizeAlarmEnable = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.EqualizeAlarmEnable = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.EqualizeAlarmEnable = EnumStringAlarmConfigState.Disabled;
             if (fas.ReportEnabled)
-                alarmData.Data.EqualizeAlarmReporting = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.EqualizeAlarmReporting = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.EqualizeAlarmReporting = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.EqualizeAlarmReporting = EnumStringAlarmConfigState.Disabled;
             if (fas.CriticalContact)
-                alarmData.Data.EqualizeAlarmContact = EnumStringAlarmMaintenance.enModeOff;
+                alarmData.Data.EqualizeAlarmContact = EnumStringAlarmMaintenance.Critical;
             if (fas.MaintenanceContact)
-                alarmData.Data.EqualizeAlarmContact = EnumStringAlarmMaintenance.enModeOn;
+                alarmData.Data.EqualizeAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             if (fas.LatchEvent)
-                alarmData.Data.EqualizeAlarmLatch = EnumStringAlarmConfigLatching.enModeOn;
+                alarmData.Data.EqualizeAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             else
-                alarmData.Data.EqualizeAlarmLatch = EnumStringAlarmConfigLatching.enModeOff;
+                alarmData.Data.EqualizeAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
         }
         /// <summary>
         /// Fills in the alarm that applies when the string is offline. This is not the same as the
@@ -254,21 +254,21 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
         private static void PopulateDefaultValuesToOfflineMode(ref StringAlarmBO alarmData, CFloatAlarmSettings fas)
         {
             if (fas.AlarmEnabled)
-                alarmData.Data.StringOfflineAlarmEnable = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.StringOfflineAlarmEnable = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.StringOfflineAlarmEnable = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.StringOfflineAlarmEnable = EnumStringAlarmConfigState.Disabled;
             if (fas.ReportEnabled)
-                alarmData.Data.StringOfflineAlarmReporting = EnumStringAlarmConfigState.enModeEnabled;
+                alarmData.Data.StringOfflineAlarmReporting = EnumStringAlarmConfigState.Enabled;
             else
-                alarmData.Data.StringOfflineAlarmReporting = EnumStringAlarmConfigState.enModeDisabled;
+                alarmData.Data.StringOfflineAlarmReporting = EnumStringAlarmConfigState.Disabled;
             if (fas.CriticalContact)
-                alarmData.Data.StringOfflineAlarmContact = EnumStringAlarmMaintenance.enModeOff;
+                alarmData.Data.StringOfflineAlarmContact = EnumStringAlarmMaintenance.Critical;
             if (fas.MaintenanceContact)
-                alarmData.Data.StringOfflineAlarmContact = EnumStringAlarmMaintenance.enModeOn;
+                alarmData.Data.StringOfflineAlarmContact = EnumStringAlarmMaintenance.Maintenance;
             if (fas.LatchEvent)
-                alarmData.Data.StringOfflineAlarmLatch = EnumStringAlarmConfigLatching.enModeOn;
+                alarmData.Data.StringOfflineAlarmLatch = EnumStringAlarmConfigLatching.Latched;
             else
-                alarmData.Data.StringOfflineAlarmLatch = EnumStringAlarmConfigLatching.enModeOff;
+                alarmData.Data.StringOfflineAlarmLatch = EnumStringAlarmConfigLatching.UnLatched;
         }
 
         /** String delete quick member functions **/
@@ -315,7 +315,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 DialogResult result = new Form_ThemeMessageBox()
                 {
-                    BoxType = Form_ThemeMessageBox.MsgBoxType.mbWarningOk,
+                    BoxType = Form_ThemeMessageBox.MsgBoxType.OK,
                     StatusText = "Can't delete a NULL String."
                 }.ShowDialog(this);
                 return false;
@@ -329,9 +329,9 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             bool b_isOk = true;
             // In offline-only mode no command is sent and b_isOk stays true. The delete is then
             // treated as successful locally.
-            if (Enum_SaveMode.enOnline == m_saveMode || Enum_SaveMode.enOnlineAndOffline == m_saveMode)
+            if (Enum_SaveMode.enOnlineOnly == m_saveMode || Enum_SaveMode.enOnlineAndOffline == m_saveMode)
             {
-                b_isOk = HALSetupMode.Instance.Update<StringBO>(vowTemp, SystemController.msgStatusDataClass.CommandType.Cmd_Delete);
+                b_isOk = HALSetupMode.Instance.Update<StringBO>(vowTemp, SystemController.msgStatusDataClass.CommandType.DELETE);
             }
                     
             // The local removal happens only after a successful hardware delete, or when there was

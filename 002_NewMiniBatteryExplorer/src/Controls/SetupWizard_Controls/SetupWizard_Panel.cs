@@ -92,7 +92,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 DialogResult yn = new Form_ThemeMessageBox()
                 {
-                    BoxType = Form_ThemeMessageBox.MsgBoxType.Information,
+                    BoxType = Form_ThemeMessageBox.MsgBoxType.OK,
                     StatusText = "You must connect and have a valid VOW before you use the Setup Wizard.  Work in progress: Close the Setup Wizard NOW.",
                 }.ShowDialog(this);
 
@@ -172,7 +172,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
 
                     DialogResult yn = new Form_ThemeMessageBox()
                     {
-                        BoxType = Form_ThemeMessageBox.MsgBoxType.Information,
+                        BoxType = Form_ThemeMessageBox.MsgBoxType.OK,
                         StatusText = string.Format(@"Unable to open configuration file: {0}", this.mstr_configFileName),
                     }.ShowDialog();
                 }
@@ -603,7 +603,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             PromptToSaveResultEnum eResult;
 
             Form_ThemeMessageBox msg = new Form_ThemeMessageBox();
-            msg.BoxType = Form_ThemeMessageBox.MsgBoxType.YesNoQuestion_DefaultIsYes;
+            msg.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
 
             // The defaults mean that when no view is dirty, or the action is not Back, Next or
             // Close, the result is "nothing to save".
@@ -804,7 +804,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
                 // value.
                 new Form_ThemeMessageBox()
                 {
-                    BoxType = Form_ThemeMessageBox.MsgBoxType.Information,
+                    BoxType = Form_ThemeMessageBox.MsgBoxType.OK,
                     StatusText = string.Format(@"Hardware updated, but there was an error updating the configuration file: '{0}'", mstr_configFileName),
                 }.ShowDialog(this);
             }

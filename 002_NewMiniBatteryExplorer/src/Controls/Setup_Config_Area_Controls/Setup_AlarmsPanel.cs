@@ -127,7 +127,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             if (null == ei)
                 return;
             // Uninitialized identifiers never move between the lists.
-            if (ei.EventID == Enum_EventIdentifier.enUninitialized)
+            if (ei.EventID == Enum_EventIdentifier.Unknown)
                 return;
             // The item is moved in the lists first, then the view is rebuilt. Selection is
             // restored last because UpdateView clears Items, and that clears the selection.
@@ -143,7 +143,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             EventIdentifier ei = listSelected.SelectedItem as EventIdentifier;
             if (null == ei)
                 return;
-            if (ei.EventID == Enum_EventIdentifier.enUninitialized)
+            if (ei.EventID == Enum_EventIdentifier.Unknown)
                 return; 
             m_available.Add(ei);
             m_selected.Remove(ei);

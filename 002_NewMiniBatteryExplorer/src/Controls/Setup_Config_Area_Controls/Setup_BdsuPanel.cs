@@ -173,10 +173,10 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             // throw out of RefreshHWMapView, because this method has no catch of its own.
             switch (m_HWView.SelectedHardwareNode.HardwareType)
             {
-                case Enum_HardwareType.enHardwareTypeDataAcquisitionTerminal:
+                case Enum_HardwareType.enBAM:
                     OnNodeSelected_BAM(m_HWView.SelectedHardwareNode.Tag as BAMBO);
                     break;
-                case Enum_HardwareType.enHardwareTypeSAM:
+                case Enum_HardwareType.enSAM:
                     OnNodeSelected_SAM(m_HWView.SelectedHardwareNode.Tag as SAMBO);
                     break;
                 default:
@@ -247,14 +247,14 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
 
                 // first task is to get the firmware version label populated.
                 // this is done by looking up the node in the vow based on the hwType.
-                if (hwType == HardwareType.HardwareTypeUXBM)
+                if (hwType == HardwareType.BAM)
                 {
                     BAMBO bam = vowMgr.FindBAMByNodeID(nodeId);
                     if (bam == null)
                         return;
                     lblFlashFirmwareVer.Text = bam.Data.ApplicationFirmwareVersion;
                 }
-                else if (hwType == HardwareType.HardwareTypeUXSM)
+                else if (hwType == HardwareType.SAM)
                 {
                     SAMBO sam = vowMgr.FindSAMByNodeID(nodeId);
                     if (sam == null)
@@ -364,7 +364,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                     if (bam != null && bam.Data.CellTempMonPresent)
                         hasCTM = true;
                     
-                    HWNode = new HWViewNode(Enum_HardwareType.enHardwareTypeSAM,
+                    HWNode = new HWViewNode(Enum_HardwareType.enSAM,
                                             samb.Data.SAM_NODE_ID,
                                             string.Format("-" + strSAMDeviceType + ": {0}", samb.Data.SAM_NODE_ID),
                                             samb.Data.SAMDeviceType,
@@ -388,12 +388,12 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                         // In this first pass only UXBMs under a Sunburn SAM are considered. The
                         // cropping loop further down then drops these, because it removes every
                         // type other than Sunfish or Sunburn.
-                        if (sam.Data.SAMDeviceType == EnumSamDeviceType.SUNBURN)
+                        if (sam.Data.SAMDeviceType == EnumSamDeviceType.UXSM)
                         {
-                            HWNode = new HWViewNode(Enum_HardwareType.enHardwareTypeDataAcquisitionTerminal,
+                            HWNode = new HWViewNode(Enum_HardwareType.enBAM,
                                                     bamb.Data.SequenceNumber,
                                                     string.Format("-UXBM: {0}", bamb.Data.BAM_NODE_ID),
-                                                    EnumSamDeviceType.NONE,
+                                                    EnumSamDeviceType.FDM_NOTDEFINED,
                                                     bamb.Data.CellTempMonPresent);
 
                             // 0xFFFF is treated as an unassigned node ID. A modal warning appears
@@ -402,8 +402,8 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                             if (bamb.Data.BAM_NODE_ID == 0xFFFF)
                             {
                                 Form_ThemeMessageBox err_msg = new Form_ThemeMessageBox();
-                                err_msg.BoxType = Form_ThemeMessageBox.MsgBoxType.OK_Only;
-                                err_msg.ICON = Form_ThemeMessageBox.IconEnum.Caution;
+                                err_msg.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
+                                err_msg.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                                 err_msg.StatusText = "Warning: Invalid UXBM NODE ID:" + bamb.Data.BAM_NODE_ID.ToString("X");
                                 err_msg.ShowDialog(MainApplicationForm.currentInstance);
                             }
@@ -414,7 +414,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                     }
                 }
 
-                EnumSamDeviceType curSamDeviceType = EnumSamDeviceType.NONE;
+                EnumSamDeviceType curSamDeviceType = EnumSamDeviceType.FDM_NOTDEFINED;
                 HWViewRow curViewRow = null;
 
                 foreach (SAMBO sam in hw.SAMS)
@@ -429,7 +429,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                     if (bam != null && bam.Data.CellTempMonPresent)
                         hasCTM = true;
 
-                    HWNode = new HWViewNode(Enum_HardwareType.enHardwareTypeSAM,
+                    HWNode = new HWViewNode(Enum_HardwareType.enSAM,
                                             samb.Data.SAM_NODE_ID,
                                             string.Format(strDevice + ": {0}", strSN),
                                             samb.Data.SAMDeviceType,
@@ -441,7 +441,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                     // every Sunburn. As a result, consecutive SAMs of the same non-Sunburn type
                     // share one row, and each Sunburn gets a row of its own together with its
                     // UXBMs.
-                    if (curViewRow == null || curSamDeviceType != samb.Data.SAMDeviceType || samb.Data.SAMDeviceType == EnumSamDeviceType.SUNBURN)
+                    if (curViewRow == null || curSamDeviceType != samb.Data.SAMDeviceType || samb.Data.SAMDeviceType == EnumSamDeviceType.UXSM)
                     {
                         curSamDeviceType = samb.Data.SAMDeviceType;
 
@@ -453,7 +453,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                     }
                     else
                     {
-                        if (curSamDeviceType == EnumSamDeviceType.SUNFLOWER)
+                        if (curSamDeviceType == EnumSamDeviceType.UXTM)
                         {
                             // This takes the high byte of SAM_NODE_ID, even though the variable is
                             // named idLower. For example, 0x0103 gives 0x01 and 0x0005 gives 0x00.
@@ -479,16 +479,16 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                     }
 
                     // Get UXBM associated witht the the SAM
-                    if (samb.Data.SAMDeviceType == EnumSamDeviceType.SUNBURN)
+                    if (samb.Data.SAMDeviceType == EnumSamDeviceType.UXSM)
                     {
                         List<BAMBO> bmsList = samb.VOWMgr.FindBAMsBySAMNodeID(samb.Data.SAM_NODE_ID);
                
                         foreach (BAMBO bamb in bmsList)
                         {
-                            HWNode = new HWViewNode(Enum_HardwareType.enHardwareTypeDataAcquisitionTerminal,
+                            HWNode = new HWViewNode(Enum_HardwareType.enBAM,
                                                     bamb.Data.BAM_NODE_ID,
                                                     string.Format("UXBM: {0}", bamb.Data.BAM_NODE_ID),
-                                                    EnumSamDeviceType.NONE,
+                                                    EnumSamDeviceType.FDM_NOTDEFINED,
                                                     bamb.Data.CellTempMonPresent);
 
                             HWNode.Tag = bamb;
@@ -511,7 +511,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                     // Despite its name, isSunfish is true for any type other than Sunfish or
                     // Sunburn, and those nodes are always removed. Only Sunfish and Sunburn nodes
                     // go on to the duplicate check.
-                    if (HWNode.SAMDeviceType != EnumSamDeviceType.SUNFISH && HWNode.SAMDeviceType != EnumSamDeviceType.SUNBURN)
+                    if (HWNode.SAMDeviceType != EnumSamDeviceType.UXBM50 && HWNode.SAMDeviceType != EnumSamDeviceType.UXSM)
                         isSunfish = true;
                     else
                         isSunfish = false;
@@ -584,7 +584,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                 // used controll the controls that are only available over an active
                 // connection.
                 bool enable = SystemController.SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType 
-                                    != ConnectionTypeEnum.Bluetooth;
+                                    != ConnectionTypeEnum.OfflineDatabase;
 
                 btnSetDeviceTimeFromPCTime.Enabled = enable;
                 btnGetDeviceTimeFromPCTime.Enabled = enable;
@@ -693,15 +693,15 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                 m_HWView.ContextMenuStrip = null;
                 switch (e.HWViewNode.HardwareType)
                 {
-                    case Enum_HardwareType.enHardwareTypeDataAcquisitionTerminal:
+                    case Enum_HardwareType.enBAM:
                         m_HWView.Text = "";
                         OnNodeSelected_BAM(e.HWViewNode.Tag as BAMBO);
                         break;
-                    case Enum_HardwareType.enHardwareTypeSAM:
+                    case Enum_HardwareType.enSAM:
                         m_HWView.Text = "";
                         OnNodeSelected_SAM(e.HWViewNode.Tag as SAMBO);
                         break;
-                    case Enum_HardwareType.enHardwareTypeLinker:
+                    case Enum_HardwareType.enLinker:
                         m_HWView.Text = "";
                         OnNodeSelected_Linker(e.HWViewNode.Tag as HardwareBO);
                         break;
@@ -715,13 +715,13 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                     ContextMenuStrip ctxStrip = null;
                     switch (e.HWViewNode.HardwareType)
                     {
-                        case Enum_HardwareType.enHardwareTypeDataAcquisitionTerminal:
+                        case Enum_HardwareType.enBAM:
                             ctxStrip = GetContextMenuStripBAM(e.HWViewNode.Tag as BAMBO);
                             break;
-                        case Enum_HardwareType.enHardwareTypeSAM:
+                        case Enum_HardwareType.enSAM:
                             ctxStrip = GetContextMenuStripSAM(e.HWViewNode.Tag as SAMBO);
                             break;
-                        case Enum_HardwareType.enHardwareTypeLinker:
+                        case Enum_HardwareType.enLinker:
                             // Shift and Control held together on a right click open the
                             // login-gated serial number form instead of the menu, and no strip is
                             // assigned.
@@ -787,7 +787,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                 // used controll the controls that are only available over an active
                 // connection.
                 bool enable = SystemController.SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType 
-                                != ConnectionTypeEnum.Bluetooth;
+                                != ConnectionTypeEnum.OfflineDatabase;
 
                 foreach (ToolStripItem item in menuStrip.Items)
                 {
@@ -867,24 +867,24 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             ctxMenu.Items.Add("Reboot", null, OnCtxMenuClick_LinkerReboot);
             ToolStripMenuItem ctxMenuDiagnostics = new ToolStripMenuItem("Diagnostics");
             ctxMenuDiagnostics.DropDownItems.Add(
-                GetDiagnosticTestContextMenuText(hwNode, EnumDiagnostics_TestType.CriticalRelayTest), null,
+                GetDiagnosticTestContextMenuText(hwNode, EnumDiagnostics_TestType.CriticalRelay), null,
                 OnCtxMenuClick_LinkerDiagnostics_CriticalRelay);
             ctxMenuDiagnostics.DropDownItems.Add(
-                GetDiagnosticTestContextMenuText(hwNode, EnumDiagnostics_TestType.MaintenanceRelayTest), null,
+                GetDiagnosticTestContextMenuText(hwNode, EnumDiagnostics_TestType.MaintenanceRelay), null,
                 OnCtxMenuClick_LinkerDiagnostics_MaintRelay);
             ctxMenuDiagnostics.DropDownItems.Add(
-                GetDiagnosticTestContextMenuText(hwNode, EnumDiagnostics_TestType.HardwareFailureRelayTest), null,
+                GetDiagnosticTestContextMenuText(hwNode, EnumDiagnostics_TestType.HWFailureRelay), null,
                 OnCtxMenuClick_LinkerDiagnostics_HWFailureRelay);
             ctxMenuDiagnostics.DropDownItems.Add(
-                GetDiagnosticTestContextMenuText(hwNode, EnumDiagnostics_TestType.LedsTest), null,
+                GetDiagnosticTestContextMenuText(hwNode, EnumDiagnostics_TestType.LEDTest), null,
                 OnCtxMenuClick_LinkerDiagnostics_LEDs);
 
             ctxMenuDiagnostics.DropDownItems.Add(
-                GetDiagnosticTestContextMenuText(hwNode, EnumDiagnostics_TestType.NetworkCheckStart), null,
+                GetDiagnosticTestContextMenuText(hwNode, EnumDiagnostics_TestType.InitiateNetworkCheck), null,
                 OnCtxMenuClick_LinkerDiagnostics_NetworkCheckStart);
 
             ctxMenuDiagnostics.DropDownItems.Add(
-                GetDiagnosticTestContextMenuText(hwNode, EnumDiagnostics_TestType.NetworkCheckStop), null,
+                GetDiagnosticTestContextMenuText(hwNode, EnumDiagnostics_TestType.TerminateNetworkCheck), null,
                 OnCtxMenuClick_LinkerDiagnostics_NetworkCheckStop);
 
             ctxMenu.Items.Add(ctxMenuDiagnostics);
@@ -936,15 +936,15 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             {
                 new Form_ThemeMessageBox() 
                 { 
-                    BoxType = Form_ThemeMessageBox.MsgBoxType.OK_Only, 
-                    ICON=Form_ThemeMessageBox.IconEnum.Caution,
+                    BoxType = Form_ThemeMessageBox.MsgBoxType.OK, 
+                    ICON=Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION,
                     StatusText = "Invalid user name or password" }.ShowDialog(MainApplicationForm.currentInstance);
             }
         }
 
         private void OnCtxMenuClick_Generic(object sender, EventArgs e)
         {
-            new Form_ThemeMessageBox() { BoxType = Form_ThemeMessageBox.MsgBoxType.OK_Only, StatusText = "This feature is not implemented, yet." }.ShowDialog(MainApplicationForm.currentInstance);
+            new Form_ThemeMessageBox() { BoxType = Form_ThemeMessageBox.MsgBoxType.OK, StatusText = "This feature is not implemented, yet." }.ShowDialog(MainApplicationForm.currentInstance);
         }
 
         private void OnNodeSelected_BAM(BAMBO bam)
@@ -983,7 +983,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
 
             PopulateDeviceInformationBox(sam);
 
-            if (sam.Data.SAMDeviceType != EnumSamDeviceType.SUNBURN)
+            if (sam.Data.SAMDeviceType != EnumSamDeviceType.UXSM)
             {
                 BAMBO bam = GetBAMOfSAM(sam);
                 // This path needs a BAM for the SAM. If GetBAMOfSAM returns null, reading bam.Data
@@ -1098,14 +1098,14 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                         if (sam != null)
                         {
                             List<CHardwareStatusItem> statusPix;
-                            Enum_HardwareState hsImg = Enum_HardwareState.UNAVAILABLE;
-                            if (sam.Data.SAMDeviceType == EnumSamDeviceType.SUNBURN)
+                            Enum_HardwareState hsImg = Enum_HardwareState.enUnknown;
+                            if (sam.Data.SAMDeviceType == EnumSamDeviceType.UXSM)
                             {
 
                                 statusPix = m_vowState.GetSAMStatus(sam);
                                 hsImg = m_vowState.GetDeviceStateImageKey(sam);
                             }
-                            else if (sam.Data.SAMDeviceType == EnumSamDeviceType.SUNFLOWER)
+                            else if (sam.Data.SAMDeviceType == EnumSamDeviceType.UXTM)
                             {
                                 // Status for a Sunflower is read from the SAM found by its
                                 // lower-byte node ID, not from this node's own object.
@@ -1133,7 +1133,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                         } // end (SAMBO sam = samNode.Tag as SAMBO) - MainModule
 
                         // Ancillary Boards
-                        if (samNode.SAMDeviceType == EnumSamDeviceType.SUNBURN)
+                        if (samNode.SAMDeviceType == EnumSamDeviceType.UXSM)
                         {
                             foreach (HWViewNode bamNode in vowRow.BAMNodes)
                             {
@@ -1241,7 +1241,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
 
         private void OnCtxMenuClick_Recalibrate(object sender, EventArgs e)
         {
-            DoManageDevicesCtrl(EnumManageDevice.AutoCalibrate);
+            DoManageDevicesCtrl(EnumManageDevice.CalibrateDevice);
         }
 
         private void OnUpgradeSAMFirmwareClick(object sender, EventArgs e)
@@ -1259,7 +1259,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             string deviceAddress = lblAddressID.Text.Trim();
             // Bring up the SAM/BAM upgrade dialog
             MainApplicationForm.currentInstance.UpgradeBAMSAM(
-                HardwareType.HardwareTypeUXSM,
+                HardwareType.SAM,
                 sam.Data.SAMDeviceType,
                 false,
                 deviceAddress);
@@ -1281,7 +1281,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
 
             // Bring up the SAM/BAM upgrade dialog
             MainApplicationForm.currentInstance.UpgradeBAMSAM(
-                HardwareType.HardwareTypeUXSM,
+                HardwareType.SAM,
                 sam.Data.SAMDeviceType,
                 true,
                 deviceAddress);
@@ -1304,7 +1304,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
 
                 bool SAMDeviceIsAPatryMonitor = false;
 
-                if (sam.Data.SAMDeviceType == EnumSamDeviceType.SUNSPOT || sam.Data.SAMDeviceType == EnumSamDeviceType.SUNFLOWER)
+                if (sam.Data.SAMDeviceType == EnumSamDeviceType.UXIM || sam.Data.SAMDeviceType == EnumSamDeviceType.UXTM)
                 {
                     SAMDeviceIsAPatryMonitor = true;
                 }
@@ -1342,8 +1342,8 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                 {
                     Form_ThemeMessageBox err_msg = new Form_ThemeMessageBox();
 
-                    err_msg.BoxType = Form_ThemeMessageBox.MsgBoxType.OK_Only;
-                    err_msg.ICON = Form_ThemeMessageBox.IconEnum.Information;
+                    err_msg.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
+                    err_msg.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION;
                     err_msg.StatusText = "Normalization override request successfully sent";
                         
                     // The result dialog is shown modeless with Show, so the handler returns
@@ -1354,8 +1354,8 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                 {
                     Form_ThemeMessageBox err_msg = new Form_ThemeMessageBox();
 
-                    err_msg.BoxType = Form_ThemeMessageBox.MsgBoxType.OK_Only;
-                    err_msg.ICON = Form_ThemeMessageBox.IconEnum.Caution;
+                    err_msg.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
+                    err_msg.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                     err_msg.StatusText = "Failed to send normalization override request";
 
                     err_msg.Show(this);
@@ -1375,8 +1375,8 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
 
             // Bring up the SAM/BAM upgrade dialog
                 MainApplicationForm.currentInstance.UpgradeBAMSAM(
-                    HardwareType.HardwareTypeUXBM,
-                    EnumSamDeviceType.NONE,
+                    HardwareType.BAM,
+                    EnumSamDeviceType.FDM_NOTDEFINED,
                     false,
                     deviceAddress);
         }
@@ -1387,8 +1387,8 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
 
             // Bring up the SAM/BAM upgrade dialog
                 MainApplicationForm.currentInstance.UpgradeBAMSAM(
-                    HardwareType.HardwareTypeUXBM,
-                    EnumSamDeviceType.NONE,
+                    HardwareType.BAM,
+                    EnumSamDeviceType.FDM_NOTDEFINED,
                     true,
                     deviceAddress);
         }
@@ -1407,13 +1407,13 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
 
         private void OnCtxMenuClick_LinkerDiagnostics_CriticalRelay(object sender, EventArgs e)
         {
-            DoDiagnosticsTest(EnumDiagnostics_TestType.CriticalRelayTest);
+            DoDiagnosticsTest(EnumDiagnostics_TestType.CriticalRelay);
         }
 
 
         private void OnCtxMenuClick_LinkerDiagnostics_MaintRelay(object sender, EventArgs e)
         {
-            DoDiagnosticsTest(EnumDiagnostics_TestType.MaintenanceRelayTest);
+            DoDiagnosticsTest(EnumDiagnostics_TestType.MaintenanceRelay);
         }
 
 
@@ -1423,27 +1423,27 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             // is no choice to cancel.
             string msg = "WARNING: The hardware failure relay test will cause the relay and notification LED to turn on and latch. The system must have the power down for at least 10 seconds to reset this back to a normal state.";
 
-            new Form_ThemeMessageBox() { BoxType = Form_ThemeMessageBox.MsgBoxType.OK_Only, ICON = Form_ThemeMessageBox.IconEnum.Warning, StatusText = msg }.ShowDialog(this);
+            new Form_ThemeMessageBox() { BoxType = Form_ThemeMessageBox.MsgBoxType.OK, ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION, StatusText = msg }.ShowDialog(this);
 
-            DoDiagnosticsTest(EnumDiagnostics_TestType.HardwareFailureRelayTest);
+            DoDiagnosticsTest(EnumDiagnostics_TestType.HWFailureRelay);
         }
 
 
         private void OnCtxMenuClick_LinkerDiagnostics_LEDs(object sender, EventArgs e)
         {
-            DoDiagnosticsTest(EnumDiagnostics_TestType.LedsTest);
+            DoDiagnosticsTest(EnumDiagnostics_TestType.LEDTest);
         }
 
 
         private void OnCtxMenuClick_LinkerDiagnostics_NetworkCheckStart(object sender, EventArgs e)
         {
-            DoDiagnosticsTest(EnumDiagnostics_TestType.NetworkCheckStart);
+            DoDiagnosticsTest(EnumDiagnostics_TestType.InitiateNetworkCheck);
         }
 
 
         private void OnCtxMenuClick_LinkerDiagnostics_NetworkCheckStop(object sender, EventArgs e)
         {
-            DoDiagnosticsTest(EnumDiagnostics_TestType.NetworkCheckStop);
+            DoDiagnosticsTest(EnumDiagnostics_TestType.TerminateNetworkCheck);
         }
 
 
@@ -1477,13 +1477,13 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                 }
                 else
                 {
-                    new Form_ThemeMessageBox() { BoxType = Form_ThemeMessageBox.MsgBoxType.OK_Only, ICON = Form_ThemeMessageBox.IconEnum.Caution, StatusText = "Failed to download debug file from hardware monitor" }.Show(this);
+                    new Form_ThemeMessageBox() { BoxType = Form_ThemeMessageBox.MsgBoxType.OK, ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION, StatusText = "Failed to download debug file from hardware monitor" }.Show(this);
                 }
             }
             catch (Exception ex)
             {
                 Debug.WriteLine(ex.ToString());
-                new Form_ThemeMessageBox() { BoxType = Form_ThemeMessageBox.MsgBoxType.OK_Only, ICON = Form_ThemeMessageBox.IconEnum.Caution, StatusText = ex.Message }.Show(this);
+                new Form_ThemeMessageBox() { BoxType = Form_ThemeMessageBox.MsgBoxType.OK, ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION, StatusText = ex.Message }.Show(this);
             }
         }
 
@@ -1529,7 +1529,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                 }
                 else // m_HWView.SelectedHardwareNode.Tag is neither BAMBO nor SAMBO
                 {
-                    new Form_ThemeMessageBox() { BoxType = Form_ThemeMessageBox.MsgBoxType.OK_Only, ICON = Form_ThemeMessageBox.IconEnum.Warning, StatusText = "Please select a UXBM or UXSM device from the hardware map view." }.ShowDialog(MainApplicationForm.currentInstance);
+                    new Form_ThemeMessageBox() { BoxType = Form_ThemeMessageBox.MsgBoxType.OK, ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION, StatusText = "Please select a UXBM or UXSM device from the hardware map view." }.ShowDialog(MainApplicationForm.currentInstance);
                     return false;
                 }
 
@@ -1599,13 +1599,13 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             // N/A.
             switch (sam.Data.SAMDeviceType)
             {
-                case EnumSamDeviceType.SUNFISH:
+                case EnumSamDeviceType.UXBM50:
                     configList = HWconfigs.UXBM50Configurations;
                     break;
-                case EnumSamDeviceType.SUNSPOT:
+                case EnumSamDeviceType.UXIM:
                     configList = HWconfigs.UXIMConfigurations;
                     break;
-                case EnumSamDeviceType.SUNFLOWER:
+                case EnumSamDeviceType.UXTM:
                     configList = HWconfigs.UXTMConfigurations;
                     break;
             }
@@ -1624,7 +1624,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
 
 
             BAMBO bam;
-            if (sam.Data.SAMDeviceType != EnumSamDeviceType.SUNBURN)
+            if (sam.Data.SAMDeviceType != EnumSamDeviceType.UXSM)
             {
                 bam = GetBAMOfSAM(sam);
                 lblModelNum.Text = bam.Data.ModelNumber;
@@ -1724,7 +1724,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                     //report error 
                     if (CLinker_UpdateResetModLinker.LastErrorDescription.Length > 0)
                     {
-                        new Form_ThemeMessageBox() { BoxType = Form_ThemeMessageBox.MsgBoxType.OK_Only, ICON = Form_ThemeMessageBox.IconEnum.Caution, StatusText = CLinker_UpdateResetModLinker.LastErrorDescription }.Show(this);
+                        new Form_ThemeMessageBox() { BoxType = Form_ThemeMessageBox.MsgBoxType.OK, ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION, StatusText = CLinker_UpdateResetModLinker.LastErrorDescription }.Show(this);
                     }
                 }
 
@@ -1732,7 +1732,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             catch (Exception ex)
             {
                 Debug.WriteLine(ex.ToString());
-                new Form_ThemeMessageBox() { BoxType = Form_ThemeMessageBox.MsgBoxType.OK_Only, ICON = Form_ThemeMessageBox.IconEnum.Caution, StatusText = ex.Message }.Show(this);
+                new Form_ThemeMessageBox() { BoxType = Form_ThemeMessageBox.MsgBoxType.OK, ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION, StatusText = ex.Message }.Show(this);
             }
         }
 
@@ -1748,12 +1748,12 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             // have shown its own failure box, so the user can see two messages.
             if (!status || linker == null)
             {
-                msgBox.ICON = Form_ThemeMessageBox.IconEnum.Caution;
+                msgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                 msgBox.StatusText = "Failed to update BDSU time.";
             }
             else
             {
-                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK_Only;
+                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
                 // This shows the linker time held in the VOW after the request, converted with
                 // ToLocalTime. The result depends on the Kind of LinkerDateTime.
                 msgBox.StatusText = "The UXCM time is " + String.Format("{0}", linker.Data.LinkerDateTime.ToLocalTime());
@@ -1777,8 +1777,8 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             if (!status)
             {
                 Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
-                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK_Only;
-                msgBox.ICON = Form_ThemeMessageBox.IconEnum.Caution;
+                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
+                msgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                 msgBox.StatusText = "Failed to request time from BDSU.";
                 msgBox.Show();
 
@@ -1795,14 +1795,14 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             req.SetFromPCTime = true;
 
             Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
-            msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK_Only;
+            msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
 
             bool status = bdsuMod.UpdateLinkerTime(req);
            
 
             if (!status)
             {
-                msgBox.ICON = Form_ThemeMessageBox.IconEnum.Caution;
+                msgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                 msgBox.StatusText = "Failed to update BDSU time.";
                 msgBox.Show();
 
@@ -1829,7 +1829,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                     // uncaught.
                     throw new Exception("Cannot access VOW");
                 }                
-                msgBox.ICON = Form_ThemeMessageBox.IconEnum.Information;
+                msgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION;
                 msgBox.Show();
 
                 return status;

@@ -370,7 +370,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                 SystemController.SystemControllerClass sysController = SystemController.SystemControllerClass.Instance;
                 // The controls are enabled exactly when the connection type is anything other than
                 // OLM.
-                bool enableControls = false == (sysController.ActiveSessionInfo.ConnectionType == BLayer.VOW.Entities.ConnectionTypeEnum.OLM);
+                bool enableControls = false == (sysController.ActiveSessionInfo.ConnectionType == BLayer.VOW.Entities.ConnectionTypeEnum.OfflineDatabase);
 
                 foreach (CFloatAlarmControls alarmControls in m_tableControls.Values)
                 {

@@ -173,7 +173,7 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
             {
                 ConnectionTypeEnum connectionType = SystemController.SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType;
                 // Editing is allowed for every connection type except PocketPower4.
-                bool allow_writing = connectionType != ConnectionTypeEnum.PocketPower4;
+                bool allow_writing = connectionType != ConnectionTypeEnum.OfflineDatabase;
 
                 Control currentControl;
                 int iItem;

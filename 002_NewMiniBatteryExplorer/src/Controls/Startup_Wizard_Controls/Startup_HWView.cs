@@ -70,13 +70,13 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
 
             mb_isDirty = false;
             m_selectionMode = Enum_HWViewSelectionMode.SelectSingleNode;
-            m_root = new HWViewNode(CDataAcquisitionTerminal.Enum_HardwareType.HardwareMonitor, 0, "Hardware Monitor", EnumSamDeviceType.UnKnown, false);
+            m_root = new HWViewNode(CDataAcquisitionTerminal.Enum_HardwareType.enLinker, 0, "Hardware Monitor", EnumSamDeviceType.FDM_NOTDEFINED, false);
             m_rows = new List<HWViewRow>();
             m_selectedRowIndex = -1;
             m_selectedHardwareNodeID = 0;
             // This placeholder keeps SelectedHardwareNode non-null before the first pick. Its None
             // type means no real node ever compares equal to it.
-            m_selectedHardwareNode = new HWViewNode(CDataAcquisitionTerminal.Enum_HardwareType.None, 0, "", EnumSamDeviceType.UnKnown, false);
+            m_selectedHardwareNode = new HWViewNode(CDataAcquisitionTerminal.Enum_HardwareType.enGeneric, 0, "", EnumSamDeviceType.FDM_NOTDEFINED, false);
             m_layoutMode = Enum_HWViewLayoutMode.Flow;
         }
         private void Startup_HWView_Load(object sender, EventArgs e)
@@ -262,7 +262,7 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
 
                 // Battery nodes are searched only when the type asked for is Battery; other types
                 // are matched against SAM nodes only. The first match in row order wins.
-                if (HardwareType == CDataAcquisitionTerminal.Enum_HardwareType.Battery)
+                if (HardwareType == CDataAcquisitionTerminal.Enum_HardwareType.enBAM)
                 {
                     foreach (HWViewNode node in row.BAMNodes)
                     {
@@ -482,7 +482,7 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
 
                     // Nodes marked enNotAvailable keep whatever HardwareState they already carry.
                     if (node.State != HWViewNode.Enum_State.enNotAvailable)
-                        node.HardwareState = (node.State == HWViewNode.Enum_State.enAssigned) ? CDataAcquisitionTerminal.Enum_HardwareState.HardwareIsAssigned : CDataAcquisitionTerminal.Enum_HardwareState.HardwareIsNotAssigned;
+                        node.HardwareState = (node.State == HWViewNode.Enum_State.enAssigned) ? CDataAcquisitionTerminal.Enum_HardwareState.enStartup_StringAssigned : CDataAcquisitionTerminal.Enum_HardwareState.enStartup_StringUnassigned;
 
                     // One serial wire chains every node in drawing order: root, each row's SAM
                     // nodes, then its BAM nodes.

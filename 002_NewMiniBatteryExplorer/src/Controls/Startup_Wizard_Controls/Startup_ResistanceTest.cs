@@ -205,12 +205,12 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
                 UserPreferences pref = UserPreferences.Instance;
                 // Every unit label comes from GetTempUnitsString with a different view type, so
                 // the headers follow the user's unit preferences, not just temperature.
-                string str_Voltage = pref.GetTempUnitsString(EnumDataViewType.enBATVoltage);
-                string str_Temp = pref.GetTempUnitsString(EnumDataViewType.enBATTemperature);
-                string str_Resistance = pref.GetTempUnitsString(EnumDataViewType.enBATResistance);
-                string str_ICResistance = pref.GetTempUnitsString(EnumDataViewType.enBATICResistance);
-                string str_ITResistance = pref.GetTempUnitsString(EnumDataViewType.enBATITResistance);
-                string str_TestCurrent = pref.GetTempUnitsString(EnumDataViewType.enBATTestCurrent);
+                string str_Voltage = pref.GetTempUnitsString(EnumDataViewType.Voltage);
+                string str_Temp = pref.GetTempUnitsString(EnumDataViewType.Temperature);
+                string str_Resistance = pref.GetTempUnitsString(EnumDataViewType.CellResistance);
+                string str_ICResistance = pref.GetTempUnitsString(EnumDataViewType.InterCellResistance);
+                string str_ITResistance = pref.GetTempUnitsString(EnumDataViewType.InterTierResistance);
+                string str_TestCurrent = pref.GetTempUnitsString(EnumDataViewType.CurrentAmps);
 
                 // These indexes must match the eight columns added in the designer, in order;
                 // removing or reordering a column there would throw here or put a header over the

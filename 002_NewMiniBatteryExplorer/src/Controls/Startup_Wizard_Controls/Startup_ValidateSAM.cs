@@ -452,7 +452,7 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
             fieldsThatAreInactive = 0;
 
             string units = string.Empty;
-            string str_units = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.AbsoluteTemp);
+            string str_units = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.Temperature);
             units = "Amps DC";
             // "#0" rounds to a whole number, so 12.6 is shown as "13 Amps DC".
             lblStringCurrent.Text = String.Format("{0:#0} {1}", m_StringCurrentFromDevice, units);
@@ -511,7 +511,7 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
             // rather than a cached one.
             BLayer.Misc.UserPreferences.Instance.LoadPreferences();
 
-            bool isCelsius = BLayer.Misc.UserPreferences.Instance.UserPreference.TemperatureSelection == EnumUserPreferencesTemperature.CELSIUS;
+            bool isCelsius = BLayer.Misc.UserPreferences.Instance.UserPreference.TemperatureSelection == EnumUserPreferencesTemperature.Celcius;
 
             if (Single.IsNaN(m_AmbientTemperature1FromDevice)) {
                 lblAmbientTemperature1.Text = "N/A";

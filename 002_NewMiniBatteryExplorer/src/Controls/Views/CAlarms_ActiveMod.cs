@@ -254,8 +254,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
             if (null == m_selectedString)
             {
                 Form_ThemeMessageBox frmBox = new Form_ThemeMessageBox();
-                frmBox.BoxType = Form_ThemeMessageBox.MsgBoxType.MessageBox;
-                frmBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_WARNING;
+                frmBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
+                frmBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                 frmBox.StatusText = "No battery string has been selected";
                 frmBox.ShowDialog(m_stringAlarmsView.ViewControl);
                 return;
@@ -274,8 +274,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
             if (m_stringAlarmsView.SelectedAlarmsInfo.Count < 1)
             {
                 Form_ThemeMessageBox frmBox = new Form_ThemeMessageBox();
-                frmBox.BoxType = Form_ThemeMessageBox.MsgBoxType.MessageBox;
-                frmBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_WARNING;
+                frmBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
+                frmBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                 frmBox.StatusText = "Select alarm(s) you want to acknowledge.";
                 frmBox.ShowDialog(m_stringAlarmsView.ViewControl);
                 return;
@@ -309,8 +309,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
             if (null == m_selectedBattery)
             {
                 Form_ThemeMessageBox frmBox = new Form_ThemeMessageBox();
-                frmBox.BoxType = Form_ThemeMessageBox.MsgBoxType.MessageBox;
-                frmBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_WARNING;
+                frmBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
+                frmBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                 frmBox.StatusText = "No battery has been selected";
                 frmBox.ShowDialog(m_batteryAlarmsView.ViewControl);
                 return;
@@ -325,8 +325,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
             if (m_batteryAlarmsView.SelectedAlarmsInfo.Count < 1)
             {
                 Form_ThemeMessageBox frmBox = new Form_ThemeMessageBox();
-                frmBox.BoxType = Form_ThemeMessageBox.MsgBoxType.MessageBox;
-                frmBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_WARNING;
+                frmBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
+                frmBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                 frmBox.StatusText = "Select alarm(s) you want to acknowledge.";
                 frmBox.ShowDialog(m_batteryAlarmsView.ViewControl);
                 return;
@@ -432,7 +432,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                 // per-cell events here; the string-level events in the same range
                                 // are handled in the second loop. Adding events outside these two
                                 // bounds means they are never scanned.
-                                for (eventID = Enum_EventIdentifier.EventID_lowAmbientTemperature; eventID <= Enum_EventIdentifier.EventID_ThermalRunwayChargerCurrentLevel2; eventID++)
+                                for (eventID = Enum_EventIdentifier.LowAmbientTemperature; eventID <= Enum_EventIdentifier.StringThermalRunawayChargerCurrentLevel2; eventID++)
                                 {
                                     if (!CAlarmInfo.IsIndividualCellAlarm(eventID))
                                         continue;
@@ -444,7 +444,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                     // string, otherwise the string's global value.
                                     switch (eventID)
                                     {
-                                        case Enum_EventIdentifier.EventID_lowCellVoltage:
+                                        case Enum_EventIdentifier.LowCellVoltage:
                                             eventData = cell.Data.Event_lowCellVoltage;
                                             if (bo.AlarmData.LowCellVoltageIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                                                 newInfo.threshold = cell.Data.CellVoltageLowThreshold;
@@ -452,7 +452,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                                 newInfo.threshold = bo.AlarmData.CellVoltageLowGlobalThreshold;
                                             newInfo.actualValue = cell.Data.Voltage;
                                             break;
-                                        case Enum_EventIdentifier.EventID_highCellVoltage:
+                                        case Enum_EventIdentifier.HighCellVoltage:
                                             eventData = cell.Data.Event_highCellVoltage;
                                             if (bo.AlarmData.HighCellVoltageIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                                                 newInfo.threshold = cell.Data.CellVoltageHighThreshold;
@@ -460,7 +460,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                                 newInfo.threshold = bo.AlarmData.CellVoltageHighGlobalThreshold;
                                             newInfo.actualValue = cell.Data.Voltage;
                                             break;
-                                        case Enum_EventIdentifier.EventID_lowCellTemperature:
+                                        case Enum_EventIdentifier.LowCellTemperature:
                                             eventData = cell.Data.Event_lowCellTemperature;
                                             if (bo.AlarmData.LowCellTemperatureIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                                                 newInfo.threshold = cell.Data.CellTemperatureLowThreshold;
@@ -468,7 +468,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                                 newInfo.threshold = bo.AlarmData.CellTemperatureLowGlobalThreshold;
                                             newInfo.actualValue = cell.Data.Temperature;
                                             break;
-                                        case Enum_EventIdentifier.EventID_highCellTemperature:
+                                        case Enum_EventIdentifier.HighCellTemperature:
                                             eventData = cell.Data.Event_highCellTemperature;
                                             if (bo.AlarmData.HighCellTemperatureIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                                                 newInfo.threshold = cell.Data.CellTemperatureHighThreshold;
@@ -476,7 +476,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                                 newInfo.threshold = bo.AlarmData.CellTemperatureHighGlobalThreshold;
                                             newInfo.actualValue = cell.Data.Temperature;
                                             break;
-                                        case Enum_EventIdentifier.EventID_lowInternalCellResistance:
+                                        case Enum_EventIdentifier.LowInternalResistance:
                                             eventData = cell.Data.Event_lowInternalCellResistance;
                                             if (bo.AlarmData.LowCellResistanceIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                                                 newInfo.threshold = cell.Data.InternalResistanceLowThreshold;
@@ -484,7 +484,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                                 newInfo.threshold = bo.AlarmData.InternalResistanceLowGlobalThreshold;
                                             newInfo.actualValue = (float)cell.Data.DiagInternalResistance;
                                             break;
-                                        case Enum_EventIdentifier.EventID_highInternalCellResistance:
+                                        case Enum_EventIdentifier.HighInternalResistance:
                                             eventData = cell.Data.Event_highInternalCellResistance;
                                             if (bo.AlarmData.HighCellResistanceIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                                                 newInfo.threshold = cell.Data.InternalResistanceHighThreshold;
@@ -492,7 +492,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                                 newInfo.threshold = bo.AlarmData.InternalResistanceHighGlobalThreshold;
                                             newInfo.actualValue = (float)cell.Data.DiagInternalResistance;
                                             break;
-                                        case Enum_EventIdentifier.EventID_highInterCellResistance:
+                                        case Enum_EventIdentifier.HighInterCellResistance:
                                             eventData = cell.Data.Event_highInterCellResistance;
                                             if (bo.AlarmData.HighInterCellResistanceIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                                                 newInfo.threshold = cell.Data.InterCellResistanceHighThreshold;
@@ -500,7 +500,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                                 newInfo.threshold = bo.AlarmData.IntercellResistanceHighGlobalThreshold;
                                             newInfo.actualValue = (float)cell.Data.DiagIntercellResistance;
                                             break;
-                                        case Enum_EventIdentifier.EventID_highInterTierResistance:
+                                        case Enum_EventIdentifier.HighIntertierResistance:
                                             eventData = cell.Data.Event_highInterTierResistance;
                                             if (bo.AlarmData.HighIntertierResistanceIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                                                 newInfo.threshold = cell.Data.IntertierResistanceHighThreshold;
@@ -508,7 +508,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                                 newInfo.threshold = bo.AlarmData.IntertierResistanceHighGlobalThreshold;
                                             newInfo.actualValue = (float)cell.Data.DiagIntercellResistance;
                                             break;
-                                        case Enum_EventIdentifier.EventID_dischargeLowCellVoltage:
+                                        case Enum_EventIdentifier.LowCellVoltageDuringDischarge:
                                             eventData = cell.Data.Event_dischargeLowCellVoltage;
                                             newInfo.threshold = stringDischargeBO.Data.DischThreshold_LowCellVoltage;
                                             newInfo.actualValue = cell.Data.Voltage;
@@ -587,7 +587,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                             // This is the same range again, now keeping only the string-level
                             // events that the cell loop skipped, so each event ID is handled by
                             // exactly one of the two loops.
-                            for (eventID = Enum_EventIdentifier.EventID_lowAmbientTemperature; eventID <= Enum_EventIdentifier.EventID_ThermalRunwayChargerCurrentLevel2; eventID++)
+                            for (eventID = Enum_EventIdentifier.LowAmbientTemperature; eventID <= Enum_EventIdentifier.StringThermalRunawayChargerCurrentLevel2; eventID++)
                             {
                                 if (CAlarmInfo.IsIndividualCellAlarm(eventID))
                                     continue;
@@ -596,27 +596,27 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                 eventData = null;
                                 switch(eventID)
                                 {
-                                    case Enum_EventIdentifier.EventID_lowAmbientTemperature:
+                                    case Enum_EventIdentifier.LowAmbientTemperature:
                                         eventData = bo.Data.Event_lowAmbientTemperature;
                                         newInfo.threshold = bo.AlarmData.LowAmbientTemperatureGlobalThreshold;
                                         newInfo.actualValue = bo.Data.AmbientTemp1;
                                         break;
-                                    case Enum_EventIdentifier.EventID_highAmbientTemperature:
+                                    case Enum_EventIdentifier.HighAmbientTemperature:
                                         eventData = bo.Data.Event_highAmbientTemperature;
                                         newInfo.threshold = bo.AlarmData.HighAmbientTemperatureGlobalThreshold;
                                         newInfo.actualValue = bo.Data.AmbientTemp1;
                                         break;
-                                    case Enum_EventIdentifier.EventID_lowAmbientTemperature2:
+                                    case Enum_EventIdentifier.LowAmbientTemperature2:
                                         eventData = bo.Data.Event_lowAmbientTemperature2;
                                         newInfo.threshold = bo.AlarmData.LowAmbientTemperatureGlobalThreshold;
                                         newInfo.actualValue = bo.Data.AmbientTemp2;
                                         break;
-                                    case Enum_EventIdentifier.EventID_highAmbientTemperature2:
+                                    case Enum_EventIdentifier.HighAmbientTemperature2:
                                         eventData = bo.Data.Event_highAmbientTemperature2;
                                         newInfo.threshold = bo.AlarmData.HighAmbientTemperatureGlobalThreshold;
                                         newInfo.actualValue = bo.Data.AmbientTemp2;
                                         break;
-                                    case Enum_EventIdentifier.EventID_lowOverallVoltage:
+                                    case Enum_EventIdentifier.LowOverallVoltage:
                                         eventData = bo.Data.Event_lowOverallVoltage;
                                         newInfo.threshold = bo.AlarmData.BatteryStringOverallVoltageLowThreshold;
                                         // The string's overall voltage is read from OverVoltage
@@ -624,32 +624,32 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                         // equalize checks.
                                         newInfo.actualValue = bo.Data.OverVoltage;
                                         break;
-                                    case Enum_EventIdentifier.EventID_highOverallVoltage:
+                                    case Enum_EventIdentifier.HighOverallVoltage:
                                         eventData = bo.Data.Event_highOverallVoltage;
                                         newInfo.threshold = bo.AlarmData.BatteryStringOverallVoltageHighThreshold;
                                         newInfo.actualValue = bo.Data.OverVoltage;
                                         break;
-                                    case Enum_EventIdentifier.EventID_highBatteryCurrent:
+                                    case Enum_EventIdentifier.HighStringCurrent:
                                         eventData = bo.Data.Event_highStringCurrent;
                                         newInfo.threshold = bo.AlarmData.BatteryStringCurrentHighThreshold;
                                         newInfo.actualValue = bo.Data.StringCurrent;
                                         break;
-                                    case Enum_EventIdentifier.EventID_lowFloatCurrent:
+                                    case Enum_EventIdentifier.LowFloatCurrent:
                                         eventData = bo.Data.Event_lowFloatCurrent;
                                         newInfo.threshold = bo.AlarmData.BatteryStringFloatCurrentLowThreshold;
                                         newInfo.actualValue = bo.Data.FloatCurrent;
                                         break;
-                                    case Enum_EventIdentifier.EventID_highFloatCurrent:
+                                    case Enum_EventIdentifier.HighFloatCurrent:
                                         eventData = bo.Data.Event_highFloatCurrent;
                                         newInfo.threshold = bo.AlarmData.BatteryStringFloatCurrentHighThreshold;
                                         newInfo.actualValue = bo.Data.FloatCurrent;
                                         break;
-                                    case Enum_EventIdentifier.EventID_highRippleCurrent:
+                                    case Enum_EventIdentifier.HighRippleCurrent:
                                         eventData = bo.Data.Event_highRippleCurrent;
                                         newInfo.threshold = bo.AlarmData.BatteryStringRippleCurrentHighThreshold;
                                         newInfo.actualValue = bo.Data.RippleCurrent;
                                         break;
-                                    case Enum_EventIdentifier.EventID_dischargeDetected:
+                                    case Enum_EventIdentifier.StringDischargeDetected:
                                         eventData = bo.Data.Event_dischargeDetected;
                                         // The discharge-detected threshold follows the configured
                                         // trigger. With any trigger other than current or voltage
@@ -670,17 +670,17 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                             newInfo.actualValue = 0;
                                         }
                                         break;
-                                    case Enum_EventIdentifier.EventID_dischargeHighBatteryCurrent:
+                                    case Enum_EventIdentifier.StringDischargeHighCurrent:
                                         eventData = bo.Data.Event_dischargeHighStringCurrent;
                                         newInfo.threshold = stringDischargeBO.Data.DischThreshold_HighStringCurrent;
                                         newInfo.actualValue = bo.Data.StringCurrent;
                                         break;
-                                    case Enum_EventIdentifier.EventID_dischargeLowOverallVoltage:
+                                    case Enum_EventIdentifier.StringDischargeLowOverallVoltage:
                                         eventData = bo.Data.Event_dischargeLowOverallVoltage;
                                         newInfo.threshold = stringDischargeBO.Data.DischThreshold_LowOverallVoltage;
                                         newInfo.actualValue = bo.Data.OverVoltage;
                                         break;
-                                    case Enum_EventIdentifier.EventID_dischargeMaxTimeExceeded:
+                                    case Enum_EventIdentifier.StringDischargeMaxTimeExceeded:
                                         eventData = bo.Data.Event_dischargeMaxTimeExceeded;
                                         newInfo.threshold = stringDischargeBO.Data.DischThreshold_MaxTimeAllowed;
                                         // TimeDischarge is divided by 60 using integer division
@@ -688,50 +688,50 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                         // gives 2, not 2.5.
                                         newInfo.actualValue = (float)(bo.Data.TimeDischarge / 60u);
                                         break;
-                                    case Enum_EventIdentifier.EventID_maxCellToAmbientTemperatureDeviationExceeded:
+                                    case Enum_EventIdentifier.StringMaxCellToAmbientTempDeviationExceeded:
                                         eventData = bo.Data.Event_maxCellToAmbientTemperatureDeviationExceeded;
                                         // NaN marks events that carry no single measured value,
                                         // and for some of them no threshold either.
                                         newInfo.actualValue = float.NaN;
                                         newInfo.threshold = bo.AlarmData.CellToAmbientTemperatureDeviationThreshold;
                                         break;
-                                    case Enum_EventIdentifier.EventID_maxCellToCellTemperatureDeviationExceeded:
+                                    case Enum_EventIdentifier.StringMaxCellToCellTempDeviationExceeded:
                                         eventData = bo.Data.Event_maxCellToCellTemperatureDeviationExceeded;
                                         newInfo.actualValue = float.NaN;
                                         newInfo.threshold = bo.AlarmData.CellToCellTemperatureDeviationThreshold;
                                         break;
-                                    case Enum_EventIdentifier.EventID_thermalRunwayDetected:
+                                    case Enum_EventIdentifier.StringThermalRunawayDetected:
                                         eventData = bo.Data.Event_thermalRunawayDetected;
                                         newInfo.actualValue = float.NaN;
                                         newInfo.threshold = float.NaN;
                                         break;
-                                    case Enum_EventIdentifier.EventID_ThermalRunwayMaxCellAmbientTemp:
+                                    case Enum_EventIdentifier.StringThermalRunawayCellToAmbientTemperature:
                                         eventData = bo.Data.Event_thCellToAmbientTemperature;
                                         newInfo.actualValue = float.NaN;
                                         newInfo.threshold = bo.AlarmData.ThermalRunaway_CellToAmbientTemperatureDeviationThreshold;
                                         break;
-                                    case Enum_EventIdentifier.EventID_ThermalRunwayMaxCellTemp:
+                                    case Enum_EventIdentifier.StringThermalRunawayCellToCellTemperature:
                                         eventData = bo.Data.Event_thCellToCellTemperature;
                                         newInfo.actualValue = float.NaN;
                                         newInfo.threshold = bo.AlarmData.ThermalRunaway_CellToCellTemperatureDeviationThreshold;
                                         break;
-                                    case Enum_EventIdentifier.EventID_ThermalRunwayChargerCurrentLevel1:
+                                    case Enum_EventIdentifier.StringThermalRunawayChargerCurrentLevel1:
                                         eventData = bo.Data.Event_thChargerCurrentLevel1;
                                         newInfo.actualValue = float.NaN;
                                         newInfo.threshold = bo.AlarmData.ThermalRunaway_ChargerCurrentLevel1Threshold;
                                         break;
-                                    case Enum_EventIdentifier.EventID_ThermalRunwayChargerCurrentLevel2:
+                                    case Enum_EventIdentifier.StringThermalRunawayChargerCurrentLevel2:
                                         eventData = bo.Data.Event_thChargerCurrentLevel2;
                                         newInfo.actualValue = float.NaN;
                                         newInfo.threshold = bo.AlarmData.ThermalRunaway_ChargerCurrentLevel2Threshold;
                                         break;
 
-                                    case Enum_EventIdentifier.EventID_offlineMode:
+                                    case Enum_EventIdentifier.StringOfflineMode:
                                         eventData = bo.Data.Event_offlineMode;
                                         newInfo.actualValue = float.NaN;
                                         newInfo.threshold = float.NaN;
                                         break;
-                                    case Enum_EventIdentifier.EventID_equalizeMode:
+                                    case Enum_EventIdentifier.StringEqualizeMode:
                                         eventData = bo.Data.Event_equalizeMode;
                                         newInfo.actualValue = bo.Data.OverVoltage;
                                         newInfo.threshold = bo.AlarmData.EqualizeAlarmThreshold;
@@ -796,19 +796,19 @@ namespace NewMiniBatteryExplorer.Controls.Views
                             // string was skipped because it had no cells.
                             if (batteryAlarm)
                             {
-                                bo.StateFlags |= Enum_BatteryStringStateFlags.StringAlarmBit;
+                                bo.StateFlags |= Enum_BatteryStringStateFlags.Alarm_Active_Critical;
                             }
                             else
                             {
-                                bo.StateFlags &= ~Enum_BatteryStringStateFlags.StringAlarmBit;
+                                bo.StateFlags &= ~Enum_BatteryStringStateFlags.Alarm_Active_Critical;
                             }
                             if (batteryWarning)
                             {
-                                bo.StateFlags |= Enum_BatteryStringStateFlags.StringWarningBit;
+                                bo.StateFlags |= Enum_BatteryStringStateFlags.Alarm_Active_Maintenance;
                             }
                             else
                             {
-                                bo.StateFlags &= ~Enum_BatteryStringStateFlags.StringWarningBit;
+                                bo.StateFlags &= ~Enum_BatteryStringStateFlags.Alarm_Active_Maintenance;
                             }
                         }
                     }
@@ -1032,7 +1032,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         {
             if (view.AlarmsInfo.Count > 0)
             {
-                if (view.SelectedAlarmType == Enum_EventIdentifier.EventID_Undefined)
+                if (view.SelectedAlarmType == Enum_EventIdentifier.Unknown)
                 {
                     view.GridTitle = "All active alarms";
                 }
@@ -1091,7 +1091,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             foreach (StringBO bo in vowStrings)
             {
                 batchString = new EventAcknowledge_WriteReq.BatchInfoString();
-                batchString.eventType = Enum_EventIdentifier.EventID_Undefined;
+                batchString.eventType = Enum_EventIdentifier.Unknown;
                 batchString.resetAcknowledgeOnString = Enum_ResetAckAlarms.Reset;
                 batchString.stringMMX = bo.Data.MMX;
                 reset.BatchStringEvents.Add(batchString);
@@ -1131,9 +1131,9 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 foreach (CAlarmInfo info in view.SelectedAlarmsInfo)
                 {
                     batchCell = new EventAcknowledge_WriteReq.BatchInfoCell();
-                    batchCell.eventType = Enum_EventIdentifier.EventID_Undefined;
+                    batchCell.eventType = Enum_EventIdentifier.Unknown;
                     batchString = new EventAcknowledge_WriteReq.BatchInfoString();
-                    batchString.eventType = Enum_EventIdentifier.EventID_Undefined;
+                    batchString.eventType = Enum_EventIdentifier.Unknown;
                     // A cell's MMX is looked up only for a nonzero cell number. When no cell
                     // matches, cellMMX is left at its default.
                     if (info.cellNumber != 0)
@@ -1155,11 +1155,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     {
                         batchString.eventType = info.alarmType;
                     }
-                    if (batchCell.eventType != Enum_EventIdentifier.EventID_Undefined)
+                    if (batchCell.eventType != Enum_EventIdentifier.Unknown)
                     {
                         ackn.BatchCellEvents.Add(batchCell);
                     }
-                    if (batchString.eventType != Enum_EventIdentifier.EventID_Undefined)
+                    if (batchString.eventType != Enum_EventIdentifier.Unknown)
                     {
                         ackn.BatchStringEvents.Add(batchString);
                     }

@@ -46,7 +46,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             m_selectedString        = null;
             m_activeView            = Enum_ActiveView.None;
             // Starts with an alarm-history status until the first status change replaces it.
-            m_downloadStatus        = new BLayer.Misc.downloadInfoClass(BLayer.Misc.EnumFileToDownload.STRINGALARMS);
+            m_downloadStatus        = new BLayer.Misc.downloadInfoClass(BLayer.Misc.EnumFileToDownload.AlarmHistory);
             m_alarmsMod_Active      = new CAlarms_ActiveMod(activeAlarmsView,batteryAlarmsView);
             m_alarmsMod_GraphicalHistory = new CAlarms_GraphHistoryMod(graphicalHistoryAlarmsView, this);
             m_alarmsMod_TabularHistory = new CAlarms_TabularHistoryMod(tabularHistoryAlarmsView, this);
@@ -119,8 +119,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
             try
             {
                 m_selectedString  = null;
-                m_alarmsMod_Active.UpdateView_Battery(null,Enum_EventIdentifier.None,false);
-                m_alarmsMod_Active.UpdateView_String(null,Enum_EventIdentifier.None,false);
+                m_alarmsMod_Active.UpdateView_Battery(null,Enum_EventIdentifier.Unknown,false);
+                m_alarmsMod_Active.UpdateView_String(null,Enum_EventIdentifier.Unknown,false);
                 m_alarmsMod_GraphicalHistory.UpdateView(null);
                 m_alarmsMod_Settings.UpdateView(null);
                 m_alarmsMod_TabularHistory.UpdateView(null);
@@ -169,7 +169,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         {
             // Selecting a main battery node updates only the battery part of the active alarms
             // view.
-            m_alarmsMod_Active.UpdateView_Battery(args.Battery,Enum_EventIdentifier.None,true);
+            m_alarmsMod_Active.UpdateView_Battery(args.Battery,Enum_EventIdentifier.Unknown,true);
         }
         #endregion  // Current Alarm Events
 
@@ -180,7 +180,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         {
             Debug.WriteLine("Active Alarms Selected");
             m_activeView      = Enum_ActiveView.ActiveAlarms;
-            m_alarmsMod_Active.UpdateView_String(m_selectedString,Enum_EventIdentifier.None,true);
+            m_alarmsMod_Active.UpdateView_String(m_selectedString,Enum_EventIdentifier.Unknown,true);
         }
 
         //**********************************************************************
@@ -222,7 +222,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 sendfilter.TmEndTime = endTime;
             }
             
-            SystemController.SystemControllerClass.Instance.HistoryFiles_Get(BLayer.Misc.EnumFileToDownload.STRINGALARMS,sendfilter);
+            SystemController.SystemControllerClass.Instance.HistoryFiles_Get(BLayer.Misc.EnumFileToDownload.AlarmHistory,sendfilter);
 
 
         }
@@ -248,8 +248,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 // still goes on to refresh the view and show a dialog.
                 switch (args.DownLoadInfo.FileToDownload)
                 {
-                    case BLayer.Misc.EnumFileToDownload.STRINGALARMS:
-                        if (args.DownLoadInfo.FileDownloadStatus == BLayer.Misc.EnumFileDownloadStatus.COMPLETE)
+                    case BLayer.Misc.EnumFileToDownload.AlarmHistory:
+                        if (args.DownLoadInfo.FileDownloadStatus == BLayer.Misc.EnumFileDownloadStatus.Downloaded)
                         {
                             if (args.DownLoadInfo.NumRecords > 0)
                             {
@@ -371,21 +371,21 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 friendlyName = friendlyName[0].ToString().ToUpper() + friendlyName.Substring(1);
             }
 
-            if (m_downloadStatus.FileDownloadStatus == BLayer.Misc.EnumFileDownloadStatus.COMPLETE)
+            if (m_downloadStatus.FileDownloadStatus == BLayer.Misc.EnumFileDownloadStatus.Downloaded)
             {
-                statusWindow.ICON = Form_ThemeMessageBox.IconEnum.INFO;
+                statusWindow.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION;
                 // A completed download with file type NONE shows no dialog and logs nothing.
-                if (m_downloadStatus.FileToDownload != BLayer.Misc.EnumFileToDownload.NONE)
+                if (m_downloadStatus.FileToDownload != BLayer.Misc.EnumFileToDownload.NotDefined_Last)
                 {
                     logMessage      = String.Format("history file {0} has been downloaded", serverFileName);
                     // The voltage and resistance file gets a fixed message and skips the
                     // record-count check.
-                    if (m_downloadStatus.FileToDownload != BLayer.Misc.EnumFileToDownload.VOLTRESALARM)
+                    if (m_downloadStatus.FileToDownload != BLayer.Misc.EnumFileToDownload.StringHistoryAndResistanceHistory)
                     {
 
                         if (m_downloadStatus.NumRecords == 0)
                         {
-                            statusWindow.ICON = Form_ThemeMessageBox.IconEnum.WARNING;
+                            statusWindow.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                             logMessage = String.Format("No history records on file {0}", serverFileName);
                             if (!string.IsNullOrEmpty(friendlyName))
                             {
@@ -396,7 +396,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                         }
                         else
                         {
-                            statusWindow.ICON = Form_ThemeMessageBox.IconEnum.INFO;
+                            statusWindow.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION;
                             if (!string.IsNullOrEmpty(friendlyName))
                             {
                                 statusMessage = friendlyName + " data has been downloaded.";
@@ -431,7 +431,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 else statusMessage = logMessage;
                 statusWindow.StatusText = string.Empty;
                 statusWindow.StatusText = statusMessage;
-                statusWindow.ICON = Form_ThemeMessageBox.IconEnum.WARNING;
+                statusWindow.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                 statusWindow.ShowDialog(MainApplicationForm.currentInstance);
             }
 
@@ -492,12 +492,12 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     alarmInfo.startTime = row.eventTime;
                     
                     // Event Threshold convert for temperature events only
-                    if (alarmInfo.alarmType == Enum_EventIdentifier.StringAmbientTemp1High ||
-                    alarmInfo.alarmType == Enum_EventIdentifier.StringAmbientTemp2High ||
+                    if (alarmInfo.alarmType == Enum_EventIdentifier.HighAmbientTemperature ||
+                    alarmInfo.alarmType == Enum_EventIdentifier.HighAmbientTemperature2 ||
                     alarmInfo.alarmType == Enum_EventIdentifier.StringCellTempHigh ||
                     alarmInfo.alarmType == Enum_EventIdentifier.StringCellTempLow ||
-                    alarmInfo.alarmType == Enum_EventIdentifier.StringAmbientTemp1Low ||
-                    alarmInfo.alarmType == Enum_EventIdentifier.StringAmbientTemp2Low ||
+                    alarmInfo.alarmType == Enum_EventIdentifier.LowAmbientTemperature ||
+                    alarmInfo.alarmType == Enum_EventIdentifier.LowAmbientTemperature2 ||
                     alarmInfo.alarmType == Enum_EventIdentifier.StringSOHTempLow ||
                     alarmInfo.alarmType == Enum_EventIdentifier.StringSOHTempHigh)
                     {
@@ -537,22 +537,22 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     {
                         switch (alarmInfo.alarmType)
                         {
-                            case Enum_EventIdentifier.CellUnderVoltage:
+                            case Enum_EventIdentifier.LowCellVoltage:
                                 alarmInfo.actualValue = currentCell.Data.Voltage;
                                 break;
-                            case Enum_EventIdentifier.CellOverVoltage:
+                            case Enum_EventIdentifier.HighCellVoltage:
                                 alarmInfo.actualValue = currentCell.Data.Voltage;
                                 break;
-                            case Enum_EventIdentifier.CellHighInternalResistance:
+                            case Enum_EventIdentifier.HighInternalResistance:
                                 alarmInfo.actualValue = currentCell.Data.DiagInternalResistance;
                                 break;
-                            case Enum_EventIdentifier.CellHighIntercellResistance:
+                            case Enum_EventIdentifier.HighInterCellResistance:
                                 alarmInfo.actualValue = currentCell.Data.DiagIntercellResistance;
                                 break;
-                            case Enum_EventIdentifier.CellHighTemp:
+                            case Enum_EventIdentifier.HighCellTemperature:
                                 alarmInfo.actualValue = currentCell.Data.Temperature;
                                 break;
-                            case Enum_EventIdentifier.CellLowTemp:
+                            case Enum_EventIdentifier.LowCellTemperature:
                                 alarmInfo.actualValue = currentCell.Data.Temperature;
                                 break;
                             case Enum_EventIdentifier.CellInternalResistanceIncrease:
@@ -576,39 +576,39 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     // the reading at the time of the event.
                     switch (alarmInfo.alarmType)
                     {
-                        case Enum_EventIdentifier.StringAmbientTemp1High:
+                        case Enum_EventIdentifier.HighAmbientTemperature:
                             alarmInfo.actualValue             = selectedString.Data.AmbientTemp1;
                             break;
-                        case Enum_EventIdentifier.StringAmbientTemp1Low:
+                        case Enum_EventIdentifier.LowAmbientTemperature:
                             alarmInfo.actualValue             = selectedString.Data.AmbientTemp1;
                             break;
-                        case Enum_EventIdentifier.StringAmbientTemp2High:
+                        case Enum_EventIdentifier.HighAmbientTemperature2:
                             alarmInfo.actualValue             = selectedString.Data.AmbientTemp2;
                             break;
-                        case Enum_EventIdentifier.StringAmbientTemp2Low:
+                        case Enum_EventIdentifier.LowAmbientTemperature2:
                             alarmInfo.actualValue             = selectedString.Data.AmbientTemp2;
                             break;
                         case Enum_EventIdentifier.StringAmpHourLow:
                             break;
-                        case Enum_EventIdentifier.StringHighVoltage:
+                        case Enum_EventIdentifier.HighOverallVoltage:
                             alarmInfo.actualValue             = selectedString.Data.OverVoltage;
                             break;
-                        case Enum_EventIdentifier.StringLowVoltage:
+                        case Enum_EventIdentifier.LowOverallVoltage:
                             alarmInfo.actualValue             = selectedString.Data.OverVoltage;
                             break;
-                        case Enum_EventIdentifier.StringHighCurrent:
+                        case Enum_EventIdentifier.HighStringCurrent:
                             alarmInfo.actualValue             = selectedString.Data.StringCurrent;
                             break;
-                        case Enum_EventIdentifier.StringHighFloatCurrent:
+                        case Enum_EventIdentifier.HighFloatCurrent:
                             alarmInfo.actualValue             = selectedString.Data.FloatCurrent;
                             break;
-                        case Enum_EventIdentifier.StringLowFloatCurrent:
+                        case Enum_EventIdentifier.LowFloatCurrent:
                             alarmInfo.actualValue             = selectedString.Data.FloatCurrent;
                             break;
-                        case Enum_EventIdentifier.StringHighRippleCurrent:
+                        case Enum_EventIdentifier.HighRippleCurrent:
                             alarmInfo.actualValue             = selectedString.Data.RippleCurrent;
                             break;
-                        case Enum_EventIdentifier.StringHighDischargeCurrent:
+                        case Enum_EventIdentifier.StringDischargeHighCurrent:
                             // For a discharge-current alarm the value depends on the discharge
                             // trigger. With a Current trigger it is the string current, with
                             // GeneralPurpose it is OverVoltage, and with any other trigger it is
@@ -619,7 +619,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                 alarmInfo.actualValue = selectedString.Data.StringCurrent;
                                
                             }
-                            else if (stringDischarge.Data.TriggerForDischarge == Enum_DischargeTrigger.GeneralPurpose)
+                            else if (stringDischarge.Data.TriggerForDischarge == Enum_DischargeTrigger.Voltage)
                             {
                                 alarmInfo.actualValue = selectedString.Data.OverVoltage;
                             }
@@ -631,10 +631,10 @@ namespace NewMiniBatteryExplorer.Controls.Views
                         case Enum_EventIdentifier.StringHighDischargeVoltage:
                             alarmInfo.actualValue             = selectedString.Data.StringCurrent;
                             break;
-                        case Enum_EventIdentifier.StringLowDischargeVoltage:
+                        case Enum_EventIdentifier.StringDischargeLowOverallVoltage:
                             alarmInfo.actualValue             = selectedString.Data.OverVoltage;
                             break;
-                        case Enum_EventIdentifier.StringHighDischargeTime:
+                        case Enum_EventIdentifier.StringDischargeMaxTimeExceeded:
                             alarmInfo.actualValue             = selectedString.Data.TimeDischarge;
                             break;
                         case Enum_EventIdentifier.StringCellOpenWarning:
@@ -753,7 +753,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
 
             Form_ThemeMessageBox window        = new Form_ThemeMessageBox();
-            window.BoxType     = Form_ThemeMessageBox.MsgBoxType.YESNO;
+            window.BoxType     = Form_ThemeMessageBox.MsgBoxType.YES_NO;
             window.StatusText  = "Alarm history file download for the current filter settings will now begin.  Continue?";
             // Unlike the other dialogs, this one is shown without an owner form.
             DialogResult dlgResult = window.ShowDialog();
@@ -801,21 +801,21 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
             switch (alarmType)
             {
-                case Enum_EventIdentifier.None:
+                case Enum_EventIdentifier.Unknown:
                     break;
-                case Enum_EventIdentifier.StringAmbientTemp1Low:
-                case Enum_EventIdentifier.StringAmbientTemp1High:
+                case Enum_EventIdentifier.LowAmbientTemperature:
+                case Enum_EventIdentifier.HighAmbientTemperature:
                     // Ambient probe 1 needs monitoring enabled and at least one probe. Probe 2
                     // below needs at least two probes.
-                    if (vowString.Data.Enable_AmbientTempMonitoring != EnumMonitorEnable.ENABLED ||
+                    if (vowString.Data.Enable_AmbientTempMonitoring != EnumMonitorEnable.Enabled ||
                         vowString.Data.NumberOfAmbientTemperatureProbes <= 0)
                     {
                         isAvailable = false;
                     }
                     break;
-                case Enum_EventIdentifier.StringAmbientTemp2Low:
-                case Enum_EventIdentifier.StringAmbientTemp2High:
-                    if (vowString.Data.Enable_AmbientTempMonitoring != EnumMonitorEnable.ENABLED ||
+                case Enum_EventIdentifier.LowAmbientTemperature2:
+                case Enum_EventIdentifier.HighAmbientTemperature2:
+                    if (vowString.Data.Enable_AmbientTempMonitoring != EnumMonitorEnable.Enabled ||
                         vowString.Data.NumberOfAmbientTemperatureProbes <= 1)
                     {
                         isAvailable = false;
@@ -823,36 +823,36 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     break;
                 case Enum_EventIdentifier.StringAmpHourLow:
                     break;
-                case Enum_EventIdentifier.StringHighVoltage:
+                case Enum_EventIdentifier.HighOverallVoltage:
                     break;
-                case Enum_EventIdentifier.StringLowVoltage:
+                case Enum_EventIdentifier.LowOverallVoltage:
                     break;
-                case Enum_EventIdentifier.StringHighCurrent:
-                    if (vowString.Data.Enable_StringCurrentMonitoring != EnumMonitorEnable.ENABLED)
+                case Enum_EventIdentifier.HighStringCurrent:
+                    if (vowString.Data.Enable_StringCurrentMonitoring != EnumMonitorEnable.Enabled)
                     {
                         isAvailable = false;
                     }
                     break;
-                case Enum_EventIdentifier.StringHighFloatCurrent:
-                case Enum_EventIdentifier.StringLowFloatCurrent:
-                    if (vowString.Data.Enable_FloatCurrentMonitoring != EnumMonitorEnable.ENABLED)
+                case Enum_EventIdentifier.HighFloatCurrent:
+                case Enum_EventIdentifier.LowFloatCurrent:
+                    if (vowString.Data.Enable_FloatCurrentMonitoring != EnumMonitorEnable.Enabled)
                     {
                         isAvailable = false;
                     }
                     break;
-                case Enum_EventIdentifier.StringHighRippleCurrent:
-                    if (vowString.Data.Enable_RippleCurrentMonitoring != EnumMonitorEnable.ENABLED)
+                case Enum_EventIdentifier.HighRippleCurrent:
+                    if (vowString.Data.Enable_RippleCurrentMonitoring != EnumMonitorEnable.Enabled)
                     {
                         isAvailable = false;
                     }
                     break;
-                case Enum_EventIdentifier.StringHighDischargeCurrent:
+                case Enum_EventIdentifier.StringDischargeHighCurrent:
                     break;
                 case Enum_EventIdentifier.StringHighDischargeVoltage:
                     break;
-                case Enum_EventIdentifier.StringLowDischargeVoltage:
+                case Enum_EventIdentifier.StringDischargeLowOverallVoltage:
                     break;
-                case Enum_EventIdentifier.StringHighDischargeTime:
+                case Enum_EventIdentifier.StringDischargeMaxTimeExceeded:
                     break;
                 case Enum_EventIdentifier.StringCellOpenWarning:
                     break;
@@ -862,18 +862,18 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 case Enum_EventIdentifier.StringMinVoltBitCellUnderVolt:
                 case Enum_EventIdentifier.StringMaxVoltBitCellOverVolt:
                     break;
-                case Enum_EventIdentifier.CellHighTemp:
-                case Enum_EventIdentifier.CellLowTemp:
-                    if (vowString.Data.Enable_IndividualCellTempMonitoring != EnumMonitorEnable.ENABLED)
+                case Enum_EventIdentifier.HighCellTemperature:
+                case Enum_EventIdentifier.LowCellTemperature:
+                    if (vowString.Data.Enable_IndividualCellTempMonitoring != EnumMonitorEnable.Enabled)
                     {
                         isAvailable = false;
                     }
                     break;
-                case Enum_EventIdentifier.CellHighInternalResistance:
+                case Enum_EventIdentifier.HighInternalResistance:
                 case Enum_EventIdentifier.CellInternalResistanceIncrease:
                     break;
-                case Enum_EventIdentifier.CellHighIntercellResistance:
-                    if (vowString.Data.Enable_IntercellResistanceMonitoring != EnumMonitorEnable.ENABLED)
+                case Enum_EventIdentifier.HighInterCellResistance:
+                    if (vowString.Data.Enable_IntercellResistanceMonitoring != EnumMonitorEnable.Enabled)
                     {
                         isAvailable = false;
                     }

@@ -66,7 +66,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 }
 
                 // We need the available events, and preselected events, and one day range list.
-                Enum_EventIdentifier requestedEventID = Enum_EventIdentifier.incomplete;
+                Enum_EventIdentifier requestedEventID = Enum_EventIdentifier.Unknown;
                 Enum_AnalysisPeriod selectedDateRange = Enum_AnalysisPeriod.All;
                 string[] splitArray;
                 int integerValue;
@@ -81,13 +81,13 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
                 // set up the list of available items, sans "incomplete."
                 m_view.Available.Clear();
-                for( Enum_EventIdentifier eventID = Enum_EventIdentifier.incomplete + 1; 
-                    eventID < Enum_EventIdentifier.last; eventID += 1 )
+                for( Enum_EventIdentifier eventID = Enum_EventIdentifier.Unknown + 1; 
+                    eventID < Enum_EventIdentifier.MaxCount; eventID += 1 )
                 {                    
                     EventIdentifier id = new EventIdentifier( eventID );
                     // The first identifier after incomplete is skipped as well, so it never
                     // appears as an available event.
-                    if( id.EventID == Enum_EventIdentifier.incomplete + 1 ) continue;
+                    if( id.EventID == Enum_EventIdentifier.Unknown + 1 ) continue;
                     m_view.Available.Add( id );
                 }
 
@@ -125,7 +125,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                         requestedEventID = (Enum_EventIdentifier)integerValue;
 
                         // this test would allow for multiple incomplete events to exist in the "selected" list.
-                        if( requestedEventID != Enum_EventIdentifier.incomplete )
+                        if( requestedEventID != Enum_EventIdentifier.Unknown )
                             m_view.Selected.Add( new EventIdentifier( requestedEventID ) );
                     }
                 }

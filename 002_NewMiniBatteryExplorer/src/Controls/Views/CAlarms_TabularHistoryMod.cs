@@ -116,7 +116,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
     {
       if (m_view.AlarmsInfo.Count > 0)
       {
-        if (this.m_view.SelectedAlarmType == Enum_EventIdentifier.All)
+        if (this.m_view.SelectedAlarmType == Enum_EventIdentifier.AllAlarms)
         {
           m_view.GridTitle = "All alarms";
         }

@@ -48,7 +48,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         void m_view_OnApplySelected(object sender, EventArgs e)
         {
             // Default behavior is to apply all of the discharge config settings to this string:
-            bool ret = DoCommit(HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.enDischargeAll);
+            bool ret = DoCommit(HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.All);
         }
         #endregion
 
@@ -115,7 +115,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                         // monitoring is switched off for the string, and enabled again otherwise,
                         // since that state is reset on every reload.
                         if (dischargeAlarm.AlarmType == Enum_DischargeAlarmType.HighStringCurrent &&
-                            m_selectedString.Data.Enable_StringCurrentMonitoring == EnumMonitorEnable.Disable)
+                            m_selectedString.Data.Enable_StringCurrentMonitoring == EnumMonitorEnable.Disabled)
                         {
                             // Special case: Underlying string current monitoring has been DISABLED!
                             //  - In this case, we should disable the string current monitor:
@@ -185,7 +185,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         public bool DoCommit()
         {
             // Order is default out-of-box value complete (all settings applied)!
-            bool ret = DoCommit(HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.enDischargeAll);
+            bool ret = DoCommit(HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.All);
             return ret;
         }
 
@@ -198,7 +198,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             // commits.
             m_commitMode = commitMode;
             // Order is default out-of-box value complete (all settings applied)!
-            bool ret = DoCommit(HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.enDischargeAll);
+            bool ret = DoCommit(HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.All);
             return ret;
         }
 
@@ -254,8 +254,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 }
       
                 //commit alarm chasis
-               if (ret && (granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.enDischargeAll ||
-                   granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.enDischargeAlarmConfiguration))
+               if (ret && (granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.All ||
+                   granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.OperationalParams_AlarmThresholdEnables))
                 {
                
                     // Only alarm types present in the view's list are copied, so an alarm missing
@@ -269,17 +269,17 @@ namespace NewMiniBatteryExplorer.Controls.Views
                             // DischThreshold field is written for it.
                             case Enum_DischargeAlarmType.DischargeEvent: 
                                     if (dischargeSetting.AlarmEnabled) {
-                                        modData.DischAlarmEnable_DischargeDetected = Enum_DischargeEnableDisable.Enable;
+                                        modData.DischAlarmEnable_DischargeDetected = Enum_DischargeEnableDisable.Enabled;
                                     }
                                     else {
-                                        modData.DischAlarmEnable_DischargeDetected = Enum_DischargeEnableDisable.Disable;
+                                        modData.DischAlarmEnable_DischargeDetected = Enum_DischargeEnableDisable.Disabled;
                                     }
 
                                     if ( dischargeSetting.ReportEnabled ) {
-                                        modData.DischAlarmReporting_DischargeDetected = Enum_DischargeEnableDisable.Enable;
+                                        modData.DischAlarmReporting_DischargeDetected = Enum_DischargeEnableDisable.Enabled;
                                     }
                                     else {
-                                        modData.DischAlarmReporting_DischargeDetected = Enum_DischargeEnableDisable.Disable;
+                                        modData.DischAlarmReporting_DischargeDetected = Enum_DischargeEnableDisable.Disabled;
                                     }
 
                                     if( dischargeSetting.CriticalContact ) {
@@ -294,26 +294,26 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                     }
 
                                     if( dischargeSetting.LatchEvent ) {
-                                        modData.DischAlarmLatch_DischargeDetected = Enum_DischargeLatchingType.Latching;
+                                        modData.DischAlarmLatch_DischargeDetected = Enum_DischargeLatchingType.Latched;
                                     }
                                     else {
-                                        modData.DischAlarmLatch_DischargeDetected = Enum_DischargeLatchingType.NonLatching;
+                                        modData.DischAlarmLatch_DischargeDetected = Enum_DischargeLatchingType.Unlatched;
                                     }
 
                                 break;
                             case Enum_DischargeAlarmType.LowCellVoltage:
                                     if( dischargeSetting.AlarmEnabled ) {
-                                        modData.DischAlarmEnable_LowCellVoltage = Enum_DischargeEnableDisable.Enable;
+                                        modData.DischAlarmEnable_LowCellVoltage = Enum_DischargeEnableDisable.Enabled;
                                     }
                                     else {
-                                        modData.DischAlarmEnable_LowCellVoltage = Enum_DischargeEnableDisable.Disable;
+                                        modData.DischAlarmEnable_LowCellVoltage = Enum_DischargeEnableDisable.Disabled;
                                     }
 
                                     if( dischargeSetting.ReportEnabled ) {
-                                        modData.DischAlarmReporting_LowCellVoltage = Enum_DischargeEnableDisable.Enable;
+                                        modData.DischAlarmReporting_LowCellVoltage = Enum_DischargeEnableDisable.Enabled;
                                     }
                                     else {
-                                        modData.DischAlarmReporting_LowCellVoltage = Enum_DischargeEnableDisable.Disable;
+                                        modData.DischAlarmReporting_LowCellVoltage = Enum_DischargeEnableDisable.Disabled;
                                     }
 
                                     if( dischargeSetting.CriticalContact ) {
@@ -325,27 +325,27 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                     }
 
                                     if( dischargeSetting.LatchEvent ) {
-                                        modData.DischAlarmLatch_LowCellVoltage = Enum_DischargeLatchingType.Latching;
+                                        modData.DischAlarmLatch_LowCellVoltage = Enum_DischargeLatchingType.Latched;
                                     }
                                     else {
-                                        modData.DischAlarmLatch_LowCellVoltage = Enum_DischargeLatchingType.NonLatching;
+                                        modData.DischAlarmLatch_LowCellVoltage = Enum_DischargeLatchingType.Unlatched;
                                     }
                                     modData.DischThreshold_LowCellVoltage = dischargeSetting.ThresholdValue;
 
                                 break;
                             case Enum_DischargeAlarmType.LowOverallVoltage : 
                                     if( dischargeSetting.AlarmEnabled ) {
-                                        modData.DischAlarmEnable_LowOverallVoltage = Enum_DischargeEnableDisable.Enable;
+                                        modData.DischAlarmEnable_LowOverallVoltage = Enum_DischargeEnableDisable.Enabled;
                                     }
                                     else {
-                                        modData.DischAlarmEnable_LowOverallVoltage = Enum_DischargeEnableDisable.Disable;
+                                        modData.DischAlarmEnable_LowOverallVoltage = Enum_DischargeEnableDisable.Disabled;
                                     }
 
                                     if( dischargeSetting.ReportEnabled ) {
-                                        modData.DischAlarmReporting_LowOverallVoltage = Enum_DischargeEnableDisable.Enable;
+                                        modData.DischAlarmReporting_LowOverallVoltage = Enum_DischargeEnableDisable.Enabled;
                                     }
                                     else {
-                                        modData.DischAlarmReporting_LowOverallVoltage = Enum_DischargeEnableDisable.Disable;
+                                        modData.DischAlarmReporting_LowOverallVoltage = Enum_DischargeEnableDisable.Disabled;
                                     }
 
                                     if( dischargeSetting.CriticalContact ) {
@@ -357,26 +357,26 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                     }
 
                                     if( dischargeSetting.LatchEvent ) {
-                                        modData.DischAlarmLatch_LowOverallVoltage = Enum_DischargeLatchingType.Latching;
+                                        modData.DischAlarmLatch_LowOverallVoltage = Enum_DischargeLatchingType.Latched;
                                     }
                                     else {
-                                        modData.DischAlarmLatch_LowOverallVoltage = Enum_DischargeLatchingType.NonLatching;
+                                        modData.DischAlarmLatch_LowOverallVoltage = Enum_DischargeLatchingType.Unlatched;
                                     }
                                     modData.DischThreshold_LowOverallVoltage = dischargeSetting.ThresholdValue;
                                 break;
                             case Enum_DischargeAlarmType.HighStringCurrent : 
                                     if( dischargeSetting.AlarmEnabled ) {
-                                        modData.DischAlarmEnable_HighStringCurrent = Enum_DischargeEnableDisable.Enable;
+                                        modData.DischAlarmEnable_HighStringCurrent = Enum_DischargeEnableDisable.Enabled;
                                     }
                                     else {
-                                        modData.DischAlarmEnable_HighStringCurrent = Enum_DischargeEnableDisable.Disable;
+                                        modData.DischAlarmEnable_HighStringCurrent = Enum_DischargeEnableDisable.Disabled;
                                     }
 
                                     if( dischargeSetting.ReportEnabled ) {
-                                        modData.DischAlarmReporting_HighStringCurrent = Enum_DischargeEnableDisable.Enable;
+                                        modData.DischAlarmReporting_HighStringCurrent = Enum_DischargeEnableDisable.Enabled;
                                     }
                                     else {
-                                        modData.DischAlarmReporting_HighStringCurrent = Enum_DischargeEnableDisable.Disable;
+                                        modData.DischAlarmReporting_HighStringCurrent = Enum_DischargeEnableDisable.Disabled;
                                     }
 
                                     if( dischargeSetting.CriticalContact ) {
@@ -388,27 +388,27 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                     }
 
                                     if( dischargeSetting.LatchEvent ) {
-                                        modData.DischAlarmLatch_HighStringCurrent = Enum_DischargeLatchingType.Latching;
+                                        modData.DischAlarmLatch_HighStringCurrent = Enum_DischargeLatchingType.Latched;
                                     }
                                     else {
-                                        modData.DischAlarmLatch_HighStringCurrent = Enum_DischargeLatchingType.NonLatching;
+                                        modData.DischAlarmLatch_HighStringCurrent = Enum_DischargeLatchingType.Unlatched;
                                     }
                                     modData.DischThreshold_HighStringCurrent = dischargeSetting.ThresholdValue;
 
                                 break;
                             case Enum_DischargeAlarmType.MaxDischargeTime :
                                     if( dischargeSetting.AlarmEnabled ) {
-                                        modData.DischAlarmEnable_MaxTimeExceeded = Enum_DischargeEnableDisable.Enable;
+                                        modData.DischAlarmEnable_MaxTimeExceeded = Enum_DischargeEnableDisable.Enabled;
                                     }
                                     else {
-                                        modData.DischAlarmEnable_MaxTimeExceeded = Enum_DischargeEnableDisable.Disable;
+                                        modData.DischAlarmEnable_MaxTimeExceeded = Enum_DischargeEnableDisable.Disabled;
                                     }
 
                                     if( dischargeSetting.ReportEnabled ) {
-                                        modData.DischAlarmReporting_MaxTimeExceeded = Enum_DischargeEnableDisable.Enable;
+                                        modData.DischAlarmReporting_MaxTimeExceeded = Enum_DischargeEnableDisable.Enabled;
                                     }
                                     else {
-                                        modData.DischAlarmReporting_MaxTimeExceeded = Enum_DischargeEnableDisable.Disable;
+                                        modData.DischAlarmReporting_MaxTimeExceeded = Enum_DischargeEnableDisable.Disabled;
                                     }
 
                                     if( dischargeSetting.CriticalContact ) {
@@ -420,10 +420,10 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                     }
 
                                     if( dischargeSetting.LatchEvent ) {
-                                        modData.DischAlarmLatch_MaxTimeExceeded = Enum_DischargeLatchingType.Latching;
+                                        modData.DischAlarmLatch_MaxTimeExceeded = Enum_DischargeLatchingType.Latched;
                                     }
                                     else {
-                                        modData.DischAlarmLatch_MaxTimeExceeded = Enum_DischargeLatchingType.NonLatching;
+                                        modData.DischAlarmLatch_MaxTimeExceeded = Enum_DischargeLatchingType.Unlatched;
                                     }
                                     modData.DischThreshold_MaxTimeAllowed = dischargeSetting.ThresholdValue;
                                 break;
@@ -432,8 +432,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 }
 
                 //commit trigger
-                if (ret && (granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.enDischargeAll ||
-                    granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.enTriggerConfiguration))
+                if (ret && (granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.All ||
+                    granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.OperationalParams_DischargeDetectionMethod))
                 {
                     if( m_view.DischargeDetectionMethod == Enum_DischargeDetectionMethod.enCurrentMode )
                     {
@@ -450,15 +450,15 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 }
 
                 //commit peukert numbe
-                if (ret && (granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.enDischargeAll ||
-                    granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.enPeukertConstantConfiguration))
+                if (ret && (granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.All ||
+                    granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.OperationalParams_TimeToGo))
                 {
                     modData.PeukertConstant = m_view.PeukertNumber;
                 }
                     
                 //commit logical limits
-                if (ret && (granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.enDischargeAll ||
-                    granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.enLogicalLimitsConfiguration))
+                if (ret && (granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.All ||
+                    granularity == HardwareStartupConfig.StringDischargeAlarmThresholdWriteReq.EnumWriteRequestGranularity.OperationalParams_DeviationStorageThresholds))
                 {
                     modData.DischThreshold_CellVoltageLog = m_view.CellVoltage;
                     modData.DischThreshold_OverallVoltageLog = m_view.OverallVoltage;
@@ -517,14 +517,14 @@ namespace NewMiniBatteryExplorer.Controls.Views
             CDischargeAlarmSettings alarmSetting = new CDischargeAlarmSettings(Enum_DischargeAlarmType.DischargeEvent);
 
             // Discharge Detected alarm settings
-            alarmSetting.AlarmEnabled = stringDischargeData.DischAlarmEnable_DischargeDetected == Enum_DischargeEnableDisable.Enable;   
-            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_DischargeDetected == Enum_DischargeEnableDisable.Enable;  
+            alarmSetting.AlarmEnabled = stringDischargeData.DischAlarmEnable_DischargeDetected == Enum_DischargeEnableDisable.Enabled;   
+            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_DischargeDetected == Enum_DischargeEnableDisable.Enabled;  
 
             alarmSetting.CriticalContact = stringDischargeData.DischAlarmContact_DischargeDetected == Enum_DischargeContactType.Critical;     
             alarmSetting.MaintenanceContact = stringDischargeData.DischAlarmContact_DischargeDetected == Enum_DischargeContactType.Maintenance;  
 
-            alarmSetting.LatchEvent = stringDischargeData.DischAlarmLatch_DischargeDetected == Enum_DischargeLatchingType.Latching;  
-            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_DischargeDetected == Enum_DischargeEnableDisable.Enable;  
+            alarmSetting.LatchEvent = stringDischargeData.DischAlarmLatch_DischargeDetected == Enum_DischargeLatchingType.Latched;  
+            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_DischargeDetected == Enum_DischargeEnableDisable.Enabled;  
             // The discharge-detected alarm has no stored threshold, so zero is shown.
             alarmSetting.ThresholdValue = 0f; // DischThreshold_... not written for EnumDischargeAlarmType.DischargeEvent
 
@@ -534,14 +534,14 @@ namespace NewMiniBatteryExplorer.Controls.Views
             alarmSetting = new CDischargeAlarmSettings(Enum_DischargeAlarmType.LowCellVoltage);
 
             // Low Cell Voltage alarm settings
-            alarmSetting.AlarmEnabled = stringDischargeData.DischAlarmEnable_LowCellVoltage == Enum_DischargeEnableDisable.Enable;   
-            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_LowCellVoltage == Enum_DischargeEnableDisable.Enable;  
+            alarmSetting.AlarmEnabled = stringDischargeData.DischAlarmEnable_LowCellVoltage == Enum_DischargeEnableDisable.Enabled;   
+            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_LowCellVoltage == Enum_DischargeEnableDisable.Enabled;  
 
             alarmSetting.CriticalContact = stringDischargeData.DischAlarmContact_LowCellVoltage == Enum_DischargeContactType.Critical;    
             alarmSetting.MaintenanceContact = stringDischargeData.DischAlarmContact_LowCellVoltage == Enum_DischargeContactType.Maintenance; 
 
-            alarmSetting.LatchEvent = stringDischargeData.DischAlarmLatch_LowCellVoltage == Enum_DischargeLatchingType.Latching;  
-            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_LowCellVoltage == Enum_DischargeEnableDisable.Enable; 
+            alarmSetting.LatchEvent = stringDischargeData.DischAlarmLatch_LowCellVoltage == Enum_DischargeLatchingType.Latched;  
+            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_LowCellVoltage == Enum_DischargeEnableDisable.Enabled; 
             alarmSetting.ThresholdValue = stringDischargeData.DischThreshold_LowCellVoltage;
 
             alarmSettings.Add(alarmSetting);
@@ -550,14 +550,14 @@ namespace NewMiniBatteryExplorer.Controls.Views
             alarmSetting = new CDischargeAlarmSettings(Enum_DischargeAlarmType.LowOverallVoltage);
 
             // Low Overall Voltage alarm settings
-            alarmSetting.AlarmEnabled = stringDischargeData.DischAlarmEnable_LowOverallVoltage == Enum_DischargeEnableDisable.Enable;   
-            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_LowOverallVoltage == Enum_DischargeEnableDisable.Enable; 
+            alarmSetting.AlarmEnabled = stringDischargeData.DischAlarmEnable_LowOverallVoltage == Enum_DischargeEnableDisable.Enabled;   
+            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_LowOverallVoltage == Enum_DischargeEnableDisable.Enabled; 
 
             alarmSetting.CriticalContact = stringDischargeData.DischAlarmContact_LowOverallVoltage == Enum_DischargeContactType.Critical;   
             alarmSetting.MaintenanceContact = stringDischargeData.DischAlarmContact_LowOverallVoltage == Enum_DischargeContactType.Maintenance; 
 
-            alarmSetting.LatchEvent = stringDischargeData.DischAlarmLatch_LowOverallVoltage == Enum_DischargeLatchingType.Latching;  
-            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_LowOverallVoltage == Enum_DischargeEnableDisable.Enable; 
+            alarmSetting.LatchEvent = stringDischargeData.DischAlarmLatch_LowOverallVoltage == Enum_DischargeLatchingType.Latched;  
+            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_LowOverallVoltage == Enum_DischargeEnableDisable.Enabled; 
             alarmSetting.ThresholdValue = stringDischargeData.DischThreshold_LowOverallVoltage;
 
             alarmSettings.Add(alarmSetting);
@@ -566,14 +566,14 @@ namespace NewMiniBatteryExplorer.Controls.Views
             alarmSetting = new CDischargeAlarmSettings(Enum_DischargeAlarmType.HighStringCurrent);
 
             // High String Current alarm settings
-            alarmSetting.AlarmEnabled = stringDischargeData.DischAlarmEnable_HighStringCurrent == Enum_DischargeEnableDisable.Enable; 
-            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_HighStringCurrent == Enum_DischargeEnableDisable.Enable; 
+            alarmSetting.AlarmEnabled = stringDischargeData.DischAlarmEnable_HighStringCurrent == Enum_DischargeEnableDisable.Enabled; 
+            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_HighStringCurrent == Enum_DischargeEnableDisable.Enabled; 
 
             alarmSetting.CriticalContact = stringDischargeData.DischAlarmContact_HighStringCurrent == Enum_DischargeContactType.Critical;  
             alarmSetting.MaintenanceContact = stringDischargeData.DischAlarmContact_HighStringCurrent == Enum_DischargeContactType.Maintenance;
 
-            alarmSetting.LatchEvent = stringDischargeData.DischAlarmLatch_HighStringCurrent == Enum_DischargeLatchingType.Latching; 
-            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_HighStringCurrent == Enum_DischargeEnableDisable.Enable;    
+            alarmSetting.LatchEvent = stringDischargeData.DischAlarmLatch_HighStringCurrent == Enum_DischargeLatchingType.Latched; 
+            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_HighStringCurrent == Enum_DischargeEnableDisable.Enabled;    
             alarmSetting.ThresholdValue = stringDischargeData.DischThreshold_HighStringCurrent;
 
             alarmSettings.Add(alarmSetting);
@@ -582,14 +582,14 @@ namespace NewMiniBatteryExplorer.Controls.Views
             alarmSetting = new CDischargeAlarmSettings(Enum_DischargeAlarmType.MaxDischargeTime);
 
             // MaxDischargeTime alarm settings
-            alarmSetting.AlarmEnabled = stringDischargeData.DischAlarmEnable_MaxTimeExceeded == Enum_DischargeEnableDisable.Enable;    
-            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_MaxTimeExceeded == Enum_DischargeEnableDisable.Enable; 
+            alarmSetting.AlarmEnabled = stringDischargeData.DischAlarmEnable_MaxTimeExceeded == Enum_DischargeEnableDisable.Enabled;    
+            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_MaxTimeExceeded == Enum_DischargeEnableDisable.Enabled; 
 
             alarmSetting.CriticalContact = stringDischargeData.DischAlarmContact_MaxTimeExceeded == Enum_DischargeContactType.Critical; 
             alarmSetting.MaintenanceContact = stringDischargeData.DischAlarmContact_MaxTimeExceeded == Enum_DischargeContactType.Maintenance;
 
-            alarmSetting.LatchEvent = stringDischargeData.DischAlarmLatch_MaxTimeExceeded == Enum_DischargeLatchingType.Latching;  
-            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_MaxTimeExceeded == Enum_DischargeEnableDisable.Enable; 
+            alarmSetting.LatchEvent = stringDischargeData.DischAlarmLatch_MaxTimeExceeded == Enum_DischargeLatchingType.Latched;  
+            alarmSetting.ReportEnabled = stringDischargeData.DischAlarmReporting_MaxTimeExceeded == Enum_DischargeEnableDisable.Enabled; 
             alarmSetting.ThresholdValue = stringDischargeData.DischThreshold_MaxTimeAllowed;
 
             alarmSettings.Add(alarmSetting);

@@ -175,13 +175,13 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
                 // Prompts only when the VOW already holds data; answering Yes starts the summary
                 // download the same way the playback toolbar does.
-                if (!promptedUserToDownloadHistory && SystemControllerLibrary.SystemController.SystemControllerClass.Instance.bVowIsPopulated) 
+                if (!promptedUserToDownloadHistory && SystemController.SystemControllerClass.Instance.bVowIsPopulated) 
                 {
                     var dupdate = new Form_ThemeMessageBox()
                     {
-                        BoxType = Form_ThemeMessageBox.MsgBoxType.YesNo,
+                        BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO,
                         StatusText = "Would you like to download Discharge history?",
-                        ICON = Form_ThemeMessageBox.IconEnum.Information
+                        ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION
                     };                    
                     var dialogResult = dupdate.ShowDialog();
                     if (dialogResult == DialogResult.Yes)
@@ -237,7 +237,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 m_dischargeSummaryView.Settings.graphScalingMin = App.Instance.DischargeSettings.GraphSettingsMinVolts;
                 m_dischargeSummaryView.Settings.graphScalingMax = App.Instance.DischargeSettings.GraphSettingsMaxVolts;
 
-                if (App.Instance.DischargeSettings.Analysis == EnumAnalysis.OverridePreset)
+                if (App.Instance.DischargeSettings.Analysis == EnumAnalysis.OverridePresets)
                     m_dischargeSummaryView.Settings.analysisSelection = CDischargeSettings.Enum_Analysis.enOverridePreset;
                 else
                     m_dischargeSummaryView.Settings.analysisSelection = CDischargeSettings.Enum_Analysis.enUsePreset;
@@ -379,7 +379,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 if (m_dischargeSummaryView.Settings.playbackIntervalSelection == CDischargeSettings.Enum_PlaybackInterval.enTime)
                     App.Instance.DischargeSettings.PlaybackInterval = EnumPlaybackIntervalType.Time;
                 else
-                    App.Instance.DischargeSettings.PlaybackInterval = EnumPlaybackIntervalType.OV_Deviation;
+                    App.Instance.DischargeSettings.PlaybackInterval = EnumPlaybackIntervalType.OverallVoltsDeviation;
                 // Only the Hours, Minutes and Seconds components are saved, so any day part of the
                 // interval is lost; e.g. 1.02:00:00 is stored as 2 hours.
                 App.Instance.DischargeSettings.Hours = m_dischargeSummaryView.Settings.playbackIntervalTime.Hours;
@@ -395,9 +395,9 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 App.Instance.DischargeSettings.GraphSettingsMaxVolts = m_dischargeSummaryView.Settings.graphScalingMax;
 
                 if (m_dischargeSummaryView.Settings.analysisSelection == CDischargeSettings.Enum_Analysis.enOverridePreset)
-                    App.Instance.DischargeSettings.Analysis = EnumAnalysis.OverridePreset;
+                    App.Instance.DischargeSettings.Analysis = EnumAnalysis.OverridePresets;
                 else
-                    App.Instance.DischargeSettings.Analysis = EnumAnalysis.UsePresets;
+                    App.Instance.DischargeSettings.Analysis = EnumAnalysis.UsePresetThresholds;
                 App.Instance.DischargeSettings.AnalysisLowCellThreshold = m_dischargeSummaryView.Settings.analysisLowCellThreshold;
                 App.Instance.DischargeSettings.AnalysisLowOvThreshold = m_dischargeSummaryView.Settings.analysisLowOVThreshold;
                 App.Instance.DischargeSettings.SaveToUserPreferences();

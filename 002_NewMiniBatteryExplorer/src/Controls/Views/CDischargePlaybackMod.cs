@@ -1016,12 +1016,12 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 trendTool.CurrentDischargeID = m_dischargeID;
                 if (viewType == Enum_BarChartViewType.VoltageDischarge)
                 {
-                    trendTool.viewParameterType = BLayer.Misc.EnumDataViewType.StringDischargeVoltageTrend;
+                    trendTool.viewParameterType = BLayer.Misc.EnumDataViewType.VoltageDischarge;
                     trendTool.CellClickedToTrend = m_dischargePlaybackView.cellVoltageView.SelectedCellIdx;
                 }
                 else if (viewType == Enum_BarChartViewType.TemperatureDischarge)
                 {
-                    trendTool.viewParameterType = BLayer.Misc.EnumDataViewType.StringDischargeTempTrend;
+                    trendTool.viewParameterType = BLayer.Misc.EnumDataViewType.TemperatureDischarge;
                     trendTool.CellClickedToTrend = m_dischargePlaybackView.cellTemperatureView.SelectedCellIdx;
                 }
                 else

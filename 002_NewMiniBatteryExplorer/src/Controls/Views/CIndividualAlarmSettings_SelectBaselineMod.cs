@@ -443,7 +443,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 // again later.
                 Form_ThemeMessageBox errorMsgBox = new Form_ThemeMessageBox()
                 {
-                    ICON = Form_ThemeMessageBox.IconEnum.critical,
+                    ICON = Form_ThemeMessageBox.IconEnum.ICON_ERROR,
                     BoxType = Form_ThemeMessageBox.MsgBoxType.OK,
                     StatusText = "Try again later, please wait until the existing file download operation completes."
                 };

@@ -397,35 +397,35 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 switch (m_selectedAlarmType)
                 {
                     case Enum_AlarmType.LowCellVoltage:
-                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.enCVLow;
+                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.CellVoltageLowThreshold;
                         break;
 
                     case Enum_AlarmType.HighCellVoltage:
-                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.enCVHigh;
+                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.CellVoltageHighThreshold;
                         break;
 
                     case Enum_AlarmType.LowCellTemp:
-                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.enCTLow;
+                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.CellTemperatureLowThreshold;
                         break;
 
                     case Enum_AlarmType.HighCellTemp:
-                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.enCTHigh;
+                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.CellTemperatureHighThreshold;
                         break;
 
                     case Enum_AlarmType.LowCellResistance:
-                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.enCRLow;
+                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.InternalResistanceLowThreshold;
                         break;
 
                     case Enum_AlarmType.HighCellResistance:
-                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.enCRHigh;
+                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.InternalResistanceHighThreshold;
                         break;
 
                     case Enum_AlarmType.HighIntercellResistance:
-                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.enICRHigh;
+                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.InterCellResistanceHighThreshold;
                         break;
 
                     case Enum_AlarmType.HighIntertierResistance:
-                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.enITRHigh;
+                        bInfo.m_thresholdType = HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.IntertierResistanceHighThreshold;
                         break;
                 }
                 req.Batch.Add(bInfo);
@@ -470,11 +470,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 // alarm is high or low ambient.
                 if (m_selectedAlarmType == Enum_AlarmType.HighAmbientTemperature)
                 {
-                    bInfo.m_thresholdType = HardwareStartupConfig.StringAlarmIndividualThresholdWriteReq.Enum_ThresholdType.enStrAmbTempIndThresL2Write;
+                    bInfo.m_thresholdType = HardwareStartupConfig.StringAlarmIndividualThresholdWriteReq.Enum_ThresholdType.HighAmbientTemperature;
                 }
                 else if (m_selectedAlarmType == Enum_AlarmType.LowAmbientTemperature)
                 {
-                    bInfo.m_thresholdType = HardwareStartupConfig.StringAlarmIndividualThresholdWriteReq.Enum_ThresholdType.enStrAmbTempIndThresL1Write;
+                    bInfo.m_thresholdType = HardwareStartupConfig.StringAlarmIndividualThresholdWriteReq.Enum_ThresholdType.LowAmbientTemperature;
                 }
 
                 // i runs from 1, so i - 1 indexes the grid from its first row.

@@ -724,8 +724,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
           {
             //required file is missing, something went wrong
             Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
-            msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.qyes_no;
-            msgBox.ICON = Form_ThemeMessageBox.IconEnum.information;
+            msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
+            msgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION;
 
             msgBox.StatusText = string.Format("Backup file content is missing an internal system component ({0}), continue anyway?", requiredFileList[i]);
 
@@ -773,8 +773,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
           {
             //unkown files were detected, present options
             Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
-            msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.qyes_no;
-            msgBox.ICON = Form_ThemeMessageBox.IconEnum.information;
+            msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
+            msgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION;
 
             msgBox.StatusText = "Backup file contains additional system files, continue?";
 
@@ -840,7 +840,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         {
           Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
           msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
-          msgBox.ICON = Form_ThemeMessageBox.IconEnum.error;
+          msgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_ERROR;
           msgBox.StatusText = m_lastErrorDesc;
 
           DialogResult dlgResult = msgBox.ShowDialog(MainApplicationForm.currentInstance);
@@ -886,8 +886,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
         {
           //Diagnostic is already running, warn we will interupt it
           Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
-          msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.qyes_no;
-          msgBox.ICON = Form_ThemeMessageBox.IconEnum.information;
+          msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
+          msgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION;
 
           msgBox.StatusText = "There is a diagnostic test already running, continue anyway?";
 

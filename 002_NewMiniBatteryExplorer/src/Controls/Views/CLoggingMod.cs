@@ -86,7 +86,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 // today's local time here for display.
                 switch( m_selectedString.LoggingConfigData.HistoricalLogControl )
                 {
-                    case Enum_StringLogControl.enAbsolute:
+                    case Enum_StringLogControl.AbsoluteTime:
                         m_view.HistoricalLogSetup.LoggingMode = Enum_LoggingMode.enAbsolute;
                         m_view.HistoricalLogSetup.Day = m_selectedString.LoggingConfigData.HistoricalLogDay;
                         // Example: a stored value of 90 gives 01:30 UTC today, which ToLocalTime
@@ -96,7 +96,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                         time = time.ToLocalTime();
                         m_view.HistoricalLogSetup.Time = time;
                         break;
-                    case Enum_StringLogControl.enDailyInterval:
+                    case Enum_StringLogControl.IntervalTime:
                         m_view.HistoricalLogSetup.LoggingMode = Enum_LoggingMode.enDailyInterval;
                         // In interval mode the view's Day field carries the interval rather than a
                         // day.
@@ -125,7 +125,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             {
                 switch( m_selectedString.LoggingConfigData.ResistanceTestLogControl )
                 {
-                    case Enum_StringLogControl.enAbsolute:
+                    case Enum_StringLogControl.AbsoluteTime:
                         m_view.ResistanceLogSetup.LoggingMode = Enum_LoggingMode.enAbsolute;
                         m_view.ResistanceLogSetup.Day = m_selectedString.LoggingConfigData.ResistanceLogDay;
                         DateTime time = new DateTime( DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0, DateTimeKind.Utc );
@@ -133,7 +133,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                         time = time.ToLocalTime();
                         m_view.ResistanceLogSetup.Time = time;
                         break;
-                    case Enum_StringLogControl.enDailyInterval:
+                    case Enum_StringLogControl.IntervalTime:
                         m_view.ResistanceLogSetup.LoggingMode = Enum_LoggingMode.enDailyInterval;
                         m_view.ResistanceLogSetup.Day = m_selectedString.LoggingConfigData.ResistanceLogInterval;
                         time = new DateTime( DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0, DateTimeKind.Utc );
@@ -239,14 +239,14 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 switch( m_view.HistoricalLogSetup.LoggingMode )
                 {
                     case Enum_LoggingMode.enDisabled:
-                        logConfigData.HistoricalLogControl = Enum_StringLogControl.enDisabled;
+                        logConfigData.HistoricalLogControl = Enum_StringLogControl.Disabled;
                         break;
                     case Enum_LoggingMode.enAbsolute:
-                        logConfigData.HistoricalLogControl = Enum_StringLogControl.enAbsolute;
+                        logConfigData.HistoricalLogControl = Enum_StringLogControl.AbsoluteTime;
                         logConfigData.HistoricalLogDay = m_view.HistoricalLogSetup.Day;
                         break;
                     case Enum_LoggingMode.enDailyInterval:
-                        logConfigData.HistoricalLogControl = Enum_StringLogControl.enDailyInterval;
+                        logConfigData.HistoricalLogControl = Enum_StringLogControl.IntervalTime;
                         // The view's Day field is stored as the interval in this mode, matching
                         // how UpdateView reads it.
                         logConfigData.HistoricalLogInterval = m_view.HistoricalLogSetup.Day;
@@ -269,14 +269,14 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 switch( m_view.ResistanceLogSetup.LoggingMode )
                 {
                     case Enum_LoggingMode.enDisabled:
-                        logConfigData.ResistanceTestLogControl = Enum_StringLogControl.enDisabled;
+                        logConfigData.ResistanceTestLogControl = Enum_StringLogControl.Disabled;
                         break;
                     case Enum_LoggingMode.enAbsolute:
-                        logConfigData.ResistanceTestLogControl = Enum_StringLogControl.enAbsolute;
+                        logConfigData.ResistanceTestLogControl = Enum_StringLogControl.AbsoluteTime;
                         logConfigData.ResistanceLogDay = m_view.ResistanceLogSetup.Day;
                         break;
                     case Enum_LoggingMode.enDailyInterval:
-                        logConfigData.ResistanceTestLogControl = Enum_StringLogControl.enDailyInterval;
+                        logConfigData.ResistanceTestLogControl = Enum_StringLogControl.IntervalTime;
                         logConfigData.ResistanceLogInterval = m_view.ResistanceLogSetup.Day;
                         break;
                 }

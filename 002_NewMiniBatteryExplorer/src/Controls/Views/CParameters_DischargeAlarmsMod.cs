@@ -189,8 +189,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
             {
                 Form_ThemeMessageBox msg_box = new Form_ThemeMessageBox();
                 msg_box.StatusText = msg;
-                msg_box.ICON = Form_ThemeMessageBox.IconEnum.Caution;
-                msg_box.BoxType = Form_ThemeMessageBox.MsgBoxType.YesNo;
+                msg_box.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
+                msg_box.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
                 DialogResult dr = msg_box.ShowDialog(MainApplicationForm.currentInstance);
                 ret_val = (dr == DialogResult.Yes);
             }
@@ -263,7 +263,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                 // page re-reads its controls for every string before its values
                                 // are copied.
                                 m_view.WizardPage_AlarmType.UpdateData();
-                                request.Granularity = StringDischargeWriteReq.EnumWriteRequestGranularity.AlarmSettings;
+                                request.Granularity = StringDischargeWriteReq.EnumWriteRequestGranularity.OperationalParams_AlarmThresholdEnables;
                                 foreach (CDischargeAlarmSettings setting in m_view.WizardPage_AlarmType.AlarmSettings)
                                 {
                                     switch (setting.AlarmType)
@@ -303,11 +303,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                                 }
                                                 if (setting.LatchEvent == true)
                                                 {
-                                                    baseStrDscData.DischAlarmLatch_DischargeDetected = Enum_DischargeLatchingType.Latching;
+                                                    baseStrDscData.DischAlarmLatch_DischargeDetected = Enum_DischargeLatchingType.Latched;
                                                 }
                                                 else
                                                 {
-                                                    baseStrDscData.DischAlarmLatch_DischargeDetected = Enum_DischargeLatchingType.NotLatching;
+                                                    baseStrDscData.DischAlarmLatch_DischargeDetected = Enum_DischargeLatchingType.Unlatched;
                                                 }
                                             }
                                             break;
@@ -339,11 +339,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                                  }
                                                  if (setting.LatchEvent == true)
                                                  {
-                                                     baseStrDscData.DischAlarmLatch_LowCellVoltage = Enum_DischargeLatchingType.Latching;
+                                                     baseStrDscData.DischAlarmLatch_LowCellVoltage = Enum_DischargeLatchingType.Latched;
                                                  }
                                                  else
                                                  {
-                                                     baseStrDscData.DischAlarmLatch_LowCellVoltage = Enum_DischargeLatchingType.NotLatching;
+                                                     baseStrDscData.DischAlarmLatch_LowCellVoltage = Enum_DischargeLatchingType.Unlatched;
                                                  }
                                                  baseStrDscData.DischThreshold_LowCellVoltage = setting.ThresholdValue;
                                             }
@@ -376,11 +376,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                                 }
                                                 if (setting.LatchEvent == true)
                                                 {
-                                                    baseStrDscData.DischAlarmLatch_LowOverallVoltage = Enum_DischargeLatchingType.Latching;
+                                                    baseStrDscData.DischAlarmLatch_LowOverallVoltage = Enum_DischargeLatchingType.Latched;
                                                 }
                                                 else
                                                 {
-                                                    baseStrDscData.DischAlarmLatch_LowOverallVoltage = Enum_DischargeLatchingType.NotLatching;
+                                                    baseStrDscData.DischAlarmLatch_LowOverallVoltage = Enum_DischargeLatchingType.Unlatched;
                                                 }
                                                 baseStrDscData.DischThreshold_LowOverallVoltage = setting.ThresholdValue;
                                             }
@@ -414,11 +414,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                                 }
                                                 if (setting.LatchEvent == true)
                                                 {
-                                                    baseStrDscData.DischAlarmLatch_HighStringCurrent = Enum_DischargeLatchingType.Latching;
+                                                    baseStrDscData.DischAlarmLatch_HighStringCurrent = Enum_DischargeLatchingType.Latched;
                                                 }
                                                 else
                                                 {
-                                                    baseStrDscData.DischAlarmLatch_HighStringCurrent = Enum_DischargeLatchingType.NotLatching;
+                                                    baseStrDscData.DischAlarmLatch_HighStringCurrent = Enum_DischargeLatchingType.Unlatched;
                                                 }
                                                 baseStrDscData.DischThreshold_HighStringCurrent = setting.ThresholdValue;
                                             }
@@ -451,11 +451,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                                 }
                                                 if (setting.LatchEvent == true)
                                                 {
-                                                    baseStrDscData.DischAlarmLatch_MaxTimeExceeded = Enum_DischargeLatchingType.Latching;
+                                                    baseStrDscData.DischAlarmLatch_MaxTimeExceeded = Enum_DischargeLatchingType.Latched;
                                                 }
                                                 else
                                                 {
-                                                    baseStrDscData.DischAlarmLatch_MaxTimeExceeded = Enum_DischargeLatchingType.NotLatching;
+                                                    baseStrDscData.DischAlarmLatch_MaxTimeExceeded = Enum_DischargeLatchingType.Unlatched;
                                                 }
                                                 baseStrDscData.DischThreshold_MaxTimeAllowed = setting.ThresholdValue;
                                             }
@@ -469,31 +469,31 @@ namespace NewMiniBatteryExplorer.Controls.Views
                             break;
                         case Parameters_DischargeAlarms.Enum_WizardPage.enDischargeDetectionMethod:
                             m_view.WizardPage_DischargeDetectionMethod.UpdateData();
-                            request.Granularity = StringDischargeWriteReq.EnumWriteRequestGranularity.DischargeDetectionMethod;
+                            request.Granularity = StringDischargeWriteReq.EnumWriteRequestGranularity.OperationalParams_DischargeDetectionMethod;
                             // Any method other than current mode, including an unknown one, is
                             // written as voltage mode. The single LevelAmps value feeds whichever
                             // trigger threshold matches the chosen mode.
                             if (m_view.WizardPage_DischargeDetectionMethod.DischargeDetectionMethod == Parameters_DischargeAlarms.WizardPageDischargeDetectionMethod.Enum_DischargeDetectionMethod.enCurrentMode)
                             {
-                                baseStrDscData.TriggerForDischarge = Enum_DischargeTrigger.CurrentMode;
+                                baseStrDscData.TriggerForDischarge = Enum_DischargeTrigger.Current;
                                 baseStrDscData.DischThreshold_CurrentTrigger = m_view.WizardPage_DischargeDetectionMethod.LevelAmps;
                             }
                             else
                             {
-                                baseStrDscData.TriggerForDischarge = Enum_DischargeTrigger.VoltageMode;
+                                baseStrDscData.TriggerForDischarge = Enum_DischargeTrigger.Voltage;
                                 baseStrDscData.DischThreshold_VoltageTrigger = m_view.WizardPage_DischargeDetectionMethod.LevelAmps;
                             }
                             request.Data.Add(baseStrDscData);
                             break;
                         case Parameters_DischargeAlarms.Enum_WizardPage.enTimeToGo:
                             m_view.WizardPage_TimeToGo.UpdateData();
-                            request.Granularity = StringDischargeWriteReq.EnumWriteRequestGranularity.TimeToGo;
+                            request.Granularity = StringDischargeWriteReq.EnumWriteRequestGranularity.OperationalParams_TimeToGo;
                             baseStrDscData.PeukertConstant = m_view.WizardPage_TimeToGo.PeukertNumber;
                             request.Data.Add(baseStrDscData);
                             break;
                         case Parameters_DischargeAlarms.Enum_WizardPage.enDeviationStorageThresholds:
                             m_view.WizardPage_DeviationStorageThresholds.UpdateData();
-                            request.Granularity = StringDischargeWriteReq.EnumWriteRequestGranularity.DeviationStorageThresholds;
+                            request.Granularity = StringDischargeWriteReq.EnumWriteRequestGranularity.OperationalParams_DeviationStorageThresholds;
                             baseStrDscData.DischThreshold_CellVoltageLog = m_view.WizardPage_DeviationStorageThresholds.CellVoltage;
                             baseStrDscData.DischThreshold_OverallVoltageLog = m_view.WizardPage_DeviationStorageThresholds.OverallVoltage;
                             baseStrDscData.DischThreshold_StringCurrentLog = m_view.WizardPage_DeviationStorageThresholds.StringCurrent;
@@ -620,11 +620,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                     }
                                     if (setting.LatchEvent == true)
                                     {
-                                        stringDischargeData.DischAlarmLatch_DischargeDetected = Enum_DischargeLatchingType.Latching;
+                                        stringDischargeData.DischAlarmLatch_DischargeDetected = Enum_DischargeLatchingType.Latched;
                                     }
                                     else
                                     {
-                                        stringDischargeData.DischAlarmLatch_DischargeDetected = Enum_DischargeLatchingType.NotLatching;
+                                        stringDischargeData.DischAlarmLatch_DischargeDetected = Enum_DischargeLatchingType.Unlatched;
                                     }
                                 }
                                 break;
@@ -656,11 +656,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                     }
                                     if (setting.LatchEvent == true)
                                     {
-                                        stringDischargeData.DischAlarmLatch_LowCellVoltage = Enum_DischargeLatchingType.Latching;
+                                        stringDischargeData.DischAlarmLatch_LowCellVoltage = Enum_DischargeLatchingType.Latched;
                                     }
                                     else
                                     {
-                                        stringDischargeData.DischAlarmLatch_LowCellVoltage = Enum_DischargeLatchingType.NotLatching;
+                                        stringDischargeData.DischAlarmLatch_LowCellVoltage = Enum_DischargeLatchingType.Unlatched;
                                     }
                                     stringDischargeData.DischThreshold_LowCellVoltage = defVals.DischargeCellLowVoltage;
                                 }
@@ -693,11 +693,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                     }
                                     if (setting.LatchEvent == true)
                                     {
-                                        stringDischargeData.DischAlarmLatch_LowOverallVoltage = Enum_DischargeLatchingType.Latching;
+                                        stringDischargeData.DischAlarmLatch_LowOverallVoltage = Enum_DischargeLatchingType.Latched;
                                     }
                                     else
                                     {
-                                        stringDischargeData.DischAlarmLatch_LowOverallVoltage = Enum_DischargeLatchingType.NotLatching;
+                                        stringDischargeData.DischAlarmLatch_LowOverallVoltage = Enum_DischargeLatchingType.Unlatched;
                                     }
                                     stringDischargeData.DischThreshold_LowOverallVoltage = defVals.DischargeOverallVoltage;
                                 }
@@ -731,11 +731,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                     }
                                     if (setting.LatchEvent == true)
                                     {
-                                        stringDischargeData.DischAlarmLatch_HighStringCurrent = Enum_DischargeLatchingType.Latching;
+                                        stringDischargeData.DischAlarmLatch_HighStringCurrent = Enum_DischargeLatchingType.Latched;
                                     }
                                     else
                                     {
-                                        stringDischargeData.DischAlarmLatch_HighStringCurrent = Enum_DischargeLatchingType.NotLatching;
+                                        stringDischargeData.DischAlarmLatch_HighStringCurrent = Enum_DischargeLatchingType.Unlatched;
                                     }
                                     stringDischargeData.DischThreshold_HighStringCurrent = defVals.DischargeHighStringCurrent;
                                 }
@@ -768,11 +768,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                     }
                                     if (setting.LatchEvent == true)
                                     {
-                                        stringDischargeData.DischAlarmLatch_MaxTimeExceeded = Enum_DischargeLatchingType.Latching;
+                                        stringDischargeData.DischAlarmLatch_MaxTimeExceeded = Enum_DischargeLatchingType.Latched;
                                     }
                                     else
                                     {
-                                        stringDischargeData.DischAlarmLatch_MaxTimeExceeded = Enum_DischargeLatchingType.NotLatching;
+                                        stringDischargeData.DischAlarmLatch_MaxTimeExceeded = Enum_DischargeLatchingType.Unlatched;
                                     }
                                     stringDischargeData.DischThreshold_MaxTimeAllowed = defVals.DischargeMaxTimeAllowed;
                                 }
@@ -782,7 +782,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     // The detection mode is always reset to voltage mode here. Both trigger
                     // thresholds are still stored, so switching modes later keeps a sensible
                     // level.
-                    stringDischargeData.TriggerForDischarge = Enum_DischargeTrigger.VoltageMode;
+                    stringDischargeData.TriggerForDischarge = Enum_DischargeTrigger.Voltage;
                     stringDischargeData.DischThreshold_CurrentTrigger = defVals.DischargeDetectCurrentMode;
                     stringDischargeData.DischThreshold_VoltageTrigger = defVals.DischargeDetectVoltageMode;
                     stringDischargeData.DischThreshold_CellVoltageLog = defVals.DischargeDevCellVoltage;
@@ -1031,11 +1031,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
           // Any other trigger value shows unknown with a level of 0.
           switch (m_stringDischargeData.TriggerForDischarge)
           {
-            case Enum_DischargeTrigger.CurrentMode:
+            case Enum_DischargeTrigger.Current:
             m_view.WizardPage_DischargeDetectionMethod.DischargeDetectionMethod = Parameters_DischargeAlarms.WizardPageDischargeDetectionMethod.Enum_DischargeDetectionMethod.enCurrentMode;
             m_view.WizardPage_DischargeDetectionMethod.LevelAmps = m_stringDischargeData.DischThreshold_CurrentTrigger;
               break;
-          case Enum_DischargeTrigger.VoltageMode:
+          case Enum_DischargeTrigger.Voltage:
             m_view.WizardPage_DischargeDetectionMethod.DischargeDetectionMethod = Parameters_DischargeAlarms.WizardPageDischargeDetectionMethod.Enum_DischargeDetectionMethod.enVoltageMode;
             m_view.WizardPage_DischargeDetectionMethod.LevelAmps = m_stringDischargeData.DischThreshold_VoltageTrigger;
               break;
@@ -1106,7 +1106,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             // them is true for a row.
             s.CriticalContact = (stringDischargeData.DischAlarmContact_DischargeDetected == Enum_DischargeContactType.Critical);
             s.MaintenanceContact = (stringDischargeData.DischAlarmContact_DischargeDetected == Enum_DischargeContactType.Maintenance);
-            s.LatchEvent = (stringDischargeData.DischAlarmLatch_DischargeDetected == Enum_DischargeLatchingType.Latching);
+            s.LatchEvent = (stringDischargeData.DischAlarmLatch_DischargeDetected == Enum_DischargeLatchingType.Latched);
             s.ReportEnabled = (stringDischargeData.DischAlarmReporting_DischargeDetected == Enum_DischargeEnableDisable.Enabled);
             s.ThresholdValue = 0;
             settings.Add(s);
@@ -1115,7 +1115,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             s.ReportEnabled = (stringDischargeData.DischAlarmReporting_LowCellVoltage == Enum_DischargeEnableDisable.Enabled);
             s.CriticalContact = (stringDischargeData.DischAlarmContact_LowCellVoltage == Enum_DischargeContactType.Critical);
             s.MaintenanceContact = (stringDischargeData.DischAlarmContact_LowCellVoltage == Enum_DischargeContactType.Maintenance);
-            s.LatchEvent = (stringDischargeData.DischAlarmLatch_LowCellVoltage == Enum_DischargeLatchingType.Latching);
+            s.LatchEvent = (stringDischargeData.DischAlarmLatch_LowCellVoltage == Enum_DischargeLatchingType.Latched);
             s.ReportEnabled = (stringDischargeData.DischAlarmReporting_LowCellVoltage == Enum_DischargeEnableDisable.Enabled);
             s.ThresholdValue = stringDischargeData.DischThreshold_LowCellVoltage;
             settings.Add(s);
@@ -1124,7 +1124,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             s.ReportEnabled = (stringDischargeData.DischAlarmReporting_LowOverallVoltage == Enum_DischargeEnableDisable.Enabled);
             s.CriticalContact = (stringDischargeData.DischAlarmContact_LowOverallVoltage == Enum_DischargeContactType.Critical);
             s.MaintenanceContact = (stringDischargeData.DischAlarmContact_LowOverallVoltage == Enum_DischargeContactType.Maintenance);
-            s.LatchEvent = (stringDischargeData.DischAlarmLatch_LowOverallVoltage == Enum_DischargeLatchingType.Latching);
+            s.LatchEvent = (stringDischargeData.DischAlarmLatch_LowOverallVoltage == Enum_DischargeLatchingType.Latched);
             s.ReportEnabled = (stringDischargeData.DischAlarmReporting_LowOverallVoltage == Enum_DischargeEnableDisable.Enabled);
             s.ThresholdValue = stringDischargeData.DischThreshold_LowOverallVoltage;
             settings.Add(s);
@@ -1133,7 +1133,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             s.ReportEnabled = (stringDischargeData.DischAlarmReporting_HighStringCurrent == Enum_DischargeEnableDisable.Enabled);
             s.CriticalContact = (stringDischargeData.DischAlarmContact_HighStringCurrent == Enum_DischargeContactType.Critical);
             s.MaintenanceContact = (stringDischargeData.DischAlarmContact_HighStringCurrent == Enum_DischargeContactType.Maintenance);
-            s.LatchEvent = (stringDischargeData.DischAlarmLatch_HighStringCurrent == Enum_DischargeLatchingType.Latching);
+            s.LatchEvent = (stringDischargeData.DischAlarmLatch_HighStringCurrent == Enum_DischargeLatchingType.Latched);
             s.ReportEnabled = (stringDischargeData.DischAlarmReporting_HighStringCurrent == Enum_DischargeEnableDisable.Enabled);
             s.ThresholdValue = stringDischargeData.DischThreshold_HighStringCurrent;
             settings.Add(s);
@@ -1142,7 +1142,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             s.ReportEnabled = (stringDischargeData.DischAlarmReporting_MaxTimeExceeded == Enum_DischargeEnableDisable.Enabled);
             s.CriticalContact = (stringDischargeData.DischAlarmContact_MaxTimeExceeded == Enum_DischargeContactType.Critical);
             s.MaintenanceContact = (stringDischargeData.DischAlarmContact_MaxTimeExceeded == Enum_DischargeContactType.Maintenance);
-            s.LatchEvent = (stringDischargeData.DischAlarmLatch_MaxTimeExceeded == Enum_DischargeLatchingType.Latching);
+            s.LatchEvent = (stringDischargeData.DischAlarmLatch_MaxTimeExceeded == Enum_DischargeLatchingType.Latched);
             s.ReportEnabled = (stringDischargeData.DischAlarmReporting_MaxTimeExceeded == Enum_DischargeEnableDisable.Enabled);
             s.ThresholdValue = stringDischargeData.DischThreshold_MaxTimeAllowed; 
             settings.Add(s);
@@ -1193,7 +1193,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             {
                 msg_box = new CustomUIControls1.Form_ThemeMessageBox();
                 msg_box.StatusText = "Selected Battery no longer exists.";
-                msg_box.ICON = CustomUIControls1.Form_ThemeMessageBox.IconEnum.Error;
+                msg_box.ICON = CustomUIControls1.Form_ThemeMessageBox.IconEnum.ICON_ERROR;
                 msg_box.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.OK;
                 DialogResult dr = msg_box.ShowDialog(MainApplicationForm.currentInstance);
                 return;
@@ -1209,7 +1209,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             {
                 msg_box = new CustomUIControls1.Form_ThemeMessageBox();
                 msg_box.StatusText = "The selected battery has no strings assigned.";
-                msg_box.ICON = CustomUIControls1.Form_ThemeMessageBox.IconEnum.Error;
+                msg_box.ICON = CustomUIControls1.Form_ThemeMessageBox.IconEnum.ICON_ERROR;
                 msg_box.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.OK;
                 DialogResult dr = msg_box.ShowDialog(MainApplicationForm.currentInstance);
                 return;

@@ -42,7 +42,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             m_frm = new Form_OperationalParametersLogging();
             m_view = m_frm.GetView();
 
-            m_loggingMod = new CLoggingMod(m_view.View_Logging, Enum_WriteType.enMasterUnit);
+            m_loggingMod = new CLoggingMod(m_view.View_Logging, Enum_WriteType.enEntireBattery);
 
             m_view.LoadEvent += new EventHandler(m_view_LoadEvent);
             m_view.UnloadEvent += new EventHandler(m_view_UnloadEvent);
@@ -367,8 +367,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
             {
                 Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
                 msgBox.StatusText = "Select a Battery first";
-                msgBox.ICON = Form_ThemeMessageBox.IconEnum.WARNING_EXMARK;
-                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OKOnly;
+                msgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
+                msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
                 DialogResult result = msgBox.ShowDialog(MainApplicationForm.currentInstance);
             }
             else
@@ -382,8 +382,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 {
                     Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
                     msgBox.StatusText = "Selected Battery no longer exists.";
-                    msgBox.ICON = Form_ThemeMessageBox.IconEnum.STOP_ERROR;
-                    msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OKOnly;
+                    msgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_ERROR;
+                    msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
                     DialogResult result = msgBox.ShowDialog(MainApplicationForm.currentInstance);
                 }
                 else
@@ -394,8 +394,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     {
                         Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
                         msgBox.StatusText = "The selected battery has no strings assigned.";
-                        msgBox.ICON = Form_ThemeMessageBox.IconEnum.STOP_ERROR;
-                        msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OKOnly;
+                        msgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_ERROR;
+                        msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
                         DialogResult result = msgBox.ShowDialog(MainApplicationForm.currentInstance);
                     }
                     else

@@ -73,7 +73,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 				HardwareBO hw = vow.FindDefaultHardware();
 				if (null != hw)
 				{
-					if (hw.Data.LinkerConfigurationState >= EnumLinkerConfigurationState.HWConfigIsDone)
+					if (hw.Data.LinkerConfigurationState >= EnumLinkerConfigurationState.HardwareConfigurationComplete)
 					{
 						m_progress = Enum_WizardProgressState.enComplete;
 					}
@@ -294,7 +294,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     // into rows only compares each SAM with the one before it.
                     hw.SAMS.Sort(new CVOWMgr.CompareSAMBySequenceNumber());
 
-                    EnumSamDeviceType lastDeviceType = EnumSamDeviceType.enUnknown;
+                    EnumSamDeviceType lastDeviceType = EnumSamDeviceType.FDM_NOTDEFINED;
                     HWViewRow currentRow = null;
                     bool foundStringAssignment = false;
                     foreach (SAMBO sam in hw.SAMS)
@@ -387,7 +387,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                             hwNode.State = HWViewNode.Enum_State.enUnassigned;
 
                         // Add the existing hw view Row?
-                        if ((lastDeviceType != sam.Data.SAMDeviceType) || (sam.Data.SAMDeviceType == EnumSamDeviceType.enUXSM))
+                        if ((lastDeviceType != sam.Data.SAMDeviceType) || (sam.Data.SAMDeviceType == EnumSamDeviceType.UXSM))
                         {
                             if (null != currentRow)
                             {
@@ -399,7 +399,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                         }
 
                         currentRow.SAMNodes.Add(hwNode);
-                        if (sam.Data.SAMDeviceType == EnumSamDeviceType.enUXSM && null != currentRow)
+                        if (sam.Data.SAMDeviceType == EnumSamDeviceType.UXSM && null != currentRow)
                         {
                             // This overwrites the class-level bams field, which
                             // CountMeasurementPoints also overwrites. Nothing should rely on its
@@ -409,7 +409,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                             // Add BAM nodes
                             foreach (BAMBO b in bams)
                             {
-                                currentRow.BAMNodes.Add(new HWViewNode(Enum_HardwareType.enBAM, b.Data.BAM_NODE_ID, string.Format("UXBM: {0}", b.Data.BAM_NODE_ID), EnumSamDeviceType.enUnknown, b.Data.CellTempMonPresent));
+                                currentRow.BAMNodes.Add(new HWViewNode(Enum_HardwareType.enBAM, b.Data.BAM_NODE_ID, string.Format("UXBM: {0}", b.Data.BAM_NODE_ID), EnumSamDeviceType.FDM_NOTDEFINED, b.Data.CellTempMonPresent));
                             }
                         }
                     }
@@ -658,7 +658,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 			if (assignedIdx < 0)
 			{
 				Form_ThemeMessageBox frmMsg = new Form_ThemeMessageBox();
-				frmMsg.BoxType = Form_ThemeMessageBox.MsgBoxType.enOK;
+				frmMsg.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
 				
 				if (m_hardwareConfigWizardView.AssignStringView.StringsAssigned.Count > 0)
 				{
@@ -752,7 +752,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             if (strIdx < 0)
             {
                 Form_ThemeMessageBox frm1 = new Form_ThemeMessageBox();
-                frm1.BoxType = Form_ThemeMessageBox.MsgBoxType.enOK;
+                frm1.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
                 frm1.StatusText = "Select the Battery String you want to assign";
                 frm1.ShowDialog();
                 return;
@@ -765,7 +765,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 			if (m_hardwareConfigWizardView.HardwareMapView.SelectedHardwareType != Enum_HardwareType.enSAM)
 			{
 				Form_ThemeMessageBox frm = new Form_ThemeMessageBox();
-				frm.BoxType = Form_ThemeMessageBox.MsgBoxType.enOK;
+				frm.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
                 frm.StatusText = "Select the hardware devices you want the Battery String assigned to." + Environment.NewLine + "If you do not see the correct hardware nodes go back to the previous wizard page to re-configure.";
 				frm.ShowDialog();
                 return;
@@ -775,7 +775,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 			if (selNodeRowIdx < 0)
 			{
 				Form_ThemeMessageBox frm = new Form_ThemeMessageBox();
-				frm.BoxType = Form_ThemeMessageBox.MsgBoxType.enOK;
+				frm.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
 				if (m_hardwareConfigWizardView.HardwareMapView.Rows.Count > 0)
 				{
                     frm.StatusText = "Select the UXSM/UXBMs devices you want the Battery String assigned to." + Environment.NewLine + "If you do not see the correct hardware nodes go back to the previous wizard page to re-configure.";
@@ -793,7 +793,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             if (m_hardwareConfigWizardView.HardwareMapView.SelectedHardwareNode.State == HWViewNode.Enum_State.enAssigned)
 			{
                 Form_ThemeMessageBox frm = new Form_ThemeMessageBox();
-                frm.BoxType = Form_ThemeMessageBox.MsgBoxType.enOK;
+                frm.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
                 frm.StatusText = 
                     string.Format
                     (
@@ -819,7 +819,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             {
                 
                 string devName = m_hardwareConfigWizardView.HardwareMapView.SelectedHardwareNode.SAMDeviceType.ToString();
-                bool isUXSM_UXBM = (m_hardwareConfigWizardView.HardwareMapView.SelectedHardwareNode.SAMDeviceType == EnumSamDeviceType.enUXBM || m_hardwareConfigWizardView.HardwareMapView.SelectedHardwareNode.SAMDeviceType == EnumSamDeviceType.enUXSM);
+                bool isUXSM_UXBM = (m_hardwareConfigWizardView.HardwareMapView.SelectedHardwareNode.SAMDeviceType == EnumSamDeviceType.UXBM50 || m_hardwareConfigWizardView.HardwareMapView.SelectedHardwareNode.SAMDeviceType == EnumSamDeviceType.UXSM);
                 Form_ReconfigBAMSDuringDiscovery bamReconfig = new Form_ReconfigBAMSDuringDiscovery(req.SamNodeID, devName.Trim(), isUXSM_UXBM);  // UXSM with id
                 bamReconfig.ShowDialog();
                 CountMeasurementPoints(req, selNodeRowIdx);
@@ -832,8 +832,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
             if (n_allBAMsMeasPointsOnString < n_stringMeasPoints)
             {
                 Form_ThemeMessageBox frmMsgBox = new Form_ThemeMessageBox();
-                frmMsgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.enYesNo;
-                frmMsgBox.ICON = Form_ThemeMessageBox.IconEnum.enJustOK;
+                frmMsgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
+                frmMsgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_OK;
                 frmMsgBox.Height += (int)(0.2 * frmMsgBox.Height);
                 frmMsgBox.StatusTextBoxHeight += (int)(0.2 * frmMsgBox.StatusTextBoxHeight);
                 strQ = "The Battery String you want to assign is setup with ";
@@ -855,8 +855,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
             else if (n_allBAMsMeasPointsOnString > n_stringMeasPoints)
             {
                 Form_ThemeMessageBox frmMsgBox = new Form_ThemeMessageBox();
-                frmMsgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.enYesNo;
-                frmMsgBox.ICON = Form_ThemeMessageBox.IconEnum.enJustOK;
+                frmMsgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
+                frmMsgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_OK;
                 frmMsgBox.Height += (int)(0.2 * frmMsgBox.Height);
                 frmMsgBox.StatusTextBoxHeight += (int)(0.2 * frmMsgBox.StatusTextBoxHeight);
                 strQ = "The Battery String you want to assign is setup with ";
@@ -1022,8 +1022,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
             if (0 != m_hardwareConfigWizardView.ChangeHWConfigView.NodeConfigIndexChanges.GetNodeConfigChangeData().Count)
             {
                 Form_ThemeMessageBox messageBox = new Form_ThemeMessageBox();
-                messageBox.BoxType = Form_ThemeMessageBox.MsgBoxType.enYesNo;
-                messageBox.ICON = Form_ThemeMessageBox.IconEnum.enJustOK;
+                messageBox.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
+                messageBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_OK;
                 messageBox.StatusText = "Apply changes?";
                 DialogResult drslt = messageBox.ShowDialog();
                 if (drslt == DialogResult.No)
@@ -1234,8 +1234,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
 			ResetConfigRsp rsp = new ResetConfigRsp();
             string strInfo;
 			Form_ThemeMessageBox frmMsg = new Form_ThemeMessageBox();
-			frmMsg.BoxType = Form_ThemeMessageBox.MsgBoxType.enYesNo;
-			frmMsg.ICON = Form_ThemeMessageBox.IconEnum.enMSG_WARNING;
+			frmMsg.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
+			frmMsg.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
 			frmMsg.StatusText = "Warning:  All battery string related historical data will be deleted.  Additionally, any existing Battery String assignments will be removed.  " +
                             "Are you sure?";
 			// A reset removes historical data and assignments, so it proceeds only on an explicit
@@ -1511,7 +1511,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             PostHardwareConfigurationTaskReq req = new PostHardwareConfigurationTaskReq();
             // Posts the configuration at entry granularity before reading cells, so FindCells sees
             // the cells as just written.
-            req.WriteHWGranularity = PostHardwareConfigurationTaskReq.WriteHWConfigGranularity.enEntry;
+            req.WriteHWGranularity = PostHardwareConfigurationTaskReq.WriteHWConfigGranularity.CellTable;
             succeeded = HALSetupMode.Instance.PostHardwareConfigurationTask(req, ref rsp);
             if (succeeded)
             {
@@ -1650,7 +1650,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             if (!(m_hardwareConfigWizardView.WizardMode == Enum_HardwareConfigWizardMode.enAssignIntertiers))
             {
                 Form_ThemeMessageBox frmMsg = new Form_ThemeMessageBox();
-                frmMsg.BoxType = Form_ThemeMessageBox.MsgBoxType.enYesNo;
+                frmMsg.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
                 frmMsg.StatusText = "Are you sure you want to close this wizard without finishing the Hardware Configuration process?";
                 if (CurrentProgressState != Enum_WizardProgressState.enComplete)
                 {
@@ -1685,7 +1685,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                
                         }
 						
-						if (n.SAMDeviceType == EnumSamDeviceType.enUXSM)
+						if (n.SAMDeviceType == EnumSamDeviceType.UXSM)
 						{
 							foreach (HWViewNode bn in r.BAMNodes)
 							{
@@ -1729,17 +1729,17 @@ namespace NewMiniBatteryExplorer.Controls.Views
             // EnumeratedAndConfigured when strings are left over. The local copy changes only
             // after the hardware accepts.
             if (
-                   (hw.Data.LinkerConfigurationState < EnumLinkerConfigurationState.HWConfigIsDone) &&
+                   (hw.Data.LinkerConfigurationState < EnumLinkerConfigurationState.HardwareConfigurationComplete) &&
                    (wizardComplete)
                 )
             {
                 SetLinkerConfigStateReq reqLinkerConfigState = new SetLinkerConfigStateReq();
                 SetLinkerConfigStateRsp rspLinkerConfigState = new SetLinkerConfigStateRsp();
-                reqLinkerConfigState.ConfigurationState = EnumLinkerConfigurationState.HWConfigIsDone;
+                reqLinkerConfigState.ConfigurationState = EnumLinkerConfigurationState.HardwareConfigurationComplete;
                 ok = HALSetupMode.Instance.SetLinkerConfigState(reqLinkerConfigState, rspLinkerConfigState);
                 if (ok)
                 {
-                    hw.Data.LinkerConfigurationState = EnumLinkerConfigurationState.HWConfigIsDone;
+                    hw.Data.LinkerConfigurationState = EnumLinkerConfigurationState.HardwareConfigurationComplete;
                 }
             }
             
@@ -1747,17 +1747,17 @@ namespace NewMiniBatteryExplorer.Controls.Views
             // This test reads the state just updated above, so the two branches never both send
             // requests in one call.
             if (
-                  (hw.Data.LinkerConfigurationState >= EnumLinkerConfigurationState.HWConfigIsDone) &&
+                  (hw.Data.LinkerConfigurationState >= EnumLinkerConfigurationState.HardwareConfigurationComplete) &&
                   (!wizardComplete)
                )
             {
                 SetLinkerConfigStateReq reqLinkerConfigState = new SetLinkerConfigStateReq();
                 SetLinkerConfigStateRsp rspLinkerConfigState = new SetLinkerConfigStateRsp();
-                reqLinkerConfigState.ConfigurationState = EnumLinkerConfigurationState.EnumeratedAndConfigured;
+                reqLinkerConfigState.ConfigurationState = EnumLinkerConfigurationState.InstallValidationComplete;
                 ok = HALSetupMode.Instance.SetLinkerConfigState(reqLinkerConfigState, rspLinkerConfigState);
                 if (ok)
                 {
-                    hw.Data.LinkerConfigurationState = EnumLinkerConfigurationState.EnumeratedAndConfigured;
+                    hw.Data.LinkerConfigurationState = EnumLinkerConfigurationState.InstallValidationComplete;
                 }
 
             }

@@ -64,7 +64,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
                 // If the hardware state is complete, then set all checklist items to true
                 Enum_CheckoffListAnswer _ans = Enum_CheckoffListAnswer.Unchecked;
-                if (m_vowHardware.Data.commissionState == EnumCommissionState.COMMISSIONED)
+                if (m_vowHardware.Data.commissionState == EnumCommissionState.Pass)
                 {
                     _ans = Enum_CheckoffListAnswer.Checked;
                 }
@@ -139,11 +139,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
                 if (_ans == Enum_CheckoffListAnswer.Checked)
                 {
-                    req.installValidationState = EnumCommissionState.COMMISSIONED; // checked
+                    req.installValidationState = EnumCommissionState.Pass; // checked
                 }
                 else
                 {
-                    req.installValidationState = EnumCommissionState.NOT_COMMISSIONED;  // unchecked
+                    req.installValidationState = EnumCommissionState.Unchecked;  // unchecked
                 }
 
                 // Write_Req fills rsp. Its text is shown when the write fails.
@@ -210,7 +210,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 HardwareBO hw = mgr.FindDefaultHardware();
                 if (hw != null)
                 {
-                    if (hw.Data.LinkerConfigurationState >= EnumLinkerConfigurationState.INSTALL_VALIDATION_COMPLETE)
+                    if (hw.Data.LinkerConfigurationState >= EnumLinkerConfigurationState.InstallValidationComplete)
                         m_progress = Enum_WizardProgressState.enComplete;
                     else
                         m_progress = Enum_WizardProgressState.enInProgress;
@@ -474,8 +474,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     // On failure the wizard stays open, so the installer can retry Finish or close
                     // it.
                     Form_ThemeMessageBox msg = new Form_ThemeMessageBox();
-                    msg.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.OkCancel;
-                    msg.ICON = CustomUIControls1.Form_ThemeMessageBox.IconEnum.WARNING;
+                    msg.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.CANCEL_OK;
+                    msg.ICON = CustomUIControls1.Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                     msg.StatusText = "Unable to complete Install Validation Wizard because an unexpected I/O error has occurred.";
 
                     CHardwareStartupMgr.LogFileWrite(msg.StatusText);
@@ -495,19 +495,19 @@ namespace NewMiniBatteryExplorer.Controls.Views
             // The state is written only when the unit is below BASIC_CONFIG_COMPLETE. A unit at or
             // past that state returns true without a hardware write, so its later state is never
             // lowered to INSTALL_VALIDATION_COMPLETE.
-            if( hw.Data.LinkerConfigurationState < EnumLinkerConfigurationState.BASIC_CONFIG_COMPLETE)
+            if( hw.Data.LinkerConfigurationState < EnumLinkerConfigurationState.InstallValidationComplete)
             {
                 // Set config state to install validation complete
                 SetLinkerConfigStateReq _req = new SetLinkerConfigStateReq();
                 SetLinkerConfigStateRsp _rsp = new SetLinkerConfigStateRsp();
                 
-                _req.ConfigurationState = EnumLinkerConfigurationState.INSTALL_VALIDATION_COMPLETE;
+                _req.ConfigurationState = EnumLinkerConfigurationState.InstallValidationComplete;
                 result = HALSetupMode.Instance.SetLinkerConfigState(_req, _rsp);
                 if (result)
                 {
                     // The local model is updated only after the hardware accepts the new state, so
                     // CurrentProgressState reports complete only for a state the unit holds.
-                    hw.Data.LinkerConfigurationState = EnumLinkerConfigurationState.INSTALL_VALIDATION_COMPLETE;
+                    hw.Data.LinkerConfigurationState = EnumLinkerConfigurationState.InstallValidationComplete;
                 }
                 else
                 {
@@ -568,7 +568,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     }
 
             		// Notify the application that the VOW has changed
-            		vow.NotifyVOWChanged<CustomerBO>(cust,ReasonVOWNodeVisitEnum.DataChange);
+            		vow.NotifyVOWChanged<CustomerBO>(cust,ReasonVOWNodeVisitEnum.enEditVOWNode);
 
                     // Select the node in the tree.
                     MainApplicationForm.currentInstance.ThreePanePanel.FireCustomerNodeSelectedEvent(this, cust);
@@ -632,7 +632,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             bool result = true;
 
             CustomUIControls1.Form_ThemeMessageBox msg = new CustomUIControls1.Form_ThemeMessageBox();
-            msg.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.YesNo;
+            msg.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.YES_NO;
             msg.StatusText = "Are you sure you want to close this wizard without finishing the Installation Validation process?";
 
 

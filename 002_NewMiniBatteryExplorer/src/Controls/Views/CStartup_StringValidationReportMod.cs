@@ -224,7 +224,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             if (!isPMReport)
             {
                 // Normal commissioning report ... Pass/Fail depends on StartupEngineerStatus!!!!
-                if (m_vowString.StartupEngineerData.CommissionedStatus == EnumStringCommissionedStatus.ACTIVE)
+                if (m_vowString.StartupEngineerData.CommissionedStatus == EnumStringCommissionedStatus.Commissioned)
                 {
                     m_writer.WriteElementString("commissioningStatus", "Commissioning Completed");
                 }
@@ -329,21 +329,21 @@ namespace NewMiniBatteryExplorer.Controls.Views
             // Each monitor's enable state is written as its enum name. The CT rating multiplier is
             // appended only when the monitor is ENABLED.
             string strValue = m_vowString.Data.Enable_StringCurrentMonitoring.ToString();
-            if (m_vowString.Data.Enable_StringCurrentMonitoring == EnumMonitorEnable.ENABLED)
+            if (m_vowString.Data.Enable_StringCurrentMonitoring == EnumMonitorEnable.Enabled)
             {
                 strValue += string.Format(" -CT Rating {0}", m_vowString.Data.StringCurrentMultiplier);
             }
             m_writer.WriteElementString("DCStringCurrent", strValue);
 
             strValue = m_vowString.Data.Enable_RippleCurrentMonitoring.ToString();
-            if (m_vowString.Data.Enable_RippleCurrentMonitoring == EnumMonitorEnable.ENABLED)
+            if (m_vowString.Data.Enable_RippleCurrentMonitoring == EnumMonitorEnable.Enabled)
             {
                 strValue += string.Format(" -CT Rating {0}", m_vowString.Data.RippleCurrentMultiplier);
             }
             m_writer.WriteElementString("ACRippleCurrent", strValue);
 
             strValue = m_vowString.Data.Enable_FloatCurrentMonitoring.ToString();
-            if (m_vowString.Data.Enable_FloatCurrentMonitoring == EnumMonitorEnable.ENABLED)
+            if (m_vowString.Data.Enable_FloatCurrentMonitoring == EnumMonitorEnable.Enabled)
             {
                 strValue += string.Format(" -CT Rating {0}", m_vowString.Data.FloatCurrentMultiplier);
             }
@@ -428,7 +428,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             }
             else
             {
-                m_HardwareBOCommissionState = EnumCommissionState.CommissionStateNull;
+                m_HardwareBOCommissionState = EnumCommissionState.Unchecked;
             }
             m_writer.WriteStartElement("installationValidation");
             // The 13 installation questions all get the same answer. It comes from the commission
@@ -439,10 +439,10 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 questionKey = string.Format("questionOffset_{0}", i);
 
                 switch (m_HardwareBOCommissionState){
-                    case EnumCommissionState.Passed:
+                    case EnumCommissionState.Pass:
                         questionAnswerValue = "Yes";
                         break;
-                    case EnumCommissionState.Failed:
+                    case EnumCommissionState.Fail:
                         questionAnswerValue = "No";
                         break;
                     default:
@@ -587,7 +587,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 m_writer.WriteElementString("voltage", vowCell.Data.Voltage.ToString("F3"));
                 m_writer.WriteElementString("internalResistance", vowCell.Data.DiagInternalResistance.ToString());
 
-                if (m_vowString.Data.Enable_IndividualCellTempMonitoring == EnumMonitorEnable.ENABLED)
+                if (m_vowString.Data.Enable_IndividualCellTempMonitoring == EnumMonitorEnable.Enabled)
                 {
                     m_writer.WriteElementString("temperature", vowCell.Data.Temperature.ToString("F0"));
                 }
@@ -602,7 +602,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 if (vowCell.Data.IntertierID == Constants.UnavailableFieldValue || vowCell.Data.IntertierID == 0)
                 {
                     // ITIC is used for the ITIC value
-                    if (m_vowString.Data.Enable_IntercellResistanceMonitoring == EnumMonitorEnable.ENABLED)
+                    if (m_vowString.Data.Enable_IntercellResistanceMonitoring == EnumMonitorEnable.Enabled)
                     {
                         m_writer.WriteElementString("ITICResistance", vowCell.Data.DiagIntercellResistance.ToString());
 
@@ -637,11 +637,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
             resistanceDateTime = resistanceDateTime.AddMinutes(m_vowString.LoggingConfigData.ResistanceLogTimeOfDay);
             // Only SCHEDULED and BYINTERVAL show details. Any other control value is written as
             // "n/a".
-            if (m_vowString.LoggingConfigData.HistoricalLogControl == Enum_StringLogControl.SCHEDULED)
+            if (m_vowString.LoggingConfigData.HistoricalLogControl == Enum_StringLogControl.AbsoluteTime)
             {
                 m_writer.WriteElementString("historicalLog", string.Format("Day: {0} Time: {1}", m_vowString.LoggingConfigData.HistoricalLogDay, historicalDateTime.ToLongTimeString()));
             }
-            else if (m_vowString.LoggingConfigData.HistoricalLogControl == Enum_StringLogControl.BYINTERVAL)
+            else if (m_vowString.LoggingConfigData.HistoricalLogControl == Enum_StringLogControl.IntervalTime)
             {
                 m_writer.WriteElementString("historicalLog", string.Format("Interval: {0} Time: {1}", m_vowString.LoggingConfigData.HistoricalLogInterval, historicalDateTime.ToLongTimeString()));
             }
@@ -649,11 +649,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
             {
                 m_writer.WriteElementString("historicalLog", "n/a");
             }
-            if (m_vowString.LoggingConfigData.ResistanceTestLogControl == Enum_StringLogControl.SCHEDULED)
+            if (m_vowString.LoggingConfigData.ResistanceTestLogControl == Enum_StringLogControl.AbsoluteTime)
             {
                 m_writer.WriteElementString("resistanceLog", string.Format("Day: {0} Time: {1}", m_vowString.LoggingConfigData.ResistanceLogDay, resistanceDateTime.ToLongTimeString()));
             }
-            else if (m_vowString.LoggingConfigData.ResistanceTestLogControl == Enum_StringLogControl.BYINTERVAL)
+            else if (m_vowString.LoggingConfigData.ResistanceTestLogControl == Enum_StringLogControl.IntervalTime)
             {
                 m_writer.WriteElementString("resistanceLog", string.Format("Interval: {0} Time: {1}", m_vowString.LoggingConfigData.ResistanceLogInterval, resistanceDateTime.ToLongTimeString()));
             }
@@ -864,7 +864,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 m_writer.WriteAttributeString("num", vowCell.Data.CellNumber.ToString());
 
                 // Cell Voltages
-                if (m_vowString.AlarmData.LowCellVoltageIndividualThresholdEnable == EnumStringAlarmConfigState.ENABLED)
+                if (m_vowString.AlarmData.LowCellVoltageIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                 {
                     m_writer.WriteElementString("CellVoltLow", vowCell.Data.CellVoltageLowThreshold.ToString("F3"));
                 }
@@ -873,7 +873,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     m_writer.WriteElementString("CellVoltLow", m_vowString.AlarmData.CellVoltageLowGlobalThreshold.ToString("F3"));
                 }
 
-                if (m_vowString.AlarmData.HighCellVoltageIndividualThresholdEnable == EnumStringAlarmConfigState.ENABLED)
+                if (m_vowString.AlarmData.HighCellVoltageIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                 {
                     m_writer.WriteElementString("CellVoltHigh", vowCell.Data.CellVoltageHighThreshold.ToString("F3"));
                 }
@@ -883,9 +883,9 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 }
 
                 // Cell Temperatures
-                if (m_vowString.Data.Enable_IndividualCellTempMonitoring == EnumMonitorEnable.ENABLED)
+                if (m_vowString.Data.Enable_IndividualCellTempMonitoring == EnumMonitorEnable.Enabled)
                 {
-                    if (m_vowString.AlarmData.LowCellTemperatureIndividualThresholdEnable == EnumStringAlarmConfigState.ENABLED)
+                    if (m_vowString.AlarmData.LowCellTemperatureIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                     {
                         m_writer.WriteElementString("CellTempLow", vowCell.Data.CellTemperatureLowThreshold.ToString());
                     }
@@ -894,7 +894,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                         m_writer.WriteElementString("CellTempLow", m_vowString.AlarmData.CellTemperatureLowGlobalThreshold.ToString());
                     }
 
-                    if (m_vowString.AlarmData.HighCellTemperatureIndividualThresholdEnable == EnumStringAlarmConfigState.ENABLED)
+                    if (m_vowString.AlarmData.HighCellTemperatureIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                     {
                         m_writer.WriteElementString("CellTempHigh", vowCell.Data.CellTemperatureHighThreshold.ToString());
                     }
@@ -910,7 +910,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 }
 
                 // Cell Internal Resistances
-                if (m_vowString.AlarmData.LowCellResistanceIndividualThresholdEnable == EnumStringAlarmConfigState.ENABLED)
+                if (m_vowString.AlarmData.LowCellResistanceIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                 {
                     m_writer.WriteElementString("CellResLow", vowCell.Data.InternalResistanceLowThreshold.ToString("F0"));
                 }
@@ -919,7 +919,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     m_writer.WriteElementString("CellResLow", m_vowString.AlarmData.InternalResistanceLowGlobalThreshold.ToString("F0"));
                 }
 
-                if (m_vowString.AlarmData.HighCellResistanceIndividualThresholdEnable == EnumStringAlarmConfigState.ENABLED)
+                if (m_vowString.AlarmData.HighCellResistanceIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                 {
                     m_writer.WriteElementString("CellResHigh", vowCell.Data.InternalResistanceHighThreshold.ToString("F0"));
                 }
@@ -929,14 +929,14 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 }
 
                 // Intercell Resistances - This is disabled for the last cell in a string
-                if (m_vowString.Data.Enable_IntercellResistanceMonitoring == EnumMonitorEnable.ENABLED &&
+                if (m_vowString.Data.Enable_IntercellResistanceMonitoring == EnumMonitorEnable.Enabled &&
                     (vowCell.Data.IntertierID == 0 || vowCell.Data.IntertierID == Constants.UnavailableFieldValue))
                 {
                     // The cell whose number equals the string's total measurement points is
                     // treated as the last cell, so it gets "N/A" rather than a threshold.
                     if (vowCell.Data.CellNumber != m_vowString.Data.TotalMeasurementPoints)
                     {
-                        if (m_vowString.AlarmData.HighInterCellResistanceIndividualThresholdEnable == EnumStringAlarmConfigState.ENABLED)
+                        if (m_vowString.AlarmData.HighInterCellResistanceIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                         {
                             m_writer.WriteElementString("ICResHigh", vowCell.Data.InterCellResistanceHighThreshold.ToString("F0"));
                         }
@@ -956,11 +956,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 }
 
                 // Intertier Resistances - This is disabled for the last cell in a string
-                if (m_vowString.AlarmData.HighInterTierResistanceAlarmEnable == EnumStringAlarmConfigState.ENABLED && (vowCell.Data.IntertierID != 0 && vowCell.Data.IntertierID != Constants.UnavailableFieldValue))
+                if (m_vowString.AlarmData.HighInterTierResistanceAlarmEnable == EnumStringAlarmConfigState.Enabled && (vowCell.Data.IntertierID != 0 && vowCell.Data.IntertierID != Constants.UnavailableFieldValue))
                 {
                     if (vowCell.Data.CellNumber != m_vowString.Data.TotalMeasurementPoints)
                     {
-                        if (m_vowString.AlarmData.HighIntertierResistanceIndividualThresholdEnable == EnumStringAlarmConfigState.ENABLED)
+                        if (m_vowString.AlarmData.HighIntertierResistanceIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled)
                         {
                             m_writer.WriteElementString("ITResHigh", vowCell.Data.IntertierResistanceHighThreshold.ToString("F0"));
                         }
@@ -1045,7 +1045,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             m_writer.WriteElementString("detectionMethod", data.TriggerForDischarge.ToString());
             // Current detection reports the current trigger threshold. Every other trigger method
             // reports the voltage threshold.
-            if (data.TriggerForDischarge == Enum_DischargeTrigger.STRING_CURRENT_DETECTION)
+            if (data.TriggerForDischarge == Enum_DischargeTrigger.Current)
             {
                 m_writer.WriteElementString("triggerLevel", data.DischThreshold_CurrentTrigger.ToString());
             }
@@ -1062,7 +1062,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
             // The high string current threshold is shown only when string current monitoring is
             // enabled.
-            if (m_vowString.Data.Enable_StringCurrentMonitoring == EnumMonitorEnable.ENABLED)
+            if (m_vowString.Data.Enable_StringCurrentMonitoring == EnumMonitorEnable.Enabled)
             {
                 m_writer.WriteElementString("stringCurrent", data.DischThreshold_HighStringCurrent.ToString());
             }
@@ -1096,7 +1096,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         /// </summary>
         private Enum_CellReadingType GetReadingType(string value)
         {
-            Enum_CellReadingType cellReading = Enum_CellReadingType.Voltage;
+            Enum_CellReadingType cellReading = Enum_CellReadingType.Volt;
             value = value.Trim();
             try { cellReading = (Enum_CellReadingType)Enum.Parse(typeof(Enum_CellReadingType), value); }
             catch { }
@@ -1120,7 +1120,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
                 case Enum_AlarmType.LowCellTemp:
                 case Enum_AlarmType.HighCellTemp:
-                    retVal = (vowString.Data.Enable_IndividualCellTempMonitoring == EnumMonitorEnable.ENABLED);
+                    retVal = (vowString.Data.Enable_IndividualCellTempMonitoring == EnumMonitorEnable.Enabled);
                     break;
 
                 case Enum_AlarmType.LowCellResistance:
@@ -1130,12 +1130,12 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
                 case Enum_AlarmType.HighIntercellResistance:
                 case Enum_AlarmType.HighIntertierResistance:
-                    retVal = (vowString.Data.Enable_IntercellResistanceMonitoring == EnumMonitorEnable.ENABLED);
+                    retVal = (vowString.Data.Enable_IntercellResistanceMonitoring == EnumMonitorEnable.Enabled);
                     break;
 
                 case Enum_AlarmType.LowAmbientTemperature:
                 case Enum_AlarmType.HighAmbientTemperature:
-                    retVal = (vowString.Data.Enable_AmbientTempMonitoring == EnumMonitorEnable.ENABLED);
+                    retVal = (vowString.Data.Enable_AmbientTempMonitoring == EnumMonitorEnable.Enabled);
                     break;
 
                 case Enum_AlarmType.LowOverallVoltage:
@@ -1144,16 +1144,16 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     break;
 
                 case Enum_AlarmType.HighStringCurrent:
-                    retVal = (vowString.Data.Enable_StringCurrentMonitoring == EnumMonitorEnable.ENABLED);
+                    retVal = (vowString.Data.Enable_StringCurrentMonitoring == EnumMonitorEnable.Enabled);
                     break;
 
                 case Enum_AlarmType.LowFloatCurrent:
                 case Enum_AlarmType.HighFloatCurrent:
-                    retVal = (vowString.Data.Enable_FloatCurrentMonitoring == EnumMonitorEnable.ENABLED);
+                    retVal = (vowString.Data.Enable_FloatCurrentMonitoring == EnumMonitorEnable.Enabled);
                     break;
 
                 case Enum_AlarmType.HighRippleCurrent:
-                    retVal = (vowString.Data.Enable_RippleCurrentMonitoring == EnumMonitorEnable.ENABLED);
+                    retVal = (vowString.Data.Enable_RippleCurrentMonitoring == EnumMonitorEnable.Enabled);
                     break;
 
             }
@@ -1182,7 +1182,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     break;
 
                 case Enum_DischargeAlarmType.HighStringCurrent:
-                    retVal = (vowString.Data.Enable_StringCurrentMonitoring == EnumMonitorEnable.ENABLED);
+                    retVal = (vowString.Data.Enable_StringCurrentMonitoring == EnumMonitorEnable.Enabled);
                     break;
 
                 case Enum_DischargeAlarmType.MaxDischargeTime:

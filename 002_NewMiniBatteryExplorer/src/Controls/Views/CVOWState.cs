@@ -34,7 +34,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
             BLayer.SAMBO sam = vowBAM.VOWMgr.FindSAMByNodeID(vowBAM.Data.SAM_NODE_ID);
             //if vowBAM is single BAM on SAM device, Need to find lower byte of SAM_NODE_ID vowBAM.Data.SAM_NODE_ID_LowerByte
-            if (null != sam && sam.Data.SAMDeviceType == BLayer.EnumSamDeviceType.BAM)
+            if (null != sam && sam.Data.SAMDeviceType == BLayer.EnumSamDeviceType.UXBM50)
             {
                 // The result may be null. GetBAMOfSAM dereferences its argument, so a missing SAM
                 // here throws instead of falling back.
@@ -95,7 +95,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             List<CHardwareStatusItem> returnList = new List<CHardwareStatusItem>();
             CHardwareStatusItem hwItem;
 
-            BLayer.EnumBamBTMOperatingState flag = BLayer.EnumBamBTMOperatingState.BAMBTMOpState_BootLoaderMode;
+            BLayer.EnumBamBTMOperatingState flag = BLayer.EnumBamBTMOperatingState.BootloaderMode;
             if ((BAMBCTOperatingState & flag) == flag)
             {
                 hwItem = new CHardwareStatusItem("Bootloader Mode", Enum_HardwareStatus.NotApplicable);
@@ -103,7 +103,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamBTMOperatingState.BAMBTMOpState_CommLinkerror;
+            flag = BLayer.EnumBamBTMOperatingState.CommLinkError_RS485;
             if ((BAMBCTOperatingState & flag) == flag)
             {
                 hwItem = new CHardwareStatusItem("CommLinkError RS485", Enum_HardwareStatus.NotApplicable);
@@ -111,7 +111,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamBTMOperatingState.BAMBTMOpState_MaintenanceMode;
+            flag = BLayer.EnumBamBTMOperatingState.MaintenanceMode;
             if ((BAMBCTOperatingState & flag) == flag)
             {
                 hwItem = new CHardwareStatusItem("Maintenance Mode", Enum_HardwareStatus.NotApplicable);
@@ -119,7 +119,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamBTMOperatingState.BAMBTMOpState_Normal;
+            flag = BLayer.EnumBamBTMOperatingState.NormalOperation;
             if ((BAMBCTOperatingState & flag) == flag)
             {
                 hwItem = new CHardwareStatusItem("Normal Operation", Enum_HardwareStatus.NotApplicable);
@@ -127,7 +127,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamBTMOperatingState.BAMBTMOpState_SensorDeviceError;
+            flag = BLayer.EnumBamBTMOperatingState.SensorDeviceError;
             if ((BAMBCTOperatingState & flag) == flag)
             {
                 hwItem = new CHardwareStatusItem("Sensor Device Error", Enum_HardwareStatus.NotApplicable);
@@ -135,7 +135,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamBTMOperatingState.BAMBTMOpState_SensorNetworkError;
+            flag = BLayer.EnumBamBTMOperatingState.SensorNetworkError;
             if ((BAMBCTOperatingState & flag) == flag)
             {
                 hwItem = new CHardwareStatusItem("Sensor Network Error", Enum_HardwareStatus.NotApplicable);
@@ -157,7 +157,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
             // A communication error hides every other state: the method returns with this single
             // line.
-            BLayer.EnumBamOperatingState flag = BLayer.EnumBamOperatingState.CommunicationError;
+            BLayer.EnumBamOperatingState flag = BLayer.EnumBamOperatingState.CommError;
             if ((BAMOperatingState & flag) == flag)
             {
                 hwItem = new CHardwareStatusItem("Communication error", Enum_HardwareStatus.NotApplicable);
@@ -168,7 +168,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
             // Undefined is compared by equality, not by mask, because a mask test against a
             // zero-like value would always match.
-            flag = BLayer.EnumBamOperatingState.Undefined;
+            flag = BLayer.EnumBamOperatingState.FDM_NOTDEFINED;
             if (BAMOperatingState == flag)
             {
                 hwItem = new CHardwareStatusItem("Undefined operational state", Enum_HardwareStatus.NotApplicable);
@@ -176,7 +176,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamOperatingState.Normal;
+            flag = BLayer.EnumBamOperatingState.PoweredUpAndOperational;
             if ((BAMOperatingState & flag) == flag)
             {
                 hwItem = new CHardwareStatusItem("Powered up and operational", Enum_HardwareStatus.NotApplicable);
@@ -184,7 +184,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamOperatingState.Cooldown;
+            flag = BLayer.EnumBamOperatingState.CoolDownMode;
             if ((BAMOperatingState & flag) == flag)
             {
                 hwItem = new CHardwareStatusItem("Cool down mode", Enum_HardwareStatus.NotApplicable);
@@ -213,11 +213,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
             else
             {
                 hwItem = new CHardwareStatusItem("Device not scanning", Enum_HardwareStatus.NotApplicable);
-                hwItem.ImageKey = BLayer.EnumBamOperatingState.CommunicationError.ToString();
+                hwItem.ImageKey = BLayer.EnumBamOperatingState.CommError.ToString();
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamOperatingState.AutoCalibration;
+            flag = BLayer.EnumBamOperatingState.Calibrate;
             if ((BAMOperatingState & flag) == flag)
             {
                 hwItem = new CHardwareStatusItem("Auto Calibration", Enum_HardwareStatus.NotApplicable);
@@ -225,7 +225,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamOperatingState.FirmwareUpgradeOngoing;
+            flag = BLayer.EnumBamOperatingState.FirmwareUpgrade;
             if ((BAMOperatingState & flag) == flag)
             {
                 hwItem = new CHardwareStatusItem("Firmware upgrade in progress", Enum_HardwareStatus.NotApplicable);
@@ -270,7 +270,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             List<CHardwareStatusItem> returnList = new List<CHardwareStatusItem>();
             CHardwareStatusItem hwItem;
 
-            BLayer.EnumBamResistanceTestResults flag = BLayer.EnumBamResistanceTestResults.BamResistanceTestResults_Unknown;
+            BLayer.EnumBamResistanceTestResults flag = BLayer.EnumBamResistanceTestResults.FDM_NOTDEFINED;
             if (BamResistanceTestResults == flag)
             {
                 hwItem = new CHardwareStatusItem("Resistance test verification unknown", Enum_HardwareStatus.NotApplicable);
@@ -280,7 +280,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamResistanceTestResults.BamResistanceTestResults_OK;
+            flag = BLayer.EnumBamResistanceTestResults.ResistanceTestVerificationOkay;
             if (BamResistanceTestResults == flag)
             {
                 hwItem = new CHardwareStatusItem("Resistance test verification okay", Enum_HardwareStatus.NotApplicable);
@@ -288,7 +288,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamResistanceTestResults.BamResistanceTestResults_HighAmbientTemp;
+            flag = BLayer.EnumBamResistanceTestResults.HighAmbientTemperatureDetected;
             if (BamResistanceTestResults == flag)
             {
                 hwItem = new CHardwareStatusItem("High ambient temperature detected", Enum_HardwareStatus.NotApplicable);
@@ -296,7 +296,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamResistanceTestResults.BamResistanceTestResults_TempSensorFailed;
+            flag = BLayer.EnumBamResistanceTestResults.TemperatureSensorFailed;
             if (BamResistanceTestResults == flag)
             {
                 hwItem = new CHardwareStatusItem("Temperature sensor failed", Enum_HardwareStatus.NotApplicable);
@@ -304,7 +304,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamResistanceTestResults.BamResistanceTestResults_Hardware;
+            flag = BLayer.EnumBamResistanceTestResults.WrongHardwareConfiguration;
             if (BamResistanceTestResults == flag)
             {
                 hwItem = new CHardwareStatusItem("Wrong hardware configuration", Enum_HardwareStatus.NotApplicable);
@@ -312,7 +312,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamResistanceTestResults.BamResistanceTestResults_HighVoltage;
+            flag = BLayer.EnumBamResistanceTestResults.HighVoltageDetected;
             if (BamResistanceTestResults == flag)
             {
                 hwItem = new CHardwareStatusItem("High voltage detected", Enum_HardwareStatus.NotApplicable);
@@ -320,7 +320,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamResistanceTestResults.BamResistanceTestResults_LowVoltage;
+            flag = BLayer.EnumBamResistanceTestResults.LowVoltageDetected;
             if (BamResistanceTestResults == flag)
             {
                 hwItem = new CHardwareStatusItem("Low voltage detected", Enum_HardwareStatus.NotApplicable);
@@ -328,7 +328,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamResistanceTestResults.BamResistanceTestResults_HighCurrent;
+            flag = BLayer.EnumBamResistanceTestResults.HighTestCurrentDetected;
             if (BamResistanceTestResults == flag)
             {
                 hwItem = new CHardwareStatusItem("High test current detected", Enum_HardwareStatus.NotApplicable);
@@ -336,7 +336,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamResistanceTestResults.BamResistanceTestResults_LowCurrent;
+            flag = BLayer.EnumBamResistanceTestResults.LowTestCurrentDetected;
             if (BamResistanceTestResults == flag)
             {
                 hwItem = new CHardwareStatusItem("Low test current detected", Enum_HardwareStatus.NotApplicable);
@@ -344,13 +344,13 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            flag = BLayer.EnumBamResistanceTestResults.BamResistanceTestResults_MlmConfigError;
+            flag = BLayer.EnumBamResistanceTestResults.MLMConfigurationError;
             if (BamResistanceTestResults == flag)
             {
                 hwItem = new CHardwareStatusItem("MLM configuration error", Enum_HardwareStatus.NotApplicable);
                 // This reuses the communication error icon key, since the MLM error has no image
                 // of its own.
-                hwItem.ImageKey = BLayer.EnumBamOperatingState.CommunicationError.ToString();
+                hwItem.ImageKey = BLayer.EnumBamOperatingState.CommError.ToString();
                 returnList.Add(hwItem);
             }
 
@@ -386,7 +386,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             BLayer.EnumSamOperatingState SamOperatingState = vowSAM.Data.SamOperatingState;
 
             //deal with CSP sam this is talking to BAM sam why?
-            if (vowSAM.Data.SAMDeviceType == BLayer.EnumSamDeviceType.BAM)
+            if (vowSAM.Data.SAMDeviceType == BLayer.EnumSamDeviceType.UXBM50)
             {
                 // vowSAM is reassigned here, so the string lookup further down uses the partner
                 // SAM's assigned battery and string, not the original one's.
@@ -401,7 +401,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             }
             else
             {
-                BLayer.EnumSamOperatingState flag = BLayer.EnumSamOperatingState.Undefined;
+                BLayer.EnumSamOperatingState flag = BLayer.EnumSamOperatingState.FDM_NOTDEFINED;
                 if (vowSAM.Data.SamOperatingState == flag)
                 {
                     hwItem = new CHardwareStatusItem("Undefined operational state", Enum_HardwareStatus.NotApplicable);
@@ -409,7 +409,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     returnList.Add(hwItem);
                 }
 
-                flag = BLayer.EnumSamOperatingState.Normal;
+                flag = BLayer.EnumSamOperatingState.PoweredUpAndOperational;
                 if ((vowSAM.Data.SamOperatingState & flag) == flag)
                 {
                     hwItem = new CHardwareStatusItem("Powered up and operational", Enum_HardwareStatus.NotApplicable);
@@ -417,7 +417,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     returnList.Add(hwItem);
                 }
 
-                flag = BLayer.EnumSamOperatingState.AutoCalibration;
+                flag = BLayer.EnumSamOperatingState.Calibrate;
                 if ((vowSAM.Data.SamOperatingState & flag) == flag)
                 {
                     hwItem = new CHardwareStatusItem("Auto Calibration", Enum_HardwareStatus.NotApplicable);
@@ -425,7 +425,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     returnList.Add(hwItem);
                 }
 
-                flag = BLayer.EnumSamOperatingState.CommunicationError;
+                flag = BLayer.EnumSamOperatingState.CommError;
                 if ((vowSAM.Data.SamOperatingState & flag) == flag)
                 {
                     hwItem = new CHardwareStatusItem("Communication error", Enum_HardwareStatus.NotApplicable);
@@ -433,7 +433,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     returnList.Add(hwItem);
                 }
 
-                flag = BLayer.EnumSamOperatingState.FirmwareUpgradeOngoing;
+                flag = BLayer.EnumSamOperatingState.FirmwareUpgrade;
                 if ((vowSAM.Data.SamOperatingState & flag) == flag)
                 {
                     hwItem = new CHardwareStatusItem("Firmware upgrade in progress", Enum_HardwareStatus.NotApplicable);
@@ -448,7 +448,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     hwItem.ImageKey = flag.ToString();
                     returnList.Add(hwItem);
                 }
-                flag = BLayer.EnumSamOperatingState.MaintenanceOrTestInProgress;
+                flag = BLayer.EnumSamOperatingState.MaintenanceRelay;
                 if ((vowSAM.Data.SamOperatingState & flag) == flag)
                 {
                     hwItem = new CHardwareStatusItem("Maintenance relay", Enum_HardwareStatus.NotApplicable);
@@ -493,42 +493,42 @@ namespace NewMiniBatteryExplorer.Controls.Views
             if (vowString.Data.StringOperatingMode.IsInDischargeMode)
             {
                 hwItem = new CHardwareStatusItem(String.Format("Discharge duration {0}", GetTimeSpanStringFromSeconds(vowString.Data.TimeDischarge)), Enum_HardwareStatus.NotApplicable);
-                hwItem.ImageKey = CustomTheme.Enum_StateOfString.InDischarge.ToString();
+                hwItem.ImageKey = CustomTheme.Enum_StateOfString.DischargeMode.ToString();
                 returnList.Add(hwItem);
             }
 
             if (vowString.Data.StringOperatingMode.IsInDischargeNormalizationMode)
             {
                 hwItem = new CHardwareStatusItem(String.Format("Partial alarms and resistance test disabled after discharge, time remaining {0}", GetTimeSpanStringFromMinutes(vowString.Data.DischargeNormalize)), Enum_HardwareStatus.NotApplicable);
-                hwItem.ImageKey = CustomTheme.Enum_StateOfString.InDischargeNormalizationMode.ToString();
+                hwItem.ImageKey = CustomTheme.Enum_StateOfString.DischargeNormalizeMode.ToString();
                 returnList.Add(hwItem);
             }
 
             if (vowString.Data.StringOperatingMode.IsInMaintenanceMode)
             {
                 hwItem = new CHardwareStatusItem("Maintenance mode", Enum_HardwareStatus.NotApplicable);
-                hwItem.ImageKey = CustomTheme.Enum_StateOfString.InMaintenanceMode.ToString();
+                hwItem.ImageKey = CustomTheme.Enum_StateOfString.MaintenanceMode.ToString();
                 returnList.Add(hwItem);
             }
 
             if (vowString.Data.StringOperatingMode.IsInTemperatureMonitorAlertMode)
             {
                 hwItem = new CHardwareStatusItem("Temperature Monitor Alert mode", Enum_HardwareStatus.NotApplicable);
-                hwItem.ImageKey = CustomTheme.Enum_StateOfString.InTemperatureMonitorAlert.ToString();
+                hwItem.ImageKey = CustomTheme.Enum_StateOfString.TemperatureMonitorAlertMode.ToString();
                 returnList.Add(hwItem);
             }
 
             if (vowString.Data.StringOperatingMode.IsInResistanceTestRunningMode)
             {
                 hwItem = new CHardwareStatusItem("Resistance test running", Enum_HardwareStatus.NotApplicable);
-                hwItem.ImageKey = CustomTheme.Enum_StateOfString.InResistanceTestRunningMode.ToString();
+                hwItem.ImageKey = CustomTheme.Enum_StateOfString.ResistanceTestMode.ToString();
                 returnList.Add(hwItem);
             }
 
             if (vowString.Data.StringOperatingMode.IsInResistanceTestNormalizationMode)
             {
                 hwItem = new CHardwareStatusItem(String.Format("Partial alarms disabled after resistance test, time remaining {0}", GetTimeSpanStringFromMinutes(vowString.Data.ResistanceTestNormalize)), Enum_HardwareStatus.NotApplicable);
-                hwItem.ImageKey = CustomTheme.Enum_StateOfString.InResistanceTestNormalizationMode.ToString();
+                hwItem.ImageKey = CustomTheme.Enum_StateOfString.ResistanceTestNormalizeMode.ToString();
                 returnList.Add(hwItem);
             }
 
@@ -622,7 +622,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 hwItem.ImageKey = flag.ToString();
                 returnList.Add(hwItem);
             }
-            flag = BLayer.EnumLinkerOperatingState.FOError;
+            flag = BLayer.EnumLinkerOperatingState.FiberOpticCommError;
             if ((vowHardware.Data.LinkerOperatingState & flag) == flag)
             {
                 hwItem = new CHardwareStatusItem("Fiber optic communication error", Enum_HardwareStatus.NotApplicable);
@@ -643,21 +643,21 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 hwItem.ImageKey = flag.ToString();
                 returnList.Add(hwItem);
             }
-            flag = BLayer.EnumLinkerOperatingState.UXCMDiag;
+            flag = BLayer.EnumLinkerOperatingState.DiagnosticMode;
             if ((vowHardware.Data.LinkerOperatingState & flag) == flag)
             {
                 hwItem = new CHardwareStatusItem("UXCM diagnostic", Enum_HardwareStatus.NotApplicable);
                 hwItem.ImageKey = flag.ToString();
                 returnList.Add(hwItem);
             }
-            flag = BLayer.EnumLinkerOperatingState.HWInternalError;
+            flag = BLayer.EnumLinkerOperatingState.HardwareError;
             if ((vowHardware.Data.LinkerOperatingState & flag) == flag)
             {
                 hwItem = new CHardwareStatusItem("Internal hardware error", Enum_HardwareStatus.NotApplicable);
                 hwItem.ImageKey = flag.ToString();
                 returnList.Add(hwItem);
             }
-            flag = BLayer.EnumLinkerOperatingState.PersiStorageError;
+            flag = BLayer.EnumLinkerOperatingState.PersistentStorageError;
             if ((vowHardware.Data.LinkerOperatingState & flag) == flag)
             {
                 hwItem = new CHardwareStatusItem("Persistent storage error", Enum_HardwareStatus.NotApplicable);
@@ -680,21 +680,21 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 hwItem.ImageKey = flag4.ToString();
                 returnList.Add(hwItem);
             }
-            flag4 = BLayer.EnumDiagnostics_FrontPanelState.AlarmReset;
+            flag4 = BLayer.EnumDiagnostics_FrontPanelState.ResetButtonActive;
             if ((vowHardware.Data.diagFrontPanelState & flag4) == flag4)
             {
                 hwItem = new CHardwareStatusItem("Alarm reset button active", Enum_HardwareStatus.NotApplicable);
                 hwItem.ImageKey = flag4.ToString();
                 returnList.Add(hwItem);
             }
-            flag4 = BLayer.EnumDiagnostics_FrontPanelState.UsbMpiConnected;
+            flag4 = BLayer.EnumDiagnostics_FrontPanelState.USBPeripheralConnected;
             if ((vowHardware.Data.diagFrontPanelState & flag4) == flag4)
             {
                 hwItem = new CHardwareStatusItem("USB Peripheral Connected", Enum_HardwareStatus.NotApplicable);
                 hwItem.ImageKey = flag4.ToString();
                 returnList.Add(hwItem);
             }
-            flag4 = BLayer.EnumDiagnostics_FrontPanelState.UsbMassStorageConnected;
+            flag4 = BLayer.EnumDiagnostics_FrontPanelState.USBDiskConnected;
             if ((vowHardware.Data.diagFrontPanelState & flag4) == flag4)
             {
                 hwItem = new CHardwareStatusItem("USB Disk Connected", Enum_HardwareStatus.NotApplicable);
@@ -720,25 +720,25 @@ namespace NewMiniBatteryExplorer.Controls.Views
             {
                 imgListCtrl.Images.Clear();
             }
-            imgListCtrl.Images.Add(CustomTheme.Enum_BamOperatingStateImage.Undefined.ToString(), CustomTheme.GetBamOperatingStateImage(CustomTheme.Enum_BamOperatingStateImage.Undefined));
-            imgListCtrl.Images.Add(CustomTheme.Enum_BamOperatingStateImage.Normal.ToString(), CustomTheme.GetBamOperatingStateImage(CustomTheme.Enum_BamOperatingStateImage.Normal));
-            imgListCtrl.Images.Add(CustomTheme.Enum_BamOperatingStateImage.Cooldown.ToString(), CustomTheme.GetBamOperatingStateImage(CustomTheme.Enum_BamOperatingStateImage.Cooldown));
+            imgListCtrl.Images.Add(CustomTheme.Enum_BamOperatingStateImage.FDM_NOTDEFINED.ToString(), CustomTheme.GetBamOperatingStateImage(CustomTheme.Enum_BamOperatingStateImage.FDM_NOTDEFINED));
+            imgListCtrl.Images.Add(CustomTheme.Enum_BamOperatingStateImage.PoweredUpAndOperational.ToString(), CustomTheme.GetBamOperatingStateImage(CustomTheme.Enum_BamOperatingStateImage.PoweredUpAndOperational));
+            imgListCtrl.Images.Add(CustomTheme.Enum_BamOperatingStateImage.CoolDownMode.ToString(), CustomTheme.GetBamOperatingStateImage(CustomTheme.Enum_BamOperatingStateImage.CoolDownMode));
             imgListCtrl.Images.Add(CustomTheme.Enum_BamOperatingStateImage.ResistanceTestInProgress.ToString(), CustomTheme.GetBamOperatingStateImage(CustomTheme.Enum_BamOperatingStateImage.ResistanceTestInProgress));
             imgListCtrl.Images.Add(CustomTheme.Enum_BamOperatingStateImage.ScanMode.ToString(), CustomTheme.GetBamOperatingStateImage(CustomTheme.Enum_BamOperatingStateImage.ScanMode));
-            imgListCtrl.Images.Add(CustomTheme.Enum_BamOperatingStateImage.AutoCalibration.ToString(), CustomTheme.GetBamOperatingStateImage(CustomTheme.Enum_BamOperatingStateImage.AutoCalibration));
-            imgListCtrl.Images.Add(CustomTheme.Enum_BamOperatingStateImage.FirmwareUpgradeOngoing.ToString(), CustomTheme.GetBamOperatingStateImage(CustomTheme.Enum_BamOperatingStateImage.FirmwareUpgradeOngoing));
+            imgListCtrl.Images.Add(CustomTheme.Enum_BamOperatingStateImage.Calibrate.ToString(), CustomTheme.GetBamOperatingStateImage(CustomTheme.Enum_BamOperatingStateImage.Calibrate));
+            imgListCtrl.Images.Add(CustomTheme.Enum_BamOperatingStateImage.FirmwareUpgrade.ToString(), CustomTheme.GetBamOperatingStateImage(CustomTheme.Enum_BamOperatingStateImage.FirmwareUpgrade));
             imgListCtrl.Images.Add(CustomTheme.Enum_BamOperatingStateImage.FirmwareFileError.ToString(), CustomTheme.GetBamOperatingStateImage(CustomTheme.Enum_BamOperatingStateImage.FirmwareFileError));
             imgListCtrl.Images.Add(CustomTheme.Enum_BamOperatingStateImage.SignatureError.ToString(), CustomTheme.GetBamOperatingStateImage(CustomTheme.Enum_BamOperatingStateImage.SignatureError));
 
-            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_OK.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_OK));
-            imgListCtrl.Images.Add("ResistanceTestVerificationUnknown", CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_Unknown));
-            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_HighAmbientTemp.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_HighAmbientTemp));
-            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_TempSensorFailed.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_TempSensorFailed));
-            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_Hardware.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_Hardware));
-            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_HighVoltage.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_HighVoltage));
-            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_LowVoltage.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_LowVoltage));
-            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_HighCurrent.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_HighCurrent));
-            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_LowCurrent.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.BamResistanceTestResults_LowCurrent));
+            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.ResistanceTestVerificationOkay.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.ResistanceTestVerificationOkay));
+            imgListCtrl.Images.Add("ResistanceTestVerificationUnknown", CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.FDM_NOTDEFINED));
+            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.HighAmbientTemperatureDetected.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.HighAmbientTemperatureDetected));
+            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.TemperatureSensorFailed.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.TemperatureSensorFailed));
+            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.WrongHardwareConfiguration.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.WrongHardwareConfiguration));
+            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.HighVoltageDetected.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.HighVoltageDetected));
+            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.LowVoltageDetected.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.LowVoltageDetected));
+            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.HighTestCurrentDetected.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.HighTestCurrentDetected));
+            imgListCtrl.Images.Add(CustomTheme.EnumBamResistanceTestResults_Image.LowTestCurrentDetected.ToString(), CustomTheme.GetBamResistanceTestResultImage(CustomTheme.EnumBamResistanceTestResults_Image.LowTestCurrentDetected));
         }
 
         /// <summary>
@@ -762,18 +762,18 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 imgListCtrl.Images.Clear();
             }
 
-            imgListCtrl.Images.Add(CustomTheme.Enum_SamOperatingStateImage.Undefined.ToString(), CustomTheme.GetSamOperatingStateImage(CustomTheme.Enum_SamOperatingStateImage.Undefined));
-            imgListCtrl.Images.Add(CustomTheme.Enum_SamOperatingStateImage.Normal.ToString(), CustomTheme.GetSamOperatingStateImage(CustomTheme.Enum_SamOperatingStateImage.Normal));
-            imgListCtrl.Images.Add(CustomTheme.Enum_SamOperatingStateImage.AutoCalibration.ToString(), CustomTheme.GetSamOperatingStateImage(CustomTheme.Enum_SamOperatingStateImage.AutoCalibration));
-            imgListCtrl.Images.Add(CustomTheme.Enum_SamOperatingStateImage.FirmwareUpgradeOngoing.ToString(), CustomTheme.GetSamOperatingStateImage(CustomTheme.Enum_SamOperatingStateImage.FirmwareUpgradeOngoing));
+            imgListCtrl.Images.Add(CustomTheme.Enum_SamOperatingStateImage.FDM_NOTDEFINED.ToString(), CustomTheme.GetSamOperatingStateImage(CustomTheme.Enum_SamOperatingStateImage.FDM_NOTDEFINED));
+            imgListCtrl.Images.Add(CustomTheme.Enum_SamOperatingStateImage.PoweredUpAndOperational.ToString(), CustomTheme.GetSamOperatingStateImage(CustomTheme.Enum_SamOperatingStateImage.PoweredUpAndOperational));
+            imgListCtrl.Images.Add(CustomTheme.Enum_SamOperatingStateImage.Calibrate.ToString(), CustomTheme.GetSamOperatingStateImage(CustomTheme.Enum_SamOperatingStateImage.Calibrate));
+            imgListCtrl.Images.Add(CustomTheme.Enum_SamOperatingStateImage.FirmwareUpgrade.ToString(), CustomTheme.GetSamOperatingStateImage(CustomTheme.Enum_SamOperatingStateImage.FirmwareUpgrade));
             imgListCtrl.Images.Add(CustomTheme.Enum_SamOperatingStateImage.FirmwareFileError.ToString(), CustomTheme.GetSamOperatingStateImage(CustomTheme.Enum_SamOperatingStateImage.FirmwareFileError));
-            imgListCtrl.Images.Add(CustomTheme.Enum_SamOperatingStateImage.MaintenanceOrTestInProgress.ToString(), CustomTheme.GetSamOperatingStateImage(CustomTheme.Enum_SamOperatingStateImage.MaintenanceOrTestInProgress));
+            imgListCtrl.Images.Add(CustomTheme.Enum_SamOperatingStateImage.MaintenanceRelay.ToString(), CustomTheme.GetSamOperatingStateImage(CustomTheme.Enum_SamOperatingStateImage.MaintenanceRelay));
             imgListCtrl.Images.Add(CustomTheme.Enum_SamOperatingStateImage.SignatureError.ToString(), CustomTheme.GetSamOperatingStateImage(CustomTheme.Enum_SamOperatingStateImage.SignatureError));
-            imgListCtrl.Images.Add(CustomTheme.Enum_StateOfString.InDischarge.ToString(), CustomTheme.GetStringStateImage(CustomTheme.Enum_StateOfString.InDischarge));
-            imgListCtrl.Images.Add(CustomTheme.Enum_StateOfString.InDischargeNormalizationMode.ToString(), CustomTheme.GetStringStateImage(CustomTheme.Enum_StateOfString.InDischargeNormalizationMode));
-            imgListCtrl.Images.Add(CustomTheme.Enum_StateOfString.InMaintenanceMode.ToString(), CustomTheme.GetStringStateImage(CustomTheme.Enum_StateOfString.InMaintenanceMode));
-            imgListCtrl.Images.Add(CustomTheme.Enum_StateOfString.InResistanceTestRunningMode.ToString(), CustomTheme.GetStringStateImage(CustomTheme.Enum_StateOfString.InResistanceTestRunningMode));
-            imgListCtrl.Images.Add(CustomTheme.Enum_StateOfString.InResistanceTestNormalizationMode.ToString(), CustomTheme.GetStringStateImage(CustomTheme.Enum_StateOfString.InResistanceTestNormalizationMode));
+            imgListCtrl.Images.Add(CustomTheme.Enum_StateOfString.DischargeMode.ToString(), CustomTheme.GetStringStateImage(CustomTheme.Enum_StateOfString.DischargeMode));
+            imgListCtrl.Images.Add(CustomTheme.Enum_StateOfString.DischargeNormalizeMode.ToString(), CustomTheme.GetStringStateImage(CustomTheme.Enum_StateOfString.DischargeNormalizeMode));
+            imgListCtrl.Images.Add(CustomTheme.Enum_StateOfString.MaintenanceMode.ToString(), CustomTheme.GetStringStateImage(CustomTheme.Enum_StateOfString.MaintenanceMode));
+            imgListCtrl.Images.Add(CustomTheme.Enum_StateOfString.ResistanceTestMode.ToString(), CustomTheme.GetStringStateImage(CustomTheme.Enum_StateOfString.ResistanceTestMode));
+            imgListCtrl.Images.Add(CustomTheme.Enum_StateOfString.ResistanceTestNormalizeMode.ToString(), CustomTheme.GetStringStateImage(CustomTheme.Enum_StateOfString.ResistanceTestNormalizeMode));
 
 
         }
@@ -792,25 +792,25 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 imgListCtrl.Images.Clear();
             }
 
-            imgListCtrl.Images.Add(BLayer.EnumLinkerOperatingState.Normal.ToString(), CustomTheme.GetSamOperatingStateImage(CustomTheme.Enum_SamOperatingStateImage.Normal));
-            imgListCtrl.Images.Add(BLayer.EnumLinkerOperatingState.FOError.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Warning));
+            imgListCtrl.Images.Add(BLayer.EnumLinkerOperatingState.Normal.ToString(), CustomTheme.GetSamOperatingStateImage(CustomTheme.Enum_SamOperatingStateImage.PoweredUpAndOperational));
+            imgListCtrl.Images.Add(BLayer.EnumLinkerOperatingState.FiberOpticCommError.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Warning));
             imgListCtrl.Images.Add(BLayer.EnumLinkerOperatingState.NetworkNodeConflict.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Warning));
             imgListCtrl.Images.Add(BLayer.EnumLinkerOperatingState.NetworkSequenceError.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Warning));
-            imgListCtrl.Images.Add(BLayer.EnumLinkerOperatingState.UXCMDiag.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.LED_Pink));
-            imgListCtrl.Images.Add(BLayer.EnumLinkerOperatingState.HWInternalError.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Warning));
-            imgListCtrl.Images.Add(BLayer.EnumLinkerOperatingState.PersiStorageError.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Warning));
+            imgListCtrl.Images.Add(BLayer.EnumLinkerOperatingState.DiagnosticMode.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Diagnostics));
+            imgListCtrl.Images.Add(BLayer.EnumLinkerOperatingState.HardwareError.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Warning));
+            imgListCtrl.Images.Add(BLayer.EnumLinkerOperatingState.PersistentStorageError.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Warning));
 
             //Diag test status flags
-            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_TestStatus.Done.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.LED_Green));
-            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_TestStatus.Elapsed.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Warning));
-            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_TestStatus.NotReplied.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.LED_Red));
+            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_TestStatus.Pass.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Pass));
+            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_TestStatus.Fail.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Warning));
+            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_TestStatus.InProgress.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Error));
 
             //Diag front panel state flags
-            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_FrontPanelState.CriticalAlarm.ToString(), CustomTheme.GetAlarmStateImage(CustomTheme.Enum_AlarmStateImage.CriticalAlarm));
-            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_FrontPanelState.MaintenanceAlarm.ToString(), CustomTheme.GetAlarmStateImage(CustomTheme.Enum_AlarmStateImage.WarningAlarm));
-            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_FrontPanelState.AlarmReset.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.AlarmReset));
-            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_FrontPanelState.UsbMassStorageConnected.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.IconLaptop));
-            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_FrontPanelState.UsbMpiConnected.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.IconLaptop));
+            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_FrontPanelState.CriticalAlarm.ToString(), CustomTheme.GetAlarmStateImage(CustomTheme.Enum_AlarmStateImage.Critical));
+            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_FrontPanelState.MaintenanceAlarm.ToString(), CustomTheme.GetAlarmStateImage(CustomTheme.Enum_AlarmStateImage.Maintenance));
+            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_FrontPanelState.ResetButtonActive.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Informational));
+            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_FrontPanelState.USBDiskConnected.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Informational));
+            imgListCtrl.Images.Add(BLayer.EnumDiagnostics_FrontPanelState.USBPeripheralConnected.ToString(), CustomTheme.GetSystemImage(CustomTheme.Enum_SystemImage.Informational));
         }
 
         /// <summary>
@@ -833,12 +833,12 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
             if (hitFlag)
             {
-                key = BLayer.EnumLinkerOperatingState.FOError |
+                key = BLayer.EnumLinkerOperatingState.FiberOpticCommError |
                         BLayer.EnumLinkerOperatingState.NetworkNodeConflict |
                         BLayer.EnumLinkerOperatingState.NetworkSequenceError |
-                        BLayer.EnumLinkerOperatingState.UXCMDiag |
-                        BLayer.EnumLinkerOperatingState.HWInternalError |
-                        BLayer.EnumLinkerOperatingState.PersiStorageError;
+                        BLayer.EnumLinkerOperatingState.DiagnosticMode |
+                        BLayer.EnumLinkerOperatingState.HardwareError |
+                        BLayer.EnumLinkerOperatingState.PersistentStorageError;
                 if ((hw.Data.LinkerOperatingState & key) != 0)
                 {
                     result = Enum_ValidationResult.Fail;
@@ -859,7 +859,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             Enum_ValidationResult result = Enum_ValidationResult.Unchecked;
             bool hitFlag = true;
 
-            BLayer.EnumBamOperatingState key = BLayer.EnumBamOperatingState.Undefined;
+            BLayer.EnumBamOperatingState key = BLayer.EnumBamOperatingState.FDM_NOTDEFINED;
             if (bam.Data.BamOperatingState == key)
             {
                 result = Enum_ValidationResult.Fail;
@@ -868,7 +868,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
             if (hitFlag)
             {
-                key = BLayer.EnumBamOperatingState.Normal |
+                key = BLayer.EnumBamOperatingState.PoweredUpAndOperational |
                       BLayer.EnumBamOperatingState.ScanMode;
                 if ((bam.Data.BamOperatingState & key) == key)
                 {
@@ -885,7 +885,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             {
                 // This check is reached only when Normal and ScanMode are both set; a
                 // communication or firmware file error then turns the Pass into Fail.
-                key = BLayer.EnumBamOperatingState.CommunicationError |
+                key = BLayer.EnumBamOperatingState.CommError |
                       BLayer.EnumBamOperatingState.FirmwareFileError;
                 if ((bam.Data.BamOperatingState & key) != 0)
                 {
@@ -907,10 +907,10 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
             switch (bam.Data.BamResistanceTestResults)
             {
-                case BLayer.EnumBamResistanceTestResults.BamResistanceTestResults_Unknown:
+                case BLayer.EnumBamResistanceTestResults.FDM_NOTDEFINED:
                     result = Enum_ValidationResult.Unchecked;
                     break;
-                case BLayer.EnumBamResistanceTestResults.BamResistanceTestResults_OK:
+                case BLayer.EnumBamResistanceTestResults.ResistanceTestVerificationOkay:
                     result = Enum_ValidationResult.Pass;
                     break;
                 default:
@@ -931,10 +931,10 @@ namespace NewMiniBatteryExplorer.Controls.Views
             Enum_ValidationResult result = Enum_ValidationResult.Unchecked;
             bool hitFlag = true;
 
-            BLayer.EnumSamOperatingState key = BLayer.EnumSamOperatingState.Undefined;
+            BLayer.EnumSamOperatingState key = BLayer.EnumSamOperatingState.FDM_NOTDEFINED;
             // This check is made before the Undefined test, so the SAM operating state is never
             // read for a non-SAM device.
-            if (sam.Data.SAMDeviceType != BLayer.EnumSamDeviceType.SAM)
+            if (sam.Data.SAMDeviceType != BLayer.EnumSamDeviceType.UXSM)
             {
                 List<BLayer.BAMBO> bams = sam.VOWMgr.FindBAMsBySAMNodeID(sam.Data.SAM_NODE_ID);
                 if (bams != null && bams.Count > 0)
@@ -950,7 +950,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
             if (hitFlag)
             {
-                key = BLayer.EnumSamOperatingState.Normal;
+                key = BLayer.EnumSamOperatingState.PoweredUpAndOperational;
                 if ((sam.Data.SamOperatingState & key) == key)
                 {
                     result = Enum_ValidationResult.Pass;
@@ -964,7 +964,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
             if (hitFlag)
             {
-                key = BLayer.EnumSamOperatingState.CommunicationError |
+                key = BLayer.EnumSamOperatingState.CommError |
                       BLayer.EnumSamOperatingState.FirmwareFileError;
                 if ((sam.Data.SamOperatingState & key) != 0)
                 {
@@ -982,26 +982,26 @@ namespace NewMiniBatteryExplorer.Controls.Views
         /// </summary>
         public CHardwareState GetDeviceStateImageKey(BLayer.SAMBO sam)
         {
-            CHardwareState result = CHardwareState.Ok;
+            CHardwareState result = CHardwareState.enUnknown;
 
             CHardwareState busyFlag;
 
             Enum_ValidationResult opStateImage = GetOperatingStateValidationResult(sam);
             if (opStateImage == Enum_ValidationResult.Fail)
             {
-                result = CHardwareState.Fail;
+                result = CHardwareState.enStartup_Fail;
             }
 
             // Any busy state replaces a Fail found just above.
             busyFlag = GetDeviceStateBusyImageKey(sam);
-            if (busyFlag != CHardwareState.Ok)
+            if (busyFlag != CHardwareState.enUnknown)
             {
                 result = busyFlag;
             }
 
-            if (result == CHardwareState.Ok)
+            if (result == CHardwareState.enUnknown)
             {
-                CHardwareState topResultImage = CHardwareState.Ok;
+                CHardwareState topResultImage = CHardwareState.enUnknown;
                 // A SAM with no assigned string, or one whose string is not found, keeps the Ok
                 // result.
                 BLayer.StringBO stringBo = sam.VOWMgr.FindBatteryString(sam.Data.AssignedBatteryID, sam.Data.AssignedStringID);
@@ -1009,10 +1009,10 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 {
                     if (!stringBo.Data.StringOperatingMode.IsInNormalState)
                     {
-                        topResultImage = CHardwareState.NotNormal;
+                        topResultImage = CHardwareState.enSystem_Informational;
                     }
                 }
-                if (topResultImage != CHardwareState.Ok)
+                if (topResultImage != CHardwareState.enUnknown)
                 {
                     result = topResultImage;
                 }
@@ -1026,16 +1026,16 @@ namespace NewMiniBatteryExplorer.Controls.Views
         /// </summary>
         public CHardwareState GetDeviceStateBusyImageKey(BLayer.SAMBO sam)
         {
-            CHardwareState result = CHardwareState.Ok;
+            CHardwareState result = CHardwareState.enUnknown;
             //Additional Returns
-            if ((sam.Data.SamOperatingState & BLayer.EnumSamOperatingState.AutoCalibration) == BLayer.EnumSamOperatingState.AutoCalibration)
+            if ((sam.Data.SamOperatingState & BLayer.EnumSamOperatingState.Calibrate) == BLayer.EnumSamOperatingState.Calibrate)
             {
-                result = CHardwareState.InMantainenceState;
+                result = CHardwareState.enStartup_CalibrationRunning;
             }
 
-            if ((sam.Data.SamOperatingState & BLayer.EnumSamOperatingState.FirmwareUpgradeOngoing) == BLayer.EnumSamOperatingState.FirmwareUpgradeOngoing)
+            if ((sam.Data.SamOperatingState & BLayer.EnumSamOperatingState.FirmwareUpgrade) == BLayer.EnumSamOperatingState.FirmwareUpgrade)
             {
-                result = CHardwareState.InFirmwareUpdateState;
+                result = CHardwareState.enSystem_GenericProcessingMode;
             }
 
             return result;
@@ -1048,7 +1048,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         /// </summary>
         public CHardwareState GetDeviceStateImageKey(BLayer.BAMBO bam)
         {
-            CHardwareState result = CHardwareState.Ok;
+            CHardwareState result = CHardwareState.enUnknown;
             CHardwareState busyFlag;
 
             Enum_ValidationResult opStateImage = GetOperatingStateValidationResult(bam);
@@ -1056,11 +1056,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
             if (opStateImage == Enum_ValidationResult.Fail || resTestImage == Enum_ValidationResult.Fail)
             {
-                result = CHardwareState.Fail;
+                result = CHardwareState.enStartup_Fail;
             }
 
             busyFlag = GetDeviceStateBusyImageKey(bam);
-            if (busyFlag != CHardwareState.Ok)
+            if (busyFlag != CHardwareState.enUnknown)
             {
                 result = busyFlag;
             }
@@ -1074,17 +1074,17 @@ namespace NewMiniBatteryExplorer.Controls.Views
         /// </summary>
         public CHardwareState GetDeviceStateBusyImageKey(BLayer.BAMBO bam)
         {
-            CHardwareState result = CHardwareState.Ok;
+            CHardwareState result = CHardwareState.enUnknown;
 
             //Additional Returns
             if ((bam.Data.BamOperatingState & BLayer.EnumBamOperatingState.ResistanceTestInProgress) == BLayer.EnumBamOperatingState.ResistanceTestInProgress)
-                result = CHardwareState.Scanning;
+                result = CHardwareState.enStartup_ResistanceTestRunning;
 
-            if ((bam.Data.BamOperatingState & BLayer.EnumBamOperatingState.AutoCalibration) == BLayer.EnumBamOperatingState.AutoCalibration)
-                result = CHardwareState.InMantainenceState;
+            if ((bam.Data.BamOperatingState & BLayer.EnumBamOperatingState.Calibrate) == BLayer.EnumBamOperatingState.Calibrate)
+                result = CHardwareState.enStartup_CalibrationRunning;
 
-            if ((bam.Data.BamOperatingState & BLayer.EnumBamOperatingState.FirmwareUpgradeOngoing) == BLayer.EnumBamOperatingState.FirmwareUpgradeOngoing)
-                result = CHardwareState.InFirmwareUpdateState;
+            if ((bam.Data.BamOperatingState & BLayer.EnumBamOperatingState.FirmwareUpgrade) == BLayer.EnumBamOperatingState.FirmwareUpgrade)
+                result = CHardwareState.enSystem_GenericProcessingMode;
 
             return result;
         }
@@ -1097,7 +1097,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         /// <returns></returns>
         public CHardwareState GetDeviceStateImageKey(BLayer.HardwareBO hw)
         {
-            CHardwareState result = CHardwareState.Ok;
+            CHardwareState result = CHardwareState.enUnknown;
             CHardwareState busyFlag;
          
             bool hitFlag = true;
@@ -1109,7 +1109,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             BLayer.EnumLinkerOperatingState key = BLayer.EnumLinkerOperatingState.Normal;
             if (hw.Data.LinkerOperatingState == key)
             {
-                result = CHardwareState.Ok;
+                result = CHardwareState.enUnknown;
                 hitFlag = true;
             }
 
@@ -1118,14 +1118,14 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 // UXCMDiag is left out of this mask on purpose, unlike in the validation method:
                 // it is reported as a busy state by GetDeviceStateBusyImageKey instead of as an
                 // error.
-                key = BLayer.EnumLinkerOperatingState.FOError |
+                key = BLayer.EnumLinkerOperatingState.FiberOpticCommError |
                       BLayer.EnumLinkerOperatingState.NetworkNodeConflict |
                       BLayer.EnumLinkerOperatingState.NetworkSequenceError |
-                      BLayer.EnumLinkerOperatingState.HWInternalError |
-                      BLayer.EnumLinkerOperatingState.PersiStorageError;
+                      BLayer.EnumLinkerOperatingState.HardwareError |
+                      BLayer.EnumLinkerOperatingState.PersistentStorageError;
                 if ((hw.Data.LinkerOperatingState & key) != 0)
                 {
-                    result = CHardwareState.Error;
+                    result = CHardwareState.enSystem_Error;
                     hitFlag = false;
                 }
             }
@@ -1133,13 +1133,13 @@ namespace NewMiniBatteryExplorer.Controls.Views
             if (hitFlag)
             {
                 //Inspect test status
-                if (hw.Data.diagTestType != BLayer.EnumDiagnostics_TestType.None)
+                if (hw.Data.diagTestType != BLayer.EnumDiagnostics_TestType.Unknown)
                 {
                     // Only an elapsed test counts as an error; a NotReplied test is treated as
                     // busy in GetDeviceStateBusyImageKey, and Done leaves the result unchanged.
-                    if (hw.Data.diagTestStatus == BLayer.EnumDiagnostics_TestStatus.Elapsed)
+                    if (hw.Data.diagTestStatus == BLayer.EnumDiagnostics_TestStatus.Fail)
                     {
-                        result = CHardwareState.Error;
+                        result = CHardwareState.enSystem_Error;
                         hitFlag = false;
                     }
                 }
@@ -1152,7 +1152,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 BLayer.EnumDiagnostics_FrontPanelState flag5 = BLayer.EnumDiagnostics_FrontPanelState.CriticalAlarm;
                 if ((hw.Data.diagFrontPanelState & flag5) == flag5)
                 {
-                    result = CHardwareState.Alarm;
+                    result = CHardwareState.enSystem_Warning;
                     hitFlag = false;
                 }
                 if (hitFlag)
@@ -1160,25 +1160,25 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     flag5 = BLayer.EnumDiagnostics_FrontPanelState.MaintenanceAlarm;
                     if ((hw.Data.diagFrontPanelState & flag5) == flag5)
                     {
-                        result = CHardwareState.Alarm;
+                        result = CHardwareState.enSystem_Warning;
                         hitFlag = false;
                     }
                 }
                 if (hitFlag)
                 {
-                    flag5 = BLayer.EnumDiagnostics_FrontPanelState.UsbMassStorageConnected;
+                    flag5 = BLayer.EnumDiagnostics_FrontPanelState.USBDiskConnected;
                     if ((hw.Data.diagFrontPanelState & flag5) == flag5)
                     {
-                        result = CHardwareState.NotNormal;
+                        result = CHardwareState.enSystem_Informational;
                         hitFlag = false;
                     }
                 }
                 if (hitFlag)
                 {
-                    flag5 = BLayer.EnumDiagnostics_FrontPanelState.UsbMpiConnected;
+                    flag5 = BLayer.EnumDiagnostics_FrontPanelState.USBPeripheralConnected;
                     if ((hw.Data.diagFrontPanelState & flag5) == flag5)
                     {
-                        result = CHardwareState.NotNormal;
+                        result = CHardwareState.enSystem_Informational;
                         hitFlag = false;
                     }
                 }            
@@ -1187,7 +1187,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             // The busy state is applied last and overrides any error or alarm found above, so a
             // linker in UXCM diagnostic shows the busy icon even while it has a fiber optic error.
             busyFlag = GetDeviceStateBusyImageKey(hw);
-            if (busyFlag != CHardwareState.Ok)
+            if (busyFlag != CHardwareState.enUnknown)
             {
                 result = busyFlag;
             }
@@ -1197,23 +1197,23 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
         public CHardwareState GetDeviceStateBusyImageKey(BLayer.HardwareBO hw)
         {
-            CHardwareState result = CHardwareState.Ok;
+            CHardwareState result = CHardwareState.enUnknown;
 
             // Both the UXCM diagnostic flag and an unanswered diagnostic test map to the same
             // firmware-update busy state; the test status is checked only when no diagnostic flag
             // is set and a test type other than None is active.
-            BLayer.EnumLinkerOperatingState key = BLayer.EnumLinkerOperatingState.UXCMDiag;
+            BLayer.EnumLinkerOperatingState key = BLayer.EnumLinkerOperatingState.DiagnosticMode;
             if ((hw.Data.LinkerOperatingState & key) == key)
-                result = CHardwareState.InFirmwareUpdateState;
+                result = CHardwareState.enSystem_GenericProcessingMode;
 
-            if (result == CHardwareState.Ok)
+            if (result == CHardwareState.enUnknown)
             {
                 //Additionals:
                 //Inspect test status
-                if (hw.Data.diagTestType != BLayer.EnumDiagnostics_TestType.None)
+                if (hw.Data.diagTestType != BLayer.EnumDiagnostics_TestType.Unknown)
                 {
-                    if (hw.Data.diagTestStatus == BLayer.EnumDiagnostics_TestStatus.NotReplied)
-                        result = CHardwareState.InFirmwareUpdateState;              
+                    if (hw.Data.diagTestStatus == BLayer.EnumDiagnostics_TestStatus.InProgress)
+                        result = CHardwareState.enSystem_GenericProcessingMode;              
                 }
             }
             return result;
