@@ -1010,7 +1010,7 @@ namespace NewMiniBatteryExplorer
                                     this.Invalidate(true);
                                 }
                                 // Forcing NumDevicesFound to NaxDevices makes any further
-                                // EventRaised in this state go straight to State_Found without
+                                // StateRunEvent in this state go straight to State_Found without
                                 // reading the status fifo again.
                                 NumDevicesFound = NaxDevices;
                                 mea.Machine.TransitionTo((ushort)StatesList.State_Found);
@@ -1081,7 +1081,7 @@ namespace NewMiniBatteryExplorer
                         SystemControllerClass.Instance.fifoVelocityCmd.AddToTail(msgObj);
                         // Discovery stays enabled here because its click handler turns into a
                         // cancel while in this state; the button text is changed to match and
-                        // restored on StateExit.
+                        // restored on StateExitEvent.
                         this.btnDiscovery.Enabled = true;
                         DiscoveryButtonTheme.Text = "Cancel";
                         this.btnConnect.Enabled = false;

@@ -182,7 +182,7 @@ namespace NewMiniBatteryExplorer {
 
     private void GetConnectionState() {
       try {
-        // Polls on the UI thread until the controller reports enConnected. DoEvents keeps the
+        // Polls on the UI thread until the controller reports Connected. DoEvents keeps the
         // dialog painting and the 300 ms sleep bounds CPU use, but there is no timeout: only a
         // "FAILED" message or an exception ends the loop early.
         while (SystemController.SystemControllerClass.Instance.bHardwareConnectioned != SystemController.SystemControllerClass.EnumConnectionStatus.Connected) {
@@ -216,7 +216,7 @@ namespace NewMiniBatteryExplorer {
                 CloseConnectionForm(ProgressConnectionState.FAILED);
                 return;
               // "SUCCESS" does nothing here. Success is detected only by the while condition
-              // turning enConnected, and it is handled after the loop.
+              // turning Connected, and it is handled after the loop.
               case "SUCCESS":
                 //is set out side of while loop
                 break;
@@ -228,7 +228,7 @@ namespace NewMiniBatteryExplorer {
         } // while
 
 
-        // The loop exits normally only once the status is enConnected, so this branch always runs
+        // The loop exits normally only once the status is Connected, so this branch always runs
         // then. The else branch can be reached only if the state changes between the loop test and
         // this test.
         if (SystemController.SystemControllerClass.Instance.bHardwareConnectioned == SystemController.SystemControllerClass.EnumConnectionStatus.Connected) {

@@ -996,7 +996,7 @@ namespace NewMiniBatteryExplorer
                     strmmx = item.MMX;
                     parnum = item.BatteryID;
 
-                    // The request is built with contact Closed, so the Stop branch's check is
+                    // The request is built with contact Start, so the Stop branch's check is
                     // always true. Stop queues the same request with the contact Open.
                     StringResTestReq Rtest = new StringResTestReq(EnumStringResistanceTestContact.Start, mmx);
                     Rtest.BatteryID = parnum;

@@ -437,8 +437,8 @@ namespace NewMiniBatteryExplorer
         static void mgr_OnVisitCustomer(object sender, VisitNodeEventHandlerArgs<CustomerBO> e )
         {
             // The reason is filtered before marshalling, so visits for other reasons never cost a
-            // cross-thread call. Customers are the only type handled for UpdateGUI here; every
-            // other type reacts only to Rebuild.
+            // cross-thread call. Customers are the only type handled for enEditVOWNode here; every
+            // other type reacts only to enTraverseVOW.
             if ( e.ReasonForVisitingNode != ReasonVOWNodeVisitEnum.enTraverseVOW &&
                 e.ReasonForVisitingNode != ReasonVOWNodeVisitEnum.enEditVOWNode )
                 return;
@@ -461,7 +461,7 @@ namespace NewMiniBatteryExplorer
         {
             if ( e.ReasonForVisitingNode == ReasonVOWNodeVisitEnum.enTraverseVOW )
             {
-                // Clearing first means that a Rebuild never appends to a stale tree. Any nodes
+                // Clearing first means that a enTraverseVOW never appends to a stale tree. Any nodes
                 // added before this customer visit are discarded.
                 MainApplicationForm.currentInstance.TreeCtrlAdapter.ClearTreeNodes();
 
@@ -469,7 +469,7 @@ namespace NewMiniBatteryExplorer
                 CTreeControlNodeBatteryExplorer nodeBatteryExplorer = new CTreeControlNodeBatteryExplorer( SystemControllerClass.Instance.VOW.BatteryExplorer );
                 // The text is set here, but the node is handed to the adapter only after the
                 // wizard-free rebuild path has cleared the tree. Every customer visit with reason
-                // Rebuild empties the whole tree and creates a fresh root, so the customer must be
+                // enTraverseVOW empties the whole tree and creates a fresh root, so the customer must be
                 // visited before any of its locations, hardware, batteries or strings.
                 nodeBatteryExplorer.Text = "Battery Explorer";
                 MainApplicationForm.currentInstance.TreeCtrlAdapter.AddNodeBatteryExplorer( nodeBatteryExplorer );
@@ -527,7 +527,7 @@ namespace NewMiniBatteryExplorer
                 return;
             
             // This check runs on the calling thread, before any switch to the UI thread, and only
-            // for Rebuild visits. It runs once per hardware node visited.
+            // for enTraverseVOW visits. It runs once per hardware node visited.
             MainApplicationForm.currentInstance.CheckLinkerCompatibility( );
 
             TreeView tv = MainApplicationForm.currentInstance.TreeCtrlAdapter.TreeViewControl;

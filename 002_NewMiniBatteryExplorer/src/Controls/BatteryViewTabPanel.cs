@@ -87,7 +87,7 @@ namespace NewMiniBatteryExplorer.Controls
             machine.Add_State((ushort)BatteryViewTabPanelStates.State_BatteryNodeSelected, State_BatteryNodeSelected);
 
             // These view types replace the designer values, which set every panel to
-            // enCellTemperature. SetThresholds and UpdateSeaUrchinControlsForPanel branch on
+            // Temperature. SetThresholds and UpdateSeaUrchinControlsForPanel branch on
             // viewParameterType, so it must be correct before either runs.
             graphicalStringPanelVoltage.viewParameterType = EnumDataViewType.Voltage;
             graphicalStringPanelTemperature.viewParameterType = EnumDataViewType.Temperature;
@@ -207,7 +207,7 @@ namespace NewMiniBatteryExplorer.Controls
                     if (panel.viewParameterType == EnumDataViewType.Voltage)
                     {
                         // A string uses per-cell thresholds only when its individual setting is
-                        // "arming". Any other state falls back to the string's global threshold.
+                        // "Enabled". Any other state falls back to the string's global threshold.
                         if (enum_StringCellVoltageHighThresholdEnable == EnumStringAlarmConfigState.Enabled)
                             panel.LocalHighThresholdEnable(jCounter, true);
                         else

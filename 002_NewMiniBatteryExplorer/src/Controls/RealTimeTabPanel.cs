@@ -1012,7 +1012,7 @@ namespace NewMiniBatteryExplorer.Controls
 			if(FileDownloadStatusClass.Instance.Status_StringHistory != EnumFileDownloadStatus.Downloaded)
 				return;
 			this.overallParametersTrendPanel3.TitleChartArea = "Ripple Current";
-			// The ripple trend uses the SummaryCurrent view type. Only the parameter passed to
+			// The ripple trend uses the CurrentAmps view type. Only the parameter passed to
 			// SelectTrend separates it from string current.
 			this.overallParametersTrendPanel3.ViewType = EnumDataViewType.CurrentAmps;
 			SelectTrend(EnumSelectSystemParameter.RippleCurrent);

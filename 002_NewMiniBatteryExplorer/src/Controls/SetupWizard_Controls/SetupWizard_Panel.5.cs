@@ -44,7 +44,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             {
                 // Critical is applied first so that the maintenance check below can replace it. If
                 // both CriticalContact and MaintenanceContact are true, the stored contact ends as
-                // MAINTENANCE_CODE.
+                // Maintenance.
                 alarmData.Data.HighOverallVoltageAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
 
@@ -100,7 +100,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             if (fas.CriticalContact)
             {
                 // Maintenance is checked after this, so when both flags are true the final value
-                // is MAINTENANCE_CODE.
+                // is Maintenance.
                 alarmData.Data.LowOverallVoltageAlarmContact = EnumStringAlarmMaintenance.Critical;
             }
 
@@ -178,7 +178,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // Check I. Threshold
             if (fas.IndividualThresholdAssigned)
             {
-                // IndividualThresholdAssigned is mapped onto the ENABLED_ALARM/DISABLED_ALARM
+                // IndividualThresholdAssigned is mapped onto the Enabled/Disabled
                 // state enum, the same one used for enable and reporting.
                 alarmData.Data.HighAmbientTempratureIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
             }
@@ -282,7 +282,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // Check Critical
             if (fas.CriticalContact)
             {
-                // If both CriticalContact and MaintenanceContact are set, MAINTENANCE_CODE is what
+                // If both CriticalContact and MaintenanceContact are set, Maintenance is what
                 // remains.
                 alarmData.Data.HighInterTierResistanceAlarmContact = EnumStringAlarmMaintenance.Critical;
             }

@@ -33,10 +33,10 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
                 alarmData.Data.HighCellVoltageAlarmReporting = EnumStringAlarmConfigState.Disabled;
             // The contact field is written only when CriticalContact or MaintenanceContact is set.
             // If neither is set, it keeps whatever value the record already held. If both are set,
-            // the maintenance check runs second, so enModeOn wins.
+            // the maintenance check runs second, so Maintenance wins.
             if (fas.CriticalContact)
                 alarmData.Data.HighCellVoltageAlarmContact = EnumStringAlarmMaintenance.Critical;
-            // A maintenance contact maps to enModeOn and a critical contact maps to enModeOff. If
+            // A maintenance contact maps to Maintenance and a critical contact maps to Critical. If
             // these two checks are reordered, the "both flags set" case flips to the other value.
             if (fas.MaintenanceContact)
                 alarmData.Data.HighCellVoltageAlarmContact = EnumStringAlarmMaintenance.Maintenance;

@@ -580,7 +580,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             {
                 // After the firmwarewizard kills any current connections, it will 
                 // instruct the client to reconnect. For most connections the client
-                // only reloads the vow. Bluetooth is an exception and this flag is 
+                // only reloads the vow. OfflineDatabase is an exception and this flag is 
                 // used controll the controls that are only available over an active
                 // connection.
                 bool enable = SystemController.SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType 
@@ -768,7 +768,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             SetupMenuTheme(ctxMenu);
             ctxMenu.Closed += new ToolStripDropDownClosedEventHandler(menuStrip_Closed);
 
-            // This runs last, so on a Bluetooth connection it disables every item, including ones
+            // This runs last, so on a OfflineDatabase connection it disables every item, including ones
             // enabled or disabled above.
             EnableUIFeatures(ctxMenu);
             return ctxMenu;
@@ -783,7 +783,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             {
                 // After the firmwarewizard kills any current connections, it will 
                 // instruct the client to reconnect. For most connections the client
-                // only reloads the vow. Bluetooth is an exception and this flag is 
+                // only reloads the vow. OfflineDatabase is an exception and this flag is 
                 // used controll the controls that are only available over an active
                 // connection.
                 bool enable = SystemController.SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType 

@@ -172,7 +172,7 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
             try
             {
                 ConnectionTypeEnum connectionType = SystemController.SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType;
-                // Editing is allowed for every connection type except PocketPower4.
+                // Editing is allowed for every connection type except OfflineDatabase.
                 bool allow_writing = connectionType != ConnectionTypeEnum.OfflineDatabase;
 
                 Control currentControl;

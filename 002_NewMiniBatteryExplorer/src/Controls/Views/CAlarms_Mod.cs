@@ -611,7 +611,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                         case Enum_EventIdentifier.StringDischargeHighCurrent:
                             // For a discharge-current alarm the value depends on the discharge
                             // trigger. With a Current trigger it is the string current, with
-                            // GeneralPurpose it is OverVoltage, and with any other trigger it is
+                            // Voltage it is OverVoltage, and with any other trigger it is
                             // 0. When no discharge record exists, the default object built above
                             // decides which branch runs.
                             if (stringDischarge.Data.TriggerForDischarge == Enum_DischargeTrigger.Current)

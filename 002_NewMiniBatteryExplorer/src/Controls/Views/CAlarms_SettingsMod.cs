@@ -79,13 +79,13 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     serialNumber = hwmgr.Data.SerialNumber;
                 }
 
-                // set up the list of available items, sans "incomplete."
+                // set up the list of available items, sans "Unknown."
                 m_view.Available.Clear();
                 for( Enum_EventIdentifier eventID = Enum_EventIdentifier.Unknown + 1; 
                     eventID < Enum_EventIdentifier.MaxCount; eventID += 1 )
                 {                    
                     EventIdentifier id = new EventIdentifier( eventID );
-                    // The first identifier after incomplete is skipped as well, so it never
+                    // The first identifier after Unknown is skipped as well, so it never
                     // appears as an available event.
                     if( id.EventID == Enum_EventIdentifier.Unknown + 1 ) continue;
                     m_view.Available.Add( id );
@@ -120,11 +120,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                         if( eventString.Length < 1 ) continue;
                         integerValue = 0;
                         // Text that does not parse gives 0 and is kept only if 0 is not
-                        // incomplete; duplicates are added twice.
+                        // Unknown; duplicates are added twice.
                         int.TryParse( eventString, out integerValue );
                         requestedEventID = (Enum_EventIdentifier)integerValue;
 
-                        // this test would allow for multiple incomplete events to exist in the "selected" list.
+                        // this test would allow for multiple Unknown events to exist in the "selected" list.
                         if( requestedEventID != Enum_EventIdentifier.Unknown )
                             m_view.Selected.Add( new EventIdentifier( requestedEventID ) );
                     }

@@ -1646,7 +1646,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 			bool continueClose = true;
 			
             // The intertier-only mode closes without asking. Otherwise the prompt appears only
-            // while the linker state is below HWConfigIsDone.
+            // while the linker state is below HardwareConfigurationComplete.
             if (!(m_hardwareConfigWizardView.WizardMode == Enum_HardwareConfigWizardMode.enAssignIntertiers))
             {
                 Form_ThemeMessageBox frmMsg = new Form_ThemeMessageBox();
@@ -1725,8 +1725,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
             if (null == hw) return false;
 
             bool wizardComplete = IsWizardComplete();
-            // Linker state moves to HWConfigIsDone when all strings are assigned. It drops back to
-            // EnumeratedAndConfigured when strings are left over. The local copy changes only
+            // Linker state moves to HardwareConfigurationComplete when all strings are assigned. It drops back to
+            // InstallValidationComplete when strings are left over. The local copy changes only
             // after the hardware accepts.
             if (
                    (hw.Data.LinkerConfigurationState < EnumLinkerConfigurationState.HardwareConfigurationComplete) &&

@@ -123,7 +123,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             {
                 // The list counts as checked only when every answer is Checked, and the first
                 // other answer stops the scan. An empty list stays Checked and is written as
-                // COMMISSIONED.
+                // Pass.
                 Enum_CheckoffListAnswer _ans = Enum_CheckoffListAnswer.Checked;
                 for (int i = 0; i < m_view.CheckoffListView.Answers.Count; i++)
                 {
@@ -492,9 +492,9 @@ namespace NewMiniBatteryExplorer.Controls.Views
             if( null == hw)
                 return false;
 
-            // The state is written only when the unit is below BASIC_CONFIG_COMPLETE. A unit at or
+            // The state is written only when the unit is below InstallValidationComplete. A unit at or
             // past that state returns true without a hardware write, so its later state is never
-            // lowered to INSTALL_VALIDATION_COMPLETE.
+            // lowered to InstallValidationComplete.
             if( hw.Data.LinkerConfigurationState < EnumLinkerConfigurationState.InstallValidationComplete)
             {
                 // Set config state to install validation complete

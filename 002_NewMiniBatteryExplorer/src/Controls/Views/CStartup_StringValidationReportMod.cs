@@ -214,7 +214,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
         /// <summary>
         /// With the default arguments, this writes commissioning status from the string's
-        /// commissioned status, where ACTIVE means completed. In PM mode the status comes only from
+        /// commissioned status, where Commissioned means completed. In PM mode the status comes only from
         /// the checklist result.
         /// </summary>
         private void WriteStartupDetails(bool isPMReport = false, bool PMChecklistComplete = false)
@@ -327,7 +327,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         {
             m_writer.WriteStartElement("optionalMeasuredParameters");
             // Each monitor's enable state is written as its enum name. The CT rating multiplier is
-            // appended only when the monitor is ENABLED.
+            // appended only when the monitor is Enabled.
             string strValue = m_vowString.Data.Enable_StringCurrentMonitoring.ToString();
             if (m_vowString.Data.Enable_StringCurrentMonitoring == EnumMonitorEnable.Enabled)
             {
@@ -635,7 +635,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             historicalDateTime = historicalDateTime.AddMinutes(m_vowString.LoggingConfigData.HistoricalLogTimeOfDay);
             DateTime resistanceDateTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
             resistanceDateTime = resistanceDateTime.AddMinutes(m_vowString.LoggingConfigData.ResistanceLogTimeOfDay);
-            // Only SCHEDULED and BYINTERVAL show details. Any other control value is written as
+            // Only AbsoluteTime and IntervalTime show details. Any other control value is written as
             // "n/a".
             if (m_vowString.LoggingConfigData.HistoricalLogControl == Enum_StringLogControl.AbsoluteTime)
             {

@@ -1115,7 +1115,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
             if (hitFlag)
             {
-                // UXCMDiag is left out of this mask on purpose, unlike in the validation method:
+                // DiagnosticMode is left out of this mask on purpose, unlike in the validation method:
                 // it is reported as a busy state by GetDeviceStateBusyImageKey instead of as an
                 // error.
                 key = BLayer.EnumLinkerOperatingState.FiberOpticCommError |
@@ -1135,7 +1135,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 //Inspect test status
                 if (hw.Data.diagTestType != BLayer.EnumDiagnostics_TestType.Unknown)
                 {
-                    // Only an elapsed test counts as an error; a NotReplied test is treated as
+                    // Only an elapsed test counts as an error; a InProgress test is treated as
                     // busy in GetDeviceStateBusyImageKey, and Done leaves the result unchanged.
                     if (hw.Data.diagTestStatus == BLayer.EnumDiagnostics_TestStatus.Fail)
                     {
