@@ -57,8 +57,9 @@ namespace DataDynamics.ActiveReports.Export.Xls
       {
         w.WriteProcessingInstruction("mso-application", "progid=\"Excel.Sheet\"");
         w.WriteStartElement("Workbook", ss);
+        w.WriteAttributeString("xmlns", "ss", null, ss);
         w.WriteStartElement("Worksheet", ss);
-        w.WriteAttributeString("Name", ss, "Report");
+        w.WriteAttributeString("ss", "Name", ss, "Report");
         w.WriteStartElement("Table", ss);
         foreach (Page page in document.Pages)
           foreach (var row in page.Items.Where(i => i.Kind == ItemKind.Text && i.Lines.Any(l => l.Length > 0))
@@ -69,7 +70,7 @@ namespace DataDynamics.ActiveReports.Export.Xls
             {
               w.WriteStartElement("Cell", ss);
               w.WriteStartElement("Data", ss);
-              w.WriteAttributeString("Type", ss, "String");
+              w.WriteAttributeString("ss", "Type", ss, "String");
               w.WriteString(string.Join(" ", item.Lines));
               w.WriteEndElement();
               w.WriteEndElement();
