@@ -1,8 +1,8 @@
 // Stand-in for the DataDynamics ActiveReports report engine: the one place where OleDBDataSource reaches the
-// database. It goes through the OleDb classes; the project's Jet stand-in provides them (point the using line
-// and a ProjectReference at it), since Mono's own System.Data.OleDb throws.
+// database. It goes through the OleDb classes of the project's Jet stand-in (stubs/JetOleDb), since Mono's own
+// System.Data.OleDb throws.
 using System.Data;
-using System.Data.OleDb;
+using JetOleDb;
 
 namespace DataDynamics.ActiveReports.DataSources
 {
