@@ -24,12 +24,6 @@ namespace NewMiniBatteryExplorer.Controls.Views
             get { return m_parameterName; }
         }
 
-        public Enum_HardwareStatus Status
-        {
-            get { return m_status; }
-            set { m_status = value; }
-        }
-
         public string ImageKey
         {
             get { return m_imageKey; }
