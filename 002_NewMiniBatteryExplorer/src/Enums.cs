@@ -32,6 +32,7 @@ namespace NewMiniBatteryExplorer
     public enum Enum_ToolsMenuItem
     {
         Calibrate = 0,
-        Diagnostics
+        Diagnostics,
+        UpgradeDevice
     }
 }

@@ -24,6 +24,21 @@ namespace NewMiniBatteryExplorer
             UI_LoadRecentCfgFiles,
         };
 
+        /// <summary>
+        /// Also sent through the worker's ReportProgress; numbered from 100 so the one
+        /// ProgressChanged switch tells them apart from EnumStateMachineGuiUpdateTask.
+        /// </summary>
+        public enum GuiMessageType
+        {
+            Clear = 100,
+            DoWizard,
+            LoadCfgFiles,
+            UpdateWhileIdle,
+            PopulateTree,
+            SetVelocity,
+            UpdateCtrlStatus,
+        };
+
         public enum HardwareUpdateStatus
         {
             /// <summary>

@@ -266,7 +266,7 @@ namespace NewMiniBatteryExplorer
         /// <summary>
         /// Try the linker restore utility.
         /// </summary>
-        private static void DoLinkerDBRestore()
+        internal static void DoLinkerDBRestore()
         {
             // get the current hardware
             BLayer.Misc.DiscoveryInfo NewIp = BLayer.Misc.UserPreferences.Instance.UserPreference.GetLastIpConnection();
@@ -741,7 +741,7 @@ namespace NewMiniBatteryExplorer
             if ((!bSaved) && (bModified))
             {
                 Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
-                msgBox.ICON = Form_ThemeMessageBox.IconEnum.QUESTION;
+                msgBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                 msgBox.StatusText = "Changes have been made to the Configuration file\r\n";
                 msgBox.StatusText = "Do you want to save the Configuration file, prior to connecting to hardware?";
                 msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;

@@ -22,15 +22,11 @@ namespace NewMiniBatteryExplorer
         /// </summary>
         public static void LoadMenuItems()
         {
-            bool bOK;
-
             // Add the main items
-            bOK = MainApplicationForm.currentInstance.CurrentMenuTheme.AddMenuChildrenItems("File", "Connect To Monitor", "Connect To Monitor");
-            // The return value of each add is stored in bOK but never checked, so a failed add
-            // goes unnoticed.
-            bOK = MainApplicationForm.currentInstance.CurrentMenuTheme.AddMenuChildrenItems("File", "New System Config File", "New System Config File");
-            bOK = MainApplicationForm.currentInstance.CurrentMenuTheme.AddMenuChildrenItems("File", "Open System Config File", "Open System Config File");
-            bOK = MainApplicationForm.currentInstance.CurrentMenuTheme.AddMenuChildrenItems("File", "Exit", "Exit");
+            MainApplicationForm.currentInstance.CurrentMenuTheme.AddMenuChildrenItems("File", "Connect To Monitor", "Connect To Monitor");
+            MainApplicationForm.currentInstance.CurrentMenuTheme.AddMenuChildrenItems("File", "New System Config File", "New System Config File");
+            MainApplicationForm.currentInstance.CurrentMenuTheme.AddMenuChildrenItems("File", "Open System Config File", "Open System Config File");
+            MainApplicationForm.currentInstance.CurrentMenuTheme.AddMenuChildrenItems("File", "Exit", "Exit");
             MainApplicationForm.currentInstance.CurrentMenuTheme.AddMenuTopItems("Setup", "Setup");
             MainApplicationForm.currentInstance.CurrentMenuTheme.AddMenuChildrenItems("Setup", "Preferences", "Preferences");
             MainApplicationForm.currentInstance.CurrentMenuTheme.AddMenuChildrenItems("Setup", "Wizards", "Wizards");

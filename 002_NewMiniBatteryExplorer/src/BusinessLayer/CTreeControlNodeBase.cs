@@ -1069,11 +1069,11 @@ namespace NewMiniBatteryExplorer.BusinessLayer
 
             // Each flag test masks the bit out of StateFlags, so other bits set at the same time
             // do not affect it.
-            if ((int)(m_VOWNode.StateFlags & StringStateEnum.CriticalAlarmStatus) == (int)StringStateEnum.CriticalAlarmStatus)
+            if ((int)(m_VOWNode.StateFlags & Enum_BatteryStringStateFlags.Alarm_Active_Critical) == (int)Enum_BatteryStringStateFlags.Alarm_Active_Critical)
             {
                 alarmsFound = true;
             }
-            if ((int)(m_VOWNode.StateFlags & StringStateEnum.MaintenanceMode) == (int)StringStateEnum.MaintenanceMode)
+            if ((int)(m_VOWNode.StateFlags & Enum_BatteryStringStateFlags.Alarm_Active_Maintenance) == (int)Enum_BatteryStringStateFlags.Alarm_Active_Maintenance)
             {
                 inMaint = true;
             }

@@ -183,7 +183,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // Set message type
             string hwOp = "HSWIZ_EQUIPMENT_OWNER_INFO";
-            msgStatusDataClass.CommandType cmdType = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            msgStatusDataClass.CommandType cmdType = msgStatusDataClass.CommandType.UPDATE;
             msgStatusDataClass msg = new msgStatusDataClass(bo, hwOp, cmdType);
             msg.MessageID = hwOp;
             ret = CommitChangesToHardware(msg, "Updating Equipment Owner Information...", Form_HardwareUpdate.OperationModeEnum.enStartupWizard);
@@ -198,7 +198,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // Link Data and message to a command
             msgStatusDataClass.CommandType hwCmd;
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             RegisterForCOVsReq req = new RegisterForCOVsReq();
 
@@ -218,7 +218,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // Link Data and message to a command
             msgStatusDataClass.CommandType hwCmd;
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             UpdateEntireCacheReq req = new UpdateEntireCacheReq();
 
@@ -236,7 +236,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // Link Data and message to a command
             msgStatusDataClass.CommandType hwCmd;
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             ResetConfigReq req = new ResetConfigReq();
             // The ref response is replaced with a new object before sending, so whatever the
@@ -258,7 +258,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // Link Data and message to a command
             msgStatusDataClass.CommandType hwCmd;
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             AddNewHardwareReq req = new AddNewHardwareReq();
             // The caller's response object is replaced here as well; this request expects no
@@ -279,7 +279,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // Link Data and message to a command
             msgStatusDataClass.CommandType hwCmd;
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             FindNextStringReq req = new FindNextStringReq();
             // A fresh response is created, so the caller reads the result from the ref variable
@@ -300,7 +300,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // Link Data and message to a command
             msgStatusDataClass.CommandType hwCmd;
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("HSWIZ_ASSIGN_STRING", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -316,7 +316,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // Link Data and message to a command
             msgStatusDataClass.CommandType hwCmd;
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("HSWIZ_DEL_ASSIGN_STRING",req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -332,7 +332,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // Link Data and message to a command
             msgStatusDataClass.CommandType hwCmd;
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             // The caller's response is replaced; only the base response fields are filled in.
             rsp = new CAbsHWResponse();
@@ -352,7 +352,7 @@ namespace NewMiniBatteryExplorer.Hardware
             // Link Data and message to a command
             msgStatusDataClass.CommandType hwCmd;
             // This is sent as a read-system command, unlike the wizard updates around it.
-            hwCmd = msgStatusDataClass.CommandType.READ_SYSTEM;
+            hwCmd = msgStatusDataClass.CommandType.GET;
 
             CHWMessage hwMsg = new CHWMessage("REQUEST_SAM_REREAD", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -368,7 +368,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // Link Data and message to a command
             msgStatusDataClass.CommandType hwCmd;
-            hwCmd = msgStatusDataClass.CommandType.READ_SYSTEM;
+            hwCmd = msgStatusDataClass.CommandType.GET;
 
             CHWMessage hwMsg = new CHWMessage("REQUEST_BAM_REREAD", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -384,7 +384,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // Link Data and message to a command
             msgStatusDataClass.CommandType hwCmd;
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("REDISCOVER_UXCT", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd); 
@@ -400,7 +400,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // Link Data and message to a command
             msgStatusDataClass.CommandType hwCmd;
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("SAM_CHANGE_FREQUENCY_REQ", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd); 
@@ -416,7 +416,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // Link Data and message to a command
             msgStatusDataClass.CommandType hwCmd;
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("SAM_CHANGE_CONFIGURATION_REQ", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd); 
@@ -432,7 +432,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // Link Data and message to a command
             msgStatusDataClass.CommandType hwCmd;
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("HSWIZ_LINKER_CONFIG_STATE", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -448,7 +448,7 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // Link Data and message to a command
             msgStatusDataClass.CommandType hwCmd;
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("HSWIZ_ENGINEER_INFO", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -467,7 +467,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
             // The trailing space in this message ID is part of the string and is sent exactly as
             // written.
             CHWMessage hwMsg = new CHWMessage("IndividualCellThresholds ", req, rsp);
@@ -490,7 +490,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
             CHWMessage hwMsg = new CHWMessage("BAM_RESISTANCE_TEST", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
             msg.MessageID = "N/A";
@@ -511,7 +511,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
             CHWMessage hwMsg = new CHWMessage("OPWIZ_DISCHARGE_ALARMS", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
             msg.MessageID = "N/A";
@@ -532,7 +532,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
             CHWMessage hwMsg = new CHWMessage("STRING_ALARMS_WRITE", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
             msg.MessageID = "N/A";
@@ -553,7 +553,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
             CHWMessage hwMsg = new CHWMessage("UPDATE_STRING_OPERATING_MODE", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
             msg.MessageID = "N/A";
@@ -611,7 +611,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             title = "Updating String Operating Mode";
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
             
             // Linkage specific data
             CHWMessage hwMsg = new CHWMessage("UPDATE_STRING_OPERATING_MODE", req, rsp);
@@ -635,7 +635,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("HSWIZ_MANAGE_DEVICES", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -657,7 +657,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("BASELINE_DATE_WRITE", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -679,7 +679,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("STRING_LOGGING_CONFIG_WRITE", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -805,7 +805,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("ASSIGN_INTERTIERS", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -827,7 +827,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("DE_ASSIGN_INTERTIERS", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -850,7 +850,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("STRING_COMMISSIONED_WRITE", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -874,7 +874,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("BAMSAM_FWXFER", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -900,7 +900,7 @@ namespace NewMiniBatteryExplorer.Hardware
             CHWMessage hwMsg = new CHWMessage("REQUEST_SYSTEMTIME", req, rsp);
             // The time read is a read-system command; setting the time uses the wizard update
             // command.
-            hwCmd = msgStatusDataClass.CommandType.READ_SYSTEM;
+            hwCmd = msgStatusDataClass.CommandType.GET;
 
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
             msg.MessageID = "N/A";
@@ -921,7 +921,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("SET_SYSTEMTIME", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -943,7 +943,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("SEND_FILES", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -968,7 +968,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("LINKER_UPDATE", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -992,7 +992,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("LINKER_UPDATE", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -1017,7 +1017,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("LINKER_RESET", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -1039,7 +1039,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("RECONFIGURE_BAMS", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -1061,7 +1061,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.READ_SYSTEM;
+            hwCmd = msgStatusDataClass.CommandType.GET;
 
             CHWMessage hwMsg = new CHWMessage("REQUEST_BAMSAM_UPGRADE_STATUS", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -1100,7 +1100,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("BAMSAM_UPGRADE", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -1136,7 +1136,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Assign data to message (include a request)
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD; // include data
+            hwCmd = msgStatusDataClass.CommandType.UPDATE; // include data
 
             CHWMessage hwMsg = new CHWMessage("EVENT_ACKNOWLEDGE", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -1160,7 +1160,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.READ_SYSTEM;
+            hwCmd = msgStatusDataClass.CommandType.GET;
 
             // File size queries are read-system commands.
             CHWMessage hwMsg = new CHWMessage("GET_FILESIZES", req, rsp);
@@ -1182,7 +1182,7 @@ namespace NewMiniBatteryExplorer.Hardware
             msgStatusDataClass.CommandType hwCmd;
 
             // Linkage specific data
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
 
             CHWMessage hwMsg = new CHWMessage("FILEXFER_DOWNLOAD", req, rsp);
             msgStatusDataClass msg = new msgStatusDataClass(hwMsg, "", hwCmd);
@@ -1211,7 +1211,7 @@ namespace NewMiniBatteryExplorer.Hardware
             // If req.DisplayText is non-empty, it replaces the default title for every request
             // type below.
             title = req.DisplayText;
-            hwCmd = msgStatusDataClass.CommandType.HW_UPDATE_STARTUP_WIZARD;
+            hwCmd = msgStatusDataClass.CommandType.UPDATE;
             string msgType = string.Empty;
 
             // Determine message type
@@ -1354,9 +1354,9 @@ namespace NewMiniBatteryExplorer.Hardware
                     var bams = defaultHardwareBO.VOWMgr.FindAllBAMs(false);
                     foreach (BAMBO bam in bams)
                     {
-                        // This is a bit mask test rather than an equality check, so BAM_ACTIVE
+                        // This is a bit mask test rather than an equality check, so ResistanceTestInProgress
                         // combined with other state flags still counts.
-                        if (((int)bam.Data.BamOperatingState & (int)Enum_BAMOperatingMode.BAM_ACTIVE) == (int)Enum_BAMOperatingMode.BAM_ACTIVE)
+                        if (((int)bam.Data.BamOperatingState & (int)EnumBamOperatingState.ResistanceTestInProgress) == (int)EnumBamOperatingState.ResistanceTestInProgress)
                         {
                             retVal = true;
                             break;

@@ -129,6 +129,12 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                     break;
                 case Enum_ToolsMenuItem.Diagnostics:
                     break;
+                case Enum_ToolsMenuItem.UpgradeDevice:
+                    if (m_HWView.SelectedHardwareNode.Tag is SAMBO)
+                        OnUpgradeSAMFirmwareClick(this, EventArgs.Empty);
+                    else if (m_HWView.SelectedHardwareNode.Tag is BAMBO)
+                        OnUpgradeBAMFirmwareClick(this, EventArgs.Empty);
+                    break;
                 default:
                     break;
             }
@@ -753,9 +759,9 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
         {
             ContextMenuStrip ctxMenu = new ContextMenuStrip();
 
-            // The menu offers Stop only while the ResistanceTestRunning bit is set in the
+            // The menu offers Stop only while the ResistanceTestInProgress bit is set in the
             // operating state, and Start otherwise, so a test is never offered both ways at once.
-            if ((bamNode.Data.BamOperatingState & BamOperatingMode.ResistanceTestRunning) == BamOperatingMode.ResistanceTestRunning)
+            if ((bamNode.Data.BamOperatingState & EnumBamOperatingState.ResistanceTestInProgress) == EnumBamOperatingState.ResistanceTestInProgress)
                 ctxMenu.Items.Add("Stop Resistance Test", null, OnCtxMenuClick_ResistanceTestStop);
             else
                 ctxMenu.Items.Add("Start Resistance Test", null, OnCtxMenuClick_ResistanceTestStart);

@@ -882,7 +882,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
         status = true;
         //Check whether a diagnostic test is already running on the selected Linker
-        if ((hw.Data.LinkerOperatingState & LinkerOperationState.LOS_DIAG_RUNNING) == LinkerOperationState.LOS_DIAG_RUNNING)
+        if ((hw.Data.LinkerOperatingState & EnumLinkerOperatingState.DiagnosticMode) == EnumLinkerOperatingState.DiagnosticMode)
         {
           //Diagnostic is already running, warn we will interupt it
           Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
