@@ -44,7 +44,7 @@ namespace SystemController
             String value = "";
             float fvalue = 0;
             float normalization = 0;
-            EnumFileDownloadStatus DownloadStatus = EnumFileDownloadStatus.Default;
+            EnumFileDownloadStatus DownloadStatus = EnumFileDownloadStatus.NotDownloaded;
 
             try
             {
@@ -931,9 +931,9 @@ namespace SystemController
                 // The discover command is only sent once at startup, so a finished discovery
                 // just releases the request that is waiting for it.
 
-                if(vowHardware.Data.discoverResponse == EnumDiscoverResponse.S_DRESP_FINISHED ||
-                   vowHardware.Data.discoverResponse == EnumDiscoverResponse.COMPLETED ||
-                   vowHardware.Data.discoverResponse == EnumDiscoverResponse.COMPLETED_With_Error)
+                if(vowHardware.Data.discoverResponse == EnumDiscoverResponse.RequestComplete ||
+                   vowHardware.Data.discoverResponse == EnumDiscoverResponse.RequestComplete ||
+                   vowHardware.Data.discoverResponse == EnumDiscoverResponse.RequestError)
                 {
                     Trace.WriteLine(string.Format("Discover Complete: {0}", vowHardware.Data.discoverResponse));
                     // Only the three finished states release the waiting request. Intermediate
@@ -1065,7 +1065,7 @@ namespace SystemController
                     // global type. Any other SAM found there gets state 0, so it never shows a BAM
                     // state.
                     SAMBO vowSAM_ = vowBAM_.VOWMgr.FindSAMByNodeID(vowBAM_.Data.SAM_NODE_ID_LowerByte);
-                    if (null != vowSAM_ && vowSAM_.Data.SAMDeviceType == EnumSamDeviceType.S_SAMDEVTYPE_GlobalSAM)
+                    if (null != vowSAM_ && vowSAM_.Data.SAMDeviceType == EnumSamDeviceType.UXBM50)
                     {
                         vowSAM_.Data.BamOperatingState = vowBAM_.Data.BamOperatingState;
                     }
@@ -1427,7 +1427,7 @@ namespace SystemController
             {
                 vowString = controller.VOW.FindBatteryStringByMMX(mmx);
                 if (vowString == null) return;
-                vowString.Data.AmpHoursRemainingOnString = (uint)rawRxData;
+                vowString.Data.AmpHoursRemainingOnString = rawRxData;
                 System.Diagnostics.Debug.WriteLine("Received AmpHoursRemainingOnString COV: " + rawRxData);
             }
             else if (ReportID == FDM_DataDefintionClass.Strings_Configuration.StateOfString__tm_discharge.ReportID &&
@@ -1662,7 +1662,7 @@ namespace SystemController
                 res = new ushort[readlen];
                 vErrorCode = (V_ErrorCodes)client.readCache(res, reportid, (byte)offset, MMX, readlen);
                 if (vErrorCode != V_ErrorCodes.Success) throw new Exception(string.Format("readCache failed status={0}  report id={1} offset={2}  MMX={3}", vErrorCode, reportid, offset, MMX));
-                vowString.Data.AmpHoursRemainingOnString = (uint)res[0];
+                vowString.Data.AmpHoursRemainingOnString = res[0];
 
 
 
@@ -1971,7 +1971,7 @@ namespace SystemController
                     lock (SystemControllerClass.Instance.DownloadEngine.ThreadLock)
                     {
                         thedownloadclass = new downloadInfoClass(EnumFileToDownload.StringHistory);
-                        thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.DownloadReadyToIterrateCOV;
+                        thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.COV_Arrived;
                         thedownloadclass.NumRecords = rawRxData;
                         SystemControllerClass.Instance.DownloadEngine.CovResponseQueue.AddToTail(thedownloadclass);
                     }
@@ -1983,8 +1983,8 @@ namespace SystemController
                 {
                     lock (SystemControllerClass.Instance.DownloadEngine.ThreadLock)
                     {
-                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.StringResistance);
-                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.DownloadReadyToIterrateCOV;
+                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.ResistanceHistory);
+                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.COV_Arrived;
                     thedownloadclass.NumRecords = rawRxData;
                     SystemControllerClass.Instance.DownloadEngine.CovResponseQueue.AddToTail(thedownloadclass);
                     }
@@ -1996,8 +1996,8 @@ namespace SystemController
             {
                 if (reportOffset == FDM_ReportsClasses.FDM_DataDefintionClass.FileTransferFilters.COV_DischargeSummaryFileTransfer_DischargeSummaryRecordCount.FieldOffset)
                 {
-                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.DischargeSummary);
-                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.DownloadReadyToIterrateCOV;
+                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.DischargeSummaryFileTransfer);
+                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.COV_Arrived;
                     thedownloadclass.NumRecords = rawRxData;
                     SystemControllerClass.Instance.DownloadEngine.CovResponseQueue.AddToTail(thedownloadclass);
                 }
@@ -2006,8 +2006,8 @@ namespace SystemController
             {
                 if (reportOffset == FDM_ReportsClasses.FDM_DataDefintionClass.FileTransferFilters.COV_DischargeHistoryFileTransfer_DischargeHistoryRecordCount.FieldOffset)
                 {
-                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.DischargeHistory);
-                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.DownloadReadyToIterrateCOV;
+                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.DischargeHistoryFileTransfer);
+                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.COV_Arrived;
                     thedownloadclass.NumRecords = rawRxData;
                     SystemControllerClass.Instance.DownloadEngine.CovResponseQueue.AddToTail(thedownloadclass);
                 }
@@ -2018,8 +2018,8 @@ namespace SystemController
             {
                 if (reportOffset == FDM_ReportsClasses.FDM_DataDefintionClass.FileTransferFilters.COV_EventHistoryFileTransfer_EventHistoryRecordCount.FieldOffset)
                 {
-                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.EventHistory);
-                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.DownloadReadyToIterrateCOV;
+                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.EventHistoryFileTransfer);
+                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.COV_Arrived;
                     thedownloadclass.NumRecords = rawRxData;
                     SystemControllerClass.Instance.DownloadEngine.CovResponseQueue.AddToTail(thedownloadclass);
                 }
@@ -2030,8 +2030,8 @@ namespace SystemController
             {
                 if (reportOffset == FDM_ReportsClasses.FDM_DataDefintionClass.FileTransferFilters.COV_StringTrendFileTransfer_StringTrendRecordCount.FieldOffset)
                 {
-                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.StringTrend);
-                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.DownloadReadyToIterrateCOV;
+                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.StringTrendFileTransfer);
+                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.COV_Arrived;
                     thedownloadclass.NumRecords = rawRxData;
                     SystemControllerClass.Instance.DownloadEngine.CovResponseQueue.AddToTail(thedownloadclass);
                 }
@@ -2041,8 +2041,8 @@ namespace SystemController
             {
                 if (reportOffset == FDM_ReportsClasses.FDM_DataDefintionClass.FileTransferFilters.COV_CellTrendFileTransfer_CellTrendRecordCount.FieldOffset)
                 {
-                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.CellTrend);
-                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.DownloadReadyToIterrateCOV;
+                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.CellTrendFileTransfer);
+                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.COV_Arrived;
                     thedownloadclass.NumRecords = rawRxData;
                     SystemControllerClass.Instance.DownloadEngine.CovResponseQueue.AddToTail(thedownloadclass);
                 }
@@ -2053,8 +2053,8 @@ namespace SystemController
             {
                 if (reportOffset == FDM_ReportsClasses.FDM_DataDefintionClass.FileTransferFilters.COV_SystemLogFileTransfer_SystemLogRecordCount.FieldOffset)
                 {
-                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.SystemLog);
-                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.DownloadReadyToIterrateCOV;
+                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.SystemLogFileTransfer);
+                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.COV_Arrived;
                     thedownloadclass.NumRecords = rawRxData;
                     SystemControllerClass.Instance.DownloadEngine.CovResponseQueue.AddToTail(thedownloadclass);
                 }
@@ -2065,8 +2065,8 @@ namespace SystemController
             {
                 if (reportOffset == FDM_ReportsClasses.FDM_DataDefintionClass.FileTransferFilters.COV_StartupSummaryFileTransfer_StartupSummaryRecordCount.FieldOffset)
                 {
-                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.Startup);
-                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.DownloadReadyToIterrateCOV;
+                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.StartupSummaryFileTransfer);
+                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.COV_Arrived;
                     thedownloadclass.NumRecords = rawRxData;
                     SystemControllerClass.Instance.DownloadEngine.CovResponseQueue.AddToTail(thedownloadclass);
                 }
@@ -2077,8 +2077,8 @@ namespace SystemController
             {
                 if (reportOffset == FDM_ReportsClasses.FDM_DataDefintionClass.FileTransferFilters.COV_StringMemoFileTransfer_StringMemoRecordCount.FieldOffset)
                 {
-                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.StringMemos);
-                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.DownloadReadyToIterrateCOV;
+                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.StringMemoFileTransfer);
+                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.COV_Arrived;
                     thedownloadclass.NumRecords = rawRxData;
                     SystemControllerClass.Instance.DownloadEngine.CovResponseQueue.AddToTail(thedownloadclass);
                 }
@@ -2089,8 +2089,8 @@ namespace SystemController
             {
                 if (reportOffset == FDM_ReportsClasses.FDM_DataDefintionClass.FileTransferFilters.COV_CellMemoFileTransfer_CellMemoRecordCount.FieldOffset)
                 {
-                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.CellMemos);
-                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.DownloadReadyToIterrateCOV;
+                    thedownloadclass = new downloadInfoClass(EnumFileToDownload.CellMemoFileTransfer);
+                    thedownloadclass.FileDownloadStatus = EnumFileDownloadStatus.COV_Arrived;
                     thedownloadclass.NumRecords = rawRxData;
                     SystemControllerClass.Instance.DownloadEngine.CovResponseQueue.AddToTail(thedownloadclass);
                 }

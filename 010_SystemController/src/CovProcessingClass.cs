@@ -6,15 +6,12 @@ using System.Runtime.InteropServices;
 using PelnoRen;
 using DLHelper;
 using SystemController.FDM_ReportsClasses;
-using DLHelper.Extensions;
 using BLayer.Misc;
-using BLayer.VOW.Misc;
 using BLayer.VOW.Entities;
 using BLayer.VOW;
 using System.Runtime.CompilerServices;
 using System.Media;
 using Microsoft.Win32;
-using BLayer.VOW.BusinessObjects;
 
 namespace SystemController
 {
@@ -115,7 +112,7 @@ namespace SystemController
             // A timeout below 30 seconds could fire between heartbeats, so it disables the check
             // entirely rather than being clamped.
             if (ts.TotalSeconds < 30 || !SystemControllerClass.Instance.ConnectionTimoutEnabled) return;
-            if (SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType == ConnectionTypeEnum.Offline)
+            if (SystemControllerClass.Instance.ActiveSessionInfo.ConnectionType == ConnectionTypeEnum.OfflineDatabase)
                 return;
 
             if (bGotCOV)

@@ -453,7 +453,7 @@ namespace SystemController
                 if (_HardwareConnectioned == EnumConnectionStatus.Connected)
                 {
                     downloadInfoClass DInfo = new downloadInfoClass(FileToGet);
-                    DInfo.FileDownloadStatus = EnumFileDownloadStatus.GetFileFilterDataChanged;
+                    DInfo.FileDownloadStatus = EnumFileDownloadStatus.FilterDataChanged;
                     DInfo.FileFilterInfo = Filter;
                     DownloadEngine.DownloadFile(DInfo, true);
                 }
@@ -1200,7 +1200,7 @@ namespace SystemController
                 _bFileDownloadInProgress = value;
             }
         }
-        private static EnumFileToDownload _FileTypeCurrentlyBeingDownloaded = EnumFileToDownload.Unknown;
+        private static EnumFileToDownload _FileTypeCurrentlyBeingDownloaded = EnumFileToDownload.NotDefined_Last;
         public static EnumFileToDownload FileTypeCurrentlyBeingDownloaded
         {
             get 
@@ -1550,28 +1550,28 @@ namespace SystemController
                     StatusUpdateClass.Instance.FireOnStatusChanged(SystemControllerClass.Instance, false, s);
                     break;
 
-                case EnumFileToDownload.ResitanceHistory:
+                case EnumFileToDownload.ResistanceHistory:
                     lr = FDM_DataDefintionClass.FileTransferFilters.Write_FileFilter_ResistanceDataHistory(SystemControllerClass.Instance.vDefaultClientInstance, dInfo.FileFilterInfo);
                     TotalTime = Environment.TickCount - TimeStart;
                     s = string.Format("Filter - ResistanceHistory: {0} ms {1}", TotalTime, lr.ToString());
                     StatusUpdateClass.Instance.FireOnStatusChanged(SystemControllerClass.Instance, false, s);
                     break;
 
-                case EnumFileToDownload.DischargeData:
+                case EnumFileToDownload.DischargeSummaryFileTransfer:
                     lr = FDM_DataDefintionClass.FileTransferFilters.Write_FileFilter_DischargeSummary(SystemControllerClass.Instance.vDefaultClientInstance, dInfo.FileFilterInfo);
                     TotalTime = Environment.TickCount - TimeStart;
                     s = string.Format("Filter - DischargeSummrary History: {0} ms {1}", TotalTime, lr.ToString());
                     StatusUpdateClass.Instance.FireOnStatusChanged(SystemControllerClass.Instance, false, s);
                     break;
 
-                case EnumFileToDownload.DischargeDataFile:
+                case EnumFileToDownload.DischargeHistoryFileTransfer:
                     lr = FDM_DataDefintionClass.FileTransferFilters.Write_FileFilter_DischargeHistory(SystemControllerClass.Instance.vDefaultClientInstance, dInfo.FileFilterInfo);
                     TotalTime = Environment.TickCount - TimeStart;
                     s = string.Format("Filter - DischargeHistory (Data) History: {0} ms {1}", TotalTime, lr.ToString());
                     StatusUpdateClass.Instance.FireOnStatusChanged(SystemControllerClass.Instance, false, s);
                     break;
 
-                case EnumFileToDownload.EventHistory:
+                case EnumFileToDownload.EventHistoryFileTransfer:
                     lr = FDM_DataDefintionClass.FileTransferFilters.Write_FileFilter_EventHistory(SystemControllerClass.Instance.vDefaultClientInstance, dInfo.FileFilterInfo);
                     TotalTime = Environment.TickCount - TimeStart;
                     s = string.Format("Filter - Event History File: {0} ms {1}", TotalTime, lr.ToString());
@@ -1679,7 +1679,7 @@ namespace SystemController
                     }
                     break;
 
-                case EnumFileToDownload.ResitanceHistory:
+                case EnumFileToDownload.ResistanceHistory:
                     TimeStart = Environment.TickCount;
                     if (V_ErrorCodes.V_Ok == lr)
                     {
@@ -1703,7 +1703,7 @@ namespace SystemController
                     }
                     break;
 
-                case EnumFileToDownload.DischargeData:
+                case EnumFileToDownload.DischargeSummaryFileTransfer:
                     {
                         TimeStart = Environment.TickCount;
                         if (V_ErrorCodes.V_Ok == lr)
@@ -1746,7 +1746,7 @@ namespace SystemController
                         break;
                     }
 
-                case EnumFileToDownload.DischargeDataFile:
+                case EnumFileToDownload.DischargeHistoryFileTransfer:
                     TimeStart = Environment.TickCount;
                     if (V_ErrorCodes.V_Ok == lr)
                     {
@@ -1806,7 +1806,7 @@ namespace SystemController
                         #endregion Read Detail Data
                     }
                     break;
-                case EnumFileToDownload.EventHistory:
+                case EnumFileToDownload.EventHistoryFileTransfer:
                     {
                         if (V_ErrorCodes.V_Ok == lr)
                         {
@@ -1874,7 +1874,7 @@ namespace SystemController
                     LinkerSerialNumber = dp.LinkerSerialNumber,
                     MeasuredValue = dp.MeasuredValue,
                     MeasurementTime = dp.MeasurementTime,
-                    MeasuredType = dp.MeasuredType,
+                    MeasuredType = (BLayer.VOW.Entities.EnumDischargeMeasType)dp.MeasuredType,
                 };
 
                 detailSet.DataPoints.Add(historyData);
@@ -2179,9 +2179,9 @@ namespace SystemController
         /// </summary>
         private static bool IsStringReading(NordeTra.FdmHelpers.EnumDischargeMeasType MeasurementType)
         {
-            if ((MeasurementType == EnumDischargeMeasType.DischargeWholeStrVolt) ||
-                    (MeasurementType == EnumDischargeMeasType.DischargeWholeStrCurr) ||
-                    (MeasurementType == EnumDischargeMeasType.DischargeWholeStrEndCurr))
+            if ((MeasurementType == NordeTra.FdmHelpers.EnumDischargeMeasType.OverAllVoltage) ||
+                    (MeasurementType == NordeTra.FdmHelpers.EnumDischargeMeasType.SetCurrent) ||
+                    (MeasurementType == NordeTra.FdmHelpers.EnumDischargeMeasType.DischargeWholeStrEndCurr))
                 return true;
             return false;
         }
@@ -2331,7 +2331,7 @@ namespace SystemController
                     // it through FileTypeCurrentlyBeingDownloaded instead.
                     if (!dLoader.bGetTail(out FileToGetObject) || FileToGetObject == null)
                     {
-                        FileTypeCurrentlyBeingDownloaded = EnumFileToDownload.Unknown;
+                        FileTypeCurrentlyBeingDownloaded = EnumFileToDownload.NotDefined_Last;
                         Thread.Sleep(100);
                         continue; // no requests
                     }
@@ -2380,7 +2380,7 @@ namespace SystemController
                             switch (FileToGetObject.FileDownloadStatus)
                             {
 
-                                case EnumFileDownloadStatus.GetFileFilterDataChanged:
+                                case EnumFileDownloadStatus.FilterDataChanged:
                                     {
                                         // Event wait on the monitor processing thread...
                                         sysController.Event_MainProcessingThread.Reset();
@@ -2408,7 +2408,7 @@ namespace SystemController
                                     {
                                         s = string.Format("\r\n Download Engine - FilterDataChanged - SUCCESS\r\n");
                                         Console.WriteLine(s);
-                                        FileToGetObject.FileDownloadStatus = EnumFileDownloadStatus.CovArrived;
+                                        FileToGetObject.FileDownloadStatus = EnumFileDownloadStatus.WaitingOnCOV;
                                         
                                         // The 120 s COV timeout counts from this moment, when the
                                         // server accepted the filters.
@@ -2425,7 +2425,7 @@ namespace SystemController
                                         args.DownLoadInfo = new downloadInfoClass(FileToGetObject);
 
 
-                                        args.DownLoadInfo.FileDownloadStatus = EnumFileDownloadStatus.DownLoadFailed;
+                                        args.DownLoadInfo.FileDownloadStatus = EnumFileDownloadStatus.Failed;
 
 
                                         dLoader.Fire_FileDownLoadStatusChanged(args);
@@ -2445,7 +2445,7 @@ namespace SystemController
                                 }
                                 break;
 
-                                case EnumFileDownloadStatus.CovArrived:
+                                case EnumFileDownloadStatus.WaitingOnCOV:
                                     {
                                         // Check the response queue....
                                         lock (dLoader.ThreadLock)
@@ -2460,7 +2460,7 @@ namespace SystemController
                                                 downloadInfoClass info = (downloadInfoClass)o;
                                                 if (FileToGetObject.FileToDownload == info.FileToDownload)
                                                 {
-                                                    if (info.FileDownloadStatus == EnumFileDownloadStatus.Downloading)
+                                                    if (info.FileDownloadStatus == EnumFileDownloadStatus.COV_Arrived)
                                                     {
                                                         FileToGetObject.FileDownloadStatus = info.FileDownloadStatus;
                                                         FileToGetObject.Time_CovArrivedTime = Environment.TickCount - FileToGetObject.Time_FileFilterCommand;
@@ -2486,14 +2486,14 @@ namespace SystemController
                                             if (lRc == V_ErrorCodes.V_Ok && UnknownNumRecords > 0)
                                             {
                                                 FileToGetObject.NumRecords = (int)UnknownNumRecords;
-                                                FileToGetObject.FileDownloadStatus = EnumFileDownloadStatus.Downloading;
+                                                FileToGetObject.FileDownloadStatus = EnumFileDownloadStatus.COV_Arrived;
                                                 // Leaves the switch; the next pass handles the
                                                 // Downloading state.
                                                 break;
                                             }
                                             args = new DownloadedFileEventArgs();
                                             args.DownLoadInfo = new downloadInfoClass(FileToGetObject);
-                                            args.DownLoadInfo.FileDownloadStatus = EnumFileDownloadStatus.DownLoadFailed;
+                                            args.DownLoadInfo.FileDownloadStatus = EnumFileDownloadStatus.Failed;
                                             dLoader.Fire_FileDownLoadStatusChanged(args);
 
 
@@ -2512,7 +2512,7 @@ namespace SystemController
                                     }
                                     Thread.Sleep(100);
                                     break;
-                                case EnumFileDownloadStatus.Downloading:
+                                case EnumFileDownloadStatus.COV_Arrived:
                                     {
                                         // Event wait on the monitor processing thread...
                                         sysController.Event_MainProcessingThread.Reset();
@@ -2560,7 +2560,7 @@ namespace SystemController
                                 // This status, and the two logging-only statuses below, leave the
                                 // request unchanged. The inner loop keeps revisiting them every
                                 // 100 ms until a disconnect or a stop request.
-                                case EnumFileDownloadStatus.DownLoading_InProgress:
+                                case EnumFileDownloadStatus.InProgress:
                                     break;
 
                                 case EnumFileDownloadStatus.ReLoadFileFromDisk:
@@ -2584,7 +2584,7 @@ namespace SystemController
                                     }
                                     catch
                                     {
-                                        FileToGetObject.FileDownloadStatus = EnumFileDownloadStatus.DownLoadFailed;
+                                        FileToGetObject.FileDownloadStatus = EnumFileDownloadStatus.Failed;
                                         s = string.Format("\t\t =[{0}]", "PurgeFileFromDisk - Failed");
                                         SystemControllerClass.Instance.vDefaultClientInstance.LogToFile(s);
                                         Console.WriteLine(s);

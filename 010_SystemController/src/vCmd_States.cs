@@ -5,19 +5,18 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics;
 using System.Threading;
-using StateMachine;
+using static SystemController.StateMachine;
 using BLayer.VOW;
 using BLayer.VOW.Entities;
 using BLayer.Misc;
 
-using ConnectToSystemRouter;
 
 using PelnoRen;
 using SystemController.FDM_ReportsClasses;
-using BLayer.Misc.ErrorLogClasses;
 
 using FDM = SystemController.FDM_ReportsClasses.FDM_DataDefintionClass;
 using BLayer.HW;
+using HardwareStartupConfig = BLayer.HW.HardwareStartupConfig;
 
 namespace SystemController
 {
@@ -539,13 +538,13 @@ namespace SystemController
                     {
                         // BEGIN: We haven't determined the string type in the VOW because it was never assigned (batch assigned) so it's
                         // still unknown..
-                        if (sbo.Data.SAMDeviceType == EnumSamDeviceType.UNKNOWN)
+                        if (sbo.Data.SAMDeviceType == EnumSamDeviceType.FDM_NOTDEFINED)
                         {
                             sbo.Data.SAMDeviceType = GetSAMDeviceType( sbo.Data.BatteryID, sbo.Data.ID );
                         }
 
                         // BEGIN: STRING SAM
-                        if (sbo.Data.SAMDeviceType == EnumSamDeviceType.STRING_SAM)
+                        if (sbo.Data.SAMDeviceType == EnumSamDeviceType.UXSM)
                         {
                             req.StringMMX = sbo.Data.MMX;
                             CHWMessage new_msg = new CHWMessage( "UPDATE_STRING_OPERATING_MODE", req, rsp );
@@ -592,7 +591,7 @@ namespace SystemController
                 }
             }
 
-            return EnumSamDeviceType.UNKNOWN;
+            return EnumSamDeviceType.FDM_NOTDEFINED;
         }
         /// <summary>
         /// Same lookup, but by the battery and string the SAM is assigned to. Returns UNKNOWN when
@@ -609,7 +608,7 @@ namespace SystemController
                 }
             }
 
-            return EnumSamDeviceType.UNKNOWN;
+            return EnumSamDeviceType.FDM_NOTDEFINED;
 
         }
 
@@ -654,7 +653,7 @@ namespace SystemController
                 // Any contact other than CONTACT_OPEN starts a test, so the cell diagnostic data
                 // for that battery and string is cleared first. An open contact means the test is
                 // being cancelled.
-                if (contact != EnumStringResistanceTestContact.CONTACT_OPEN)
+                if (contact != EnumStringResistanceTestContact.Stop)
                 {
                     App.Instance.RTest.SetUIStatus( mmx, RTestProgress.EnumRTestStatus.Running );
                     FDM.CELL.ClearCellDiagData( BatteryID, StringID );
@@ -986,8 +985,7 @@ namespace SystemController
 
             switch (hbo.Data.ConnectionType)
             {
-                case ConnectionTypeEnum.NETWORK_CONNECTION:
-                case ConnectionTypeEnum.IP_CONNECTION:
+                case ConnectionTypeEnum.Network:
                 case ConnectionTypeEnum.SIM_CONNECTION:
                     {
                         // 0.0.0.0 is a SIM unit
@@ -2784,7 +2782,7 @@ namespace SystemController
                             // registered dispatcher handlers process the hardware messages..
                             switch (m_dispatcher.ProcessMessage(SystemControllerClass.Instance.vDefaultClientInstance, hwMessage))
                             {
-                                case Enum_MessageResultCode.SUCCESS:
+                                case Enum_MessageResultCode.enResponseSuccess:
                                     SystemControllerClass.Instance.fifoVelocityStatus.AddToTail(new msgStatusDataClass(TransitionStrings.SUCCESS));
                                     break;
                                 default:
@@ -3056,7 +3054,7 @@ namespace SystemController
                     strDat.TotalMeasurementPoints = str.Data.TotalMeasurementPoints;
 
                     // Set the string mode as well (assume connected for now..)
-                    strDat.OperatingModeAttributes = Enum_BatteryStringOperatingModeAttributes.CONNECTED ;
+                    strDat.OperatingModeAttributes = Enum_BatteryStringOperatingModeAttributes.Operational ;
 
 
                     // Write this new string entity based on the string mmx..

@@ -544,7 +544,7 @@ namespace SystemController.FDM_ReportsClasses
                             {
                                 switch (batch.m_thresholdType)
                                 {
-                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.InterCellVoltageDischarge:
+                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.InterCellVoltageDischargeThreshold:
                                         {
                                             // Stores the requested value unchanged, not the
                                             // normalized value that Read_Cell_AlarmThresholds
@@ -552,42 +552,42 @@ namespace SystemController.FDM_ReportsClasses
                                             cellBO.Data.InterCellVoltageDischargeThreshold = batch.m_thresholdValue;
                                             break;
                                         }
-                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.LowVoltage:
+                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.CellVoltageLowThreshold:
                                         {
                                             cellBO.Data.CellVoltageLowThreshold = batch.m_thresholdValue;
                                             break;
                                         }
-                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.HighVoltage:
+                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.CellVoltageHighThreshold:
                                         {
                                             cellBO.Data.CellVoltageHighThreshold = batch.m_thresholdValue;
                                             break;
                                         }
-                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.LowTemperature:
+                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.CellTemperatureLowThreshold:
                                         {
                                             cellBO.Data.CellTemperatureLowThreshold = batch.m_thresholdValue;
                                             break;
                                         }
-                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.HighTemperature:
+                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.CellTemperatureHighThreshold:
                                         {
                                             cellBO.Data.CellTemperatureHighThreshold = batch.m_thresholdValue;
                                             break;
                                         }
-                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.LowResistance:
+                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.InternalResistanceLowThreshold:
                                         {
                                             cellBO.Data.InternalResistanceLowThreshold = batch.m_thresholdValue;
                                             break;
                                         }
-                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.HighResistance:
+                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.InternalResistanceHighThreshold:
                                         {
                                             cellBO.Data.InternalResistanceHighThreshold = batch.m_thresholdValue;
                                             break;
                                         }
-                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.HighICR:
+                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.InterCellResistanceHighThreshold:
                                         {
                                             cellBO.Data.InterCellResistanceHighThreshold = batch.m_thresholdValue;
                                             break;
                                         }
-                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.HighITR:
+                                    case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.IntertierResistanceHighThreshold:
                                         {
                                             cellBO.Data.IntertierResistanceHighThreshold = batch.m_thresholdValue;
                                             break;
@@ -620,44 +620,44 @@ namespace SystemController.FDM_ReportsClasses
                             // to default, but the string's enables are still written below.
                             switch (batch.m_thresholdType)
                             {
-                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.LowVoltage:
+                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.CellVoltageLowThreshold:
                                     {
-                                        stringBO.AlarmData.LowCellVoltageIndividualThresholdEnable = EnumStringAlarmConfigState.eENABLED;
+                                        stringBO.AlarmData.LowCellVoltageIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
                                         break;
                                     }
-                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.HighVoltage:
+                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.CellVoltageHighThreshold:
                                     {
-                                        stringBO.AlarmData.HighCellVoltageIndividualThresholdEnable = EnumStringAlarmConfigState.eENABLED;
+                                        stringBO.AlarmData.HighCellVoltageIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
                                         break;
                                     }
-                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.LowTemperature:
+                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.CellTemperatureLowThreshold:
                                     {
-                                        stringBO.AlarmData.LowCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.eENABLED;
+                                        stringBO.AlarmData.LowCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
                                         break;
                                     }
-                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.HighTemperature:
+                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.CellTemperatureHighThreshold:
                                     {
-                                        stringBO.AlarmData.HighCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.eENABLED;
+                                        stringBO.AlarmData.HighCellTemperatureIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
                                         break;
                                     }
-                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.LowResistance:
+                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.InternalResistanceLowThreshold:
                                     {
-                                        stringBO.AlarmData.LowCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.eENABLED;
+                                        stringBO.AlarmData.LowCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
                                         break;
                                     }
-                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.HighResistance:
+                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.InternalResistanceHighThreshold:
                                     {
-                                        stringBO.AlarmData.HighCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.eENABLED;
+                                        stringBO.AlarmData.HighCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
                                         break;
                                     }
-                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.HighICR:
+                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.InterCellResistanceHighThreshold:
                                     {
-                                        stringBO.AlarmData.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.eENABLED;
+                                        stringBO.AlarmData.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
                                         break;
                                     }
-                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.HighITR:
+                                case BLayer.HW.HardwareStartupConfig.CellThresholdWriteReq.Enum_ThresholdType.IntertierResistanceHighThreshold:
                                     {
-                                        stringBO.AlarmData.HighIntertierResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.eENABLED;
+                                        stringBO.AlarmData.HighIntertierResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
                                         break;
                                     }
                                 default:

@@ -414,12 +414,12 @@ namespace SystemController.FDM_ReportsClasses
 
                         // Only EnumMonitorEnable.enabled maps to 1. Every other value, including
                         // unknown ones, is written as 0 (disabled).
-                        sm.StringCurrentMonitoring = info.Enable_StringCurrentMonitoring == EnumMonitorEnable.enabled ? (UInt16)1 : (UInt16)0;
-                        sm.FloatCurrentMonitoring = info.Enable_FloatCurrentMonitoring == EnumMonitorEnable.enabled ? (UInt16)1 : (UInt16)0;
-                        sm.RippleCurrentMonitoring = info.Enable_RippleCurrentMonitoring == EnumMonitorEnable.enabled ? (UInt16)1 : (UInt16)0;
-                        sm.AmbientTemperatureMonitoring = info.Enable_AmbientTempMonitoring == EnumMonitorEnable.enabled ? (UInt16)1 : (UInt16)0;
-                        sm.IndividualCellTemperatureMonitoring = info.Enable_IndividualCellTempMonitoring == EnumMonitorEnable.enabled ? (UInt16)1 : (UInt16)0;
-                        sm.IntercellResistanceMonitoring = info.Enable_IntercellResistanceMonitoring == EnumMonitorEnable.enabled ? (UInt16)1 : (UInt16)0;
+                        sm.StringCurrentMonitoring = info.Enable_StringCurrentMonitoring == EnumMonitorEnable.Enabled ? (UInt16)1 : (UInt16)0;
+                        sm.FloatCurrentMonitoring = info.Enable_FloatCurrentMonitoring == EnumMonitorEnable.Enabled ? (UInt16)1 : (UInt16)0;
+                        sm.RippleCurrentMonitoring = info.Enable_RippleCurrentMonitoring == EnumMonitorEnable.Enabled ? (UInt16)1 : (UInt16)0;
+                        sm.AmbientTemperatureMonitoring = info.Enable_AmbientTempMonitoring == EnumMonitorEnable.Enabled ? (UInt16)1 : (UInt16)0;
+                        sm.IndividualCellTemperatureMonitoring = info.Enable_IndividualCellTempMonitoring == EnumMonitorEnable.Enabled ? (UInt16)1 : (UInt16)0;
+                        sm.IntercellResistanceMonitoring = info.Enable_IntercellResistanceMonitoring == EnumMonitorEnable.Enabled ? (UInt16)1 : (UInt16)0;
 
                         RawData = new UInt16[2];
                         RawData[0] = sm.RawData;

@@ -5,15 +5,12 @@ using System.IO;
 using DLHelper;
 
 using NordeTra;
-using NordeTra.FdmReports;
 using NordeTra.FdmHelpers;
 
 using PelnoRen;
 
 using BLayer.VOW.Entities;
-using BLayer.VOW.Acute.Entities;
 using BLayer.Misc;
-using BLayer.VOW.Common.Steering;
 
 namespace SystemController.FDM_ReportsClasses
 {
@@ -197,12 +194,12 @@ namespace SystemController.FDM_ReportsClasses
                 // The helper splits the raw word into single flags. A flag counts as enabled only
                 // when it equals 1.
                 bb.RawData = mem[0];
-                info.Enable_StringCurrentMonitoring = (1 == bb.StringCurrentMonitoring) ? EnumMonitorEnable.ENABLED : EnumMonitorEnable.DISABLED;
-                info.Enable_FloatCurrentMonitoring = (1 == bb.FloatCurrentMonitoring) ? EnumMonitorEnable.ENABLED : EnumMonitorEnable.DISABLED;
-                info.Enable_RippleCurrentMonitoring = (1 == bb.RippleCurrentMonitoring) ? EnumMonitorEnable.ENABLED : EnumMonitorEnable.DISABLED;
-                info.Enable_AmbientTempMonitoring = (1 == bb.AmbientTemperatureMonitoring) ? EnumMonitorEnable.ENABLED : EnumMonitorEnable.DISABLED;
-                info.Enable_IndividualCellTempMonitoring = (1 == bb.IndividualCellTemperatureMonitoring) ? EnumMonitorEnable.ENABLED : EnumMonitorEnable.DISABLED;
-                info.Enable_IntercellResistanceMonitoring = (1 == bb.IntercellResistanceMonitoring) ? EnumMonitorEnable.ENABLED : EnumMonitorEnable.DISABLED;
+                info.Enable_StringCurrentMonitoring = (1 == bb.StringCurrentMonitoring) ? EnumMonitorEnable.Enabled : EnumMonitorEnable.Disabled;
+                info.Enable_FloatCurrentMonitoring = (1 == bb.FloatCurrentMonitoring) ? EnumMonitorEnable.Enabled : EnumMonitorEnable.Disabled;
+                info.Enable_RippleCurrentMonitoring = (1 == bb.RippleCurrentMonitoring) ? EnumMonitorEnable.Enabled : EnumMonitorEnable.Disabled;
+                info.Enable_AmbientTempMonitoring = (1 == bb.AmbientTemperatureMonitoring) ? EnumMonitorEnable.Enabled : EnumMonitorEnable.Disabled;
+                info.Enable_IndividualCellTempMonitoring = (1 == bb.IndividualCellTemperatureMonitoring) ? EnumMonitorEnable.Enabled : EnumMonitorEnable.Disabled;
+                info.Enable_IntercellResistanceMonitoring = (1 == bb.IntercellResistanceMonitoring) ? EnumMonitorEnable.Enabled : EnumMonitorEnable.Disabled;
                 // The probe count is copied as stored, with no range check.
                 info.NumberOfAmbientTemperatureProbes = mem[1];
 

@@ -1,14 +1,12 @@
 using System;
 
 using BLayer.VOW.Entities;
-using BLayer.VOW.Objects;
 using BLayer;
 using BLayer.HW;
 
 using NordeTra;
 using NordeTra.FdmHelpers;
 
-using DLHelper.StaticMethods;
 using PelnoRen;
 
 
@@ -230,61 +228,61 @@ namespace SystemController.FDM_ReportsClasses
                 // Enum_AlarmType value falls to default.
                 switch (baselineType)
                 {
-                    case Enum_AlarmType._CellVoltage_Low:
+                    case Enum_AlarmType.LowCellVoltage:
                         reportID = m_IndividualBaselineDates__val_bstg_tm_cellVoltageLowBaselineDate.ReportID;
                         offset = m_IndividualBaselineDates__val_bstg_tm_cellVoltageLowBaselineDate.FieldOffset;
                         numWords = m_IndividualBaselineDates__val_bstg_tm_cellVoltageLowBaselineDate.FieldWidth;
                         break;
 
-                    case Enum_AlarmType._CellVoltage_High:
+                    case Enum_AlarmType.HighCellVoltage:
                         reportID = m_IndividualBaselineDates__val_bstg_tm_cellVoltageHighBaselineDate.ReportID;
                         offset = m_IndividualBaselineDates__val_bstg_tm_cellVoltageHighBaselineDate.FieldOffset;
                         numWords = m_IndividualBaselineDates__val_bstg_tm_cellVoltageHighBaselineDate.FieldWidth;
                         break;
 
-                    case Enum_AlarmType._CellTemperature_Low:
+                    case Enum_AlarmType.LowCellTemp:
                         reportID = m_IndividualBaselineDates__val_bstg_tm_cellTemperatureLowBaselineDate.ReportID;
                         offset = m_IndividualBaselineDates__val_bstg_tm_cellTemperatureLowBaselineDate.FieldOffset;
                         numWords = m_IndividualBaselineDates__val_bstg_tm_cellTemperatureLowBaselineDate.FieldWidth;
                         break;
 
-                    case Enum_AlarmType._CellTemperature_High:
+                    case Enum_AlarmType.HighCellTemp:
                         reportID = m_IndividualBaselineDates__val_bstg_tm_cellTemperatureHighBaselineDate.ReportID;
                         offset = m_IndividualBaselineDates__val_bstg_tm_cellTemperatureHighBaselineDate.FieldOffset;
                         numWords = m_IndividualBaselineDates__val_bstg_tm_cellTemperatureHighBaselineDate.FieldWidth;
                         break;                    
 
-                    case Enum_AlarmType._CellResistance_Low:
+                    case Enum_AlarmType.LowCellResistance:
                         reportID = m_IndividualBaselineDates__val_bstg_tm_cellResistanceLowBaselineDate.ReportID;
                         offset = m_IndividualBaselineDates__val_bstg_tm_cellResistanceLowBaselineDate.FieldOffset;
                         numWords = m_IndividualBaselineDates__val_bstg_tm_cellResistanceLowBaselineDate.FieldWidth;
                         break;
 
-                    case Enum_AlarmType._CellResistance_High:
+                    case Enum_AlarmType.HighCellResistance:
                         reportID = m_IndividualBaselineDates__val_bstg_tm_cellResistanceHighBaselineDate.ReportID;
                         offset = m_IndividualBaselineDates__val_bstg_tm_cellResistanceHighBaselineDate.FieldOffset;
                         numWords = m_IndividualBaselineDates__val_bstg_tm_cellResistanceHighBaselineDate.FieldWidth;
                         break;                    
 
-                    case Enum_AlarmType._IntercellResistance_High:
+                    case Enum_AlarmType.HighIntercellResistance:
                         reportID = m_IndividualBaselineDates__val_bstg_tm_intercellResistanceHighBaselineDate.ReportID;
                         offset = m_IndividualBaselineDates__val_bstg_tm_intercellResistanceHighBaselineDate.FieldOffset;
                         numWords = m_IndividualBaselineDates__val_bstg_tm_intercellResistanceHighBaselineDate.FieldWidth;
                         break;
 
-                    case Enum_AlarmType._IntertierResistance_High:
+                    case Enum_AlarmType.HighIntertierResistance:
                         reportID = m_IndividualBaselineDates__val_bstg_tm_intertierResistanceHighBaselineDate.ReportID;
                         offset = m_IndividualBaselineDates__val_bstg_tm_intertierResistanceHighBaselineDate.FieldOffset;
                         numWords = m_IndividualBaselineDates__val_bstg_tm_intertierResistanceHighBaselineDate.FieldWidth;
                         break;
 
-                    case Enum_AlarmType._StringAmbientTemperature_Low:
+                    case Enum_AlarmType.LowAmbientTemperature:
                         reportID = m_IndividualBaselineDates__val_bstg_tm_ambientTemperatureLowBaselineDate.ReportID;
                         offset = m_IndividualBaselineDates__val_bstg_tm_ambientTemperatureLowBaselineDate.FieldOffset;
                         numWords = m_IndividualBaselineDates__val_bstg_tm_ambientTemperatureLowBaselineDate.FieldWidth;
                         break;
 
-                    case Enum_AlarmType._StringAmbientTemperature_High:
+                    case Enum_AlarmType.HighAmbientTemperature:
                         reportID = m_IndividualBaselineDates__val_bstg_tm_ambientTemperatureHighBaselineDate.ReportID;
                         offset = m_IndividualBaselineDates__val_bstg_tm_ambientTemperatureHighBaselineDate.FieldOffset;
                         numWords = m_IndividualBaselineDates__val_bstg_tm_ambientTemperatureHighBaselineDate.FieldWidth;

@@ -1,6 +1,5 @@
 using System;
 using PelnoRen;
-using NordeTra.FdmStrings;
 using NordeTra.FdmHelpers;
 using BLayer.HW.HardwareSetup;
 using BLayer.VOW.Entities;
@@ -27,51 +26,51 @@ namespace SystemController.FDM_ReportsClasses
                 CDataPointInfo newDataPointInfo = null;
                 switch (eventType)
                 {
-                    case Enum_EventIdentifier.evt_bstg_highAmbientTemperature:
+                    case Enum_EventIdentifier.HighAmbientTemperature:
                         newDataPointInfo = m_String__evt_bstg_highAmbientTemperature; break;
-                    case Enum_EventIdentifier.evt_bstg_lowAmbientTemperature:
+                    case Enum_EventIdentifier.LowAmbientTemperature:
                         newDataPointInfo = m_String__evt_bstg_lowAmbientTemperature; break;
-                    case Enum_EventIdentifier.evt_bstg_highAmbientTemperature2:
+                    case Enum_EventIdentifier.HighAmbientTemperature2:
                         newDataPointInfo = m_String__evt_bstg_highAmbientTemperature2; break;
-                    case Enum_EventIdentifier.evt_bstg_lowAmbientTemperature2:
+                    case Enum_EventIdentifier.LowAmbientTemperature2:
                         newDataPointInfo = m_String__evt_bstg_lowAmbientTemperature2; break;
-                    case Enum_EventIdentifier.evt_bstg_lowOverallVoltage:
+                    case Enum_EventIdentifier.LowOverallVoltage:
                         newDataPointInfo = m_String__evt_bstg_lowOverallVoltage; break;
-                    case Enum_EventIdentifier.evt_bstg_highOverallVoltage:
+                    case Enum_EventIdentifier.HighOverallVoltage:
                         newDataPointInfo = m_String__evt_bstg_highOverallVoltage; break;
-                    case Enum_EventIdentifier.evt_bstg_highStringCurrent:
+                    case Enum_EventIdentifier.HighStringCurrent:
                         newDataPointInfo = m_String__evt_bstg_highStringCurrent; break;
-                    case Enum_EventIdentifier.evt_bstg_lowFloatCurrent:
+                    case Enum_EventIdentifier.LowFloatCurrent:
                         newDataPointInfo = m_String__evt_bstg_lowFloatCurrent; break;
-                    case Enum_EventIdentifier.evt_bstg_highFloatCurrent:
+                    case Enum_EventIdentifier.HighFloatCurrent:
                         newDataPointInfo = m_String__evt_bstg_highFloatCurrent; break;
-                    case Enum_EventIdentifier.evt_bstg_highRippleCurrent:
+                    case Enum_EventIdentifier.HighRippleCurrent:
                         newDataPointInfo = m_String__evt_bstg_highRippleCurrent; break;
-                    case Enum_EventIdentifier.evt_bstg_dischargeDetected:
+                    case Enum_EventIdentifier.StringDischargeDetected:
                         newDataPointInfo = m_String__evt_bstg_dischargeDetected; break;
-                    case Enum_EventIdentifier.evt_bstg_dischargeMaxTimeExceeded:
+                    case Enum_EventIdentifier.StringDischargeMaxTimeExceeded:
                         newDataPointInfo = m_String__evt_bstg_dischargeMaxTimeExceeded; break;
-                    case Enum_EventIdentifier.evt_bstg_dischargeLowOverallVoltage:
+                    case Enum_EventIdentifier.StringDischargeLowOverallVoltage:
                         newDataPointInfo = m_String__evt_bstg_dischargeLowOverallVoltage; break;
-                    case Enum_EventIdentifier.evt_bstg_DischargeHighStringCurrent:
+                    case Enum_EventIdentifier.StringDischargeHighCurrent:
                         newDataPointInfo = m_String__evt_bstg_DischargeHighStringCurrent; break;
-                    case Enum_EventIdentifier.evt_bstg_maxCellToCellTemperatureDeviationExceeded:
+                    case Enum_EventIdentifier.StringMaxCellToCellTempDeviationExceeded:
                         newDataPointInfo = m_String__evt_bstg_maxCellToCellTemperatureDeviationExceeded; break;
-                    case Enum_EventIdentifier.evt_bstg_maxCellToAmbientTemperatureDeviationExceeded:
+                    case Enum_EventIdentifier.StringMaxCellToAmbientTempDeviationExceeded:
                         newDataPointInfo = m_String__evt_bstg_maxCellToAmbientTemperatureDeviationExceeded; break;
-                    case Enum_EventIdentifier.evt_bstg_ThermalRunawayDetected:
+                    case Enum_EventIdentifier.StringThermalRunawayDetected:
                         newDataPointInfo = m_String__evt_bstg_ThermalRunawayDetected; break;
-                    case Enum_EventIdentifier.evt_bstg_equalizeMode:
+                    case Enum_EventIdentifier.StringEqualizeMode:
                         newDataPointInfo = m_String__evt_bstg_equalizeMode; break;
-                    case Enum_EventIdentifier.evt_bstg_offlineMode:
+                    case Enum_EventIdentifier.StringOfflineMode:
                         newDataPointInfo = m_String__evt_bstg_offlineMode; break;
-                    case Enum_EventIdentifier.evt_bstg_btrm_chargerCurrentLevel1:
+                    case Enum_EventIdentifier.StringThermalRunawayChargerCurrentLevel1:
                         newDataPointInfo = m_String__evt_bstg_btrm_chargerCurrentLevel1; break;
-                    case Enum_EventIdentifier.evt_bstg_btrm_chargerCurrentLevel2:
+                    case Enum_EventIdentifier.StringThermalRunawayChargerCurrentLevel2:
                         newDataPointInfo = m_String__evt_bstg_btrm_chargerCurrentLevel2; break;
-                    case Enum_EventIdentifier.evt_bstg_btrm_cellToCellTemperature:
+                    case Enum_EventIdentifier.StringThermalRunawayCellToCellTemperature:
                         newDataPointInfo = m_String__evt_bstg_btrm_cellToCellTemperature; break;
-                    case Enum_EventIdentifier.evt_bstg_btrm_cellToAmbientTemperature:
+                    case Enum_EventIdentifier.StringThermalRunawayCellToAmbientTemperature:
                         newDataPointInfo = m_String__evt_bstg_btrm_cellToAmbientTemperature; break;
                     // Unlisted events leave the result null.
                     default:
@@ -91,43 +90,43 @@ namespace SystemController.FDM_ReportsClasses
                 CDataPointInfo newDataPointInfo = null;
                 switch (eventType)
                 {
-                    case Enum_EventIdentifier.evt_bstg_highAmbientTemperature:
-                    case Enum_EventIdentifier.evt_bstg_lowAmbientTemperature:
-                    case Enum_EventIdentifier.evt_bstg_highAmbientTemperature2:
-                    case Enum_EventIdentifier.evt_bstg_lowAmbientTemperature2:
+                    case Enum_EventIdentifier.HighAmbientTemperature:
+                    case Enum_EventIdentifier.LowAmbientTemperature:
+                    case Enum_EventIdentifier.HighAmbientTemperature2:
+                    case Enum_EventIdentifier.LowAmbientTemperature2:
                         newDataPointInfo = m_String__val_bstg_tmp_ambientTemperature; break;
                     // Low and high limits share one reading point. Only the event point tells them
                     // apart.
-                    case Enum_EventIdentifier.evt_bstg_lowOverallVoltage :
-                    case Enum_EventIdentifier.evt_bstg_highOverallVoltage:
+                    case Enum_EventIdentifier.LowOverallVoltage :
+                    case Enum_EventIdentifier.HighOverallVoltage:
                         newDataPointInfo = m_String__val_bstg_ep_overallVoltage; break;
-                    case Enum_EventIdentifier.evt_bstg_highStringCurrent:
+                    case Enum_EventIdentifier.HighStringCurrent:
                         newDataPointInfo = m_String__val_bstg_ec_stringCurrent; break;
-                    case Enum_EventIdentifier.evt_bstg_lowFloatCurrent:
-                    case Enum_EventIdentifier.evt_bstg_highFloatCurrent:
+                    case Enum_EventIdentifier.LowFloatCurrent:
+                    case Enum_EventIdentifier.HighFloatCurrent:
                         newDataPointInfo = m_String__val_bstg_ec_floatCurrent; break;
-                    case Enum_EventIdentifier.evt_bstg_highRippleCurrent:
+                    case Enum_EventIdentifier.HighRippleCurrent:
                         newDataPointInfo = m_String__val_bstg_ec_rippleCurrent; break;
                     // Discharge detection and the discharge time limit are paired with the overall
                     // voltage, not a current reading.
-                    case Enum_EventIdentifier.evt_bstg_dischargeDetected:
-                    case Enum_EventIdentifier.evt_bstg_dischargeMaxTimeExceeded:
+                    case Enum_EventIdentifier.StringDischargeDetected:
+                    case Enum_EventIdentifier.StringDischargeMaxTimeExceeded:
                         newDataPointInfo = m_String__val_bstg_ep_overallVoltage; break;
-                    case Enum_EventIdentifier.evt_bstg_dischargeLowOverallVoltage:
+                    case Enum_EventIdentifier.StringDischargeLowOverallVoltage:
                         newDataPointInfo = m_String__val_bstg_ep_overallVoltage; break;
-                    case Enum_EventIdentifier.evt_bstg_DischargeHighStringCurrent:
+                    case Enum_EventIdentifier.StringDischargeHighCurrent:
                         newDataPointInfo = m_String__val_bstg_ec_stringCurrent; break;
                     // Cell deviation and thermal runaway events are paired with the string's
                     // ambient temperature, since no per-cell reading point is listed for the
                     // string.
-                    case Enum_EventIdentifier.evt_bstg_maxCellToCellTemperatureDeviationExceeded:
-                    case Enum_EventIdentifier.evt_bstg_maxCellToAmbientTemperatureDeviationExceeded:
+                    case Enum_EventIdentifier.StringMaxCellToCellTempDeviationExceeded:
+                    case Enum_EventIdentifier.StringMaxCellToAmbientTempDeviationExceeded:
                         newDataPointInfo = m_String__val_bstg_tmp_ambientTemperature; break;
-                    case Enum_EventIdentifier.evt_bstg_ThermalRunawayDetected:
+                    case Enum_EventIdentifier.StringThermalRunawayDetected:
                         newDataPointInfo = m_String__val_bstg_tmp_ambientTemperature; break;
                     // Mode events carry no reading, so they return null on purpose.
-                    case Enum_EventIdentifier.evt_bstg_equalizeMode:
-                    case Enum_EventIdentifier.evt_bstg_offlineMode:
+                    case Enum_EventIdentifier.StringEqualizeMode:
+                    case Enum_EventIdentifier.StringOfflineMode:
                         break;
                     default:
                         break;
@@ -325,11 +324,11 @@ namespace SystemController.FDM_ReportsClasses
                         // Enabled, only that bit is cleared.
                         if (info.m_cloneEnabled == EnumMonitorEnable.Enabled)
                         {
-                            attributes |= Enum_BatteryStringOperatingModeAttributes.Clone;
+                            attributes |= Enum_BatteryStringOperatingModeAttributes.CloneEnable;
                         }
                         else
                         {
-                            attributes &= ~Enum_BatteryStringOperatingModeAttributes.Clone;
+                            attributes &= ~Enum_BatteryStringOperatingModeAttributes.CloneEnable;
                         }
                         if (info.m_maintenanceModeEnabled == EnumMonitorEnable.Enabled)
                         {

@@ -4,10 +4,8 @@ using System.Runtime.CompilerServices;
 using PelnoRen;
 using NordeTra.Schema;
 using SystemController.FDM_ReportsClasses;
-using DataLayer.VOWClasses;
 using BLayer.VOW.Entities;
 using BLayer.Misc;
-using SystemController.VOW;
 using DLHelper;
 
 

@@ -148,7 +148,7 @@ namespace SystemController.FDM_ReportsClasses
                     return err;
 
                 // Set Linker Defaults.
-                err = Linker_ConfigAndSetup.Write_LinkerConfigState(client, BLayer.VOW.Entities.EnumLinkerConfigurationState.Unconfigured);
+                err = Linker_ConfigAndSetup.Write_LinkerConfigState(client, BLayer.VOW.Entities.EnumLinkerConfigurationState.NotConfigured);
                 if (err != PelnoRen.V_ErrorCodes.No_Errors)
                     return err;
 

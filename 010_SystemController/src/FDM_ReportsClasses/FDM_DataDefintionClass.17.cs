@@ -91,7 +91,7 @@ namespace SystemController.FDM_ReportsClasses
                 for (ushort currentBattMmx = 0; (currentBattMmx < Constants.MaxBatteriesInSystem); ++currentBattMmx)
                 {
                     //read battery entity
-                    ecInit = Battery.Read_BatteryEntity(client, ref aBatData, currentBattMmx);
+                    ecInit = Battery.Read_BatteryEntity(client, ref aBatData, currentBattMmx, false);
                     //read battery config
                     if (ecInit == 0)
                     {
@@ -136,7 +136,7 @@ namespace SystemController.FDM_ReportsClasses
                         {
                             StringData strData = null;
                             //read string entity
-                            ecInit = Strings_Configuration.Read_StringEntity(client, currentStringMmx, ref strData);
+                            ecInit = Strings_Configuration.Read_StringEntity(client, currentStringMmx, ref strData, false);
                             if (ecInit == 0)
                             {
                                 if (strData.BatteryID == aBatData.ID)
@@ -211,8 +211,8 @@ namespace SystemController.FDM_ReportsClasses
                                     DiscoverStringDischarges(client, bat.HardwareBOParent, str);
 
 
-                                    CovParsing.Read_StringEntity(client, (int)currentStringMmx, str);
-                                    CovParsing.Read_StringAlarms(client, (int)currentStringMmx, str);
+                                    CovParsing.Read_StringEntity(client, currentStringMmx, str);
+                                    CovParsing.Read_StringAlarms(client, currentStringMmx, str);
 
 
                                     if (numberStringFound > NumberOfStrings)
@@ -353,7 +353,7 @@ namespace SystemController.FDM_ReportsClasses
 
                     //UXSMaddr
                     
-                    if (aSamData.SAMDeviceType == EnumSamDeviceType.SAM_DEVICE_UXSM)
+                    if (aSamData.SAMDeviceType == EnumSamDeviceType.UXSM)
                     {
                         ushort samNodeId = aSamData.SAM_NODE_ID;
                         ushort lsbSamNodeId = (ushort)(samNodeId & 0x00FF);

@@ -1,5 +1,6 @@
 using System;
 using NordeTra;
+using FdmHelpers = NordeTra.FdmHelpers;
 
 
 namespace SystemController.FDM_ReportsClasses

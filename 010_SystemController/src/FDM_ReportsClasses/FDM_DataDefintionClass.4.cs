@@ -1,11 +1,6 @@
 using System;
 using DLHelper;
 using PelnoRen;
-using CALNORIX.GlobalUtils.V1;
-using CALNORIX.BatteryAssistant.Database.V2;
-using CALNORIX.BatteryAssistant.Database.DataLayer;
-using CALNORIX.BatteryAssistant.Database.BusinessLogic;
-using BLayer.Data;
 using BLayer.VOW.Entities;
 namespace SystemController.FDM_ReportsClasses
 {

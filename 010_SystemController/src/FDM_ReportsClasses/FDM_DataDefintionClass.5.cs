@@ -5,8 +5,7 @@ using System.Data.SqlClient;
 using NordeTra.Schema;
 using BLayer.VOW.Entities;
 using BLayer.HW;
-using BLayer.Modules.Thermal.BatterySystemCharacteristics;
-using BLayer.Modules.Thermal.Events;
+using HardwareSetup = BLayer.HW.HardwareSetup;
 using BLayer.Misc;
 using System.Runtime.InteropServices;
 using System.Security;
@@ -91,8 +90,6 @@ namespace SystemController.FDM_ReportsClasses
 
         public partial class FileTransferFilters
         {
-            private const int _Length = 12;
-
             public static CDataPointInfo COV_StringDataHistoryFileTransfer_StringDataRecordCount
             {
                 get { return FDM_DataDefintionClass.FileTransferFilters.m_COV_StringDataHistoryFileTransfer__val_bds_stringDataRecordCount; }
@@ -711,15 +708,15 @@ namespace SystemController.FDM_ReportsClasses
                     {
                         // Each flag is set or cleared to match the request, so repeating the same
                         // request leaves the value unchanged.
-                        if (req.cloneEnabled == EnumMonitorEnable.Enable)
-                            attr |= Enum_BatteryStringOperatingModeAttributes.TransactionSet;
+                        if (req.cloneEnabled == EnumMonitorEnable.Enabled)
+                            attr |= Enum_BatteryStringOperatingModeAttributes.CloneEnable;
                         else
-                            attr &= (~Enum_BatteryStringOperatingModeAttributes.TransactionSet);
+                            attr &= (~Enum_BatteryStringOperatingModeAttributes.CloneEnable);
 
-                        if (req.maintenanceModeEnabled == EnumMonitorEnable.Enable)
-                            attr |= Enum_BatteryStringOperatingModeAttributes.ParallelStrings;
+                        if (req.maintenanceModeEnabled == EnumMonitorEnable.Enabled)
+                            attr |= Enum_BatteryStringOperatingModeAttributes.MaintenanceMode;
                         else
-                            attr &= (~Enum_BatteryStringOperatingModeAttributes.ParallelStrings);
+                            attr &= (~Enum_BatteryStringOperatingModeAttributes.MaintenanceMode);
                     }
                     // The attributes are written only when a flag actually changed, which avoids a
                     // write when nothing differs.

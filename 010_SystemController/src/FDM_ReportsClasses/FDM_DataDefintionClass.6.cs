@@ -5,15 +5,16 @@ using NordeTra;
 using NordeTra.Schema;
 using BLayer.Misc;
 using DataLayer;
+using FdmHelpers = NordeTra.FdmHelpers;
 
 
 namespace SystemController.FDM_ReportsClasses
 {
-    public class FDM_DataDefintionClass
+    public partial class FDM_DataDefintionClass
     {
         #region FileTransferFilters
 
-        public class FileTransferFilters
+        public partial class FileTransferFilters
         {
             /// <summary>
             /// This is the size in 16-bit words of the filter record built in Write_FileFilter. The

@@ -9,6 +9,7 @@ using BLayer;
 using BLayer.Misc;
 using BLayer.VOW;
 using BLayer.VOW.Entities;
+using FdmHelpers = NordeTra.FdmHelpers;
 
 namespace SystemController.FDM_ReportsClasses
 {
@@ -20,30 +21,6 @@ namespace SystemController.FDM_ReportsClasses
 
         public partial class FileTransferFilters
         {
-            private static CDataPointInfo m_StringDataHistoryFileTransfer__val_bds_stringDataFilterBatteryID = new CDataPointInfo();
-            private static CDataPointInfo m_ResistanceDataHistoryFileTransfer__val_bds_resistanceDataFilterBatteryID = new CDataPointInfo();
-            private static CDataPointInfo m_DischargeSummaryFileTransfer__val_bds_dischargeSummaryFilterBatteryID = new CDataPointInfo();
-            private static CDataPointInfo m_DischargeHistoryFileTransfer__val_bds_dischargeHistoryFilterBatteryID = new CDataPointInfo();
-            private static CDataPointInfo m_EventHistoryFileTransfer__val_bds_eventHistoryFilterBatteryID = new CDataPointInfo();
-            private static CDataPointInfo m_StringTrendFileTransfer__val_bds_stringTrendFilterBatteryID = new CDataPointInfo();
-            private static CDataPointInfo m_StringMemoFileTransfer__val_bds_stringMemoFilterBatteryID = new CDataPointInfo();
-            private static CDataPointInfo m_CellTrendFileTransfer__val_bds_cellTrendFilterBatteryID = new CDataPointInfo();
-            private static CDataPointInfo m_CellMemoFileTransfer__val_bds_cellMemoFilterBatteryID = new CDataPointInfo();
-            private static CDataPointInfo m_SystemLogFileTransfer__val_bds_systemLogFilterBatteryID = new CDataPointInfo();
-            private static CDataPointInfo m_StartupSummaryFileTransfer__val_bds_startupSummaryFilterBatteryID = new CDataPointInfo();
-
-            private static CDataPointInfo m_COV_StringDataHistoryFileTransfer__val_bds_stringDataRecordCount = new CDataPointInfo();
-            private static CDataPointInfo m_COV_ResistanceDataHistoryFileTransfer__val_bds_resistanceDataRecordCount = new CDataPointInfo();
-            private static CDataPointInfo m_COV_DischargeSummaryFileTransfer__val_bds_dischargeSummaryRecordCount = new CDataPointInfo();
-            private static CDataPointInfo m_COV_DischargeHistoryFileTransfer__val_bds_dischargeHistoryRecordCount = new CDataPointInfo();
-            private static CDataPointInfo m_COV_EventHistoryFileTransfer__val_bds_eventHistoryRecordCount = new CDataPointInfo();
-            private static CDataPointInfo m_COV_StringTrendFileTransfer__val_bds_stringTrendRecordCount = new CDataPointInfo();
-            private static CDataPointInfo m_COV_CellTrendFileTransfer__val_bds_cellTrendRecordCount = new CDataPointInfo();
-            private static CDataPointInfo m_COV_SystemLogFileTransfer__val_bds_systemLogRecordCount = new CDataPointInfo();
-            private static CDataPointInfo m_COV_StartupSummaryFileTransfer__val_bds_startupSummaryRecordCount = new CDataPointInfo();
-            private static CDataPointInfo m_COV_StringMemoFileTransfer__val_bds_stringMemoRecordCount = new CDataPointInfo();
-            private static CDataPointInfo m_COV_CellMemoFileTransfer__val_bds_cellMemoRecordCount = new CDataPointInfo();
-
             /// <summary>
             /// Gets the record count from the cache.  this value has to be read by MODBUS
             /// </summary>
@@ -65,27 +42,27 @@ namespace SystemController.FDM_ReportsClasses
                 // returned.
                 switch (file)
                 {
-                    case BLayer.Misc.EnumFileToDownload.STRING_DATA_HISTORY:
+                    case BLayer.Misc.EnumFileToDownload.StringHistory:
                         reportId = m_COV_StringDataHistoryFileTransfer__val_bds_stringDataRecordCount.ReportID;
                         blockOffset = m_COV_StringDataHistoryFileTransfer__val_bds_stringDataRecordCount.FieldOffset;
                         break;
 
-                    case BLayer.Misc.EnumFileToDownload.RESISTANCE_DATA_HISTORY:
+                    case BLayer.Misc.EnumFileToDownload.ResistanceHistory:
                         reportId = m_COV_ResistanceDataHistoryFileTransfer__val_bds_resistanceDataRecordCount.ReportID;
                         blockOffset = m_COV_ResistanceDataHistoryFileTransfer__val_bds_resistanceDataRecordCount.FieldOffset;
                         break;
 
-                    case BLayer.Misc.EnumFileToDownload.DISCHARGE_SUMMARY:
+                    case BLayer.Misc.EnumFileToDownload.DischargeSummaryFileTransfer:
                         reportId = m_COV_DischargeSummaryFileTransfer__val_bds_dischargeSummaryRecordCount.ReportID;
                         blockOffset = m_COV_DischargeSummaryFileTransfer__val_bds_dischargeSummaryRecordCount.FieldOffset;
                         break;
 
-                    case BLayer.Misc.EnumFileToDownload.DISCHARGE_HISTORY:
+                    case BLayer.Misc.EnumFileToDownload.DischargeHistoryFileTransfer:
                         reportId = m_COV_DischargeHistoryFileTransfer__val_bds_dischargeHistoryRecordCount.ReportID;
                         blockOffset = m_COV_DischargeHistoryFileTransfer__val_bds_dischargeHistoryRecordCount.FieldOffset;
                         break;
 
-                    case BLayer.Misc.EnumFileToDownload.EVENT_HISTORY:
+                    case BLayer.Misc.EnumFileToDownload.EventHistoryFileTransfer:
                         // EVENT_HISTORY takes its report and offset from the event-history filter
                         // data point, not the record-count one, so the count comes from wherever
                         // that point sits in its report.

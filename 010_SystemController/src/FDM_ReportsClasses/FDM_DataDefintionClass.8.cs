@@ -2,13 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PelnoRen;
-using V_Utils;
-using V_DATA;
 using BLayer;
 using BLayer.VOW;
 using BLayer.VOW.Entities;
 using BLayer.HW;
 using BLayer.HW.HardwareStartupConfig;
+using HardwareStartupConfig = BLayer.HW.HardwareStartupConfig;
 
 namespace SystemController.FDM_ReportsClasses
 {
@@ -189,20 +188,20 @@ namespace SystemController.FDM_ReportsClasses
                             }
                             break;
 
-                        case StringDischargeWriteReq.EnumWriteRequestGranularity.AlarmEnables:
+                        case StringDischargeWriteReq.EnumWriteRequestGranularity.OperationalParams_AlarmThresholdEnables:
                             cErrorCode = FDM_DataDefintionClass.Discharges.Write_DischargeAlarmThresholdEnables(SystemControllerClass.Instance.vDefaultClientInstance, dischargeData.StringMMX, dischargeData, true);
                             break;
 
-                        case StringDischargeWriteReq.EnumWriteRequestGranularity.Thresholds:
+                        case StringDischargeWriteReq.EnumWriteRequestGranularity.OperationalParams_DeviationStorageThresholds:
                             cErrorCode = FDM_DataDefintionClass.Discharges.Write_DischargeAlarm_LogThresholds(SystemControllerClass.Instance.vDefaultClientInstance, dischargeData.StringMMX,
                                 dischargeData.DischThreshold_CellVoltageLog, dischargeData.DischThreshold_OverallVoltageLog, dischargeData.DischThreshold_StringCurrentLog, true);
                             break;
 
-                        case StringDischargeWriteReq.EnumWriteRequestGranularity.TriggerEnables:
+                        case StringDischargeWriteReq.EnumWriteRequestGranularity.OperationalParams_DischargeDetectionMethod:
                             cErrorCode = FDM_DataDefintionClass.Discharges.Write_DischargeAlarm_Trigger(SystemControllerClass.Instance.vDefaultClientInstance, dischargeData.StringMMX, dischargeData, true);
                             break;
 
-                        case StringDischargeWriteReq.EnumWriteRequestGranularity.PeukertNumber:
+                        case StringDischargeWriteReq.EnumWriteRequestGranularity.OperationalParams_TimeToGo:
                             cErrorCode = FDM_DataDefintionClass.Discharges.Write_DischargeAlarm_PeukertNumber(SystemControllerClass.Instance.vDefaultClientInstance, dischargeData.StringMMX, dischargeData.PeukertConstant, true);
                             break;
                     }
@@ -292,7 +291,7 @@ namespace SystemController.FDM_ReportsClasses
                 List<StringBO> BatteryStringsAffected = new List<StringBO>();
                 // For WriteType String the code targets every string of the battery; any other
                 // write type targets only the single string given by BatteryID and StringID.
-                if (pRequest.WriteType == Enum_WriteType.String)
+                if (pRequest.WriteType == Enum_WriteType.enSingleString)
                 {
                     List<StringBO> Strings = new List<StringBO>();
                     Strings = SystemControllerClass.Instance.VOW.FindStrings(pRequest.BatteryID);
@@ -322,20 +321,20 @@ namespace SystemController.FDM_ReportsClasses
                         // update the BO now:
                         switch (pRequest.AlarmType)
                         {
-                            case Enum_AlarmType.CELL_VOLT_LOW: _batteryString.Data.Date_CellVoltageLowBaseline = pRequest.BaselineDate; break;
-                            case Enum_AlarmType.CELL_VOLT_HIGH: _batteryString.Data.Date_CellVoltageHighBaseline = pRequest.BaselineDate; break;
+                            case Enum_AlarmType.LowCellVoltage: _batteryString.Data.Date_CellVoltageLowBaseline = pRequest.BaselineDate; break;
+                            case Enum_AlarmType.HighCellVoltage: _batteryString.Data.Date_CellVoltageHighBaseline = pRequest.BaselineDate; break;
 
-                            case Enum_AlarmType.CELL_TEMP_LOW: _batteryString.Data.Date_CellTemperatureLowBaseline = pRequest.BaselineDate; break;
-                            case Enum_AlarmType.CELL_TEMP_HIGH: _batteryString.Data.Date_CellTemperatureHighBaseline = pRequest.BaselineDate; break;
+                            case Enum_AlarmType.LowCellTemp: _batteryString.Data.Date_CellTemperatureLowBaseline = pRequest.BaselineDate; break;
+                            case Enum_AlarmType.HighCellTemp: _batteryString.Data.Date_CellTemperatureHighBaseline = pRequest.BaselineDate; break;
                                 
-                            case Enum_AlarmType.AMBIENT_TEMP_LOW: _batteryString.Data.Date_AmbientTemperatureLowBaseline = pRequest.BaselineDate; break;
-                            case Enum_AlarmType.AMBIENT_TEMP_HIGH: _batteryString.Data.Date_AmbientTemperatureHighBaseline = pRequest.BaselineDate; break;
+                            case Enum_AlarmType.LowAmbientTemperature: _batteryString.Data.Date_AmbientTemperatureLowBaseline = pRequest.BaselineDate; break;
+                            case Enum_AlarmType.HighAmbientTemperature: _batteryString.Data.Date_AmbientTemperatureHighBaseline = pRequest.BaselineDate; break;
                                 
-                            case Enum_AlarmType.INTERCELL_CONN_LOW: _batteryString.Data.Date_CellResistanceLowBaseline = pRequest.BaselineDate; break;
-                            case Enum_AlarmType.INTERCELL_CONN_HIGH: _batteryString.Data.Date_CellResistanceHighBaseline = pRequest.BaselineDate; break;
+                            case Enum_AlarmType.LowCellResistance: _batteryString.Data.Date_CellResistanceLowBaseline = pRequest.BaselineDate; break;
+                            case Enum_AlarmType.HighCellResistance: _batteryString.Data.Date_CellResistanceHighBaseline = pRequest.BaselineDate; break;
                             
-                            case Enum_AlarmType.INTERCELL_HIGH: _batteryString.Data.Date_IntercellResistanceHighBaseline = pRequest.BaselineDate; break;
-                            case Enum_AlarmType.INTERTIER_HIGH: _batteryString.Data.Date_IntertierResistanceHighBaseline = pRequest.BaselineDate; break;
+                            case Enum_AlarmType.HighIntercellResistance: _batteryString.Data.Date_IntercellResistanceHighBaseline = pRequest.BaselineDate; break;
+                            case Enum_AlarmType.HighIntertierResistance: _batteryString.Data.Date_IntertierResistanceHighBaseline = pRequest.BaselineDate; break;
                                 
                         }
                     }
@@ -369,7 +368,7 @@ namespace SystemController.FDM_ReportsClasses
                 cErrorCode = V_ErrorCodes.VTRAnoSAMSfound;          // for defensive programming
 
                 List<StringBO> BatteryStringsAffected = new List<StringBO>();
-                if (pRequest.WriteType == Enum_WriteType.String)
+                if (pRequest.WriteType == Enum_WriteType.enSingleString)
                 {
                     List<StringBO> Strings = new List<StringBO>();
                     Strings = SystemControllerClass.Instance.VOW.FindStrings(pRequest.BatteryID);
@@ -556,8 +555,8 @@ namespace SystemController.FDM_ReportsClasses
 
                 // The "update all" flags are set only for the matching hardware type. When
                 // AllSAMBAMS is false both are false and the AddressID selects the device.
-                bool Update_All_SAM = pRequest.HardwareType == HardwareStartupConfig.HardwareType.UXSM && pRequest.AllSAMBAMS;
-                bool Update_All_BAM = pRequest.HardwareType == HardwareStartupConfig.HardwareType.UXBM && pRequest.AllSAMBAMS;
+                bool Update_All_SAM = pRequest.HardwareType == HardwareStartupConfig.HardwareType.SAM && pRequest.AllSAMBAMS;
+                bool Update_All_BAM = pRequest.HardwareType == HardwareStartupConfig.HardwareType.BAM && pRequest.AllSAMBAMS;
                 // Initiate Upgrade:
                 cErrorCode = FDM_DataDefintionClass.Linker_ConfigAndSetup.DeviceUpgrade(client, pRequest.AddressID, Update_All_SAM, Update_All_BAM);
 
@@ -579,13 +578,13 @@ namespace SystemController.FDM_ReportsClasses
                     WaitForUpgradeToComplete(pRequest.HardwareType, pRequest.AllSAMBAMS, addressID);
 
                     // update calnorix.dat vars
-                    if (pRequest.HardwareType == HardwareStartupConfig.HardwareType.UXBM)
+                    if (pRequest.HardwareType == HardwareStartupConfig.HardwareType.BAM)
                     {
                         // The firmware version cache update sets cErrorCode, so its result, not
                         // the upgrade's, decides the final return value.
                         cErrorCode = FDM_DataDefintionClass.BAM.UpdateBAMCacheFWVer(client, pRequest.AddressID, pRequest.AllSAMBAMS);
                     }
-                    else if (pRequest.HardwareType == HardwareStartupConfig.HardwareType.UXSM)
+                    else if (pRequest.HardwareType == HardwareStartupConfig.HardwareType.SAM)
                     {
                         cErrorCode = FDM_DataDefintionClass.SAM.UpdateSAMCacheFWVer(client, pRequest.AddressID, pRequest.AllSAMBAMS);
                     }
@@ -600,7 +599,7 @@ namespace SystemController.FDM_ReportsClasses
                     }
                     else
                     {
-                        if (pRequest.HardwareType == HardwareStartupConfig.HardwareType.UXBM)
+                        if (pRequest.HardwareType == HardwareStartupConfig.HardwareType.BAM)
                         {
                             // update BAM vow data
                             BAMBO BAM_BO = vowMgr.FindBAMByNodeID(addressID);
@@ -631,7 +630,7 @@ namespace SystemController.FDM_ReportsClasses
                 // even if individual device refreshes fail.
                 if (null == hw) return false;
 
-                if (HWtype == HardwareStartupConfig.HardwareType.UXBM)
+                if (HWtype == HardwareStartupConfig.HardwareType.BAM)
                 {
                     // Each BAM is refreshed in turn, and one device's failure does not stop the
                     // rest.

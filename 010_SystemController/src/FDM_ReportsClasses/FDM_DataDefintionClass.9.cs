@@ -8,12 +8,12 @@ namespace SystemController.FDM_ReportsClasses
     using SystemControllerLibrary;
     using BLayer.VOW;
     using BLayer.VOW.Entities;
-    using DataLayer.SystemConfiguration;
     using DataLayer;
     using BLayer.HW;
     using BLayer.Misc;
 
     using SystemController;
+    using HardwareStartupConfig = BLayer.HW.HardwareStartupConfig;
 
 
     #region FDMMsg
@@ -144,9 +144,9 @@ namespace SystemController.FDM_ReportsClasses
                 {
                     if (item.ClientFile != String.Empty && item.ServerFile != String.Empty)
                     {
-                        downloadInfoClass di = new downloadInfoClass(EnumFileToDownload.enSTM32Firmware);
+                        downloadInfoClass di = new downloadInfoClass(EnumFileToDownload.LinkerBackupFileTransfer);
 
-                        di.FileDownloadStatus = EnumFileDownloadStatus.enPending;
+                        di.FileDownloadStatus = EnumFileDownloadStatus.NotDownloaded;
                         di.LocalFilename = item.ClientFile;
                         di.ServerFilename = item.ServerFile;
 
@@ -413,7 +413,7 @@ namespace SystemController.FDM_ReportsClasses
                 {
                     // We are connected to down-rev slim... which does NOT have the discoverResponse report
                     gotRequestResponse = true;
-                    obj.Data.discoverResponse = EnumDiscoverResponse.REBUILD_COMPLETE_SUCCESS;
+                    obj.Data.discoverResponse = EnumDiscoverResponse.RequestComplete;
                 }
 
                 // This runs only when the event did not fire within the wait. It refreshes the
@@ -426,7 +426,7 @@ namespace SystemController.FDM_ReportsClasses
                     res = client.updateCache(reportID, EnumSecLevel.enCommission, (ushort)0, (ushort)0);
                     ok = (V_ErrorCodes.I_CMD_SUCCESS == res);
 
-                    EnumDiscoverResponse resp = EnumDiscoverResponse.BAD_CONFIGURATION;
+                    EnumDiscoverResponse resp = EnumDiscoverResponse.RequestError;
 
                     if (ok)
                     {
@@ -452,27 +452,22 @@ namespace SystemController.FDM_ReportsClasses
                 }
 
                 // This maps the stored discover outcome onto an error code. A value outside these
-                // four cases leaves `res` as the code from the last write, refresh or read, which
-                // is I_CMD_SUCCESS at this point. NETWORK_NOT_RESPONDING and BAD_CONFIGURATION
-                // both return the same cells-per-string code.
+                // three cases leaves `res` as the code from the last write, refresh or read, which
+                // is I_CMD_SUCCESS at this point.
                 if (ok && (obj != null))
                 {
                     switch (obj.Data.discoverResponse)
                     {
-                        case EnumDiscoverResponse.REBUILD_COMPLETE_SUCCESS:
+                        case EnumDiscoverResponse.RequestComplete:
                             res = V_ErrorCodes.I_CMD_SUCCESS;
                             break;
 
-                        case EnumDiscoverResponse.BAD_CONFIGURATION:
+                        case EnumDiscoverResponse.RequestError:
                             res = V_ErrorCodes.STM_INVALID_NUM_CELLS_PER_STRING_CONFIGURATION;
                             break;
 
-                        case EnumDiscoverResponse.DEVICE_NOT_RESPONDING:
+                        case EnumDiscoverResponse.RequestTimeout:
                             res = V_ErrorCodes.E_RESPONSE_TIMED_OUT;
-                            break;
-
-                        case EnumDiscoverResponse.NETWORK_NOT_RESPONDING:
-                            res = V_ErrorCodes.STM_INVALID_NUM_CELLS_PER_STRING_CONFIGURATION;
                             break;
                     }
                 }

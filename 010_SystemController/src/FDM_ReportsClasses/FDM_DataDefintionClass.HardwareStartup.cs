@@ -8,7 +8,9 @@ using DLHelper;  // std unit conversions
 using BLayer.HW.HardwareStartupConfig;
 using BLayer.HW;
 using BLayer.VOW.Entities; // Entities
-using COV = SystemController.ReportDistributorCode.CovProcessingClass; // Alias for COV Exchange
+using BLayer.VOW;
+using COV = SystemController.CovProcessingClass; // Alias for COV Exchange
+using HardwareStartupConfig = BLayer.HW.HardwareStartupConfig;
 
 /*
  *  Module:  Processing Interface Hardware Configuration methods Definition
@@ -47,7 +49,7 @@ namespace SystemController.FDM_ReportsClasses
                     // Base SAMs stop after the commission read, so their result is the commission
                     // read's status. Other SAMs are judged by the BAM read instead, which
                     // overwrites the commission status.
-                    if (sam.Data.SAMDeviceType != EnumSamDeviceType.BASE)
+                    if (sam.Data.SAMDeviceType != EnumSamDeviceType.UXSM)
                     {
                         // Only non-base SAMs have BAMs, if this a base then we're done
                         BAMData bamData = new BAMData();
@@ -108,8 +110,8 @@ namespace SystemController.FDM_ReportsClasses
                 bool inprogress = false;
                 bool timedOut = false;
 
-                EnumBamOperatingState bamOperatingFlag = EnumBamOperatingState.bm_InApplicationFirmwareUpgradeState;
-                EnumSamOperatingState samOperatingFlag = EnumSamOperatingState.OS_SAM_InApplicationFirmwareUpgradeState;
+                EnumBamOperatingState bamOperatingFlag = EnumBamOperatingState.FirmwareUpgrade;
+                EnumSamOperatingState samOperatingFlag = EnumSamOperatingState.FirmwareUpgrade;
                 // With an empty list, inprogress stays false, so the loop waits out the full 5
                 // seconds.
                 do // Loop until BAM Operation or until timeout
@@ -191,8 +193,8 @@ namespace SystemController.FDM_ReportsClasses
                 bool inOperation = false;
                 bool timedOut = false;
 
-                EnumBamOperatingState bamOperatingFlag = EnumBamOperatingState.bm_InApplicationFirmwareUpgradeState;
-                EnumSamOperatingState samOperatingFlag = EnumSamOperatingState.OS_SAM_InApplicationFirmwareUpgradeState;
+                EnumBamOperatingState bamOperatingFlag = EnumBamOperatingState.FirmwareUpgrade;
+                EnumSamOperatingState samOperatingFlag = EnumSamOperatingState.FirmwareUpgrade;
                 do // Loop until BAM Operation or until timeout
                 {
                     // check for Latest BAMs State from VOW
@@ -477,7 +479,7 @@ namespace SystemController.FDM_ReportsClasses
                     // through the lower byte of its SAM node ID, so that SAM reflects the BAM's
                     // upgrade state.
                     SAMBO sam = SystemControllerClass.Instance.VOW.FindSAMByNodeID(bam.Data.SAM_NODE_ID_LowerByte);
-                    if ((sam != null) && (sam.Data.SAMDeviceType == EnumSamDeviceType.INTERR))
+                    if ((sam != null) && (sam.Data.SAMDeviceType == EnumSamDeviceType.UXBM50))
                     {
                         sam.Data.BamOperatingState = bamData.BamOperatingState;
                     }
@@ -508,13 +510,13 @@ namespace SystemController.FDM_ReportsClasses
                         // Exact equality again, so extra state bits make this read as not in
                         // upgrade. The datum is checked before result, so after a failed read the
                         // flag is ignored because of the return below.
-                        isInUpgrade = (datum.BamOperatingState) == EnumBamOperatingState.bm_InApplicationFirmwareUpgradeState;
+                        isInUpgrade = (datum.BamOperatingState) == EnumBamOperatingState.FirmwareUpgrade;
                     }
                     else
                     {
                         SAMData datum = new SAMData();
                         result = FDM_DataDefintionClass.SAM.Read_SamDeviceAndCfg(client, UInt16.Parse(req.AddressID), ref datum);
-                        isInUpgrade = (datum.SamOperatingState) == EnumSamOperatingState.OS_SAM_InApplicationFirmwareUpgradeState;
+                        isInUpgrade = (datum.SamOperatingState) == EnumSamOperatingState.FirmwareUpgrade;
                     }
 
                     if (result != V_ErrorCodes.OK)
@@ -563,7 +565,7 @@ namespace SystemController.FDM_ReportsClasses
                         // This uses plain equality, not the mask used by the wait loops, so a
                         // module with any other state bit set alongside the upgrade flag is not
                         // counted here.
-                        if (vowBam.Data.BamOperatingState == EnumBamOperatingState.bm_InApplicationFirmwareUpgradeState)
+                        if (vowBam.Data.BamOperatingState == EnumBamOperatingState.FirmwareUpgrade)
                             return true;
                     }
                 }
@@ -574,7 +576,7 @@ namespace SystemController.FDM_ReportsClasses
 
                     foreach (var vowSam in vowSams)
                     {
-                        if (vowSam.Data.SamOperatingState == EnumSamOperatingState.OS_SAM_InApplicationFirmwareUpgradeState)
+                        if (vowSam.Data.SamOperatingState == EnumSamOperatingState.FirmwareUpgrade)
                             return true;
                     }
                 }                
@@ -815,7 +817,7 @@ namespace SystemController.FDM_ReportsClasses
                 {
                     // Any other event type clears the pattern bits. The ack-alarms type resets
                     // acknowledgement for the whole string using resetAcknowledgeOnString instead.
-                    if (stringevent.eventType != Enum_EventIdentifier.OS_ALARM_EVENT_STR_ack_alarms) // general public use
+                    if (stringevent.eventType != Enum_EventIdentifier.Unknown) // general public use
                     {
                         result = Strings_Configuration.Write_AlarmEventBit(SystemControllerClass.Instance.vDefaultClientInstance, stringevent.eventType,
                                                                   (int)(enum_BitOperationType.Clear),

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using PelnoRen;
 using BLayer.Misc;
-using BLayer.uiProviderService;
 
 namespace SystemController.FDM_ReportsClasses
 {
