@@ -201,7 +201,7 @@ namespace SystemController.FDM_ReportsClasses
                                     // discovery.
                                     if (strData.StringOperatingMode.IsInResistanceTestRunningMode)
                                     {
-                                        RTestProgress.EnumRTestStatus rtestStatus = RTestProgress.EnumRTestStatus.RTEST_STATUS_TEST_RUNNING;
+                                        RTestProgress.EnumRTestStatus rtestStatus = RTestProgress.EnumRTestStatus.Running;
                                         App.Instance.RTest.SetUIStatus((int)currentStringMmx, rtestStatus);
                                     }
 

@@ -129,7 +129,7 @@ namespace SystemController.FDM_ReportsClasses
             /// <summary>
             /// This only queues each file with the download engine and returns without waiting for
             /// the transfers. NumFilesTransfered therefore counts queued files. Every entry is
-            /// queued as enSTM32Firmware, whatever the file is. An empty name stops the loop and
+            /// queued as LinkerBackupFileTransfer, whatever the file is. An empty name stops the loop and
             /// fails the call, but entries already queued stay queued. No CommErrorCode is set
             /// here.
             /// </summary>
