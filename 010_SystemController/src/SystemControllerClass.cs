@@ -130,7 +130,7 @@ namespace SystemController
         {
             get
             {
-                bool b = (_VCmdStateMachine.CurrentState == (Int32)(velocityCommandStates.EXECUTING_COMMAND));
+                bool b = (_VCmdStateMachine.CurrentState == (Int32)(vCmd_States.vCMDStateMachineStates.EXECUTING_COMMAND));
                 return b;
             }
         }

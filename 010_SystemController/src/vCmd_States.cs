@@ -3771,6 +3771,7 @@ namespace SystemController
             State_ReadServerSuccess,
             State_ReloadVOW,
             State_HardwareStartup,
+            EXECUTING_COMMAND,
         }
 
         #endregion
