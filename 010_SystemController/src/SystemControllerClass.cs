@@ -1633,7 +1633,7 @@ namespace SystemController
             TotalTimeDl = TimeStart;
 
             // From here on, BaseDir is the full path of the local file that the readers open.
-            BaseDir += dInfo.LocalFilename; 
+            BaseDir = System.IO.Path.Combine(BaseDir, dInfo.LocalFilename);
             lr = DownloadHistoryFile(SystemControllerClass.Instance.vDefaultClientInstance, dInfo.LocalFilename, dInfo.ServerFilename); 
 
             TotalTime = Environment.TickCount - TimeStart;
@@ -1668,7 +1668,7 @@ namespace SystemController
                         // NumRecords.
                         rc = HistoryFileReader.DeleteStringHistoryRecords(currentStringID);
                         rc = HistoryFileReader.DeleteStringCellHistoryRecords(currentStringID);
-                        rc = HistoryFileReader.ReadAll(BaseDir, currentBattID, currentStringID, true);
+                        rc = HistoryFileReader.ReadAll(BaseDir, currentStringID, currentBattID, true);
                         dInfo.NumRecords = rc;
 
                         TotalTime = Environment.TickCount - TimeStart;
@@ -1760,7 +1760,7 @@ namespace SystemController
                         detailData.SetNormalizations(norms.OverallVoltage, norms.StringCurrent, norms.CellVoltage,
                             norms.CellTemperature, 3, norms.AmbientTemperature1, 3);
 
-                        List<DischargeHistoryFileData> HistoryFileReader = detailData.ReadAll_DischargeHistoryFileData("dischrg.his", true);
+                        List<DischargeHistoryFileData> HistoryFileReader = detailData.ReadAll_DischargeHistoryFileData(BaseDir, true);
 
 
                         // An empty file clears and writes nothing, but Tag and NumRecords are
