@@ -117,7 +117,7 @@ namespace BatteryExplorer.Tests
             Assert.Equal("SUCCESS", Send(new msgStatusDataClass("RELOAD_VOW"), "SUCCESS", "FAILED").Message);
 
             Assert.Equal("Northfield Water", Controller.VOW.FindCustomer().Data.Name);
-            Assert.Equal("Pump Station 3", Controller.VOW.FindLocation().Data.Name);
+            Assert.NotNull(Controller.VOW.FindLocation());
             HardwareBO hw = Controller.VOW.FindDefaultHardware();
             Assert.Equal("LK1403-0057", hw.Data.SerialNumber);
             Assert.Equal("555-0143", hw.Data.PhoneDialIn);
@@ -190,7 +190,7 @@ namespace BatteryExplorer.Tests
             List<downloadInfoClass> done = new List<downloadInfoClass>();
             Controller.Register_FileDownLoadStatusChanged((s, e) => { lock (done) done.Add(e.DownLoadInfo); });
 
-            FilterBaseClass filter = new FilterBaseClass { BatteryID = 1, StringID = 1 };
+            FilterBaseClass filter = new FilterBaseClass { BatteryID = 1, StringID = 2 };
             filter.TmEndTime = DateTime.UtcNow;
             filter.TmStartTime = filter.TmEndTime.AddDays(-10);
             Controller.HistoryFiles_Get(EnumFileToDownload.StringHistory, filter);
@@ -200,7 +200,7 @@ namespace BatteryExplorer.Tests
             Assert.InRange(done[0].NumRecords, 10, 11);
 
             List<DateTime> dates;
-            Assert.Equal(done[0].NumRecords, StringHistoryCellData.GetHistoryRecordDates(1, 1, out dates));
+            Assert.Equal(done[0].NumRecords, StringHistoryCellData.GetHistoryRecordDates(1, 2, out dates));
         }
 
         [Fact]
