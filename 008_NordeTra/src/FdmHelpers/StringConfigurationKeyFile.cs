@@ -370,10 +370,15 @@ namespace NordeTra.FdmHelpers
     public class vHelper_StringAlarmIndividualEnable : IDisposable
     {
         /// <summary>
-        /// This class declares no constructor that allocates, so pData starts null and is set
-        /// nowhere in the code shown.
+        /// The unmanaged word, taken zeroed in the constructor.
         /// </summary>
         unsafe private NordeTra.StringAlarmIndividualEnableUnion* pData;
+
+        unsafe public vHelper_StringAlarmIndividualEnable()
+        {
+            pData = (NordeTra.StringAlarmIndividualEnableUnion*)Marshal.AllocHGlobal(2).ToPointer();
+            *(UInt16*)pData = 0;
+        }
 
         /// <summary>
         /// Frees and nulls the unmanaged word.
