@@ -134,7 +134,7 @@ namespace PelnoRen
                 return 16;
             }
             // Both ambient probes; the 32-bit time to go and discharge time of a string.
-            if (field == "val_bstg_tmp_ambientTemperature" || field == "val_bstg_tm_stringTimeToGo" || field == "val_bstg_tm_discharge")
+            if (field == "val_bstg_tmp_ambientTemperature" || field == "val_bstg_tm_stringTimeToGo" || field == "val_bstg_tm_discharge" || field.EndsWith("IndvThreshold"))
                 return 2;
             if (Regex.IsMatch(field, "(Date|DateTime|dateTime|connectTime)$"))
                 return 2;

@@ -11,6 +11,11 @@ namespace NordeTra.FdmHelpers
 	{
 		unsafe BamCellCommissionStateUnion* _pData;
 
+		public unsafe vHelper_BAM_CellCommissionState()
+		{
+			_pData = (BamCellCommissionStateUnion*)Module1.@new(2);
+		}
+
 		unsafe void ReleaseData()
 		{
             if (this._pData != null)

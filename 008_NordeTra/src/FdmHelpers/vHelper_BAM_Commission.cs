@@ -10,6 +10,11 @@ namespace NordeTra.FdmHelpers
 	{
 		unsafe BamCommissionStateUnion* _pData;
 
+		public unsafe vHelper_BAM_Commission()
+		{
+			_pData = (BamCommissionStateUnion*)Module1.@new(2);
+		}
+
 		/// <summary>
 		/// Null check plus reset makes repeated Dispose calls harmless.
 		/// </summary>
