@@ -83,9 +83,6 @@ namespace NewMiniBatteryExplorer
                 case (int)EnumStateMachineGuiUpdateTask.UI_LoadMenuItems:
                     MenuFunctionsClass.LoadMenuItems();
                     break;
-                case (int)EnumStateMachineGuiUpdateTask.UI_UpdateTreeFromVOW:
-                    SystemControllerClass.Instance.VOW.NotifyVOWRebuilt();
-                    break;
                 case (int)GuiMessageType.Clear:
                     this.statusLabelText.Text = string.Empty;
                     break;
@@ -113,9 +110,13 @@ namespace NewMiniBatteryExplorer
             }
         }
 
-        /// <summary>Lists the config files beside the program under File, newest first.</summary>
+        /// <summary>
+        /// Lists the config files beside the program, newest first, in the File menu's
+        /// Show_Files item, to which a Save As adds the file it saved.
+        /// </summary>
         private void LoadRecentConfigFiles()
         {
+            CurrentMenuTheme.AddMenuChildrenItems("File", "Show_Files", "Show_Files");
             string[] files = SystemControllerClass.Instance.ConfigFile.FindCfgFiles(10, AppDomain.CurrentDomain.BaseDirectory);
             if (files == null)
                 return;
@@ -123,7 +124,7 @@ namespace NewMiniBatteryExplorer
             {
                 string shortName = ConfigFile_IO.GetFilenameFromPath(file, true);
                 SystemControllerClass.Instance.ConfigFile.AddCfgFileToList(file, shortName);
-                CurrentMenuTheme.AddMenuChildrenItems("File", shortName, shortName);
+                CurrentMenuTheme.AddMenuChildrenItems("Show_Files", shortName, shortName);
                 CurrentMenuTheme.MenuItemClickHandler_Add(shortName, new EventHandler(GuiStateMachineDelegates.OnLoadUserConfigFile));
             }
         }

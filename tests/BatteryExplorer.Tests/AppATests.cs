@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using CustomUIControls1;
+using NewMiniBatteryExplorer;
+using SystemController;
+using Xunit;
+
+namespace BatteryExplorer.Tests
+{
+    /// <summary>
+    /// Runs the program as BatteryExplorer.exe does, in an application domain of its own: the main
+    /// window on its own UI thread, with its controller, its UI state machine and the simulated
+    /// monitor. A test body (a static method) runs on the domain's test thread and drives the
+    /// window through its handlers; when it ends, the window is closed, which stops the
+    /// controller, and the domain is unloaded.
+    /// </summary>
+    public sealed class ProgramHost : MarshalByRefObject
+    {
+        Thread m_ui;
+
+        public static void Run(Type testClass, string bodyName)
+        {
+            AppDomainSetup setup = new AppDomainSetup();
+            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
+            setup.ConfigurationFile = Path.Combine(setup.ApplicationBase, "BatteryExplorer.exe.config");
+            AppDomain domain = AppDomain.CreateDomain("BatteryExplorer", null, setup);
+            try
+            {
+                ProgramHost host = (ProgramHost)domain.CreateInstanceAndUnwrap(typeof(ProgramHost).Assembly.FullName, typeof(ProgramHost).FullName);
+                string failure = host.RunInDomain(testClass.AssemblyQualifiedName, bodyName);
+                Assert.True(failure == null, failure);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        string RunInDomain(string typeName, string bodyName)
+        {
+            try
+            {
+                Start();
+                Type.GetType(typeName).GetMethod(bodyName, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Invoke(null, null);
+                Close();
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return (ex is TargetInvocationException ? ex.InnerException : ex).ToString();
+            }
+        }
+
+        void Start()
+        {
+            m_ui = new Thread(() => Application.Run(new MainApplicationForm()));
+            m_ui.SetApartmentState(ApartmentState.STA);
+            m_ui.Start();
+            Wait(60, () => Window != null && Window.IsHandleCreated && Ui(() => Window.CurrentMenuTheme._menu.Items.Find("Tools", true).Length == 1));
+        }
+
+        void Close()
+        {
+            Window.BeginInvoke(new Action(Window.Close));
+            Assert.True(m_ui.Join(30000), "the window did not close");
+        }
+
+        public static MainApplicationForm Window
+        {
+            get { return MainApplicationForm.currentInstance; }
+        }
+
+        /// <summary>Runs a function on the window's UI thread.</summary>
+        public static T Ui<T>(Func<T> f)
+        {
+            return (T)Window.Invoke(f);
+        }
+
+        /// <summary>Starts a handler on the UI thread without waiting for it (it may open dialogs).</summary>
+        public static void Post(Action a)
+        {
+            Window.BeginInvoke(a);
+        }
+
+        public static void Wait(int seconds, Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>Waits for a message box, returns its text and answers it.</summary>
+        public static string Answer(DialogResult answer, int seconds = 60)
+        {
+            Form_ThemeMessageBox box = null;
+            Wait(seconds, () => (box = Ui(() => Application.OpenForms.OfType<Form_ThemeMessageBox>().LastOrDefault(f => f.Visible))) != null);
+            return Ui(() => { string text = box.StatusText; box.DialogResult = answer; return text; });
+        }
+    }
+
+    [Collection("Database")]
+    public class AppATests
+    {
+        [Fact]
+        public void MainWindowStartsWithItsMenusAndTreeRootAndCloses()
+        {
+            ProgramHost.Run(typeof(AppATests), nameof(MainWindowBody));
+        }
+
+        static void MainWindowBody()
+        {
+            MainApplicationForm window = ProgramHost.Window;
+            ProgramHost.Wait(30, () => ProgramHost.Ui(() => window.TreeCtrlAdapter.TreeViewControl.Nodes.Count) == 1);
+            Assert.Equal("Battery Explorer", ProgramHost.Ui(() => window.TreeCtrlAdapter.TreeViewControl.Nodes[0].Text));
+            foreach (string item in new[] { "Connect To Monitor", "Setup_", "Top_Bottom", "CellVoltageDetails", "Commissioning_Send", "LinkerBackup", "Calibration", "About_Mini_Battery_Explorer" })
+            {
+                Assert.True(ProgramHost.Ui(() => window.CurrentMenuTheme._menu.Items.Find(item, true).Length) == 1, item);
+            }
+        }
+    }
+}
