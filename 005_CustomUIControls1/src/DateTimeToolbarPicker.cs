@@ -204,7 +204,7 @@ namespace CustomUIControls1
             // and may be null.
             if (OnDateTimesLoaded != null && _bFireDateTimesLoadedEvents)
             {
-                DateTimeToolbarPickerLoadArgs Arg = new DateTimeToolbarPickerLoadArgs(NewTimes);
+                DateTimeToolbarPickerLoadArgs Arg = new DateTimeToolbarPickerLoadArgs(BatteryID, StringID, NewTimes);
                 OnDateTimesLoaded(this, Arg);
             }
 

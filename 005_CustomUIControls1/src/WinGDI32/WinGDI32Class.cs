@@ -13,7 +13,7 @@ namespace WinGDI32
     {
 
         /// <summary>
-        /// Win32 message and hit-test codes used by MoveBorderlessDialog.
+        /// Win32 message and hit-test codes.
         /// </summary>
         public const Int32 WM_NCLBUTTONDOWN = 0xA1;
         public const Int32 WM_NCLBUTTONUP = 0xA2;
@@ -89,16 +89,24 @@ int x1,       // x-coord of upper-left corner of rectangle,
         public static extern bool ReleaseCapture();
 
         /// <summary>
-        /// With the left button only, this makes Windows treat the press as one on the caption, so
-        /// Windows moves the window itself.
+        /// With the left button only, this moves the window with the mouse until the button is
+        /// released.
         /// </summary>
         public static void MoveBorderlessDialog(IntPtr handle, System.Windows.Forms.MouseButtons e)
         {
             if (e == System.Windows.Forms.MouseButtons.Left)
             {
-                // Capture is released first so the caption drag can take the mouse.
-                WinGDI32Class.ReleaseCapture();
-                SendMessage(handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
+                // The window follows the mouse until the button is released, as a caption drag does.
+                System.Windows.Forms.Control form = System.Windows.Forms.Control.FromHandle(handle);
+                Point start = System.Windows.Forms.Cursor.Position;
+                Point location = form.Location;
+                while (System.Windows.Forms.Control.MouseButtons == System.Windows.Forms.MouseButtons.Left)
+                {
+                    Point now = System.Windows.Forms.Cursor.Position;
+                    form.Location = new Point(location.X + now.X - start.X, location.Y + now.Y - start.Y);
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
             }
         }
 
