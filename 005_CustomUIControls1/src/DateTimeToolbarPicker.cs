@@ -140,22 +140,22 @@ namespace CustomUIControls1
             {
                 switch (view)
                 {
-                    case EnumDataViewType.EIS:
-                    case EnumDataViewType.IR:
-                    case EnumDataViewType.BP:
+                    case EnumDataViewType.InterCellResistance:
+                    case EnumDataViewType.CellResistance:
+                    case EnumDataViewType.InterTierResistance:
                         comboBoxDateTime.Items.Add(_CurrentResistanceString);
                         break;
-                    case EnumDataViewType.TEMP:
+                    case EnumDataViewType.Temperature:
                         comboBoxDateTime.Items.Add(_CurrentTemperatureString);
                         break;
-                    case EnumDataViewType.VOLT:
+                    case EnumDataViewType.Voltage:
                         comboBoxDateTime.Items.Add(_CurrentVoltageString);
                         break;
                 }
                 
-                if (view == EnumDataViewType.EIS ||
-                    view == EnumDataViewType.IR ||
-                    view == EnumDataViewType.BP)
+                if (view == EnumDataViewType.InterCellResistance ||
+                    view == EnumDataViewType.CellResistance ||
+                    view == EnumDataViewType.InterTierResistance)
                 {
                     comboBoxDateTime.Items.Add(_CurrentResistanceString);
                 }

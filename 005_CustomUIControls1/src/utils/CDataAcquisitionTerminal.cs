@@ -88,16 +88,16 @@ namespace CustomUIControls1.utils
                 m_bmp.Dispose();
                 m_bmp = null;
             }
-            // enSAM with a device type other than UXSM, UXSS, UXDM or UXDS throws. enBAM with an
+            // enSAM with a device type other than UXSM, UXTM, UXIM or UXBM50 throws. enBAM with an
             // unlisted type leaves m_bmp null, and that device then draws no picture.
             switch (m_hardwareType)
             {
                 case Enum_HardwareType.enSAM:
                     if ( e_SamDeviceType== EnumSamDeviceType.UXSM)
                         m_bmp = CustomTheme.GetSamImageUXSM();
-                    else if (e_SamDeviceType == EnumSamDeviceType.UXSS ||
-                        e_SamDeviceType == EnumSamDeviceType.UXDM ||
-                        e_SamDeviceType == EnumSamDeviceType.UXDS )
+                    else if (e_SamDeviceType == EnumSamDeviceType.UXTM ||
+                        e_SamDeviceType == EnumSamDeviceType.UXIM ||
+                        e_SamDeviceType == EnumSamDeviceType.UXBM50 )
                     {
                         if(m_HasUXCT)
                          m_bmp = CustomTheme.GetSamImageUXBM50_UXIM_UXCT();
@@ -108,11 +108,11 @@ namespace CustomUIControls1.utils
                         throw new Exception("Cannot determine SAMTYPE for image");
                     break;
                 case Enum_HardwareType.enBAM:
-                    if (e_SamDeviceType == EnumSamDeviceType.EPBM)//SA-EPBM
+                    if (e_SamDeviceType == EnumSamDeviceType.FDM_NOTDEFINED)//SA-EPBM
                         m_bmp = CustomTheme.GetBamImage();
-                    else if (e_SamDeviceType == EnumSamDeviceType.UXSS ||
-                        e_SamDeviceType == EnumSamDeviceType.UXDM ||
-                        e_SamDeviceType == EnumSamDeviceType.UXDS)//UXBM-50
+                    else if (e_SamDeviceType == EnumSamDeviceType.UXTM ||
+                        e_SamDeviceType == EnumSamDeviceType.UXIM ||
+                        e_SamDeviceType == EnumSamDeviceType.UXBM50)//UXBM-50
                         m_bmp = CustomTheme.GetSamImageUXBM50_UXIM();
                     break;
                 case Enum_HardwareType.enLinker:
