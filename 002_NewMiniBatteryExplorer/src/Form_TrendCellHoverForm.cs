@@ -58,7 +58,7 @@ namespace NewMiniBatteryExplorer
             ButtonApply = new ThemeButton(btnApply, buttonText3, true);
             ButtonApply.TextAlignment = ThemeButton.ButtonTextAlignment.Centered;
 
-            _Units = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.views);
+            _Units = UserPreferences.Instance.GetTempUnitsString(App.Instance.ViewType);
 
         }
 

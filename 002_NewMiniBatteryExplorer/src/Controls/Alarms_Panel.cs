@@ -306,7 +306,6 @@ namespace NewMiniBatteryExplorer.Controls
             {
                 case Enum_EventIdentifier.HighAmbientTemperature:
                 case Enum_EventIdentifier.HighCellTemperature:
-                case Enum_EventIdentifier.HighCellTemp_NOTUSED:
                     AlarmString = "High Ambient Or Cell Temperature"; returnValue = true; helpProvider.SetHelpKeyword(ctl, "BEH_HIGH_CELL_OR_AMBIENT_TEMPERATURE.htm"); break;
                 case Enum_EventIdentifier.HighCellVoltage:
                     AlarmString = "High Cell Voltage"; returnValue = true; helpProvider.SetHelpKeyword(ctl, "BEH_HIGH_CELL_VOLTAGE.htm"); break;
@@ -316,8 +315,6 @@ namespace NewMiniBatteryExplorer.Controls
                 case Enum_EventIdentifier.HighIntertierResistance:
                     AlarmString = "High Intercell/Intertier Resistance"; returnValue = true; helpProvider.SetHelpKeyword(ctl, "BEH_HIGH_INTERCELL_INTERTIER_RESIST.htm"); break;
 
-                case Enum_EventIdentifier.HighInternalCellImpedance:
-                    break;
                 case Enum_EventIdentifier.HighInternalResistance:
                     returnValue = true; AlarmString = "High Internal Cell Resistance"; helpProvider.SetHelpKeyword(ctl, "BEH_HIGH_INTERNAL_CELL_RESISTANCE.htm"); break;
                 case Enum_EventIdentifier.HighOverallVoltage:
@@ -325,16 +322,11 @@ namespace NewMiniBatteryExplorer.Controls
                 case Enum_EventIdentifier.HighRippleCurrent:
                     returnValue = true; AlarmString = "High Ripple Current"; helpProvider.SetHelpKeyword(ctl, "BEH_HIGH_RIPPLE_CURRENT.htm"); break;
 
-                case Enum_EventIdentifier.LifetimeElapsed:
-                    break;
                 case Enum_EventIdentifier.LowAmbientTemperature:
                 case Enum_EventIdentifier.LowCellTemperature:
-                case Enum_EventIdentifier.LowCellTemp_NOTUSED:
                     returnValue = true; AlarmString = "Low Cell Or Ambient Temperature"; helpProvider.SetHelpKeyword(ctl, "BEH_LOW_CELL_OR_AMBIENT_TEMPERATURE.htm"); break;
                 case Enum_EventIdentifier.LowCellVoltage:
                     AlarmString = "Low Cell Voltage"; returnValue = true; helpProvider.SetHelpKeyword(ctl, "BEH_LOW_CELL_VOLTAGE.htm"); break;
-                case Enum_EventIdentifier.LowCellVoltageTest:
-                    break;
                 case Enum_EventIdentifier.LowFloatCurrent:
                     returnValue = true; AlarmString = "Low Float Current"; helpProvider.SetHelpKeyword(ctl, "BEH_LOW_FLOAT_CURRENT.htm"); break;
                 case Enum_EventIdentifier.LowInternalResistance:
@@ -345,10 +337,11 @@ namespace NewMiniBatteryExplorer.Controls
 
                 case Enum_EventIdentifier.StringEqualizeMode:
                     returnValue = true; AlarmString = "Equalize Mode"; helpProvider.SetHelpKeyword(ctl, "BEH_EQUALIZE_MODE.htm"); break;
-                case Enum_EventIdentifier.TR_ResistiveLoss:
-                case Enum_EventIdentifier.TR_ConductivityLoss:
-                case Enum_EventIdentifier.TR_ImpedanceLoss:
-                case Enum_EventIdentifier.TR_ReducedActiveMaterial:
+                case Enum_EventIdentifier.StringThermalRunawayDetected:
+                case Enum_EventIdentifier.StringThermalRunawayCellToCellTemperature:
+                case Enum_EventIdentifier.StringThermalRunawayCellToAmbientTemperature:
+                case Enum_EventIdentifier.StringThermalRunawayChargerCurrentLevel1:
+                case Enum_EventIdentifier.StringThermalRunawayChargerCurrentLevel2:
                     returnValue = true; AlarmString = "Thermal Runaway"; helpProvider.SetHelpKeyword(ctl, "BEH_THERMAL_RUNAWAY.htm"); break;
             }
 
@@ -826,21 +819,12 @@ namespace NewMiniBatteryExplorer.Controls
                     }
                     break;                
 
-                case Enum_EventIdentifier.TemperatureCV_P:
-                    UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.CurrentAmps);
-                    break;
-
                 case Enum_EventIdentifier.LowAmbientTemperature:
                 case Enum_EventIdentifier.LowCellTemperature:
                 case Enum_EventIdentifier.HighCellTemperature:
-                case Enum_EventIdentifier.HighCellTemp_NOTUSED:
                 case Enum_EventIdentifier.HighAmbientTemperature:
-                case Enum_EventIdentifier.LowCellTemp_NOTUSED:
-                case Enum_EventIdentifier.LowInternalCellConductance_ICE:
-                case Enum_EventIdentifier.HighInternalCellConductance_ICE:
-                case Enum_EventIdentifier.TR_ResistiveLoss:
-                case Enum_EventIdentifier.TR_ConductivityLoss:
-                case Enum_EventIdentifier.TemperatureCV:
+                case Enum_EventIdentifier.StringThermalRunawayCellToCellTemperature:
+                case Enum_EventIdentifier.StringThermalRunawayCellToAmbientTemperature:
                     txt = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.Temperature);
                     break;
 
@@ -849,7 +833,6 @@ namespace NewMiniBatteryExplorer.Controls
                     txt = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.CurrentMilliAmps);
                     break;
 
-                case Enum_EventIdentifier.LifetimeElapsed:
                 case Enum_EventIdentifier.HighRippleCurrent:
                     txt = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.CurrentAmps);
                     break;
@@ -857,11 +840,9 @@ namespace NewMiniBatteryExplorer.Controls
                 // volts
                 case Enum_EventIdentifier.HighCellVoltage:
                 case Enum_EventIdentifier.HighOverallVoltage:
-                case Enum_EventIdentifier.LowCellVoltageTest:
                 case Enum_EventIdentifier.LowCellVoltage:
                 case Enum_EventIdentifier.LowOverallVoltage:
                 case Enum_EventIdentifier.StringEqualizeMode:
-                case Enum_EventIdentifier.VoltageCV:
                     txt = UserPreferences.Instance.GetTempUnitsString(EnumDataViewType.Voltage);
                     break;
 
@@ -936,7 +917,6 @@ namespace NewMiniBatteryExplorer.Controls
                     b_isInvalidValue = (temp == 3276.7f);
                     break;
 
-                case Enum_EventIdentifier.LifetimeElapsed:
                 case Enum_EventIdentifier.HighInternalResistance:
                 case Enum_EventIdentifier.LowInternalResistance:
                 case Enum_EventIdentifier.LowFloatCurrent:

@@ -250,8 +250,8 @@ namespace NewMiniBatteryExplorer.Controls
                         battery_SummaryPanel1.OverVoltageLowThreshold = iStrinBO.AlarmData.BatteryStringOverallVoltageLowThreshold;
                         battery_SummaryPanel1.OverVoltageHighThreshold = iStrinBO.AlarmData.BatteryStringOverallVoltageHighThreshold;
                         battery_SummaryPanel1.StringCurrentHighThreshold = iStrinBO.AlarmData.BatteryStringCurrentHighThreshold;
-                        battery_SummaryPanel1.FloatCurrentLowThreshold = iStrinBO.AlarmData.BatteryStringFloatCurrentHighThreshold;
-                        battery_SummaryPanel1.FloatCurrentHighThreshold = iStrinBO.AlarmData.BatteryStringFloatCurrentLowThreshold;
+                        battery_SummaryPanel1.FloatCurrentLowThreshold = iStrinBO.AlarmData.BatteryStringFloatCurrentLowThreshold;
+                        battery_SummaryPanel1.FloatCurrentHighThreshold = iStrinBO.AlarmData.BatteryStringFloatCurrentHighThreshold;
                         battery_SummaryPanel1.RippleCurrentHighThreshold = iStrinBO.AlarmData.BatteryStringRippleCurrentHighThreshold;
                         battery_SummaryPanel1.Temp1LowThreshold = iStrinBO.AlarmData.LowAmbientTemperatureIndividualThreshold1;
                         battery_SummaryPanel1.Temp1HighThreshold = iStrinBO.AlarmData.HighAmbientTemperatureIndividualThreshold1;

@@ -54,7 +54,6 @@ namespace NewMiniBatteryExplorer.Controls {
             this.rt4BarChartControl1.SiblingPanelType = NewMiniBatteryExplorer.Controls.EnumSiblingPanelType.RtBarChartControl2;
             this.rt4BarChartControl1.Size = new System.Drawing.Size(664, 608);
             this.rt4BarChartControl1.TabIndex = 0;
-            this.rt4BarChartControl1.ViewType = BLayer.Misc.EnumDataViewType.StringView;
             // 
             // rtCellWatchControl1
             // 
@@ -66,7 +65,6 @@ namespace NewMiniBatteryExplorer.Controls {
             this.rtCellWatchControl1.Padding = new System.Windows.Forms.Padding(5);
             this.rtCellWatchControl1.Size = new System.Drawing.Size(141, 608);
             this.rtCellWatchControl1.TabIndex = 0;
-            this.rtCellWatchControl1.ViewType = BLayer.Misc.EnumDataViewType.StringView;
             // 
             // tableLayoutPanel1
             // 

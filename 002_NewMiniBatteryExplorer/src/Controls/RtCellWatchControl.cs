@@ -22,7 +22,7 @@ namespace NewMiniBatteryExplorer.Controls
         private List<CellBO> _CellBoList = null;
         private ListViewPanelClose _ClosePanel = null;
 
-        EnumDataViewType _viewType = EnumDataViewType.ViewNone;
+        EnumDataViewType _viewType = EnumDataViewType.Voltage;
 
         object _lock = new object();
 
@@ -219,19 +219,10 @@ namespace NewMiniBatteryExplorer.Controls
                 // resistance ones, shows Voltage.
                 switch (_viewType)
                 {
-                    case EnumDataViewType.ViewNone:
-                        retvalue = _CellBoList[(int)CellIndex].Data.Voltage;
-                        break;
                     case EnumDataViewType.Temperature:
                         retvalue = _CellBoList[(int)CellIndex].Data.Temperature;
                         break;
                     case EnumDataViewType.Voltage:
-                        retvalue = _CellBoList[(int)CellIndex].Data.Voltage;
-                        break;
-                    case EnumDataViewType.DischargingResistance:
-                        retvalue = _CellBoList[(int)CellIndex].Data.Voltage;
-                        break;
-                    case EnumDataViewType.ChargingResistance:
                         retvalue = _CellBoList[(int)CellIndex].Data.Voltage;
                         break;
                     default:
@@ -255,19 +246,10 @@ namespace NewMiniBatteryExplorer.Controls
                 // value set here shows up on the next refresh.
                 switch (_viewType)
                 {
-                    case EnumDataViewType.ViewNone:
-                        _CellBoList[(int)CellIndex].Data.Voltage = value;
-                        break;
                     case EnumDataViewType.Temperature:
                         _CellBoList[(int)CellIndex].Data.Temperature = value;
                         break;
                     case EnumDataViewType.Voltage:
-                        _CellBoList[(int)CellIndex].Data.Voltage = value;
-                        break;
-                    case EnumDataViewType.DischargingResistance:
-                        _CellBoList[(int)CellIndex].Data.Voltage = value;
-                        break;
-                    case EnumDataViewType.ChargingResistance:
                         _CellBoList[(int)CellIndex].Data.Voltage = value;
                         break;
                     default:

@@ -1132,8 +1132,12 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 {
                     batchCell = new EventAcknowledge_WriteReq.BatchInfoCell();
                     batchCell.eventType = Enum_EventIdentifier.Unknown;
+                    // 1 is the value written to the event word's acknowledged bit.
+                    batchCell.patternBits = 1;
                     batchString = new EventAcknowledge_WriteReq.BatchInfoString();
                     batchString.eventType = Enum_EventIdentifier.Unknown;
+                    batchString.stringMMX = bo.Data.MMX;
+                    batchString.patternBits = 1;
                     // A cell's MMX is looked up only for a nonzero cell number. When no cell
                     // matches, cellMMX is left at its default.
                     if (info.cellNumber != 0)

@@ -494,24 +494,15 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     // Event Threshold convert for temperature events only
                     if (alarmInfo.alarmType == Enum_EventIdentifier.HighAmbientTemperature ||
                     alarmInfo.alarmType == Enum_EventIdentifier.HighAmbientTemperature2 ||
-                    alarmInfo.alarmType == Enum_EventIdentifier.StringCellTempHigh ||
-                    alarmInfo.alarmType == Enum_EventIdentifier.StringCellTempLow ||
+                    alarmInfo.alarmType == Enum_EventIdentifier.HighCellTemperature ||
+                    alarmInfo.alarmType == Enum_EventIdentifier.LowCellTemperature ||
                     alarmInfo.alarmType == Enum_EventIdentifier.LowAmbientTemperature ||
-                    alarmInfo.alarmType == Enum_EventIdentifier.LowAmbientTemperature2 ||
-                    alarmInfo.alarmType == Enum_EventIdentifier.StringSOHTempLow ||
-                    alarmInfo.alarmType == Enum_EventIdentifier.StringSOHTempHigh)
+                    alarmInfo.alarmType == Enum_EventIdentifier.LowAmbientTemperature2)
                     {
-                        // String-level temperature alarms pass false to the converter, while cell
-                        // temperature alarms below pass true. The flag therefore separates the two
-                        // kinds of reading, and mixing them up would convert the values wrongly.
+                        // These are absolute temperatures, so false is passed: the converter
+                        // would treat true as a temperature difference and leave out the offset.
                         alarmInfo.threshold = (float)BLayer.Misc.UserPreferences.Instance.GetConvertedTemperature((double)row.eventThreshold, false);
                         alarmInfo.peakValue = (float)BLayer.Misc.UserPreferences.Instance.GetConvertedTemperature((double)row.eventpeakValue, false);
-                    }
-                    else if (alarmInfo.alarmType == Enum_EventIdentifier.CellCapBitCellHighTemp ||
-                             alarmInfo.alarmType == Enum_EventIdentifier.CellCapBitCellLowTemp)
-                    {
-                        alarmInfo.threshold = (float)BLayer.Misc.UserPreferences.Instance.GetConvertedTemperature((double)row.eventThreshold, true);
-                        alarmInfo.peakValue = (float)BLayer.Misc.UserPreferences.Instance.GetConvertedTemperature((double)row.eventpeakValue, true);
                     }
                     else
                     {
@@ -555,15 +546,6 @@ namespace NewMiniBatteryExplorer.Controls.Views
                             case Enum_EventIdentifier.LowCellTemperature:
                                 alarmInfo.actualValue = currentCell.Data.Temperature;
                                 break;
-                            case Enum_EventIdentifier.CellInternalResistanceIncrease:
-                                alarmInfo.actualValue = (float)currentCell.Data.DiagInternalResistance;
-                                break;
-                            case Enum_EventIdentifier.CellIntercellResistanceIncrease:
-                                alarmInfo.actualValue = (float)currentCell.Data.DiagIntercellResistance;
-                                break;
-                            case Enum_EventIdentifier.CellVoltageDeviationLow:
-                                alarmInfo.actualValue = currentCell.Data.Voltage;
-                                break; 
                             default:
                                 break;
 
@@ -587,8 +569,6 @@ namespace NewMiniBatteryExplorer.Controls.Views
                             break;
                         case Enum_EventIdentifier.LowAmbientTemperature2:
                             alarmInfo.actualValue             = selectedString.Data.AmbientTemp2;
-                            break;
-                        case Enum_EventIdentifier.StringAmpHourLow:
                             break;
                         case Enum_EventIdentifier.HighOverallVoltage:
                             alarmInfo.actualValue             = selectedString.Data.OverVoltage;
@@ -628,17 +608,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                 alarmInfo.actualValue = 0;
                             }
                             break;
-                        case Enum_EventIdentifier.StringHighDischargeVoltage:
-                            alarmInfo.actualValue             = selectedString.Data.StringCurrent;
-                            break;
                         case Enum_EventIdentifier.StringDischargeLowOverallVoltage:
                             alarmInfo.actualValue             = selectedString.Data.OverVoltage;
                             break;
                         case Enum_EventIdentifier.StringDischargeMaxTimeExceeded:
                             alarmInfo.actualValue             = selectedString.Data.TimeDischarge;
-                            break;
-                        case Enum_EventIdentifier.StringCellOpenWarning:
-                            alarmInfo.actualValue             = 0;
                             break;
                         default:
                             break;
@@ -821,8 +795,6 @@ namespace NewMiniBatteryExplorer.Controls.Views
                         isAvailable = false;
                     }
                     break;
-                case Enum_EventIdentifier.StringAmpHourLow:
-                    break;
                 case Enum_EventIdentifier.HighOverallVoltage:
                     break;
                 case Enum_EventIdentifier.LowOverallVoltage:
@@ -848,19 +820,9 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     break;
                 case Enum_EventIdentifier.StringDischargeHighCurrent:
                     break;
-                case Enum_EventIdentifier.StringHighDischargeVoltage:
-                    break;
                 case Enum_EventIdentifier.StringDischargeLowOverallVoltage:
                     break;
                 case Enum_EventIdentifier.StringDischargeMaxTimeExceeded:
-                    break;
-                case Enum_EventIdentifier.StringCellOpenWarning:
-                    break;
-                case Enum_EventIdentifier.CellCapBitCellHighTemp:
-                case Enum_EventIdentifier.CellCapBitCellLowTemp:
-                    break;
-                case Enum_EventIdentifier.StringMinVoltBitCellUnderVolt:
-                case Enum_EventIdentifier.StringMaxVoltBitCellOverVolt:
                     break;
                 case Enum_EventIdentifier.HighCellTemperature:
                 case Enum_EventIdentifier.LowCellTemperature:
@@ -870,21 +832,12 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     }
                     break;
                 case Enum_EventIdentifier.HighInternalResistance:
-                case Enum_EventIdentifier.CellInternalResistanceIncrease:
                     break;
                 case Enum_EventIdentifier.HighInterCellResistance:
                     if (vowString.Data.Enable_IntercellResistanceMonitoring != EnumMonitorEnable.Enabled)
                     {
                         isAvailable = false;
                     }
-                    break;
-                case Enum_EventIdentifier.CellIntercellResistanceIncrease:
-                    break;
-                case Enum_EventIdentifier.CellVoltageDeviationLow:
-                    break;
-                case Enum_EventIdentifier.StringSuportBitTempLow:
-                case Enum_EventIdentifier.StringSOHTempLow:
-                case Enum_EventIdentifier.StringSOHTempHigh:
                     break;
                 default:
                     break;

@@ -456,7 +456,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                         history.cellNumber = dp.CellNumber;
                         history.DischargeID = dischargeID;
                         history.LinkerSerialNumber = dp.LinkerSerialNumber;
-                        history.measuredType = dp.MeasuredType;
+                        history.measuredType = (int)dp.MeasuredType;
                         history.measurementTime = dp.MeasurementTime;
                         history.measuredValue = dp.MeasuredValue;
                         history.recordID = recordID++;
