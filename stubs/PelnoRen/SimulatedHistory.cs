@@ -121,6 +121,14 @@ namespace PelnoRen
             Log(string.Format("{0}: {1} records for battery {2} string {3}", name, records, filter.Battery, filter.String));
         }
 
+        /// <summary>A file sent by the program; the write progress is posted as a change of value.</summary>
+        public void StoreFile(string name, byte[] content)
+        {
+            files[name] = content;
+            SetField("DeviceStatusAndControl.val_dsc_pct_fileWriteProgress", 0, 100, true);
+            Log(string.Format("{0}: {1} bytes received", name, content.Length));
+        }
+
         /// <summary>The content of a monitor file, or null when the monitor has no such file.</summary>
         public byte[] FileContent(string name)
         {

@@ -286,6 +286,23 @@ namespace PelnoRen
             return V_ErrorCodes.V_OK;
         }
 
+        /// <summary>Copies a local file into the monitor's file store under serverFile; a bare name is read from the program's folder.</summary>
+        public V_ErrorCodes writeFile(string localPath, string serverFile, EnumSecLevel level, int bufferBytes)
+        {
+            SimulatedMonitor m = monitor;
+            if (m == null)
+                return V_ErrorCodes.V_TIMEOUT_ERR;
+            if (!Path.IsPathRooted(localPath))
+                localPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, localPath);
+            if (!File.Exists(localPath))
+                return V_ErrorCodes.F_INVALID_PARAMETERS;
+            byte[] content = File.ReadAllBytes(localPath);
+            lock (m.Sync)
+                m.StoreFile(serverFile, content);
+            LogToFile(string.Format("writeFile {0}: {1} bytes", serverFile, content.Length));
+            return V_ErrorCodes.V_OK;
+        }
+
         /// <summary>Bytes copied so far by the running readFile.</summary>
         public V_ErrorCodes getBytesReadFromServer(out uint bytes)
         {
