@@ -223,6 +223,12 @@ namespace NewMiniBatteryExplorer.Controls
         /// </summary>
         public void OnAllHistoryRecordsLoaded(object sender, RawSqlDataHelperClass.HistoryDatesArgs e)
         {
+            // The dates of a finished download come on the controller's thread.
+            if (InvokeRequired)
+            {
+                BeginInvoke(new EventHandler<RawSqlDataHelperClass.HistoryDatesArgs>(OnAllHistoryRecordsLoaded), sender, e);
+                return;
+            }
             if (_bOpenedFromDialogBox)
                 return;
             List<DateTime> dates = e.HistoryDates;

@@ -28,6 +28,13 @@ namespace NewMiniBatteryExplorer.Controls.Views
         /// </summary>
         private int m_downloadsPending;
 
+        /// <summary>
+        /// The thread that made the handler (the UI thread of the views): the download-complete
+        /// events are raised there, since the downloads end on the controller's thread.
+        /// </summary>
+        private SynchronizationContext m_context = SynchronizationContext.Current;
+        private int m_threadId = Thread.CurrentThread.ManagedThreadId;
+
         public bool DownloadInProgress
         {
             get { return m_downloadsPending > 0; }
@@ -63,6 +70,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
         /// </summary>
         private void OnFileDownLoadStatusChanged(object sender, DownloadedFileEventArgs args)
         {
+            if (null != m_context && Thread.CurrentThread.ManagedThreadId != m_threadId)
+            {
+                m_context.Send(delegate { OnFileDownLoadStatusChanged(sender, args); }, null);
+                return;
+            }
             try
             {
                 downloadInfoClass info = args.DownLoadInfo;
