@@ -504,6 +504,7 @@ namespace NewMiniBatteryExplorer.Controls
             // splitContainer1
             // 
             this.splitContainer1.Dock = DockStyle.Fill;
+            this.splitContainer1.Name = "splitContainer1";
             this.splitContainer1.FixedPanel = FixedPanel.Panel1;
             this.splitContainer1.IsSplitterFixed = true;
             this.splitContainer1.Orientation = Orientation.Horizontal;
@@ -516,11 +517,13 @@ namespace NewMiniBatteryExplorer.Controls
             // summaryInfoPanel1
             // 
             this.summaryInfoPanel1.Dock = DockStyle.Fill;
+            this.summaryInfoPanel1.Name = "summaryInfoPanel1";
             this.summaryInfoPanel1.SiblingPanelType = EnumSiblingPanelType.RtBarChartControl2;
             // 
             // barChartControl1
             // 
             this.barChartControl1.Dock = DockStyle.Fill;
+            this.barChartControl1.Name = "barChartControl1";
             // 
             // RtBarChartControl2
             // 

@@ -1032,7 +1032,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         {
             if (view.AlarmsInfo.Count > 0)
             {
-                if (view.SelectedAlarmType == Enum_EventIdentifier.Unknown)
+                if (view.SelectedAlarmType == Enum_EventIdentifier.AllAlarms)
                 {
                     view.GridTitle = "All active alarms";
                 }

@@ -119,8 +119,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
             try
             {
                 m_selectedString  = null;
-                m_alarmsMod_Active.UpdateView_Battery(null,Enum_EventIdentifier.Unknown,false);
-                m_alarmsMod_Active.UpdateView_String(null,Enum_EventIdentifier.Unknown,false);
+                m_alarmsMod_Active.UpdateView_Battery(null,Enum_EventIdentifier.AllAlarms,false);
+                m_alarmsMod_Active.UpdateView_String(null,Enum_EventIdentifier.AllAlarms,false);
                 m_alarmsMod_GraphicalHistory.UpdateView(null);
                 m_alarmsMod_Settings.UpdateView(null);
                 m_alarmsMod_TabularHistory.UpdateView(null);
@@ -169,7 +169,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         {
             // Selecting a main battery node updates only the battery part of the active alarms
             // view.
-            m_alarmsMod_Active.UpdateView_Battery(args.Battery,Enum_EventIdentifier.Unknown,true);
+            m_alarmsMod_Active.UpdateView_Battery(args.Battery,Enum_EventIdentifier.AllAlarms,true);
         }
         #endregion  // Current Alarm Events
 
@@ -180,7 +180,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         {
             Debug.WriteLine("Active Alarms Selected");
             m_activeView      = Enum_ActiveView.ActiveAlarms;
-            m_alarmsMod_Active.UpdateView_String(m_selectedString,Enum_EventIdentifier.Unknown,true);
+            m_alarmsMod_Active.UpdateView_String(m_selectedString,Enum_EventIdentifier.AllAlarms,true);
         }
 
         //**********************************************************************

@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using BLayer.Misc;
+using BLayer.VOW.Entities;
+using DLHelper;
+using NewMiniBatteryExplorer;
+using NewMiniBatteryExplorer.Controls;
+using NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls;
+using NewMiniBatteryExplorer.Controls.Views;
+using SystemController;
+using Xunit;
+
+namespace BatteryExplorer.Tests
+{
+    /// <summary>
+    /// The data views (issue 12) from the program's start: connected to the simulated monitor,
+    /// a tree node is selected and the view is read back, with the history downloaded through
+    /// the program's own prompts.
+    /// </summary>
+    [Collection("Database")]
+    public class AppBTests
+    {
+        [Fact]
+        public void StringReadingsShowTheLiveCellsAndAHistoryRecord()
+        {
+            ProgramHost.Run(typeof(AppBTests), nameof(StringReadingsBody));
+        }
+
+        [Fact]
+        public void BatteryOverviewShowsEachStringOfTheBattery()
+        {
+            ProgramHost.Run(typeof(AppBTests), nameof(BatteryOverviewBody));
+        }
+
+        [Fact]
+        public void AlarmsAreListedAcknowledgedAndReadFromHistory()
+        {
+            ProgramHost.Run(typeof(AppBTests), nameof(AlarmsBody));
+        }
+
+        [Fact]
+        public void DischargeIsDownloadedAndPlayedBack()
+        {
+            ProgramHost.Run(typeof(AppBTests), nameof(DischargeBody));
+        }
+
+        static ThreePanePanel Panes
+        {
+            get { return ProgramHost.Window.ThreePanePanel; }
+        }
+
+        static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)ProgramHost.Ui(() => root.Controls.Find(name, true)[0]);
+        }
+
+        /// <summary>
+        /// Connects through the discovery dialog to the first simulated monitor and waits for its
+        /// site in the tree.
+        /// </summary>
+        static void Connect()
+        {
+            ProgramHost.Post(() => GuiStateMachineDelegates.ConnectToMonitor(true));
+            Form discovery = null;
+            ProgramHost.Wait(60, () => (discovery = ProgramHost.Ui(() => Application.OpenForms.OfType<Form_DiscoveryConnect>().FirstOrDefault(f => f.Visible))) != null);
+            ProgramHost.Ui(() =>
+            {
+                ((RadioButton)discovery.Controls.Find("radioethernet", true)[0]).Checked = true;
+                discovery.Controls.Find("cboIPAddress", true)[0].Text = "127.0.0.2";
+                discovery.Controls.Find("TxtNetworkNumber", true)[0].Text = "2";
+                discovery.Controls.Find("txtMacAddress", true)[0].Text = "17";
+                ((Button)discovery.Controls.Find("btnConnect", true)[0]).PerformClick();
+                return true;
+            });
+            ProgramHost.Wait(120, () => SystemControllerClass.Instance.bVowIsPopulated && Node("String A1") != null);
+        }
+
+        static TreeNode Node(string text, string parent = null)
+        {
+            return ProgramHost.Ui(() => All(ProgramHost.Window.TreeCtrlAdapter.TreeViewControl.Nodes)
+                .FirstOrDefault(n => n.Text == text && (parent == null || (n.Parent != null && n.Parent.Text == parent))));
+        }
+
+        static IEnumerable<TreeNode> All(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode child in All(node.Nodes))
+                    yield return child;
+            }
+        }
+
+        static void Select(TreeNode node)
+        {
+            ProgramHost.Post(() => ProgramHost.Window.TreeCtrlAdapter.TreeViewControl.SelectedNode = node);
+        }
+
+        static StringBO StringA1
+        {
+            get { return SystemControllerClass.Instance.VOW.FindBatteryString(1, 1); }
+        }
+
+        static void StringReadingsBody()
+        {
+            Connect();
+            Select(Node("String A1"));
+            // The string's history is offered on selection; the finished download is reported.
+            ProgramHost.Answer(DialogResult.Yes);
+            ProgramHost.Answer(DialogResult.OK);
+
+            RtBarChartControl2 voltages = Find<RtBarChartControl2>(Panes.realTimeTabPanel1, "rtBarChartContrainerVoltage");
+            BarChartControl chart = Find<BarChartControl>(voltages, "barChartControl1");
+            List<CellBO> cells = SystemControllerClass.Instance.VOW.FindCells(1, 1);
+            ProgramHost.Wait(30, () => ProgramHost.Ui(() => chart.NumCells) == 8);
+            float[][] live = ProgramHost.Ui(() =>
+            {
+                voltages.Update_4BarControl();
+                return new[] { chart.CellData.Select(c => c.Value).ToArray(), cells.Select(c => c.Data.Voltage).ToArray() };
+            });
+            Assert.Equal(live[1], live[0]);
+
+            // A record picked in the toolbar's date list replaces the live readings.
+            ProgramHost.Wait(60, () => StringA1.StringHistoryDates.Count > 0);
+            DateTime record = StringA1.StringHistoryDates[0];
+            float[] stored = new RawSqlDataHelperClass().StringHistory.GetStringHistoryCellRecords(1, 1, record).CellDataArray.Select(r => (float)r.Voltage).ToArray();
+            float[] shown = ProgramHost.Ui(() =>
+            {
+                App.Instance.HistoricalView = true;
+                App.Instance.FireOnDateToolbarArrowKeysDateChanged(null, new HistoricalDateChangedArgs { HistoryDate = record });
+                return chart.CellData.Select(c => c.Value).ToArray();
+            });
+            Assert.Equal(8, stored.Length);
+            Assert.Equal(stored, shown);
+        }
+
+        static void BatteryOverviewBody()
+        {
+            Connect();
+            Select(Node("UPS Battery A"));
+            ListView summary = Find<ListView>(Panes.batteryViewTabPanel1.battery_SummaryPanel1, "lstStrings");
+            ProgramHost.Wait(30, () => ProgramHost.Ui(() => summary.Items.Count) == 2);
+            string[][] rows = ProgramHost.Ui(() => summary.Items.Cast<ListViewItem>().Select(i => new[] { i.SubItems[0].Text, i.SubItems[1].Text }).ToArray());
+            Assert.Equal("String A1", rows[0][0]);
+            Assert.Equal("String A2", rows[1][0]);
+            Assert.Equal(string.Format("{0:F1} V", StringA1.Data.OverVoltage), rows[0][1]);
+        }
+
+        static void AlarmsBody()
+        {
+            Connect();
+            Select(Node("Alarms", "String A1"));
+            Alarms_Panel active = (Alarms_Panel)Panes.alarmTabPanel1.AlarmsView_Active;
+            // The monitor holds one active, unacknowledged alarm: low voltage of cell 8.
+            Func<CAlarmInfo> lowCell8 = () => ProgramHost.Ui(() => active.AlarmsInfo.FirstOrDefault(a => a.alarmType == Enum_EventIdentifier.LowCellVoltage && a.cellNumber == 8));
+            ProgramHost.Wait(60, () => lowCell8() != null);
+            Assert.Equal(CAlarmInfo.Enum_ActiveState.Active, lowCell8().activeState);
+            Assert.Equal(Enum_EventStateType.StartState, lowCell8().eventStateType);
+
+            ListView table = Find<ListView>(active, "lstAlarmTypesTable");
+            ToolStrip tools = Find<ToolStrip>(active, "toolStrip1");
+            ProgramHost.Ui(() => table.Items[active.AlarmsInfo.IndexOf(active.AlarmsInfo.First(a => a.alarmType == Enum_EventIdentifier.LowCellVoltage))].Selected = true);
+            ProgramHost.Post(() => tools.Items["tbtn_ackActiveAlarm"].PerformClick());
+            ProgramHost.Wait(60, () => lowCell8() != null && lowCell8().eventStateType == Enum_EventStateType.AcknowledgementState);
+            Assert.True(SystemControllerClass.Instance.VOW.FindCells(1, 1)[7].Data.Event_lowCellVoltage.isAcknowledged);
+
+            // The tabular history asks to download the alarm history, then lists the string's events.
+            TabControl tabs = Find<TabControl>(Panes.alarmTabPanel1, "tabControl1");
+            ProgramHost.Post(() => tabs.SelectedIndex = 2);
+            ProgramHost.Answer(DialogResult.Yes);
+            ProgramHost.Answer(DialogResult.OK);
+            Alarms_Panel history = (Alarms_Panel)Panes.alarmTabPanel1.AlarmsView_TabularHistory;
+            ProgramHost.Wait(60, () => ProgramHost.Ui(() => history.AlarmsInfo.Count) == 3);
+            Assert.Equal(new[] { Enum_EventIdentifier.HighRippleCurrent, Enum_EventIdentifier.LowCellVoltage, Enum_EventIdentifier.HighInternalResistance },
+                ProgramHost.Ui(() => history.AlarmsInfo.OrderBy(a => a.startTime).Select(a => a.alarmType).ToArray()));
+        }
+
+        static void DischargeBody()
+        {
+            Connect();
+            Select(Node("Discharge", "String A1"));
+            // The discharge history is offered, then its summary downloaded.
+            ProgramHost.Answer(DialogResult.Yes);
+            ProgramHost.Answer(DialogResult.OK);
+            Setup_DischargesPanel1 summary = Panes.setup_dischargesPanel1;
+            ListView discharges = Find<ListView>(summary, "lstDischarges");
+            ProgramHost.Wait(60, () => ProgramHost.Ui(() => discharges.Items.Count) == 1);
+
+            // Downloading the selected discharge's detail makes its playback ready.
+            DischargesTabPanel playback = Panes.dischargesTabPanel;
+            ProgramHost.Post(() => ((Button)summary.Controls.Find("btnGridAction", true)[0]).PerformClick());
+            ProgramHost.Answer(DialogResult.OK);
+            ProgramHost.Wait(60, () => ProgramHost.Ui(() => playback.playbackTotalNumFrames) > 2);
+            IBarChartView cells = playback.cellVoltageView;
+            float first = ProgramHost.Ui(() => cells.CellData[0].Value);
+
+            ToolStrip tools = Find<ToolStrip>(playback, "toolStrip_Discharges");
+            ProgramHost.Post(() => tools.Items["toolStripButton_Play"].PerformClick());
+            ProgramHost.Wait(30, () => ProgramHost.Ui(() => playback.playbackCurrentFrame) >= 2);
+            // The cells fall during the discharge.
+            Assert.True(ProgramHost.Ui(() => cells.CellData[0].Value) < first);
+        }
+    }
+}
