@@ -135,7 +135,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
                 case Enum_ActionMode.enEditConfigFile:
                     // In these two save modes the user can commit but cannot go forward, so every
                     // other save mode allows both.
-                    if (m_saveMode == Enum_SaveMode.enSensorDBOnly || m_saveMode == Enum_SaveMode.enOnlineAndOffline)
+                    if (m_saveMode == Enum_SaveMode.enOnlineOnly || m_saveMode == Enum_SaveMode.enOnlineAndOffline)
                     {
                         picCommit.Enabled = true;
                         picNext.Enabled = false;

@@ -107,7 +107,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // to depend on the update adding the returned string as entry [1].
             if( (m_saveMode == Enum_SaveMode.enOnlineOnly)||(m_saveMode == Enum_SaveMode.enOnlineAndOffline) )
             {
-                actionOk = HALSetupMode.Instance.Update<BatteryBO>(updateBatteryForTemperatureFactors, SystemController.msgStatusDataClass.CommandType.enUpdateFactoryTempFactors);
+                actionOk = HALSetupMode.Instance.Update<BatteryBO>(updateBatteryForTemperatureFactors, SystemController.msgStatusDataClass.CommandType.ADD);
             }
             else
             {
