@@ -308,11 +308,11 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // Check I. Threshold
             if (fas.IndividualThresholdAssigned)
             {
-                alarmData.Data.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
+                alarmData.Data.HighIntertierResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
             {
-                alarmData.Data.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Disabled;
+                alarmData.Data.HighIntertierResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Disabled;
             }
         }
 
@@ -371,9 +371,6 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             // Check I. Threshold
             if (fas.IndividualThresholdAssigned)
             {
-                // This is the last write to HighInterCellResistanceIndividualThresholdEnable
-                // within this method. When several populate methods run on the same alarmData, the
-                // one that runs last decides this field.
                 alarmData.Data.HighInterCellResistanceIndividualThresholdEnable = EnumStringAlarmConfigState.Enabled;
             }
             else
