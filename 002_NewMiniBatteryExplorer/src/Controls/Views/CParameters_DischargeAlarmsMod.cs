@@ -1180,7 +1180,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             {
                 msg_box = new CustomUIControls1.Form_ThemeMessageBox();
                 msg_box.StatusText = "Select a Battery first";
-                msg_box.ICON = CustomUIControls1.Form_ThemeMessageBox.IconEnum.Question;
+                msg_box.ICON = CustomUIControls1.Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
                 msg_box.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.OK;
                 DialogResult dr = msg_box.ShowDialog(MainApplicationForm.currentInstance);
                 return;
