@@ -29,7 +29,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         /// <summary>
         /// The page's own controls go here.
         /// </summary>
-        protected Panel ContentPanel;
+        protected internal Panel ContentPanel;
 
         public WizardPage()
         {
