@@ -853,7 +853,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             CAbsHWResponse response = new CAbsHWResponse();
 
             // Fill the request.
-            request.AlarmType = m_selectedAlarmType;
+            request.AlarmType = (BLayer.VOW.Entities.Enum_AlarmType)m_selectedAlarmType;
             request.BaselineDate = date;
             request.BatteryID = m_selectedString.Data.BatteryID;
             request.StringID = m_selectedString.Data.ID;
