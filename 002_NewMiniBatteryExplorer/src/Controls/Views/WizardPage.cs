@@ -38,7 +38,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             ForeColor = CustomTheme.GetCurrentFontColor();
 
             ContentPanel = new Panel() { Dock = DockStyle.Fill, Padding = new Padding(10), AutoScroll = true };
-            m_help = new TextBox() { Dock = DockStyle.Left, Width = 260, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, TabStop = false };
+            m_help = new TextBox() { Dock = DockStyle.Left, Width = 260, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, TabStop = false, Visible = false };
             m_subTitle = new Label() { Dock = DockStyle.Top, Height = 22, Padding = new Padding(10, 0, 0, 0) };
             m_title = new Label() { Dock = DockStyle.Top, Height = 32, Padding = new Padding(10, 6, 0, 0), Font = new Font(Font.FontFamily, 12f, FontStyle.Bold) };
             Controls.Add(ContentPanel);
@@ -62,7 +62,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         public string WizardPageHelp
         {
             get { return m_help.Text; }
-            set { m_help.Text = value; }
+            set { m_help.Text = value; m_help.Visible = !string.IsNullOrEmpty(value); }
         }
 
         /// <summary>
