@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls;
 using NewMiniBatteryExplorer.Controls.Views;
 using NewMiniBatteryExplorer.Controls.Views.Parameters_Logging;
 
@@ -26,7 +25,7 @@ namespace NewMiniBatteryExplorer
         public event EventHandler DataChangedEvent;
 
         private WizardPageSelectBattery m_pageSelectBattery = new WizardPageSelectBattery();
-        private Setup_LoggingView m_loggingView = new Setup_LoggingView();
+        private CLoggingView m_loggingView = new CLoggingView();
         private List<string> m_titles = new List<string>();
         private List<string> m_subtitles = new List<string>();
         private List<string> m_help = new List<string>();

@@ -2,16 +2,15 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using CustomUIControls1;
-using NewMiniBatteryExplorer.Controls.Views;
 
-namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
+namespace NewMiniBatteryExplorer.Controls.Views
 {
     /// <summary>
     /// View of a string's logging schedules (ILoggingView, driven by CLoggingMod): historical
     /// logging and resistance test, each disabled, on an absolute day of the month or at a daily
     /// interval, at a time of day, with the time left before the next log.
     /// </summary>
-    public class Setup_LoggingView : UserControl, ILoggingView
+    public class CLoggingView : UserControl, ILoggingView
     {
         public event EventHandler OnApplySelected;
         public event EventHandler LoggingModeSelectionChanged;
@@ -41,7 +40,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
         private bool m_isDirty;
         private bool m_eventsEnabled = true;
 
-        public Setup_LoggingView()
+        public CLoggingView()
         {
             Size = new Size(420, 330);
             BackColor = CustomTheme.GetCurrentThemebackgroundColor();
