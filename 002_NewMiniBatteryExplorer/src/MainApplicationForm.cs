@@ -13,6 +13,7 @@ using NewMiniBatteryExplorer.BusinessLayer;
 using NewMiniBatteryExplorer.BusinessLayer.UI_StateMachine_States;
 using NewMiniBatteryExplorer.Controls.SetupWizard_Controls;
 using NewMiniBatteryExplorer.Controls.Views;
+using NewMiniBatteryExplorer.Hardware;
 using SystemController;
 using static NewMiniBatteryExplorer.GuiEnums;
 
@@ -29,12 +30,16 @@ namespace NewMiniBatteryExplorer
 
         private Enum_ApplicationStateFlgs m_stateFlags = Enum_ApplicationStateFlgs.None;
         private bool m_trending;
+        private List<string> m_historyPrompted = new List<string>();
 
         public MainApplicationForm()
         {
             currentInstance = this;
             InitializeComponent();
             this.helpProvider1.HelpNamespace = Path.Combine(Application.StartupPath, "BatteryExplorer.chm");
+            App.Instance.OnViewTypeChanged += PromptAndDownloadHistory;
+            App.Instance.HistoryPlayback.ToolbarDateTimesLoadedHandler = (s, a) => this.dateTimeToolbarPicker.LoadDateTimeSelector(a.BatteryID, a.StringID, a.NewTimes, true, true, App.Instance.ViewType);
+            this.dateTimeToolbarPicker.OnArrowButtonClick += (s, a) => App.Instance.FireOnDateToolbarArrowKeysDateChanged(s, new HistoricalDateChangedArgs { HistoryDate = a.DateTimeSelected });
         }
 
         #region Start and close
@@ -260,13 +265,40 @@ namespace NewMiniBatteryExplorer
         }
 
         /// <summary>
-        /// Asks to download the history file that the view needs for the current string.
+        /// Offers, once per string and file, to download the history file that the view shows,
+        /// unless it is already in the database or on its way.
         /// </summary>
         public void PromptAndDownloadHistory(object sender, ViewTypeChangedArgs e)
         {
             StringBO str = App.Instance.UserSessions.CurrentString;
-            if (str == null)
+            if (str == null || SystemControllerClass.Instance.bHardwareConnectioned != SystemControllerClass.EnumConnectionStatus.Connected)
                 return;
+
+            string batteryID = str.Data.BatteryID.ToString();
+            string stringID = str.Data.ID.ToString();
+            EnumFileToDownload file;
+            bool downloaded;
+            switch (e.ViewType)
+            {
+                case EnumDataViewType.Voltage:
+                case EnumDataViewType.Temperature:
+                case EnumDataViewType.Summary:
+                    file = EnumFileToDownload.StringHistory;
+                    downloaded = DataLayer.DataTableMethods.HasCellHistoryBeenDownloaded(batteryID, stringID);
+                    break;
+                case EnumDataViewType.CellResistance:
+                case EnumDataViewType.InterCellResistance:
+                case EnumDataViewType.InterTierResistance:
+                    file = EnumFileToDownload.ResistanceHistory;
+                    downloaded = DataLayer.DataTableMethods.HasCellResistanceHistoryBeenDownloaded(batteryID, stringID);
+                    break;
+                default:
+                    return;
+            }
+            string key = batteryID + "/" + stringID + "/" + file;
+            if (downloaded || m_historyPrompted.Contains(key) || SystemControllerClass.Instance.HistoryFiles_AlreadyQueued(file))
+                return;
+            m_historyPrompted.Add(key);
 
             Form_ThemeMessageBox msgBox = new Form_ThemeMessageBox();
             msgBox.BoxType = Form_ThemeMessageBox.MsgBoxType.YES_NO;
@@ -277,7 +309,6 @@ namespace NewMiniBatteryExplorer
             FilterBaseClass filter = new FilterBaseClass();
             filter.StringID = str.Data.ID;
             filter.BatteryID = str.Data.BatteryID;
-            EnumFileToDownload file = (e.ViewType == EnumDataViewType.CellResistance) ? EnumFileToDownload.ResistanceHistory : EnumFileToDownload.StringHistory;
             SystemControllerClass.Instance.HistoryFiles_Get(file, filter);
         }
 
@@ -326,7 +357,7 @@ namespace NewMiniBatteryExplorer
         public void OnNewConfigFile(object sender, EventArgs e)
         {
             string fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ApplicationStartup.GetDefaultNewFileName(AppDomain.CurrentDomain.BaseDirectory, "mcfg"));
-            ShowSetupWizard(fileName, SetupWizard_Panel.Enum_ActionMode.enNewConfigFile);
+            ShowSetupWizard(fileName, SetupWizard_Panel.Enum_ActionMode.enNewConfigFile, SetupWizard_Panel.Enum_SaveMode.enOfflineOnly);
         }
 
         public void OnOpenConfigFile(object sender, EventArgs e)
@@ -358,18 +389,23 @@ namespace NewMiniBatteryExplorer
         }
 
         /// <summary>
-        /// Online the wizard edits the connected monitor's site; offline it edits the open
-        /// configuration file, or starts a new one.
+        /// Online the wizard edits a copy of the connected monitor's site and writes each page to
+        /// the monitor, whose site is then read again; offline it edits the open configuration
+        /// file, or starts a new one.
         /// </summary>
         public void OnMainMenuWizardsSetup(object sender, EventArgs e)
         {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
             if (SystemControllerClass.Instance.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.Connected)
             {
-                ShowSetupWizard(null, SetupWizard_Panel.Enum_ActionMode.enEditConfigFile);
+                string fileName = Path.Combine(dir, ApplicationStartup.GetDefaultNewFileName(dir, "mcfg"));
+                SystemControllerClass.Instance.VOW.Save(fileName);
+                ShowSetupWizard(fileName, SetupWizard_Panel.Enum_ActionMode.enEditConfigFile, SetupWizard_Panel.Enum_SaveMode.enOnlineAndOffline);
+                HALSetupMode.Instance.ReloadVOWFromHardware();
             }
             else if (File.Exists(SystemControllerClass.Instance.ConfigFile.IniFileFilename ?? string.Empty))
             {
-                ShowSetupWizard(SystemControllerClass.Instance.ConfigFile.IniFileFilename, SetupWizard_Panel.Enum_ActionMode.enEditConfigFile);
+                ShowSetupWizard(SystemControllerClass.Instance.ConfigFile.IniFileFilename, SetupWizard_Panel.Enum_ActionMode.enEditConfigFile, SetupWizard_Panel.Enum_SaveMode.enOfflineOnly);
             }
             else
             {
@@ -377,14 +413,14 @@ namespace NewMiniBatteryExplorer
             }
         }
 
-        private void ShowSetupWizard(string configFileName, SetupWizard_Panel.Enum_ActionMode action)
+        private void ShowSetupWizard(string configFileName, SetupWizard_Panel.Enum_ActionMode action, SetupWizard_Panel.Enum_SaveMode saveMode)
         {
             ApplicatationStateFlagSet(Enum_ApplicationStateFlgs.InSetupWizard);
             try
             {
                 using (SetupWizardForm frm = new SetupWizardForm())
                 {
-                    if (configFileName == null || frm.Initialize(configFileName, action, SetupWizard_Panel.Enum_SaveMode.enOfflineOnly))
+                    if (frm.Initialize(configFileName, action, saveMode))
                     {
                         frm.ShowDialog(this);
                     }

@@ -692,6 +692,7 @@ namespace NewMiniBatteryExplorer.Controls
                 // DischargeMod accessor is null until this method has run.
                 this.m_dischargeMod = new CDischargeMod(this.setup_dischargesPanel1,       // Setup Config Discharge Panel interface
                                                     this.dischargesTabPanel);              // Discharges View Tab discharge panel inteface
+                this.m_dischargeMod.OnAppInitialize();
             }
         }
 
