@@ -63,20 +63,23 @@ CREATE TABLE SAM (ID INTEGER PRIMARY KEY);
 CREATE TABLE Cell_Violations (ID INTEGER PRIMARY KEY);
 
 -- ===== report tables (003_BDSUReportGenerator) =====
-CREATE TABLE Reports_CustomerInfo (Customer_ID INT, Name TEXT, Address TEXT, City TEXT, State TEXT, Zip TEXT, Contact TEXT,
+CREATE TABLE Reports_CustomerInfo (Customer_ID SMALLINT, Name TEXT, Address TEXT, City TEXT, State TEXT, Zip TEXT, Contact TEXT,
   PhoneNumber TEXT, PhoneExt TEXT, CellNumber TEXT, FaxNumber TEXT, Email TEXT);
-CREATE TABLE Reports_LocationInfo (Location_ID INT, Customer_ID INT, Name TEXT, Address TEXT, City TEXT, State TEXT, Zip TEXT,
+CREATE TABLE Reports_LocationInfo (Location_ID SMALLINT, Customer_ID INT, Name TEXT, Address TEXT, City TEXT, State TEXT, Zip TEXT,
   Contact TEXT, PhoneNumber TEXT, PhoneExt TEXT, CellNumber TEXT, FaxNumber TEXT, Email TEXT);
 CREATE TABLE Reports_BatteryInfo (Battery_ID INT, Location_ID INT, Name TEXT, Rating INT);
-CREATE TABLE Reports_StringInfo (Battery_ID INT, String_ID INT, Name TEXT, ModelNumber TEXT, Manufacture TEXT,
+CREATE TABLE Reports_StringInfo (Battery_ID INT, String_ID SMALLINT, Name TEXT, ModelNumber TEXT, Manufacture TEXT,
   InstallationDate DATETIME, Rating INT);
 CREATE TABLE Reports_OptionalParmsThresholds (String_ID INT, LowOverallVoltage REAL, HighOverallVoltage REAL,
   HighStringCurrent REAL, LowFloatCurrent REAL, HighFloatCurrent REAL, HighRippleCurrent REAL,
-  LowAmbientTemperature1 REAL, HighAmbientTemperature1 REAL, LowAmbientTemperature2 REAL, HighAmbientTemperature2 REAL);
+  LowAmbientTemperature1 REAL, HighAmbientTemperature1 REAL, LowAmbientTemperature2 REAL, HighAmbientTemperature2 REAL,
+  LowDummy REAL DEFAULT 0);
 CREATE TABLE Reports_CellThresholds (String_ID INT, CellNumber INT, LowVoltageThreshold REAL, HighVoltageThreshold REAL,
   LowResistancethreshold REAL, HighResistanceThreshold REAL, HighInterCellResistance REAL,
-  LowTemperatureThreshold REAL, HighTemperatureThreshold REAL);
-CREATE TABLE Reports_CVStringDetailDates (String_ID INT, DetailDate DATETIME, ReportType INT, TrendCellNumber INT);
+  LowTemperatureThreshold REAL, HighTemperatureThreshold REAL, LowDummy REAL DEFAULT 0);
+CREATE TABLE Reports_CVStringDetailDates (DetailID INTEGER PRIMARY KEY, String_ID INT, DetailDate DATETIME, ReportType INT,
+  TrendCellNumber INT, OverRideThresholds INT DEFAULT 0, GlobalLowThreshold INT DEFAULT 0, GlobalHighThreshold INT DEFAULT 0,
+  OverRideGraphScaling INT DEFAULT 0, MaxGraphScaling DOUBLE DEFAULT 0, MinGraphScaling DOUBLE DEFAULT 0);
 CREATE TABLE Reports_GraphLayout (BatteryID INT, StringID INT, GraphDetailNumber INT, StartingCellNumber INT, EndingCellNumber INT);
 CREATE TABLE Reports_ParameterStatus (BatteryID INT, StringID INT, ParameterName TEXT, ParameterStatus TEXT, RecordTime DATETIME,
   ValueName TEXT, ParameterValues TEXT, DetailID INT);

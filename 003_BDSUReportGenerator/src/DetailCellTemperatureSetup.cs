@@ -96,8 +96,8 @@ namespace BDSUReportGenerator
             {
                 Form_ThemeMessageBox boxMessage = new Form_ThemeMessageBox();
                 boxMessage.StartPosition = FormStartPosition.CenterParent;
-                boxMessage.BoxType = Form_ThemeMessageBox.MsgBoxType.OKButton;
-                boxMessage.ICON = Form_ThemeMessageBox.IconEnum.INFORMATION;
+                boxMessage.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
+                boxMessage.ICON = Form_ThemeMessageBox.IconEnum.ICON_INFORMATION;
                 boxMessage.StatusText = "Select data set(s) to generate report.";
                 boxMessage.ShowDialog();
             }

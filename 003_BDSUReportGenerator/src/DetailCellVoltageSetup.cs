@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using BDSUReportGenerator.Properties;
 using CustomUIControls1;
-using EDSReports;
 
 namespace BDSUReportGenerator
 {
@@ -76,8 +75,8 @@ namespace BDSUReportGenerator
 			{
 				Form_ThemeMessageBox form_ThemeMessageBox = new Form_ThemeMessageBox();
 				form_ThemeMessageBox.StartPosition = FormStartPosition.CenterParent;
-				form_ThemeMessageBox.BoxType = Form_ThemeMessageBox.MsgBoxType.btnOK;
-				form_ThemeMessageBox.ICON = Form_ThemeMessageBox.IconEnum.Warning;
+				form_ThemeMessageBox.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
+				form_ThemeMessageBox.ICON = Form_ThemeMessageBox.IconEnum.ICON_EXCLAMATION;
 				form_ThemeMessageBox.StatusText = "Select data set(s) to generate report.";
 				form_ThemeMessageBox.ShowDialog();
 			}

@@ -136,8 +136,8 @@ namespace BDSUReportGenerator
             {
                 CustomUIControls1.Form_ThemeMessageBox messageBox = new CustomUIControls1.Form_ThemeMessageBox();
                 messageBox.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-                messageBox.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.CancelBox;
-                messageBox.ICON = CustomUIControls1.Form_ThemeMessageBox.IconEnum.Information;
+                messageBox.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.CANCEL_OK;
+                messageBox.ICON = CustomUIControls1.Form_ThemeMessageBox.IconEnum.ICON_INFORMATION;
                 messageBox.StatusText = "Select data set(s) to generate report.";
                 messageBox.ShowDialog();
             }

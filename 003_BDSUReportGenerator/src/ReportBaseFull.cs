@@ -109,7 +109,7 @@ namespace BDSUReportGenerator
                 CustomUIControls1.Form_ThemeMessageBox mb = new CustomUIControls1.Form_ThemeMessageBox();
                 mb.StartPosition = FormStartPosition.CenterParent;
                 mb.BoxType = CustomUIControls1.Form_ThemeMessageBox.MsgBoxType.OK;
-                mb.ICON = CustomUIControls1.Form_ThemeMessageBox.IconEnum.Information;
+                mb.ICON = CustomUIControls1.Form_ThemeMessageBox.IconEnum.ICON_INFORMATION;
                 mb.StatusText = "No historical data was found to generate this report.";
                 mb.ShowDialog();
             }

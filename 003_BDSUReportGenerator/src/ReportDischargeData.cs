@@ -1,7 +1,8 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
+using JetOleDb;
 using NordeTra;
+using FdmHelpers = NordeTra.FdmHelpers;
 using System.Windows.Forms;
 using BLayer;
 
@@ -275,10 +276,10 @@ namespace BDSUReportGenerator
                 // current fields keep their last values between intervals.
                 switch ((FdmHelpers.EnumDischargeMeasType)cellresistance)
                 {
-                    case (FdmHelpers.EnumDischargeMeasType.MeasType_StringVoltage): // string voltage
+                    case (FdmHelpers.EnumDischargeMeasType.OverAllVoltage): // string voltage
                         OverallVoltage = cellvoltage;
                         break;
-                    case (FdmHelpers.EnumDischargeMeasType.MeasType_CellVoltage): // cell voltage
+                    case (FdmHelpers.EnumDischargeMeasType.Voltage): // cell voltage
                         // Cell numbers here are already one-based, unlike the zero-based CellIndex
                         // of the float and resistance tables.
                         if (cellnumber <= CellCount)
@@ -293,15 +294,11 @@ namespace BDSUReportGenerator
                         }
                         break;
 
-                    case (FdmHelpers.EnumDischargeMeasType.MeasType_CellResistance): // cell resistance
+                    case (FdmHelpers.EnumDischargeMeasType.BoardTemperature): // temperature ambient
                         break;
-                    case (FdmHelpers.EnumDischargeMeasType.MeasType_CellTempAmbient): // temperature ambient
+                    case (FdmHelpers.EnumDischargeMeasType.Temperature): // temperature surface
                         break;
-                    case (FdmHelpers.EnumDischargeMeasType.MeasType_CellTempSurface): // temperature surface
-                        break;
-                    case (FdmHelpers.EnumDischargeMeasType.MeasType_CellTempInternal): // temperature internal
-                        break;
-                    case (FdmHelpers.EnumDischargeMeasType.MeasType_StringCurrent): // string current
+                    case (FdmHelpers.EnumDischargeMeasType.SetCurrent): // string current
                         StringCurrent = cellvoltage;
                         break;
                 }

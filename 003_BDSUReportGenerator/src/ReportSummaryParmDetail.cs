@@ -24,8 +24,8 @@ namespace BDSUReportGenerator
 		public int String_ID=0;
 		private DataDynamics.ActiveReports.DataSources.OleDBDataSource adp;
 		private GroupHeader GroupHeader1;
-		private Label LabelParameterType;
-		private TextBox TextBox;
+		private DataDynamics.ActiveReports.Label LabelParameterType;
+		private DataDynamics.ActiveReports.TextBox TextBox;
 		private Detail Detail;
 		private SubReport SRGraph;
 		private SubReport SRDetail;

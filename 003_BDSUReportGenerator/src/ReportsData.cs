@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using System.Data.OleDb;
+using JetOleDb;
 using System.Diagnostics;
 
 using BLayer.VOW.Entities;
-using BLayer.Reporting;
 using System.Windows.Forms;
 
 

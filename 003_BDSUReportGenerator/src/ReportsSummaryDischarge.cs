@@ -3,13 +3,12 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
-using System.Data.OleDb;
+using JetOleDb;
 
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 
 using Dundas.Charting.WinControl;
-using ReportSource; 
 
 namespace BDSUReportGenerator
 {
@@ -30,7 +29,7 @@ namespace BDSUReportGenerator
 
         private Detail Detail;
         private Shape Shape;
-        private Label LabelStatus;
+        private DataDynamics.ActiveReports.Label LabelStatus;
         private Picture picChart;
 		private SubReport SRDetail;
 
@@ -47,9 +46,9 @@ namespace BDSUReportGenerator
 			ReportGraph=DischargeIntervalGraph.GetDischargeSummary();
 			ds = new DataSet();
 			adp = new OleDbDataAdapter();
-			SelectCommand = new System.Data.OleDb.OleDbCommand();
+			SelectCommand = new JetOleDb.OleDbCommand();
 			adp.SelectCommand =SelectCommand;
-			GraphConnection = new System.Data.OleDb.OleDbConnection(ReportForm.ReportConnectString());
+			GraphConnection = new JetOleDb.OleDbConnection(ReportForm.ReportConnectString());
 			
 			adp.SelectCommand.Connection = GraphConnection;
 			// Ordering by DischargeIndex keeps the chart points in discharge sequence.

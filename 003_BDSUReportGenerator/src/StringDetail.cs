@@ -8,8 +8,6 @@ using DataDynamics.ActiveReports.DataSources;
 using DataDynamics.ActiveReports.Document;
 
 using SystemControllerLibrary;
-using BDSUReportGenerator.Exceptions;
-using BDSUReportGenerator.SQLDataAccess.AccessTableAdapters;
 using System.Windows.Forms;
 using System.Drawing;
 
@@ -216,12 +214,12 @@ namespace BDSUReportGenerator
                     // effect without a restart.
                     UserPreferences.Instance.LoadPreferences();
                     Debug.WriteLine("StringDetail: UserPreference.TemperatureSelection = " + UserPreferences.Instance.UserPreference.TemperatureSelection);
-                    if (UserPreferences.Instance.UserPreference.TemperatureSelection == EnumUserPreferencesTemperature.Celsius)
+                    if (UserPreferences.Instance.UserPreference.TemperatureSelection == EnumUserPreferencesTemperature.Celcius)
                     {
                         tempSqlString += @"StringHistoryCellData.CellTemperature";
                         Debug.WriteLine("StringDetail: User Preference == Celcius, no conversion");
                     }
-                    else if (UserPreferences.Instance.UserPreference.TemperatureSelection == EnumUserPreferencesTemperature.Fahrenheit)
+                    else if (UserPreferences.Instance.UserPreference.TemperatureSelection == EnumUserPreferencesTemperature.Farenheight)
                     {
                         // Converts to Fahrenheit in the query itself, for example 25 °C gives 25 *
                         // 9 / 5 + 32 = 77 °F. Thresholds from Reports_CellThresholds are not

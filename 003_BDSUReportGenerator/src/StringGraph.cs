@@ -13,9 +13,9 @@ namespace BDSUReportGenerator
         private Charts_CellTrend Trendchart;
         private CellReadingsChartMaker m_GraphPic;
         private Dundas.Charting.WinControl.Chart ReportGraph;
-        private System.Data.OleDb.OleDbDataAdapter adp;
-        private System.Data.OleDb.OleDbCommand SelectCommand;
-        private System.Data.OleDb.OleDbConnection GraphConnection;
+        private JetOleDb.OleDbDataAdapter adp;
+        private JetOleDb.OleDbCommand SelectCommand;
+        private JetOleDb.OleDbConnection GraphConnection;
         private System.Data.DataSet ds;
         private ReportForm.Report_Type ReportType;
 
@@ -114,7 +114,7 @@ namespace BDSUReportGenerator
                     ReportGraph.Series[0].ValueMembersY = "LowResistanceThreshold";
                     ReportGraph.Series[1].ValueMembersY = "InternalResistance";
                     ReportGraph.Series[2].ValueMembersY = "HighResistanceThreshold";                    
-                    ReportGraph.ChartAreas[0].AxisY.Title = "Cell Resistance " + BLayer.Misc.UserPreferences.Instance.GetTempUnitsString(BLayer.Misc.EnumDataViewType.Resistance);
+                    ReportGraph.ChartAreas[0].AxisY.Title = "Cell Resistance " + BLayer.Misc.UserPreferences.Instance.GetTempUnitsString(BLayer.Misc.EnumDataViewType.CellResistance);
                     break;
                 case ReportForm.Report_Type.InterCellresistanceTrend:
                     Trendchart = new Charts_CellTrend();
@@ -145,7 +145,7 @@ namespace BDSUReportGenerator
                     ReportGraph.Series[0].ValueMembersY = "LowDummy";
                     ReportGraph.Series[1].ValueMembersY = "StringCurrent";
                     ReportGraph.Series[2].ValueMembersY = "HighStringCurrent";
-                    ReportGraph.ChartAreas[0].AxisY.Title = "String Current " + BLayer.Misc.UserPreferences.Instance.GetTempUnitsString(BLayer.Misc.EnumDataViewType.Current);
+                    ReportGraph.ChartAreas[0].AxisY.Title = "String Current " + BLayer.Misc.UserPreferences.Instance.GetTempUnitsString(BLayer.Misc.EnumDataViewType.CurrentAmps);
                     break;
                 case ReportForm.Report_Type.FloatCurrentTrend:
                     Trendchart = new Charts_CellTrend();
@@ -154,7 +154,7 @@ namespace BDSUReportGenerator
                     ReportGraph.Series[0].ValueMembersY = "LowFloatCurrent";
                     ReportGraph.Series[1].ValueMembersY = "FloatCurrent";
                     ReportGraph.Series[2].ValueMembersY = "HighFloatCurrent";
-                    ReportGraph.ChartAreas[0].AxisY.Title = "Float Current " + BLayer.Misc.UserPreferences.Instance.GetTempUnitsString(BLayer.Misc.EnumDataViewType.FloatCurrent);
+                    ReportGraph.ChartAreas[0].AxisY.Title = "Float Current " + BLayer.Misc.UserPreferences.Instance.GetTempUnitsString(BLayer.Misc.EnumDataViewType.CurrentMilliAmps);
                     break;
                 case ReportForm.Report_Type.RippleCurrentTrend:
                     Trendchart = new Charts_CellTrend();
@@ -163,7 +163,7 @@ namespace BDSUReportGenerator
                     ReportGraph.Series[0].ValueMembersY = "LowDummy";
                     ReportGraph.Series[1].ValueMembersY = "RippleCurrent";
                     ReportGraph.Series[2].ValueMembersY = "HighRippleCurrent";
-                    ReportGraph.ChartAreas[0].AxisY.Title = "Ripple Current " + BLayer.Misc.UserPreferences.Instance.GetTempUnitsString(BLayer.Misc.EnumDataViewType.Current);
+                    ReportGraph.ChartAreas[0].AxisY.Title = "Ripple Current " + BLayer.Misc.UserPreferences.Instance.GetTempUnitsString(BLayer.Misc.EnumDataViewType.CurrentAmps);
                     break;
                 case ReportForm.Report_Type.AmbientTemperature1Trend:
                     Trendchart = new Charts_CellTrend();
@@ -209,10 +209,10 @@ namespace BDSUReportGenerator
             // The adapter, command and connection are created here but the query text is set later
             // in Data_Initialize; the adapter opens and closes the connection itself during Fill.
             System.Data.DataSet temp_ds = new System.Data.DataSet();
-            System.Data.OleDb.OleDbDataAdapter temp_adp = new System.Data.OleDb.OleDbDataAdapter();
-            System.Data.OleDb.OleDbCommand temp_SelectCommand = new System.Data.OleDb.OleDbCommand();
+            JetOleDb.OleDbDataAdapter temp_adp = new JetOleDb.OleDbDataAdapter();
+            JetOleDb.OleDbCommand temp_SelectCommand = new JetOleDb.OleDbCommand();
             temp_adp.SelectCommand = temp_SelectCommand;
-            System.Data.OleDb.OleDbConnection temp_GraphConnection = new System.Data.OleDb.OleDbConnection(ReportForm.ReportConnectString());
+            JetOleDb.OleDbConnection temp_GraphConnection = new JetOleDb.OleDbConnection(ReportForm.ReportConnectString());
             temp_adp.SelectCommand.Connection = temp_GraphConnection;
             ds = temp_ds;
             adp = temp_adp;

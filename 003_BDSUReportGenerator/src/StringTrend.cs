@@ -215,14 +215,14 @@ namespace BDSUReportGenerator
 
             // The database holds temperatures in Celsius, and only the SQL text changes with the
             // preference. For Fahrenheit, 25 °C becomes 25 * 9 / 5 + 32 = 77.
-            if (UserPreferences.Instance.UserPreference.TemperatureSelection == EnumUserPreferencesTemperature.CELSIUS)
+            if (UserPreferences.Instance.UserPreference.TemperatureSelection == EnumUserPreferencesTemperature.Celcius)
             {
                 //The user preference is Celcius and the database is in Celcius, no modifications needed to query statements
                 strCellTemperature = "StringHistoryCellData.CellTemperature";
 
                 System.Diagnostics.Debug.WriteLine("StringTrend: User Preference == Celcius, no conversion");
             }
-            else if (UserPreferences.Instance.UserPreference.TemperatureSelection == EnumUserPreferencesTemperature.FAHRENHEIGHT)
+            else if (UserPreferences.Instance.UserPreference.TemperatureSelection == EnumUserPreferencesTemperature.Farenheight)
             {
                 //User Databse is in Celcius, user preference is Farenheight, use sql to convert
                 //The conversion formula is (°C x 9 / 5) + 32

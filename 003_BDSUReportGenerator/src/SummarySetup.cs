@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Data;
-using System.Data.OleDb;
+using JetOleDb;
 using System.IO;
 using System.Diagnostics;
 
@@ -103,7 +103,7 @@ namespace BDSUReportGenerator
 
             string PreviewButtonKey = "View Report";
             PreviewButtonTheme = new ThemeButton(btnPreview, PreviewButtonKey);
-            PreviewButtonTheme.TextAlignment = ThemeButton.ButtonTextAlignment.Center;
+            PreviewButtonTheme.TextAlignment = ThemeButton.ButtonTextAlignment.Centered;
             // This runs last so that every check box already exists before some are disabled.
             UpdateParameterOptions(BattID, StrID);
 

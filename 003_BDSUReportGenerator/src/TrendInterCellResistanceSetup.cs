@@ -74,9 +74,8 @@ namespace BDSUReportGenerator
             {
                 try
                 {
-                    // The header is set through a static call rather than passed to the form, so
-                    // it must be set before the ReportForm is built.
-                    BDSUReportGenerator.ReportData.SetReportHeader("Intercell Resistance Trend Report");
+                    // The header must be set before the ReportForm is built.
+                    ReportData.SetReportHeader("Intercell Resistance Trend Report");
                     ReportForm report = new ReportForm(StringID, BatteryID, ReportForm.Report_Type.InterCellresistanceTrend);
                     report.StartPosition = FormStartPosition.CenterScreen;
                     report.Text = "Battery Explorer Cell Resistance Trend";

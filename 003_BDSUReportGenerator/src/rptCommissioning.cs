@@ -165,9 +165,7 @@ namespace BDSUReportGenerator
 				{
 					subSAMSummary.Report = new rptCommissioningSAM();
 					ds = new DataDynamics.ActiveReports.DataSources.XMLDataSource();
-                    // This subreport is bound to the "bam" nodes, the same element the following
-                    // subreport uses as its record pattern.
-                    ds.NodeList = (System.Xml.XmlNodeList)((DataDynamics.ActiveReports.DataSources.XMLDataSource)this.DataSource).Field("bam", true);
+                    ds.NodeList = (System.Xml.XmlNodeList)((DataDynamics.ActiveReports.DataSources.XMLDataSource)this.DataSource).Field("sam", true);
 					subSAMSummary.Report.DataSource = ds;
 				}
 				catch (System.Exception sam_exception)

@@ -38,7 +38,7 @@ namespace BDSUReportGenerator
 		#region ActiveReports Designer generated code
         private Detail Detail;
         internal Picture picChart;
-        private Label lblTitle;
+        private DataDynamics.ActiveReports.Label lblTitle;
         public void InitializeReport()
 		{
 			// Layout is loaded from the embedded resource, and the Format handler is attached only

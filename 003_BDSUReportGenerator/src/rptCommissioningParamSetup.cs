@@ -2,15 +2,11 @@ using System;
 using System.Data;
 using System.Security.Policy;
 
-using BLayer.Alarm;
 using DataLayer;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.DataSources;
-using NordeTra.DSUNet.SetupParams;
 using BLayer.Misc;
 using SystemControllerLibrary;
-using BDSUReportGenerator.Exceptions;
-using BDSUReportGenerator.SQLDataAccess.AccessTableAdapters;
 
 using System.Xml;
 using System.Xml.XPath;

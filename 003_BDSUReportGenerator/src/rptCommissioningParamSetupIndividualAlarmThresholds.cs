@@ -21,26 +21,26 @@ namespace BDSUReportGenerator
         #region ActiveReports Designer generated code
 
         private GroupHeader GroupHeader1;
-        private Label Label;
-        private Label Label1;
-        private Label Label2;
-        private Label Label3;
-        private Label Label4;
-        private Label Label5;
-        private Label Label6;
-        private Label Label7;
-        private Label Label8;
-        private Label Label9;
+        private DataDynamics.ActiveReports.Label Label;
+        private DataDynamics.ActiveReports.Label Label1;
+        private DataDynamics.ActiveReports.Label Label2;
+        private DataDynamics.ActiveReports.Label Label3;
+        private DataDynamics.ActiveReports.Label Label4;
+        private DataDynamics.ActiveReports.Label Label5;
+        private DataDynamics.ActiveReports.Label Label6;
+        private DataDynamics.ActiveReports.Label Label7;
+        private DataDynamics.ActiveReports.Label Label8;
+        private DataDynamics.ActiveReports.Label Label9;
         private Detail Detail;
-        private TextBox TextBox;
-        private TextBox TextBox1;
-        private TextBox TextBox2;
-        private TextBox TextBox3;
-        private TextBox TextBox4;
-        private TextBox TextBox5;
-        private TextBox TextBox6;
-        private TextBox TextBox7;
-        private TextBox TextBox8;
+        private DataDynamics.ActiveReports.TextBox TextBox;
+        private DataDynamics.ActiveReports.TextBox TextBox1;
+        private DataDynamics.ActiveReports.TextBox TextBox2;
+        private DataDynamics.ActiveReports.TextBox TextBox3;
+        private DataDynamics.ActiveReports.TextBox TextBox4;
+        private DataDynamics.ActiveReports.TextBox TextBox5;
+        private DataDynamics.ActiveReports.TextBox TextBox6;
+        private DataDynamics.ActiveReports.TextBox TextBox7;
+        private DataDynamics.ActiveReports.TextBox TextBox8;
         private GroupFooter GroupFooter1;
         public void InitializeReport()
 		{

@@ -125,7 +125,7 @@ namespace BDSUReportGenerator
                     this.subSAMSummary.Report = new rptCommissioningSAM();
 					
                     XMLDataSource ds_sub11 = new XMLDataSource();
-                    ds_sub11.NodeList = (System.Xml.XmlNodeList) ds.Field("bam", true);
+                    ds_sub11.NodeList = (System.Xml.XmlNodeList) ds.Field("sam", true);
                     this.subSAMSummary.Report.DataSource = ds_sub11;
                 }
                 catch (Exception ex)
@@ -184,7 +184,7 @@ namespace BDSUReportGenerator
             try
             {
                 this.picLogo.Image = global::BDSUReportGenerator.Properties.Resources.companyLogo;
-                this.picLogoPageHeader.Image = global::BDSUReportGenerator.Properties.Resources.companyLogoTrustBatteriesSmallTransparentBlack;
+                this.picLogoPageHeader.Image = global::BDSUReportGenerator.Properties.Resources.companyLogoAlteRiaSmallTransparentBlack;
                 this.lblCompanyInfo.Text = "100 Sample Street" + System.Environment.NewLine + "Sampletown, ST 00000 " + System.Environment.NewLine + "Main line: 555-0100" + System.Environment.NewLine + "Fax line: 555-0101" + System.Environment.NewLine + "Please visit www.company.example ";
             
                 // The footer values are read only when data was loaded first; otherwise the footer
