@@ -58,9 +58,8 @@ namespace BDSUReportGenerator
 				ReportForm.Report_Type rpttype = (ReportForm.Report_Type)this.Fields["ReportType"].Value;
 				StrGraph = new StringGraph(rpttype, false, false, false, false, 0, 0);
 				SRGraph.Report = StrGraph;
-				// The graph takes a zero-based cell index, hence the minus one, while the text
-				// subreport below takes the cell number as stored; cell 1 becomes index 0.
-				StrGraph.Data_Initialize(String_ID, (int)this.Fields["TrendCellNumber"].Value - 1, 0, (DateTime) this.Fields["DetailDate"].Value);
+				// The graph and the text subreport below both take the cell number as stored.
+				StrGraph.Data_Initialize(String_ID, (int)this.Fields["TrendCellNumber"].Value, 0, (DateTime) this.Fields["DetailDate"].Value);
 				
 				StrText = new StringText(rpttype);
 				SRDetail.Report = StrText;

@@ -242,11 +242,10 @@ namespace BDSUReportGenerator
                 // integers.
                 case ReportForm.Report_Type.CellVoltageTrend:
                 case ReportForm.Report_Type.CellTemperatureTrend:
-                    // Threshold rows are matched on a one-based CellNumber, while history uses a
-                    // zero-based CellIndex, hence the +1 in the join.
+                    // Threshold rows and history both number the cells from zero.
                     this.adp.SQL = "SELECT     Reports_CellThresholds.*, StringHistoryCellData.*, " + strCellTemperature + " AS CellTemp " +
                         "FROM         Reports_CellThresholds INNER JOIN StringHistoryCellData " +
-                        "ON Reports_CellThresholds.CellNumber = (StringHistoryCellData.CellIndex + 1) " +
+                        "ON Reports_CellThresholds.CellNumber = StringHistoryCellData.CellIndex " +
                         "AND Reports_CellThresholds.String_ID = StringHistoryCellData.StringID " +
                         "WHERE StringHistoryCellData.StringID = " + String_ID.ToString() +
                         " and Reports_CellThresholds.CellNumber = " + (TrendCellNumber-1).ToString() +
@@ -257,7 +256,7 @@ namespace BDSUReportGenerator
                 case ReportForm.Report_Type.InterCellresistanceTrend:
                     this.adp.SQL = "SELECT     Reports_CellThresholds.*, StringHistoryCellRes.* " +
                         "FROM         Reports_CellThresholds INNER JOIN StringHistoryCellRes " +
-                        "ON Reports_CellThresholds.CellNumber = (StringHistoryCellRes.CellIndex +1) " +
+                        "ON Reports_CellThresholds.CellNumber = StringHistoryCellRes.CellIndex " +
                         "AND Reports_CellThresholds.String_ID = StringHistoryCellRes.StringID " +
                         "WHERE StringHistoryCellRes.StringID = " + String_ID.ToString() +
                         " and Reports_CellThresholds.CellNumber = " + (TrendCellNumber -1).ToString() +
