@@ -104,7 +104,7 @@ namespace BatteryExplorer.Tests
                 form.ExportAsPdf(pdf);
 
             string text = PdfText(pdf);
-            foreach (string expected in new[] { "Preventative Maintenance Completed : 1/2/2024", "Replaced the fan filter", "No", "Northfield Water", "BAM-1234" })
+            foreach (string expected in new[] { "Preventative Maintenance Completed : 1/2/2024", "Replaced the fan filter", "Checklist item 7", "Northfield Water", "BAM-1234" })
                 Assert.Contains(expected, text);
         }
 
