@@ -27,6 +27,10 @@ namespace NordeTra.FdmHelpers
             }
         }
 		private SamMonitorUnion* _MonitorByte;
+		public vHelper_SAM_MonitorControl()
+		{
+			_MonitorByte = (SamMonitorUnion*)Module1.@new(2);
+		}
 		public UInt16 RawData
 		{
 			get { UInt16 returnValue = *(UInt16*)_MonitorByte; return returnValue; }
