@@ -136,7 +136,6 @@ namespace BatteryExplorer.Tests
                 cell.Data.StringID = 2;
                 cell.Data.CellNumber = n;
             }
-            SystemControllerClass.Instance.VOW = vow;
 
             // What a history download writes for one record time.
             DateTime recorded = new DateTime(2024, 3, 4, 5, 6, 7, DateTimeKind.Utc);
@@ -145,15 +144,25 @@ namespace BatteryExplorer.Tests
             for (int cell = 0; cell < 3; cell++)
                 StringHistoryCellData.WriteStringCellDataRecords(1, 2, recorded, cell, volts[cell], 20f, true);
 
+            // The setup dialog as the user works it: tick the data set, press View Report.
             string pdf = Path.Combine(Path.GetTempPath(), "CellVoltageDetail_" + Guid.NewGuid().ToString("N") + ".pdf");
-            using (DetailCellVoltageSetup setup = new DetailCellVoltageSetup(1, 2))
+            CVOWMgr controllerVow = SystemControllerClass.Instance.VOW;
+            SystemControllerClass.Instance.VOW = vow;
+            try
             {
-                CheckedListBox dataSets = (CheckedListBox)setup.Controls.Find("CheckList", true).Single();
-                Assert.Equal(recorded, (DateTime)dataSets.Items.Cast<object>().Single());
-                dataSets.SetItemChecked(0, true);
-                setup.buttonPreview_Click(setup, EventArgs.Empty);
-                using (ReportForm report = Application.OpenForms.OfType<ReportForm>().Single())
-                    report.ExportAsPdf(pdf);
+                using (DetailCellVoltageSetup setup = new DetailCellVoltageSetup(1, 2))
+                {
+                    CheckedListBox dataSets = (CheckedListBox)setup.Controls.Find("CheckList", true).Single();
+                    Assert.Equal(recorded, (DateTime)dataSets.Items.Cast<object>().Single());
+                    dataSets.SetItemChecked(0, true);
+                    setup.buttonPreview_Click(setup, EventArgs.Empty);
+                    using (ReportForm report = Application.OpenForms.OfType<ReportForm>().Single())
+                        report.ExportAsPdf(pdf);
+                }
+            }
+            finally
+            {
+                SystemControllerClass.Instance.VOW = controllerVow;
             }
 
             string text = PdfText(pdf);
