@@ -215,14 +215,14 @@ namespace BDSUReportGenerator
 
             // The database holds temperatures in Celsius, and only the SQL text changes with the
             // preference. For Fahrenheit, 25 °C becomes 25 * 9 / 5 + 32 = 77.
-            if (UserPreferences.Instance.UserPreference.TemperatureSelection == EnumUserPreferencesTemperature.CELSIUS)
+            if (UserPreferences.Instance.UserPreference.TemperatureSelection == EnumUserPreferencesTemperature.Celcius)
             {
                 //The user preference is Celcius and the database is in Celcius, no modifications needed to query statements
                 strCellTemperature = "StringHistoryCellData.CellTemperature";
 
                 System.Diagnostics.Debug.WriteLine("StringTrend: User Preference == Celcius, no conversion");
             }
-            else if (UserPreferences.Instance.UserPreference.TemperatureSelection == EnumUserPreferencesTemperature.FAHRENHEIGHT)
+            else if (UserPreferences.Instance.UserPreference.TemperatureSelection == EnumUserPreferencesTemperature.Farenheight)
             {
                 //User Databse is in Celcius, user preference is Farenheight, use sql to convert
                 //The conversion formula is (°C x 9 / 5) + 32
@@ -242,11 +242,10 @@ namespace BDSUReportGenerator
                 // integers.
                 case ReportForm.Report_Type.CellVoltageTrend:
                 case ReportForm.Report_Type.CellTemperatureTrend:
-                    // Threshold rows are matched on a one-based CellNumber, while history uses a
-                    // zero-based CellIndex, hence the +1 in the join.
+                    // Threshold rows and history both number the cells from zero.
                     this.adp.SQL = "SELECT     Reports_CellThresholds.*, StringHistoryCellData.*, " + strCellTemperature + " AS CellTemp " +
                         "FROM         Reports_CellThresholds INNER JOIN StringHistoryCellData " +
-                        "ON Reports_CellThresholds.CellNumber = (StringHistoryCellData.CellIndex + 1) " +
+                        "ON Reports_CellThresholds.CellNumber = StringHistoryCellData.CellIndex " +
                         "AND Reports_CellThresholds.String_ID = StringHistoryCellData.StringID " +
                         "WHERE StringHistoryCellData.StringID = " + String_ID.ToString() +
                         " and Reports_CellThresholds.CellNumber = " + (TrendCellNumber-1).ToString() +
@@ -257,7 +256,7 @@ namespace BDSUReportGenerator
                 case ReportForm.Report_Type.InterCellresistanceTrend:
                     this.adp.SQL = "SELECT     Reports_CellThresholds.*, StringHistoryCellRes.* " +
                         "FROM         Reports_CellThresholds INNER JOIN StringHistoryCellRes " +
-                        "ON Reports_CellThresholds.CellNumber = (StringHistoryCellRes.CellIndex +1) " +
+                        "ON Reports_CellThresholds.CellNumber = StringHistoryCellRes.CellIndex " +
                         "AND Reports_CellThresholds.String_ID = StringHistoryCellRes.StringID " +
                         "WHERE StringHistoryCellRes.StringID = " + String_ID.ToString() +
                         " and Reports_CellThresholds.CellNumber = " + (TrendCellNumber -1).ToString() +
