@@ -194,8 +194,7 @@ namespace BDSUReportGenerator
     }
 
     /// <summary>
-    /// Closing any report window ends the whole application through Application.Exit in the finally
-    /// block.
+    /// Releases the viewer and its document when the report window closes.
     /// </summary>
     private void DetailReportForm_FormClosing(object sender, FormClosingEventArgs e)
     {
@@ -214,11 +213,7 @@ namespace BDSUReportGenerator
       catch (Exception theException)
       {
         System.Diagnostics.Trace.WriteLine(theException.ToString());
-      }
-      finally
-      {
-        Application.Exit();
-      } // END try-catch-finally
+      } // END try-catch
     }
 
     #region methods

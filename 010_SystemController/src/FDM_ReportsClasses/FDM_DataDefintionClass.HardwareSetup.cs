@@ -246,8 +246,8 @@ namespace SystemController.FDM_ReportsClasses
             }
 
             /// <summary>
-            /// The request carries no values, so the model and serial numbers are read from the
-            /// monitor into the default hardware node.
+            /// The request carries no values: the model and serial numbers that the service form put
+            /// into the default hardware node are written to the monitor, then read back into it.
             /// </summary>
             public static bool LinkerSetSerialNumber_WriteReq(vClient client, DispatcherHandlerContext ctx)
             {
@@ -256,7 +256,9 @@ namespace SystemController.FDM_ReportsClasses
                 if (null != hw)
                 {
                     HardwareData data = hw.Data;
-                    rc = Linker_ConfigAndSetup.Read_LinkerDeviceAndCfg(client, ref data);
+                    rc = Linker_ConfigAndSetup.Write_LinkerModelAndSerialNumber(client, data);
+                    if (V_ErrorCodes.V_OK == rc)
+                        rc = Linker_ConfigAndSetup.Read_LinkerDeviceAndCfg(client, ref data);
                 }
                 return Respond(ctx.GetResponseCtx<CAbsHWResponse>(), rc, "Unable to update model and serial numbers");
             }

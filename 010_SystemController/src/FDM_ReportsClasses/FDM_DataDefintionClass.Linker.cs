@@ -209,6 +209,22 @@ namespace SystemController.FDM_ReportsClasses
             }
 
             /// <summary>
+            /// Writes the model and serial numbers held in info to the monitor (service login).
+            /// </summary>
+            public static V_ErrorCodes Write_LinkerModelAndSerialNumber(vClient client, HardwareData info)
+            {
+                CDataPointInfo dp = m_LinkerConfiguration_007__str_sys_modelNumber;
+                V_ErrorCodes err = client.Send_String(Constants.TrimString(info.ModelNumber), dp.ReportID, dp.FieldOffset, 0, EnumSecLevel.Service, dp.FieldWidth);
+                if (V_ErrorCodes.V_OK == err)
+                {
+                    dp = m_LinkerConfiguration__str_lnk_serialNumber;
+                    err = client.Send_String(Constants.TrimString(info.SerialNumber), dp.ReportID, dp.FieldOffset, 0, EnumSecLevel.Service, dp.FieldWidth);
+                }
+                client.updateCache(dp.ReportID, EnumSecLevel.Service, 0, 0);
+                return err;
+            }
+
+            /// <summary>
             /// Reads the monitor's clock (Unix seconds in two words, UTC).
             /// </summary>
             public static V_ErrorCodes ReadLinkerDateTime(vClient client, out DateTime linkerDateTime)
