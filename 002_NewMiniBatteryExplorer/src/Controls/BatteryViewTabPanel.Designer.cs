@@ -57,7 +57,8 @@ namespace NewMiniBatteryExplorer.Controls
             this.toolStripContainer1.Size = new System.Drawing.Size(894, 428);
             this.toolStripContainer1.TabIndex = 2;
             this.toolStripContainer1.Text = "toolStripContainer1";
-            this.toolStripContainer1.TopToolStripPanel.BackColor = System.Drawing.Color.Transparent;
+            // Mono's ToolStripPanel refuses a transparent colour: the panel takes the colour behind it.
+            this.toolStripContainer1.TopToolStripPanel.BackColor = System.Drawing.Color.FromArgb(77, 77, 77);
             // 
             // BatteryTabPanel_Container
             // 

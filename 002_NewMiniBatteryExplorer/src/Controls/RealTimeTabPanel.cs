@@ -1287,7 +1287,8 @@ namespace NewMiniBatteryExplorer.Controls
             // 
             // toolStripContainer1.TopToolStripPanel
             // 
-            this.toolStripContainer1.TopToolStripPanel.BackColor = System.Drawing.Color.Transparent;
+            // Mono's ToolStripPanel refuses a transparent colour: the panel takes the colour behind it.
+            this.toolStripContainer1.TopToolStripPanel.BackColor = System.Drawing.Color.FromArgb(77, 77, 77);
             // 
             // tabControl1
             // 
