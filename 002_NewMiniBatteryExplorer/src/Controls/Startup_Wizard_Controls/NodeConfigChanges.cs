@@ -10,6 +10,26 @@ using SystemController;
 namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
 {
     /// <summary>
+    /// Pending configuration number change for one node, keeping the original number so a change
+    /// set back to it can be dropped.
+    /// </summary>
+    public class NodeConfigNumberChangeData
+    {
+        public uint SAMNodeID;
+        public EnumSamDeviceType SamDeviceType;
+        public int OriginalConfigNumber;
+        public int NewConfigNumber;
+
+        public NodeConfigNumberChangeData(uint SAMNodeID, EnumSamDeviceType SamDeviceType, int origConfigNumber, int newConfigNumber)
+        {
+            this.SamDeviceType = SamDeviceType;
+            this.SAMNodeID = SAMNodeID;
+            OriginalConfigNumber = origConfigNumber;
+            NewConfigNumber = newConfigNumber;
+        }
+    }
+
+    /// <summary>
     /// Pending ripple frequency change for one node, keeping the original value so a change set
     /// back to it can be dropped.
     /// </summary>

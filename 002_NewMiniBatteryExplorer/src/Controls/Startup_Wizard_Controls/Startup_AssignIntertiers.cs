@@ -180,7 +180,7 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
                 for (iItem = 0; iItem < CellListView.Items.Count; iItem++)
                 {
                     // Check if the control exists 
-                    currentControl = CellListView.GetEmbeddedControl(1, iItem);
+                    currentControl = CellListView.GetEmbeddedControl(2, iItem);
                     if (currentControl != null)
                     {
                         currentControl.Enabled = allow_writing;
@@ -205,7 +205,7 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
             for (iItem = 0; iItem < CellListView.Items.Count; iItem++)
             {
                 // Check if the control exists 
-                CheckBox intertier = (CheckBox)CellListView.GetEmbeddedControl(1, iItem);
+                CheckBox intertier = (CheckBox)CellListView.GetEmbeddedControl(2, iItem);
 
                 if (intertier != null)
                 {

@@ -128,21 +128,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
             if (null == cellList) return;
 
+            // Every SAM type of this system (EnumSamDeviceType) takes intertier assignments.
             m_assignIntertierView.EnableInterTierAssignment = true;
-            if (cellList != null && cellList.Count > 0)
-            {
-                // The SAM is found from the first cell's battery and string only.
-                SAMBO sam = vowMgr.FindSAMByAssignment(cellList[0].Data.BatteryID, cellList[0].Data.StringID);
-                if(sam != null)
-                {
-                    // For a SAMS_550A below configuration type 0xBE, assignment is turned off in
-                    // the view, but the rows are still listed.
-                    if(sam.Data.SAMDeviceType == EnumSamDeviceType.SAMS_550A &&
-                       sam.Data.DeviceConfigurationType < 0xBE)
-                        m_assignIntertierView.EnableInterTierAssignment = false;
-                }
-                
-            }
             m_assignIntertierView.IntertierAssignments.Clear();
 
             BAMBO bam;

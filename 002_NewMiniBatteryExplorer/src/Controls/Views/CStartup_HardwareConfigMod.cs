@@ -577,11 +577,10 @@ namespace NewMiniBatteryExplorer.Controls.Views
 			
 			SAMBO s = null;
 			
-			// Only SAM nodes carry a SAMBO in Tag. BAM and UXCT clicks are ignored.
+			// Only SAM nodes carry a SAMBO in Tag. BAM clicks are ignored.
 			switch (e.HWViewNode.HardwareType)
 			{
 				case Enum_HardwareType.enBAM:
-				case Enum_HardwareType.enUXCT:
                     return;
 
 				case Enum_HardwareType.enSAM:

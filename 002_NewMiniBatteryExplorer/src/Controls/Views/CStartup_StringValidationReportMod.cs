@@ -549,8 +549,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 }
 
                 m_writer.WriteStartElement("validationResults");
-                cellVoltageValidationResult = bamBO.CommissionData.commissionCellVoltage;
-                cellTemperatureValidationResult = bamBO.CommissionData.commissionCellTemperature;
+                cellVoltageValidationResult = (Enum_ValidationResult)bamBO.CommissionData.commissionCellVoltage;
+                cellTemperatureValidationResult = (Enum_ValidationResult)bamBO.CommissionData.commissionCellTemperature;
                 // Intercell and intertier results are always written as Unavailable, whatever the
                 // BAM reports.
                 intercellVoltageValidationResult = Enum_ValidationResult.Unavailable;
