@@ -317,7 +317,8 @@ namespace NewMiniBatteryExplorer.Controls
             // 
             // toolStripContainer1.TopToolStripPanel
             // 
-            this.toolStripContainer1.TopToolStripPanel.BackColor = System.Drawing.Color.Transparent;
+            // Mono's ToolStripPanel takes no transparent colour, so it gets the colour behind it.
+            this.toolStripContainer1.TopToolStripPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(77)))), ((int)(((byte)(77)))), ((int)(((byte)(77)))));
             // 
             // batteryViewTabPanel1
             // 
