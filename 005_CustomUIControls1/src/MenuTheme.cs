@@ -80,11 +80,31 @@ namespace CustomUIControls1
         }
 
         // ---------------------------------------------
+        // Mono's Items.Find(key, true) only looks below items whose own name matches the key, so
+        // the search goes down every drop-down here, in the order .NET's Find uses.
+        private static ToolStripItem[] FindItems(ToolStripItemCollection items, string name)
+        {
+            List<ToolStripItem> found = new List<ToolStripItem>();
+            foreach (ToolStripItem item in items)
+            {
+                if (string.Equals(item.Name, name, StringComparison.OrdinalIgnoreCase))
+                    found.Add(item);
+            }
+            foreach (ToolStripItem item in items)
+            {
+                ToolStripDropDownItem dropDown = item as ToolStripDropDownItem;
+                if (dropDown != null)
+                    found.AddRange(FindItems(dropDown.DropDownItems, name));
+            }
+            return found.ToArray();
+        }
+
+        // ---------------------------------------------
         public void MenuItemClickHandler_Add(string MenuItemName, EventHandler handler)
         {
             // Only the first match of a recursive search gets the handler, so item names should be
             // unique across the whole menu.
-            ToolStripItem[] MyList = _menu.Items.Find(MenuItemName, true);
+            ToolStripItem[] MyList = FindItems(_menu.Items, MenuItemName);
             if (MyList != null)
             {
                 if (MyList.Length > 0)
@@ -129,7 +149,7 @@ namespace CustomUIControls1
         private Boolean SetMenuItem(string MenuItemName, string menuText, int index)
         {
             bool bHasItem = false;
-            ToolStripItem[] MyList = _menu.Items.Find(MenuItemName, true);
+            ToolStripItem[] MyList = FindItems(_menu.Items, MenuItemName);
             if (MyList != null)
             {
                 if (MyList.Length > 0)
@@ -172,7 +192,7 @@ namespace CustomUIControls1
         // ---------------------------------------------
         public void MenuItemClickHandler_Remove(string MenuItemName, EventHandler handler)
         {
-            ToolStripItem[] MyList = _menu.Items.Find(MenuItemName, true);
+            ToolStripItem[] MyList = FindItems(_menu.Items, MenuItemName);
             if (MyList != null && MyList.Length > 0)
             {
                 MyList[0].Click -= handler;
@@ -182,7 +202,7 @@ namespace CustomUIControls1
         // ---------------------------------------------
         public Boolean MenuItem_GetEnabledStatus(String MenuItemName)
         {
-            ToolStripItem[] MyList = _menu.Items.Find(MenuItemName, true);
+            ToolStripItem[] MyList = FindItems(_menu.Items, MenuItemName);
             if (MyList != null)
             {
                 if (MyList.Length > 0)
@@ -196,7 +216,7 @@ namespace CustomUIControls1
         // ---------------------------------------------
         public void MenuItem_EnableChildren(string ParentName, Boolean bEnabled)
         {
-            ToolStripItem[] MyList = _menu.Items.Find(ParentName, true);
+            ToolStripItem[] MyList = FindItems(_menu.Items, ParentName);
             if (MyList != null)
             {
                 if (MyList.Length > 0)
@@ -215,7 +235,7 @@ namespace CustomUIControls1
         // ---------------------------------------------
         public void MenuItem_Enable(string MenuItemName, Boolean bEnabled)
         {
-            ToolStripItem[] MyList = _menu.Items.Find(MenuItemName, true);
+            ToolStripItem[] MyList = FindItems(_menu.Items, MenuItemName);
             if (MyList != null)
             {
                 if (MyList.Length > 0)
@@ -249,7 +269,7 @@ namespace CustomUIControls1
         // ---------------------------------------------
         public void MenuItem_EnablePermanent(string MenuItemName, Boolean bEnabled)
         {
-            ToolStripItem[] MyList = _menu.Items.Find(MenuItemName, true);
+            ToolStripItem[] MyList = FindItems(_menu.Items, MenuItemName);
             if (MyList != null)
             {
                 if (MyList.Length > 0)
@@ -282,7 +302,7 @@ namespace CustomUIControls1
                 // A missing parent throws IndexOutOfRangeException at MyList[0], which the catch
                 // below does not handle. A null or empty name, or a duplicate child name reaching
                 // menu_indexes.Add, raises ArgumentException and is caught.
-                ToolStripItem[] MyList = _menu.Items.Find(ParentName, true);
+                ToolStripItem[] MyList = FindItems(_menu.Items, ParentName);
 
                 ToolStripMenuItem NewIT = MakeMenuItem(NewChildName, NewChildText);
 
@@ -308,7 +328,7 @@ namespace CustomUIControls1
         {
             try
             {
-                ToolStripItem[] MyList = _menu.Items.Find(str_parent_name, true);
+                ToolStripItem[] MyList = FindItems(_menu.Items, str_parent_name);
                 ToolStripMenuItem dit = (ToolStripMenuItem)MyList[0];
 
                 foreach (ToolStripItem dt in dit.DropDownItems)
@@ -335,7 +355,7 @@ namespace CustomUIControls1
             try
             {
                 int i = 0;
-                ToolStripItem[] MyList = _menu.Items.Find(ParentName, true);
+                ToolStripItem[] MyList = FindItems(_menu.Items, ParentName);
                 ToolStripMenuItem dit = (ToolStripMenuItem)MyList[0];
                 dit.DropDownItems.Clear();
 
@@ -401,7 +421,7 @@ namespace CustomUIControls1
             }
             else
             {
-                tsi = _menu.Items.Find(MenuName, true);
+                tsi = FindItems(_menu.Items, MenuName);
                 list_size = tsi.Length;
                 tsi[0].Paint += new PaintEventHandler(OnPaint_MenuItem);
                 tsi[0].MouseHover += new EventHandler(MouseHover_MenuItem);

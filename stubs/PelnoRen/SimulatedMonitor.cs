@@ -426,6 +426,8 @@ namespace PelnoRen
                         Erase(f.Group.Substring(0, f.Group.IndexOf('_')));
                     break;
                 case "String.st_bstg_resistanceTestControl":
+                    // While a test runs, bit 0x0002 (resistance test running) of the string's operating mode is set.
+                    SetTestRunning(mmx, v == 1);
                     if (v == 1)
                         Later(() => ResistanceTest(mmx));
                     break;
@@ -611,6 +613,13 @@ namespace PelnoRen
             resistanceTests.Add(Tuple.Create(stringMmx, t));
             Log(string.Format("resistance test of string {0} done", stringMmx));
             SetField("String.st_bstg_resistanceTestControl", stringMmx, 0);
+            SetTestRunning(stringMmx, false);
+        }
+
+        void SetTestRunning(ushort stringMmx, bool running)
+        {
+            ushort mode = Get("StateOfString.st_bstg_operatingMode", stringMmx);
+            SetField("StateOfString.st_bstg_operatingMode", stringMmx, (ushort)(running ? mode | 2 : mode & ~2), true);
         }
         #endregion
     }
