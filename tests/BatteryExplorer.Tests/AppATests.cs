@@ -60,7 +60,7 @@ namespace BatteryExplorer.Tests
             m_ui = new Thread(() => Application.Run(new MainApplicationForm()));
             m_ui.SetApartmentState(ApartmentState.STA);
             m_ui.Start();
-            Wait(60, () => Window != null && Window.IsHandleCreated && Ui(() => Window.CurrentMenuTheme._menu.Items.Find("Tools", true).Length == 1));
+            Wait(60, () => Window != null && Window.IsHandleCreated && Ui(() => MenuItem("About_Mini_Battery_Explorer")) != null);
         }
 
         void Close()
@@ -72,6 +72,23 @@ namespace BatteryExplorer.Tests
         public static MainApplicationForm Window
         {
             get { return MainApplicationForm.currentInstance; }
+        }
+
+        /// <summary>The main menu's item of that name, at any depth (Mono's Find looks at one level only).</summary>
+        public static ToolStripItem MenuItem(string name)
+        {
+            return MenuItem(Window.CurrentMenuTheme._menu.Items, name);
+        }
+
+        static ToolStripItem MenuItem(ToolStripItemCollection items, string name)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                ToolStripItem found = (item.Name == name) ? item : (item is ToolStripDropDownItem) ? MenuItem(((ToolStripDropDownItem)item).DropDownItems, name) : null;
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
 
         /// <summary>Runs a function on the window's UI thread.</summary>
@@ -121,7 +138,7 @@ namespace BatteryExplorer.Tests
             Assert.Equal("Battery Explorer", ProgramHost.Ui(() => window.TreeCtrlAdapter.TreeViewControl.Nodes[0].Text));
             foreach (string item in new[] { "Connect To Monitor", "Setup_", "Top_Bottom", "CellVoltageDetails", "Commissioning_Send", "LinkerBackup", "Calibration", "About_Mini_Battery_Explorer" })
             {
-                Assert.True(ProgramHost.Ui(() => window.CurrentMenuTheme._menu.Items.Find(item, true).Length) == 1, item);
+                Assert.True(ProgramHost.Ui(() => ProgramHost.MenuItem(item)) != null, item);
             }
         }
     }
