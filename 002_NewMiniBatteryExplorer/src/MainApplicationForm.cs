@@ -98,7 +98,6 @@ namespace NewMiniBatteryExplorer
                     root.Text = GuiStateMachineDelegates.NodeNameTypeStrings.MiniBatteryExplorer;
                     TreeCtrlAdapter.ClearTreeNodes();
                     TreeCtrlAdapter.AddNodeBatteryExplorer(root);
-                    TreeNodeFunctions.EnableVOWEvents();
                     break;
                 case (int)GuiMessageType.SetVelocity:
                     this.threePanePanel.SetVelocityLimits();

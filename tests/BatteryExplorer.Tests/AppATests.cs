@@ -113,6 +113,43 @@ namespace BatteryExplorer.Tests
             }
         }
 
+        /// <summary>Picks a file in the open or save dialog that the program shows.</summary>
+        public static void ChooseFile(string path)
+        {
+            Form dialog = null;
+            Wait(60, () => (dialog = Ui(() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm"))) != null);
+            Ui(() =>
+            {
+                dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                dialog.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+                return true;
+            });
+        }
+
+        /// <summary>Clicks a control as the user does (the program's buttons are mostly pictures).</summary>
+        public static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>Connects to the first simulated monitor by its address, through the discovery dialog.</summary>
+        public static void Connect()
+        {
+            Post(() => Window.OnOpenMenuConnectToHardware(null, EventArgs.Empty));
+            Form discovery = null;
+            Wait(60, () => (discovery = Ui(() => Application.OpenForms.OfType<Form_DiscoveryConnect>().FirstOrDefault(f => f.Visible))) != null);
+            Ui(() =>
+            {
+                ((RadioButton)discovery.Controls.Find("radioButtonAdvanced", true)[0]).Checked = true;
+                discovery.Controls.Find("cboIPAddress", true)[0].Text = "127.0.0.2";
+                discovery.Controls.Find("TxtNetworkNumber", true)[0].Text = "2";
+                discovery.Controls.Find("txtMacAddress", true)[0].Text = "17";
+                return true;
+            });
+            Post(() => Click(discovery.Controls.Find("btnConnect", true)[0]));
+            Wait(120, () => SystemControllerClass.Instance.bVowIsPopulated && Ui(() => Window.TreeCtrlAdapter.TreeViewControl.Nodes[0].Nodes.Count) == 1);
+        }
+
         /// <summary>Waits for a message box, returns its text and answers it.</summary>
         public static string Answer(DialogResult answer, int seconds = 60)
         {
@@ -140,6 +177,30 @@ namespace BatteryExplorer.Tests
             {
                 Assert.True(ProgramHost.Ui(() => ProgramHost.MenuItem(item)) != null, item);
             }
+        }
+
+        const string LicenceRefusal = "The license key is not valid.";
+
+        static string ZipFile(string name)
+        {
+            string path = Path.Combine(Path.GetTempPath(), name);
+            File.WriteAllBytes(path, new byte[] { 0x50, 0x4B, 5, 6, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 });
+            return path;
+        }
+
+        [Fact]
+        public void MonitorFirmwareUpgradeEndsAtTheLicenceRefusal()
+        {
+            ProgramHost.Run(typeof(AppATests), nameof(MonitorFirmwareBody));
+        }
+
+        static void MonitorFirmwareBody()
+        {
+            ProgramHost.Connect();
+            ProgramHost.Post(() => ProgramHost.Window.OnUpgradeLinker(null, EventArgs.Empty));
+            Assert.Contains("upgrade UXCM", ProgramHost.Answer(DialogResult.Yes));
+            ProgramHost.ChooseFile(ZipFile("uxcm_upgrade.zip"));
+            Assert.Equal("ERROR:" + LicenceRefusal, ProgramHost.Answer(DialogResult.OK).Trim());
         }
     }
 }
