@@ -508,9 +508,18 @@ namespace NewMiniBatteryExplorer
         public void OnLoadReportsRippleCurrentTrend(object sender, EventArgs e) { ShowReport(ReportForm.Report_Type.RippleCurrentTrend); }
         public void OnLoadReportsDischarge(object sender, EventArgs e) { ShowReport(ReportForm.Report_Type.DischargeDetail); }
 
+        /// <summary>Writes the monitor's hardware configuration and shows it as a report.</summary>
         public void OnLoadHardwareConfigurationReport(object sender, EventArgs e)
         {
-            ShowReport(ReportForm.Report_Type.HardwareConfiguration);
+            CStartup_HardwareConfigReportMod reportMod = new CStartup_HardwareConfigReportMod(null);
+            if (reportMod.Load(SystemControllerClass.Instance.VOW) == Enum_StringValidationReturnCodes.Success)
+            {
+                reportMod.LoadPage();
+            }
+            else
+            {
+                DisplayErrorMessage("No hardware configuration to report.");
+            }
         }
 
         public void OnLoadCommissioningReportView(object sender, EventArgs e)

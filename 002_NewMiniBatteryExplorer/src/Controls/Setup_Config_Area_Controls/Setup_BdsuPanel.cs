@@ -765,6 +765,8 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                 ctxMenu.Items.Add("Stop Resistance Test", null, OnCtxMenuClick_ResistanceTestStop);
             else
                 ctxMenu.Items.Add("Start Resistance Test", null, OnCtxMenuClick_ResistanceTestStart);
+            // The string resistance tests have no other opener.
+            ctxMenu.Items.Add("String Resistance Tests...", null, (s, e) => { using (Form_RTestListStrings frm = new Form_RTestListStrings(SystemController.SystemControllerClass.Instance.VOW)) frm.ShowDialog(this); });
 
             ctxMenu.Items.Add("Auto-Calibrate", null, OnCtxMenuClick_Recalibrate);
             ctxMenu.Items.Add("Replace UXBM", null, OnCtxMenuClick_Generic);
