@@ -665,13 +665,10 @@ namespace NewMiniBatteryExplorer
             }
         }
 
+        /// <summary>The restore shows its own errors.</summary>
         public void OnLinkerRestore(object sender, EventArgs e)
         {
-            CLinker_UpdateResetMod mod = new CLinker_UpdateResetMod();
-            if (!mod.LinkerRestore(SystemControllerClass.Instance.VOW.FindDefaultHardware()))
-            {
-                ShowToolError(mod.LastErrorDescription);
-            }
+            new CLinker_UpdateResetMod().LinkerRestore(SystemControllerClass.Instance.VOW.FindDefaultHardware());
         }
 
         #endregion

@@ -65,6 +65,8 @@ namespace BatteryExplorer.Tests
 
         void Close()
         {
+            // A window with a dialog open does not close, so the dialogs the job opened go first.
+            Wait(60, () => Ui(() => Application.OpenForms.Cast<Form>().All(f => f == Window || !f.Visible)));
             Window.BeginInvoke(new Action(Window.Close));
             Assert.True(m_ui.Join(30000), "the window did not close");
         }
@@ -150,6 +152,32 @@ namespace BatteryExplorer.Tests
             Wait(120, () => SystemControllerClass.Instance.bVowIsPopulated && Ui(() => Window.TreeCtrlAdapter.TreeViewControl.Nodes[0].Nodes.Count) == 1);
         }
 
+        public static string StatusText
+        {
+            get { return Ui(() => Window.Controls.OfType<StatusStrip>().First().Items[0].Text); }
+        }
+
+        /// <summary>Selects the tree node with that text, as a click on it does.</summary>
+        public static void SelectNode(string text)
+        {
+            Post(() =>
+            {
+                TreeView tree = Window.TreeCtrlAdapter.TreeViewControl;
+                tree.ExpandAll();
+                tree.SelectedNode = Nodes(tree.Nodes).First(n => n.Text == text);
+            });
+        }
+
+        static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode child in Nodes(node.Nodes))
+                    yield return child;
+            }
+        }
+
         /// <summary>Waits for a message box, returns its text and answers it.</summary>
         public static string Answer(DialogResult answer, int seconds = 60)
         {
@@ -201,6 +229,56 @@ namespace BatteryExplorer.Tests
             Assert.Contains("upgrade UXCM", ProgramHost.Answer(DialogResult.Yes));
             ProgramHost.ChooseFile(ZipFile("uxcm_upgrade.zip"));
             Assert.Equal("ERROR:" + LicenceRefusal, ProgramHost.Answer(DialogResult.OK).Trim());
+        }
+    
+        [Fact]
+        public void DeviceFirmwareUpgradeEndsAtTheLicenceRefusal()
+        {
+            ProgramHost.Run(typeof(AppATests), nameof(DeviceFirmwareBody));
+        }
+
+        static void DeviceFirmwareBody()
+        {
+            ProgramHost.Post(() => ProgramHost.Window.OnAllUXBM50s(null, EventArgs.Empty));
+            ProgramHost.ChooseFile(ZipFile("uxbm_upgrade.zip"));
+            Assert.Equal("ERROR:" + LicenceRefusal, ProgramHost.Answer(DialogResult.OK).Trim());
+        }
+
+        [Fact]
+        public void MonitorRebootReachesTheMonitor()
+        {
+            ProgramHost.Run(typeof(AppATests), nameof(RebootBody));
+        }
+
+        static void RebootBody()
+        {
+            ProgramHost.Connect();
+            ProgramHost.Post(() => ProgramHost.Window.OnResetLinker(null, EventArgs.Empty));
+            ProgramHost.Wait(60, () => ProgramHost.StatusText == "Updating Hardware: Success.");
+        }
+
+        [Fact]
+        public void BackupDownloadsTheMonitorDatabaseThenBothEndAtTheLicenceRefusal()
+        {
+            ProgramHost.Run(typeof(AppATests), nameof(BackupRestoreBody));
+        }
+
+        static void BackupRestoreBody()
+        {
+            string backup = Path.Combine(Path.GetTempPath(), "AppATests.bkup");
+            File.Delete(backup);
+            File.Delete("bdsu_cfg.db");
+            ProgramHost.Connect();
+            ProgramHost.Post(() => ProgramHost.Window.OnLinkerBackup(null, EventArgs.Empty));
+            ProgramHost.ChooseFile(backup);
+            Assert.Equal("ERROR:" + LicenceRefusal, ProgramHost.Answer(DialogResult.OK, 120).Trim());
+            Assert.True(File.Exists("bdsu_cfg.db"));
+            Assert.False(File.Exists(backup));
+
+            File.Copy(ZipFile("restore.zip"), backup);
+            ProgramHost.Post(() => ProgramHost.Window.OnLinkerRestore(null, EventArgs.Empty));
+            ProgramHost.ChooseFile(backup);
+            Assert.Equal(LicenceRefusal, ProgramHost.Answer(DialogResult.OK).Trim());
         }
     }
 }
