@@ -107,7 +107,9 @@ namespace NewMiniBatteryExplorer
         
         public void UpdateProgressBar(ushort percentage)
         {
-            if (embeddedProgressBar.InvokeRequired)
+            // Asked of the form: Mono answers InvokeRequired from the thread that created the
+            // control's own handle, and the hidden bar may have none yet (or one made by the worker).
+            if (this.InvokeRequired)
             {
                 MethodInvoker mi = delegate
                 {

@@ -85,7 +85,7 @@ namespace NewMiniBatteryExplorer
             // 
             // mainApplicationTimer
             // 
-            this.mainApplicationTimer.Interval = 100;
+            this.mainApplicationTimer.Interval = 500;
             this.mainApplicationTimer.Tick += new System.EventHandler(this.mainApplicationTimer_Tick);
             // 
             // MainApplicationForm

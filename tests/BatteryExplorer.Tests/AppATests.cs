@@ -4,8 +4,17 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Configuration;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using BDSUReportGenerator;
+using BLayer.Misc;
+using BLayer.VOW.Entities;
 using CustomUIControls1;
+using CustomUIControls1.utils;
 using NewMiniBatteryExplorer;
+using NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls;
+using NewMiniBatteryExplorer.Controls.Views;
 using SystemController;
 using Xunit;
 
@@ -25,7 +34,8 @@ namespace BatteryExplorer.Tests
         public static void Run(Type testClass, string bodyName)
         {
             AppDomainSetup setup = new AppDomainSetup();
-            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
+            // With its separator at the end, as the program's own base directory has it.
+            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             setup.ConfigurationFile = Path.Combine(setup.ApplicationBase, "BatteryExplorer.exe.config");
             AppDomain domain = AppDomain.CreateDomain("BatteryExplorer", null, setup);
             try
@@ -42,21 +52,38 @@ namespace BatteryExplorer.Tests
 
         string RunInDomain(string typeName, string bodyName)
         {
+            string failure = null;
             try
             {
                 Start();
                 Type.GetType(typeName).GetMethod(bodyName, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Invoke(null, null);
-                Close();
-                return null;
             }
             catch (Exception ex)
             {
-                return (ex is TargetInvocationException ? ex.InnerException : ex).ToString();
+                failure = (ex is TargetInvocationException ? ex.InnerException : ex).ToString();
             }
+            try
+            {
+                Close();
+            }
+            catch (Exception ex)
+            {
+                failure = failure ?? ex.ToString();
+            }
+            lock (UiExceptions)
+            {
+                if (UiExceptions.Count > 0)
+                    failure = (failure ?? "") + Environment.NewLine + "On the UI thread: " + string.Join(Environment.NewLine, UiExceptions);
+            }
+            return failure;
         }
+
+        /// <summary>Exceptions that reached the UI thread's message loop (the program shows them in a box).</summary>
+        static readonly System.Collections.Generic.List<string> UiExceptions = new System.Collections.Generic.List<string>();
 
         void Start()
         {
+            Application.ThreadException += (s, e) => { lock (UiExceptions) UiExceptions.Add(e.Exception.ToString()); };
             m_ui = new Thread(() => Application.Run(new MainApplicationForm()));
             m_ui.SetApartmentState(ApartmentState.STA);
             m_ui.Start();
@@ -65,9 +92,23 @@ namespace BatteryExplorer.Tests
 
         void Close()
         {
-            // A window with a dialog open does not close, so the dialogs the job opened go first.
-            Wait(60, () => Ui(() => Application.OpenForms.Cast<Form>().All(f => f == Window || !f.Visible)));
-            Window.BeginInvoke(new Action(Window.Close));
+            if (m_ui.IsAlive)
+            {
+                // A window with a dialog open does not close, so the dialogs the job opened go first.
+                try
+                {
+                    Wait(60, () => Ui(() => Application.OpenForms.Cast<Form>().All(f => f == Window || !f.Visible)));
+                }
+                finally
+                {
+                    Window.BeginInvoke(new Action(() =>
+                    {
+                        foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != Window).ToList())
+                            dialog.Close();
+                        Window.Close();
+                    }));
+                }
+            }
             Assert.True(m_ui.Join(30000), "the window did not close");
         }
 
@@ -160,12 +201,9 @@ namespace BatteryExplorer.Tests
         /// <summary>Selects the tree node with that text, as a click on it does.</summary>
         public static void SelectNode(string text)
         {
-            Post(() =>
-            {
-                TreeView tree = Window.TreeCtrlAdapter.TreeViewControl;
-                tree.ExpandAll();
-                tree.SelectedNode = Nodes(tree.Nodes).First(n => n.Text == text);
-            });
+            TreeNode node = null;
+            Wait(60, () => (node = Ui(() => Nodes(Window.TreeCtrlAdapter.TreeViewControl.Nodes).FirstOrDefault(n => n.Text == text))) != null);
+            Post(() => Window.TreeCtrlAdapter.TreeViewControl.SelectedNode = node);
         }
 
         static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
@@ -178,12 +216,48 @@ namespace BatteryExplorer.Tests
             }
         }
 
+        /// <summary>Waits for a visible form of that type.</summary>
+        public static T Open<T>(int seconds = 60) where T : Form
+        {
+            T form = null;
+            Wait(seconds, () => (form = Ui(() => Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible))) != null);
+            return form;
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)Ui(() => parent.Controls.Find(name, true)[0]);
+        }
+
+        /// <summary>Clicks a device of the monitor's hardware view (monitor page of the setup pane).</summary>
+        public static void ClickDevice(Func<Startup_HWView, HWViewNode> pick, MouseButtons button)
+        {
+            Startup_HWView view = Find<Startup_HWView>(Window.ThreePanePanel.setup_BdsuPanel1, "startup_HWView1");
+            Post(() =>
+            {
+                RectangleF box = pick(view).BoundingBox;
+                PointF[] point = { new PointF(box.X + box.Width / 2, box.Y + box.Height / 2) };
+                CSceneMgr scene = (CSceneMgr)typeof(Startup_HWView).GetField("m_sceneMgr", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                scene.GetViewMatrix().TransformPoints(point);
+                Control panel = view.Controls.Find("pnlDraw", true)[0];
+                typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(panel, new object[] { new MouseEventArgs(button, 1, (int)point[0].X, (int)point[0].Y, 0) });
+            });
+        }
+
         /// <summary>Waits for a message box, returns its text and answers it.</summary>
         public static string Answer(DialogResult answer, int seconds = 60)
         {
             Form_ThemeMessageBox box = null;
             Wait(seconds, () => (box = Ui(() => Application.OpenForms.OfType<Form_ThemeMessageBox>().LastOrDefault(f => f.Visible))) != null);
-            return Ui(() => { string text = box.StatusText; box.DialogResult = answer; return text; });
+            return Ui(() =>
+            {
+                string text = box.StatusText;
+                box.DialogResult = answer;
+                if (!box.Modal)
+                    box.Close();
+                return text;
+            });
         }
     }
 
@@ -205,6 +279,8 @@ namespace BatteryExplorer.Tests
             {
                 Assert.True(ProgramHost.Ui(() => ProgramHost.MenuItem(item)) != null, item);
             }
+            ProgramHost.Post(() => ProgramHost.MenuItem("Exit").PerformClick());
+            ProgramHost.Wait(30, () => window.IsDisposed);
         }
 
         const string LicenceRefusal = "The license key is not valid.";
@@ -279,6 +355,177 @@ namespace BatteryExplorer.Tests
             ProgramHost.Post(() => ProgramHost.Window.OnLinkerRestore(null, EventArgs.Empty));
             ProgramHost.ChooseFile(backup);
             Assert.Equal(LicenceRefusal, ProgramHost.Answer(DialogResult.OK).Trim());
+        }
+    
+        static HardwareBO Monitor
+        {
+            get { return SystemControllerClass.Instance.VOW.FindDefaultHardware(); }
+        }
+
+        /// <summary>Connects and shows the monitor's page, with its hardware view.</summary>
+        static void ShowMonitor()
+        {
+            ProgramHost.Connect();
+            ProgramHost.SelectNode("BDSU");
+            Startup_HWView view = ProgramHost.Find<Startup_HWView>(ProgramHost.Window.ThreePanePanel.setup_BdsuPanel1, "startup_HWView1");
+            ProgramHost.Wait(60, () => ProgramHost.Ui(() => view.Rows.Count > 0 && view.Rows[0].SAMNodes.Count > 0));
+        }
+
+        [Fact]
+        public void CalibrationOfTheSelectedDeviceReachesTheMonitor()
+        {
+            ProgramHost.Run(typeof(AppATests), nameof(CalibrationBody));
+        }
+
+        static void CalibrationBody()
+        {
+            ShowMonitor();
+            // Without a SAM or BAM picked, the menu item asks for one.
+            ProgramHost.ClickDevice(v => v.Root, MouseButtons.Left);
+            ProgramHost.Post(() => ProgramHost.Window.OnCalibration(null, EventArgs.Empty));
+            Assert.Contains("select a UXBM or UXSM", ProgramHost.Answer(DialogResult.OK));
+
+            ProgramHost.ClickDevice(v => v.Rows[0].SAMNodes[0], MouseButtons.Left);
+            ProgramHost.Post(() => ProgramHost.Window.OnCalibration(null, EventArgs.Empty));
+            ProgramHost.Wait(60, () => ProgramHost.StatusText == "Updating Hardware: Success.");
+        }
+
+        [Fact]
+        public void DiagnosticsAndDeviceTimeReachTheMonitor()
+        {
+            ProgramHost.Run(typeof(AppATests), nameof(DiagnosticsBody));
+        }
+
+        static void DiagnosticsBody()
+        {
+            ShowMonitor();
+            ProgramHost.ClickDevice(v => v.Root, MouseButtons.Right);
+            ContextMenuStrip menu = null;
+            ProgramHost.Wait(30, () => (menu = ProgramHost.Ui(() => ProgramHost.Find<Startup_HWView>(ProgramHost.Window.ThreePanePanel.setup_BdsuPanel1, "startup_HWView1").ContextMenuStrip)) != null);
+            string led = HardwareData.DiagnosticTestTypeText(EnumDiagnostics_TestType.LEDTest);
+            ProgramHost.Post(() => ((ToolStripMenuItem)menu.Items.Cast<ToolStripItem>().First(i => i.Text == "Diagnostics")).DropDownItems.Cast<ToolStripItem>().First(i => i.Text == led).PerformClick());
+            // The monitor reports the test running, then passed.
+            ProgramHost.Wait(30, () => Monitor.Data.diagTestStatus == EnumDiagnostics_TestStatus.InProgress);
+            ProgramHost.Wait(30, () => Monitor.Data.diagTestStatus == EnumDiagnostics_TestStatus.Pass);
+
+            Button set = ProgramHost.Find<Button>(ProgramHost.Window.ThreePanePanel.setup_BdsuPanel1, "btnSetDeviceTimeFromPCTime");
+            ProgramHost.Post(() => set.PerformClick());
+            Assert.Contains("Successfully updated UXCM time", ProgramHost.Answer(DialogResult.OK));
+            Button get = ProgramHost.Find<Button>(ProgramHost.Window.ThreePanePanel.setup_BdsuPanel1, "btnGetDeviceTimeFromPCTime");
+            ProgramHost.Post(() => get.PerformClick());
+            string text = ProgramHost.Answer(DialogResult.OK).Trim();
+            DateTime time;
+            Assert.True(DateTime.TryParse(text.Replace("The UXCM time is ", ""), out time) && Math.Abs((time - DateTime.Now).TotalMinutes) < 2, text);
+        }
+
+        [Fact]
+        public void ServiceLoginThenTheSerialNumberIsWrittenToTheMonitor()
+        {
+            ProgramHost.Run(typeof(AppATests), nameof(SerialNumberBody));
+        }
+
+        static void SerialNumberBody()
+        {
+            ShowMonitor();
+            ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(MainApplicationForm).Assembly.GetType("NewMiniBatteryExplorer.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["ServiceUserName"] = "service";
+            settings["ServicePassword"] = "secret";
+            MethodInfo secretKeypress = typeof(NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls.Setup_BdsuPanel).GetMethod("OnLinkerNodeSecretKeypress", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            foreach (string password in new[] { "wrong", "secret" })
+            {
+                ProgramHost.Post(() => secretKeypress.Invoke(ProgramHost.Window.ThreePanePanel.setup_BdsuPanel1, new object[] { Monitor }));
+                Form login = ProgramHost.Open<Form_LogIn>();
+                ProgramHost.Ui(() => { login.Controls.Find("txtUserName", true)[0].Text = "service"; return login.Controls.Find("txtPassword", true)[0].Text = password; });
+                ProgramHost.Post(() => ((Button)login.Controls.Find("btnOK", true)[0]).PerformClick());
+                if (password == "wrong")
+                    Assert.Equal("Invalid user name or password", ProgramHost.Answer(DialogResult.OK).Trim());
+            }
+            Form serial = ProgramHost.Open<Form_HardwareSerialNumber>();
+            Assert.Equal("LK1403-0057", ProgramHost.Ui(() => serial.Controls.Find("txtSerialNumber", true)[0].Text));
+            ProgramHost.Ui(() => serial.Controls.Find("txtSerialNumber", true)[0].Text = "LK1403-0099");
+            ProgramHost.Post(() => serial.AcceptButton.PerformClick());
+            ProgramHost.Wait(60, () => ProgramHost.StatusText == "Updating Hardware: Success.");
+
+            // What the monitor holds now.
+            HardwareData read = new HardwareData();
+            SystemController.FDM_ReportsClasses.FDM_DataDefintionClass.Linker_ConfigAndSetup.Read_LinkerDeviceAndCfg(SystemControllerClass.Instance.vDefaultClientInstance, ref read);
+            Assert.Equal("LK1403-0099", read.SerialNumber);
+        }
+
+        [Fact]
+        public void ReportsOpenFromTheDownloadedHistoryAndTheValidationData()
+        {
+            ProgramHost.Run(typeof(AppATests), nameof(ReportsBody));
+        }
+
+        static void ReportsBody()
+        {
+            DataLayer.DataTableMethods.ClearAllDataTables();
+            ProgramHost.Connect();
+            ProgramHost.SelectNode("String A1");
+            // The string's history is offered on selection; the finished download is reported.
+            ProgramHost.Answer(DialogResult.Yes);
+            ProgramHost.Answer(DialogResult.OK, 120);
+
+            ProgramHost.Post(() => ProgramHost.Window.OnLoadReportsCellVoltageDetails(null, EventArgs.Empty));
+            DetailCellVoltageSetup setup = ProgramHost.Open<DetailCellVoltageSetup>();
+            CheckedListBox dataSets = ProgramHost.Find<CheckedListBox>(setup, "CheckList");
+            Assert.True(ProgramHost.Ui(() => dataSets.Items.Count) > 0);
+            ProgramHost.Ui(() => { dataSets.SetItemChecked(0, true); return true; });
+            ProgramHost.Post(() => ProgramHost.Click(setup.Controls.Find("btnPreview", true)[0]));
+            ReportForm report = ProgramHost.Open<ReportForm>();
+            string pdf = Path.Combine(Path.GetTempPath(), "AppATests_CellVoltageDetail.pdf");
+            ProgramHost.Ui(() => { report.ExportAsPdf(pdf); report.Close(); setup.Close(); return true; });
+            Assert.True(new FileInfo(pdf).Length > 0);
+
+            ProgramHost.Post(() => ProgramHost.Window.OnLoadCommissioningReportView(null, EventArgs.Empty));
+            report = ProgramHost.Open<ReportForm>();
+            Assert.Equal("String A1", ProgramHost.Ui(() => { string title = report.Text; report.Close(); return title; }));
+        }
+
+        [Fact]
+        public void CommissioningSendWritesThePdfsThenStopsAtTheLicenceRefusal()
+        {
+            ProgramHost.Run(typeof(AppATests), nameof(CommissioningSendBody));
+        }
+
+        static void CommissioningSendBody()
+        {
+            ProgramHost.Connect();
+            ProgramHost.Post(() => ProgramHost.Window.OnLoadCommissioningReportSend(null, EventArgs.Empty));
+            Form_CommissioningReportEmail send = ProgramHost.Open<Form_CommissioningReportEmail>();
+            ProgramHost.Ui(() => { foreach (ListViewItem item in ((ListView)send.Controls.Find("lstStrings", true)[0]).Items) item.Checked = true; return true; });
+            ProgramHost.Post(() => ProgramHost.Click(send.Controls.Find("picSendReport", true)[0]));
+            Assert.Contains("send it to commissioning@example.com", ProgramHost.Answer(DialogResult.Yes));
+            string text;
+            while ((text = ProgramHost.Answer(DialogResult.Yes, 180)).Contains("not connected to a network"))
+            {
+            }
+            // The zip comes after every PDF was written; they are removed again.
+            Assert.Contains(LicenceRefusal, text);
+            Assert.Empty(Directory.GetFiles(Environment.CurrentDirectory, "*StringCommission*.pdf"));
+            ProgramHost.Ui(() => { send.Close(); return true; });
+        }
+
+        [Fact]
+        public void AboutPreferencesAndHelpOpen()
+        {
+            ProgramHost.Run(typeof(AppATests), nameof(AboutPreferencesHelpBody));
+        }
+
+        static void AboutPreferencesHelpBody()
+        {
+            ProgramHost.Post(() => ProgramHost.MenuItem("About_Mini_Battery_Explorer").PerformClick());
+            Assert.StartsWith("Battery Explorer ", ProgramHost.Answer(DialogResult.OK));
+
+            File.Delete("UserPrefences.xml");
+            ProgramHost.Post(() => ProgramHost.MenuItem("Preferences").PerformClick());
+            Form preferences = null;
+            ProgramHost.Wait(30, () => (preferences = ProgramHost.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "Preferences"))) != null);
+            Assert.Same(UserPreferences.Instance.UserPreference, ProgramHost.Ui(() => ((PropertyGrid)preferences.Controls[0]).SelectedObject));
+            ProgramHost.Ui(() => { preferences.Close(); return true; });
+            ProgramHost.Wait(30, () => File.Exists("UserPrefences.xml"));
         }
     }
 }
