@@ -67,14 +67,25 @@ namespace BatteryExplorer.Tests
             ProgramHost.Wait(60, () => (discovery = ProgramHost.Ui(() => Application.OpenForms.OfType<Form_DiscoveryConnect>().FirstOrDefault(f => f.Visible))) != null);
             ProgramHost.Ui(() =>
             {
-                ((RadioButton)discovery.Controls.Find("radioethernet", true)[0]).Checked = true;
+                ((RadioButton)discovery.Controls.Find("radioButtonAdvanced", true)[0]).Checked = true;
                 discovery.Controls.Find("cboIPAddress", true)[0].Text = "127.0.0.2";
                 discovery.Controls.Find("TxtNetworkNumber", true)[0].Text = "2";
                 discovery.Controls.Find("txtMacAddress", true)[0].Text = "17";
-                ((Button)discovery.Controls.Find("btnConnect", true)[0]).PerformClick();
                 return true;
             });
-            ProgramHost.Wait(120, () => SystemControllerClass.Instance.bVowIsPopulated && Node("String A1") != null);
+            ProgramHost.Post(() => Click(discovery.Controls.Find("btnConnect", true)[0]));
+            // Messages on the way (the monitor's time, the site's state) are acknowledged.
+            ProgramHost.Wait(120, () =>
+            {
+                ProgramHost.Ui(() => Application.OpenForms.OfType<CustomUIControls1.Form_ThemeMessageBox>().Where(f => f.Visible).ToList()).ForEach(box => ProgramHost.Post(() => box.DialogResult = DialogResult.OK));
+                return SystemControllerClass.Instance.bVowIsPopulated && Node("String A1") != null;
+            });
+        }
+
+        /// <summary>A mouse click on a control (the dialog's buttons are pictures).</summary>
+        static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 
         static TreeNode Node(string text, string parent = null)
