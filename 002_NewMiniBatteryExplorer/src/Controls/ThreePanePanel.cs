@@ -317,7 +317,8 @@ namespace NewMiniBatteryExplorer.Controls
             // 
             // toolStripContainer1.TopToolStripPanel
             // 
-            this.toolStripContainer1.TopToolStripPanel.BackColor = System.Drawing.Color.Transparent;
+            // Mono's ToolStripPanel takes no transparent colour, so it gets the colour behind it.
+            this.toolStripContainer1.TopToolStripPanel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(77)))), ((int)(((byte)(77)))), ((int)(((byte)(77)))));
             // 
             // batteryViewTabPanel1
             // 
@@ -692,6 +693,7 @@ namespace NewMiniBatteryExplorer.Controls
                 // DischargeMod accessor is null until this method has run.
                 this.m_dischargeMod = new CDischargeMod(this.setup_dischargesPanel1,       // Setup Config Discharge Panel interface
                                                     this.dischargesTabPanel);              // Discharges View Tab discharge panel inteface
+                this.m_dischargeMod.OnAppInitialize();
             }
         }
 
