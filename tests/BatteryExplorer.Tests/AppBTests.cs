@@ -46,6 +46,26 @@ namespace BatteryExplorer.Tests
             ProgramHost.Run(typeof(AppBTests), nameof(DischargeBody));
         }
 
+        /// <summary>Runs the steps; each test downloads its history afresh (the database outlives the program).</summary>
+        static void FromEmptyHistory(Action steps)
+        {
+            DataLayer.DataTableMethods.ClearAllDataTables();
+            steps();
+        }
+
+        /// <summary>Waits for a condition; the failure names what was awaited.</summary>
+        static void Until(string what, int seconds, Func<bool> condition)
+        {
+            try
+            {
+                ProgramHost.Wait(seconds, condition);
+            }
+            catch (Exception ex)
+            {
+                throw new Exception("waited in vain for " + what, ex);
+            }
+        }
+
         static ThreePanePanel Panes
         {
             get { return ProgramHost.Window.ThreePanePanel; }
@@ -56,36 +76,11 @@ namespace BatteryExplorer.Tests
             return (T)ProgramHost.Ui(() => root.Controls.Find(name, true)[0]);
         }
 
-        /// <summary>
-        /// Connects through the discovery dialog to the first simulated monitor and waits for its
-        /// site in the tree.
-        /// </summary>
+        /// <summary>Connects to the first simulated monitor and waits for its strings in the tree.</summary>
         static void Connect()
         {
-            ProgramHost.Post(() => GuiStateMachineDelegates.ConnectToMonitor(true));
-            Form discovery = null;
-            ProgramHost.Wait(60, () => (discovery = ProgramHost.Ui(() => Application.OpenForms.OfType<Form_DiscoveryConnect>().FirstOrDefault(f => f.Visible))) != null);
-            ProgramHost.Ui(() =>
-            {
-                ((RadioButton)discovery.Controls.Find("radioButtonAdvanced", true)[0]).Checked = true;
-                discovery.Controls.Find("cboIPAddress", true)[0].Text = "127.0.0.2";
-                discovery.Controls.Find("TxtNetworkNumber", true)[0].Text = "2";
-                discovery.Controls.Find("txtMacAddress", true)[0].Text = "17";
-                return true;
-            });
-            ProgramHost.Post(() => Click(discovery.Controls.Find("btnConnect", true)[0]));
-            // Messages on the way (the monitor's time, the site's state) are acknowledged.
-            ProgramHost.Wait(120, () =>
-            {
-                ProgramHost.Ui(() => Application.OpenForms.OfType<CustomUIControls1.Form_ThemeMessageBox>().Where(f => f.Visible).ToList()).ForEach(box => ProgramHost.Post(() => box.DialogResult = DialogResult.OK));
-                return SystemControllerClass.Instance.bVowIsPopulated && Node("String A1") != null;
-            });
-        }
-
-        /// <summary>A mouse click on a control (the dialog's buttons are pictures).</summary>
-        static void Click(Control control)
-        {
-            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+            ProgramHost.Connect();
+            Until("String A1 in the tree", 60, () => Node("String A1") != null);
         }
 
         static TreeNode Node(string text, string parent = null)
@@ -116,6 +111,11 @@ namespace BatteryExplorer.Tests
 
         static void StringReadingsBody()
         {
+            FromEmptyHistory(StringReadingsSteps);
+        }
+
+        static void StringReadingsSteps()
+        {
             Connect();
             Select(Node("String A1"));
             // The string's history is offered on selection; the finished download is reported.
@@ -125,7 +125,7 @@ namespace BatteryExplorer.Tests
             RtBarChartControl2 voltages = Find<RtBarChartControl2>(Panes.realTimeTabPanel1, "rtBarChartContrainerVoltage");
             BarChartControl chart = Find<BarChartControl>(voltages, "barChartControl1");
             List<CellBO> cells = SystemControllerClass.Instance.VOW.FindCells(1, 1);
-            ProgramHost.Wait(30, () => ProgramHost.Ui(() => chart.NumCells) == 8);
+            Until("8 cells in the voltage chart", 30, () => ProgramHost.Ui(() => chart.NumCells) == 8);
             float[][] live = ProgramHost.Ui(() =>
             {
                 voltages.Update_4BarControl();
@@ -134,7 +134,7 @@ namespace BatteryExplorer.Tests
             Assert.Equal(live[1], live[0]);
 
             // A record picked in the toolbar's date list replaces the live readings.
-            ProgramHost.Wait(60, () => StringA1.StringHistoryDates.Count > 0);
+            Until("the string's history dates", 60, () => StringA1.StringHistoryDates.Count > 0);
             DateTime record = StringA1.StringHistoryDates[0];
             float[] stored = new RawSqlDataHelperClass().StringHistory.GetStringHistoryCellRecords(1, 1, record).CellDataArray.Select(r => (float)r.Voltage).ToArray();
             float[] shown = ProgramHost.Ui(() =>
@@ -149,10 +149,15 @@ namespace BatteryExplorer.Tests
 
         static void BatteryOverviewBody()
         {
+            FromEmptyHistory(BatteryOverviewSteps);
+        }
+
+        static void BatteryOverviewSteps()
+        {
             Connect();
             Select(Node("UPS Battery A"));
             ListView summary = Find<ListView>(Panes.batteryViewTabPanel1.battery_SummaryPanel1, "lstStrings");
-            ProgramHost.Wait(30, () => ProgramHost.Ui(() => summary.Items.Count) == 2);
+            Until("2 strings in the overview", 30, () => ProgramHost.Ui(() => summary.Items.Count) == 2);
             string[][] rows = ProgramHost.Ui(() => summary.Items.Cast<ListViewItem>().Select(i => new[] { i.SubItems[0].Text, i.SubItems[1].Text }).ToArray());
             Assert.Equal("String A1", rows[0][0]);
             Assert.Equal("String A2", rows[1][0]);
@@ -161,12 +166,17 @@ namespace BatteryExplorer.Tests
 
         static void AlarmsBody()
         {
+            FromEmptyHistory(AlarmsSteps);
+        }
+
+        static void AlarmsSteps()
+        {
             Connect();
             Select(Node("Alarms", "String A1"));
             Alarms_Panel active = (Alarms_Panel)Panes.alarmTabPanel1.AlarmsView_Active;
             // The monitor holds one active, unacknowledged alarm: low voltage of cell 8.
             Func<CAlarmInfo> lowCell8 = () => ProgramHost.Ui(() => active.AlarmsInfo.FirstOrDefault(a => a.alarmType == Enum_EventIdentifier.LowCellVoltage && a.cellNumber == 8));
-            ProgramHost.Wait(60, () => lowCell8() != null);
+            Until("the low voltage alarm of cell 8", 60, () => lowCell8() != null);
             Assert.Equal(CAlarmInfo.Enum_ActiveState.Active, lowCell8().activeState);
             Assert.Equal(Enum_EventStateType.StartState, lowCell8().eventStateType);
 
@@ -174,7 +184,7 @@ namespace BatteryExplorer.Tests
             ToolStrip tools = Find<ToolStrip>(active, "toolStrip1");
             ProgramHost.Ui(() => table.Items[active.AlarmsInfo.IndexOf(active.AlarmsInfo.First(a => a.alarmType == Enum_EventIdentifier.LowCellVoltage))].Selected = true);
             ProgramHost.Post(() => tools.Items["tbtn_ackActiveAlarm"].PerformClick());
-            ProgramHost.Wait(60, () => lowCell8() != null && lowCell8().eventStateType == Enum_EventStateType.AcknowledgementState);
+            Until("the acknowledged alarm", 60, () => lowCell8() != null && lowCell8().eventStateType == Enum_EventStateType.AcknowledgementState);
             Assert.True(SystemControllerClass.Instance.VOW.FindCells(1, 1)[7].Data.Event_lowCellVoltage.isAcknowledged);
 
             // The tabular history asks to download the alarm history, then lists the string's events.
@@ -183,12 +193,17 @@ namespace BatteryExplorer.Tests
             ProgramHost.Answer(DialogResult.Yes);
             ProgramHost.Answer(DialogResult.OK);
             Alarms_Panel history = (Alarms_Panel)Panes.alarmTabPanel1.AlarmsView_TabularHistory;
-            ProgramHost.Wait(60, () => ProgramHost.Ui(() => history.AlarmsInfo.Count) == 3);
+            Until("3 history alarms", 60, () => ProgramHost.Ui(() => history.AlarmsInfo.Count) == 3);
             Assert.Equal(new[] { Enum_EventIdentifier.HighRippleCurrent, Enum_EventIdentifier.LowCellVoltage, Enum_EventIdentifier.HighInternalResistance },
                 ProgramHost.Ui(() => history.AlarmsInfo.OrderBy(a => a.startTime).Select(a => a.alarmType).ToArray()));
         }
 
         static void DischargeBody()
+        {
+            FromEmptyHistory(DischargeSteps);
+        }
+
+        static void DischargeSteps()
         {
             Connect();
             Select(Node("Discharge", "String A1"));
@@ -197,19 +212,19 @@ namespace BatteryExplorer.Tests
             ProgramHost.Answer(DialogResult.OK);
             Setup_DischargesPanel1 summary = Panes.setup_dischargesPanel1;
             ListView discharges = Find<ListView>(summary, "lstDischarges");
-            ProgramHost.Wait(60, () => ProgramHost.Ui(() => discharges.Items.Count) == 1);
+            Until("1 discharge in the summary", 60, () => ProgramHost.Ui(() => discharges.Items.Count) == 1);
 
             // Downloading the selected discharge's detail makes its playback ready.
             DischargesTabPanel playback = Panes.dischargesTabPanel;
             ProgramHost.Post(() => ((Button)summary.Controls.Find("btnGridAction", true)[0]).PerformClick());
             ProgramHost.Answer(DialogResult.OK);
-            ProgramHost.Wait(60, () => ProgramHost.Ui(() => playback.playbackTotalNumFrames) > 2);
+            Until("the playback frames", 60, () => ProgramHost.Ui(() => playback.playbackTotalNumFrames) > 2);
             IBarChartView cells = playback.cellVoltageView;
             float first = ProgramHost.Ui(() => cells.CellData[0].Value);
 
             ToolStrip tools = Find<ToolStrip>(playback, "toolStrip_Discharges");
             ProgramHost.Post(() => tools.Items["toolStripButton_Play"].PerformClick());
-            ProgramHost.Wait(30, () => ProgramHost.Ui(() => playback.playbackCurrentFrame) >= 2);
+            Until("playback to frame 2", 30, () => ProgramHost.Ui(() => playback.playbackCurrentFrame) >= 2);
             // The cells fall during the discharge.
             Assert.True(ProgramHost.Ui(() => cells.CellData[0].Value) < first);
         }
