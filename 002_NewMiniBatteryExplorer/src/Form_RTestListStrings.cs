@@ -12,6 +12,7 @@ using System.Threading;
 using System.Diagnostics;
 using static BLayer.Misc.RTestProgress;
 using BLayer;
+using NewMiniBatteryExplorer.Controls.Views;
 
 
 
@@ -435,6 +436,11 @@ namespace NewMiniBatteryExplorer
             _timer.Tick += new EventHandler(_timer_Tick);
             _timer.Stop();
 
+            // Start/stop requests and string report reads go to the monitor through CString_Tests.
+            CString_Tests stringTests = new CString_Tests();
+            _msgRtestStartStopSendDelegate = (req, res) => stringTests.StringResistanceTest((StringResistanceTestReq)req, res);
+            _msgUpdateStringVowDelegate = (req, res) => stringTests.UpdateStringOperatingMode((StringUpdateOperatingModeReq)req, res);
+
 
             #region Context sensitive help
             helpProvider1 = new HelpProvider();
@@ -565,9 +571,8 @@ namespace NewMiniBatteryExplorer
             foreach (StringBO sbo in StringBOlist)
             {
                 SetRowStatus(sbo.Data.MMX, sbo.Data.StringOperatingMode);
-                // The one-minute start/stop timeout is only logged here. No flag is set and no
-                // mode is changed, so a string can show STARTING or STOPPING until another path
-                // clears it.
+                // After a minute with no COV for a start or stop, the string is flagged as timed
+                // out and a thread polls its string report until it leaves that mode.
                 if (!sbo.Data.StringOperatingMode.TimedOutWaitingForCOV)
                 {
                     if (sbo.Data.StringOperatingMode.IsInResistanceTestStartingMode)
@@ -578,6 +583,8 @@ namespace NewMiniBatteryExplorer
                         {
                             string str = "ResistanceTestManager(Form_RTestListStrings): _timer_Tick: ERROR - Timed out waiting for START COV";
                             Debug.WriteLine(str);
+                            UpdateStringOperatingMode(sbo.Data.MMX, OperatingModeActionType.SetTimedOutWaitingForCOVOn);
+                            CreateNewTimeoutProcessingThread(sbo.Data.MMX);
                         }
                     }
                     else if (sbo.Data.StringOperatingMode.IsInResistanceTestStoppingMode)
@@ -586,6 +593,8 @@ namespace NewMiniBatteryExplorer
                         {
                             string str = "ResistanceTestManager(Form_RTestListStrings): _timer_Tick: ERROR - Timed out waiting for STOP COV";
                             Debug.WriteLine(str);
+                            UpdateStringOperatingMode(sbo.Data.MMX, OperatingModeActionType.SetTimedOutWaitingForCOVOn);
+                            CreateNewTimeoutProcessingThread(sbo.Data.MMX);
                         }
                     }
                 }
@@ -746,10 +755,28 @@ namespace NewMiniBatteryExplorer
             base.OnFormClosing(e);
         }
 
+        /// <summary>
+        /// Unless the caller listed strings, every string of the monitor is listed.
+        /// </summary>
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-
+            if (_StringList == null)
+            {
+                List<StringInfoStruct> strings = new List<StringInfoStruct>();
+                foreach (StringBO sbo in VOWmgr.FindAllStrings(true))
+                {
+                    StringInfoStruct info = new StringInfoStruct();
+                    info.StringName = sbo.Data.Name;
+                    info.MMX = sbo.Data.MMX;
+                    info.BatteryID = sbo.Data.BatteryID;
+                    info.StringID = sbo.Data.ID;
+                    info.BatteryMMX = sbo.Data.BatteryMMX;
+                    info.BatteryName = (sbo.BatteryBOParent != null) ? sbo.BatteryBOParent.Data.Name : string.Empty;
+                    strings.Add(info);
+                }
+                LoadListView(strings);
+            }
         }
 
         private List<StringInfoStruct> _StringList = null;
