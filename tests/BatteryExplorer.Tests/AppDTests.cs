@@ -1,0 +1,278 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BLayer.Misc;
+using BLayer.VOW.Entities;
+using NewMiniBatteryExplorer;
+using NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls;
+using NewMiniBatteryExplorer.Controls.Views;
+using SystemController;
+using Xunit;
+
+namespace BatteryExplorer.Tests
+{
+    /// <summary>
+    /// The startup (commissioning) wizards and the resistance tests (issue 14) from the program's
+    /// start: connected to the simulated monitor, the System Startup menu item opens the wizard
+    /// menu and each wizard is driven through its own buttons.
+    /// </summary>
+    [Collection("Database")]
+    public class AppDTests
+    {
+        [Fact]
+        public void InstallValidationWritesTheCheckoffListAndOwnerInfoAndCompletes()
+        {
+            ProgramHost.Run(typeof(AppDTests), nameof(InstallValidationBody));
+        }
+
+        [Fact]
+        public void HardwareConfigurationAssignsASAMToAStringAndAssignsIntertiers()
+        {
+            ProgramHost.Run(typeof(AppDTests), nameof(HardwareConfigurationBody));
+        }
+
+        [Fact]
+        public void StringValidationReadsTheSAMAndBAMValuesAndCompletes()
+        {
+            ProgramHost.Run(typeof(AppDTests), nameof(StringValidationBody));
+        }
+
+        [Fact]
+        public void StringResistanceTestStartsAndStops()
+        {
+            ProgramHost.Run(typeof(AppDTests), nameof(ResistanceTestBody));
+        }
+
+        static BLayer.VOW.CVOWMgr Vow
+        {
+            get { return SystemControllerClass.Instance.VOW; }
+        }
+
+        static void Connect()
+        {
+            ProgramHost.Post(() => GuiStateMachineDelegates.ConnectToMonitor(true));
+            Form discovery = WaitForm<Form_DiscoveryConnect>();
+            ProgramHost.Ui(() =>
+            {
+                ((RadioButton)discovery.Controls.Find("radioethernet", true)[0]).Checked = true;
+                discovery.Controls.Find("cboIPAddress", true)[0].Text = "127.0.0.2";
+                discovery.Controls.Find("TxtNetworkNumber", true)[0].Text = "2";
+                discovery.Controls.Find("txtMacAddress", true)[0].Text = "17";
+                ((Button)discovery.Controls.Find("btnConnect", true)[0]).PerformClick();
+                return true;
+            });
+            ProgramHost.Wait(120, () => SystemControllerClass.Instance.bVowIsPopulated && Vow.FindBatteryString(1, 2) != null);
+        }
+
+        static T WaitForm<T>() where T : Form
+        {
+            T form = null;
+            ProgramHost.Wait(60, () => (form = ProgramHost.Ui(() => Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible))) != null);
+            return form;
+        }
+
+        static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)ProgramHost.Ui(() => root.Controls.Find(name, true)[0]);
+        }
+
+        static IEnumerable<Control> Descendants(Control root)
+        {
+            foreach (Control c in root.Controls)
+            {
+                yield return c;
+                foreach (Control d in Descendants(c))
+                    yield return d;
+            }
+        }
+
+        /// <summary>Runs a form's button handler on the UI thread without waiting (it may open dialogs).</summary>
+        static void Click(object target, string handler)
+        {
+            MethodInfo m = target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
+            ProgramHost.Post(() => m.Invoke(target, new object[] { target, EventArgs.Empty }));
+        }
+
+        static void SetText(Control root, string name, string text)
+        {
+            Control c = Find<Control>(root, name);
+            ProgramHost.Ui(() => c.Text = text);
+        }
+
+        /// <summary>Opens the System Startup wizard menu and picks one of its buttons.</summary>
+        static void StartWizard(string button)
+        {
+            ProgramHost.Post(() => ProgramHost.Window.OnMainMenuWizardsStartup(null, null));
+            Form_StartupWizardsRun menu = WaitForm<Form_StartupWizardsRun>();
+            Button cmd = Find<Button>(menu, button);
+            Assert.True(ProgramHost.Ui(() => cmd.Enabled), button);
+            ProgramHost.Post(cmd.PerformClick);
+        }
+
+        /// <summary>Leaves the wizard menu that shows again once a wizard closed.</summary>
+        static void CloseWizardMenu()
+        {
+            Form_StartupWizardsRun menu = WaitForm<Form_StartupWizardsRun>();
+            Click(menu, "ExitIconPictureBox_Click");
+            ProgramHost.Wait(30, () => !ProgramHost.Ui(() => Application.OpenForms.OfType<Form_StartupWizardsRun>().Any(f => f.Visible)));
+        }
+
+        static void InstallValidationBody()
+        {
+            Connect();
+            StartWizard("cmdInstallationValidation");
+            Form_StartupInstallValidation wizard = WaitForm<Form_StartupInstallValidation>();
+            HardwareBO hw = Vow.FindDefaultHardware();
+
+            Click(wizard, "picNext_Click");
+            ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupInstallValidationWizardPage.enCheckoffList);
+            ProgramHost.Ui(() =>
+            {
+                foreach (CheckBox chk in Descendants(Find<Startup_CheckoffList>(wizard, "startup_CheckoffList1")).OfType<CheckBox>())
+                    chk.Checked = true;
+                return true;
+            });
+            Click(wizard, "picCommit_Click");
+            ProgramHost.Wait(60, () => hw.Data.commissionState == EnumCommissionState.Pass);
+
+            Click(wizard, "picNext_Click");
+            ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupInstallValidationWizardPage.enOwnerInfo);
+            Assert.Equal(Vow.FindCustomer().Data.Name, ProgramHost.Ui(() => wizard.EquipmentOwnerInfoView.EquipmentOwnerCompanyName));
+            SetText(wizard, "txtContactPerson", "Pat Quinn");
+            Click(wizard, "picCommit_Click");
+            ProgramHost.Wait(60, () => Vow.FindCustomer().Data.ContactPerson == "Pat Quinn");
+
+            Click(wizard, "picFinish_Click");
+            ProgramHost.Wait(60, () => !ProgramHost.Ui(() => wizard.Visible));
+            Assert.True(hw.Data.LinkerConfigurationState >= EnumLinkerConfigurationState.InstallValidationComplete);
+            CloseWizardMenu();
+        }
+
+        static void HardwareConfigurationBody()
+        {
+            Connect();
+            SAMBO sam = Vow.FindSAMByNodeID(102);
+            StartWizard("cmdHardwareConfiguration");
+            Form_StartupHardwareConfig wizard = WaitForm<Form_StartupHardwareConfig>();
+            foreach (Enum_StartupHardwareConfigWizardPage page in new[] { Enum_StartupHardwareConfigWizardPage.enAutoConfigStart, Enum_StartupHardwareConfigWizardPage.enHardwareConfig, Enum_StartupHardwareConfigWizardPage.enAssignString })
+            {
+                Click(wizard, "picNext_Click");
+                ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == page);
+            }
+
+            // String A2 leaves its SAM, then is assigned to it again through the map's selection.
+            ListView assigned = Find<ListView>(wizard, "lstAssigned");
+            ListView available = Find<ListView>(wizard, "lstAvailable");
+            ProgramHost.Ui(() => assigned.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text.StartsWith("String A2")).Selected = true);
+            Assert.Equal((ushort)102, ProgramHost.Ui(() => wizard.HardwareMapView.SelectedHardwareNode.NodeID));
+            ProgramHost.Post(Find<Button>(wizard, "btnUnassign").PerformClick);
+            ProgramHost.Wait(60, () => sam.Data.AssignedStringID == 0);
+            ProgramHost.Wait(30, () => ProgramHost.Ui(() => available.Items.Count) == 1);
+
+            ProgramHost.Ui(() => available.Items[0].Selected = true);
+            ProgramHost.Post(Find<Button>(wizard, "btnAssign").PerformClick);
+            ProgramHost.Wait(60, () => sam.Data.AssignedStringID == 2 && sam.Data.AssignedBatteryID == 1);
+            Assert.Equal(0, ProgramHost.Ui(() => available.Items.Count));
+
+            // Cell 2 of String A1 (the first SAM's string) becomes an intertier cell.
+            Click(wizard, "picNext_Click");
+            ProgramHost.Wait(60, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupHardwareConfigWizardPage.enAssignIntertier);
+            Startup_AssignIntertiers intertiers = Find<Startup_AssignIntertiers>(wizard, "startup_AssignIntertiers1");
+            ProgramHost.Wait(60, () => ProgramHost.Ui(() => intertiers.IntertierAssignments.Count) == 8);
+            CheckBox cell2 = ProgramHost.Ui(() => Find<CustomUIControls1.ListViewEx>(intertiers, "CellListView").GetEmbeddedControl(2, 1) as CheckBox);
+            Assert.False(ProgramHost.Ui(() => cell2.Checked));
+            ProgramHost.Ui(() =>
+            {
+                cell2.Checked = true;
+                typeof(Startup_AssignIntertiers).GetMethod("checkbox_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(intertiers, new object[] { cell2, EventArgs.Empty });
+                return true;
+            });
+            Click(wizard, "picCommit_Click");
+            ProgramHost.Wait(60, () => Vow.FindCell(1, 1, 2).Data.IntertierID != 0);
+
+            Click(wizard, "picNext_Click");
+            ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupHardwareConfigWizardPage.enSummaryReport);
+            Assert.StartsWith("Hardware Configuration is Complete.", Find<Label>(wizard, "lblSummary").Text);
+            Click(wizard, "picFinish_Click");
+            CloseWizardMenu();
+        }
+
+        static void StringValidationBody()
+        {
+            Connect();
+            StartWizard("cmdStringValidation");
+            Form_StartupStringValidation wizard = WaitForm<Form_StartupStringValidation>();
+            StringBO str = Vow.FindBatteryString(1, 1);
+            SAMBO sam = Vow.FindSAMByAssignment(1, 1);
+            List<BAMBO> bams = Vow.FindBAMsByAssignment(1, 1);
+
+            Click(wizard, "picNext_Click");
+            ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupStringValidationWizardPage.enSelectString);
+            ListView strings = Find<ListView>(wizard, "lstStrings");
+            ProgramHost.Ui(() => strings.Items.Cast<ListViewItem>().First(i => i.SubItems[2].Text.StartsWith("String A1")).Selected = true);
+            Click(wizard, "picNext_Click");
+            ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupStringValidationWizardPage.enAgentInfo);
+
+            foreach (string field in new[] { "txtCompanyAddress", "txtCompanyCity", "txtCompanyState", "txtCompanyZip", "txtEmail", "txtPONumber" })
+                SetText(wizard, field, "x");
+            SetText(wizard, "txtPhone", "555-0177");
+            Click(wizard, "picCommit_Click");
+            ProgramHost.Wait(60, () => str.StartupEngineerData.Phone == "555-0177");
+
+            // The SAM page shows the string's readings from the monitor; the same values are entered.
+            Click(wizard, "picNext_Click");
+            ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupStringValidationWizardPage.enValidateSAM);
+            Assert.Equal(str.Data.StringCurrent, ProgramHost.Ui(() => wizard.SAMValidationView.StringCurrentFromDevice));
+            Assert.Equal(str.Data.AmbientTemp1, ProgramHost.Ui(() => wizard.SAMValidationView.AmbientTemperature1FromDevice));
+            SetText(wizard, "txtStringCurrent", str.Data.StringCurrent.ToString());
+            SetText(wizard, "txtRippleCurrent", str.Data.RippleCurrent.ToString());
+            SetText(wizard, "txtFloatCurrent", str.Data.FloatCurrent.ToString());
+            SetText(wizard, "txtAmbientTemperature1", str.Data.AmbientTemp1.ToString());
+            Click(wizard, "picCommit_Click");
+            ProgramHost.Wait(60, () => sam.CommissionData.commissionState == EnumCommissionState.Pass);
+
+            // Each BAM: the cell checks are confirmed and its first cell's voltage and temperature
+            // entered as the BAM reads them.
+            foreach (BAMBO bam in bams)
+            {
+                Click(wizard, "picNext_Click");
+                ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage == Enum_StartupStringValidationWizardPage.enValidateBAM && wizard.BAMValidationView.AddressID == bam.Data.BAM_NODE_ID.ToString()));
+                CellBO cell = Vow.FindCellsByBAM(1, 1, bam.Data.BAM_NODE_ID)[0];
+                Assert.Equal(cell.Data.Voltage, ProgramHost.Ui(() => wizard.BAMValidationView.VoltageReadings[0].DeviceReading));
+                foreach (string chk in new[] { "chkActualCellsMonitored", "chkTotalCellCount", "chkLastResistanceTestResults" })
+                    ProgramHost.Ui(() => Find<CheckBox>(wizard, chk).Checked = true);
+                SetText(wizard, "txtCellVoltage", cell.Data.Voltage.ToString());
+                SetText(wizard, "txtCellTemperature", cell.Data.Temperature.ToString());
+                Click(wizard, "picCommit_Click");
+                ProgramHost.Wait(60, () => bam.CommissionData.commissionState == EnumCommissionState.Pass);
+                Assert.Equal(cell.Data.Voltage, bam.CommissionData.commissionReadingCellVoltage);
+            }
+
+            Click(wizard, "picNext_Click");
+            ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupStringValidationWizardPage.enStringComplete);
+            Assert.Equal(EnumStringCommissionedStatus.Commissioned, str.StartupEngineerData.CommissionedStatus);
+            Click(wizard, "picCommit_Click");
+            ProgramHost.Wait(30, () => !ProgramHost.Ui(() => wizard.Visible));
+            CloseWizardMenu();
+        }
+
+        static void ResistanceTestBody()
+        {
+            Connect();
+            StringBO str = Vow.FindBatteryString(1, 1);
+            ProgramHost.Post(() => new Form_RTestListStrings(Vow).ShowDialog(ProgramHost.Window));
+            Form_RTestListStrings manager = WaitForm<Form_RTestListStrings>();
+            Button button = ProgramHost.Ui(() => manager.GetButton(str.Data.MMX));
+            Assert.Equal("START", ProgramHost.Ui(() => button.Text));
+
+            ProgramHost.Post(button.PerformClick);
+            ProgramHost.Wait(60, () => ProgramHost.Ui(() => button.Text) == "STOP");
+            ProgramHost.Post(button.PerformClick);
+            ProgramHost.Wait(60, () => ProgramHost.Ui(() => button.Text) == "START");
+            Assert.False(str.Data.StringOperatingMode.IsInResistanceTestRunningMode);
+            ProgramHost.Ui(() => { manager.Close(); return true; });
+        }
+    }
+}
