@@ -41,16 +41,16 @@ namespace NewMiniBatteryExplorer
 
             m_pageHost = new Panel() { Dock = DockStyle.Fill };
             m_buttonBar = new Panel() { Dock = DockStyle.Bottom, Height = 52, Padding = new Padding(6, 8, 6, 8) };
-            m_statusLabel = new ToolStripStatusLabel() { ForeColor = ForeColor, BackColor = Color.Transparent };
+            m_statusLabel = new ToolStripStatusLabel() { Name = "statusLabel", ForeColor = ForeColor, BackColor = Color.Transparent };
             m_statusStrip = new StatusStrip() { BackgroundImage = CustomTheme.GetStatusBarBackgroundImage() };
             m_statusStrip.Items.Add(m_statusLabel);
 
             // Docked controls added later sit further out, so Finish and Next end up at the right edge.
-            picClose = AddButton("Close", Enum_WizardButton.enClose, false);
-            picBack = AddButton("<< Back", Enum_WizardButton.enBack, true);
-            picCommit = AddButton("Apply", Enum_WizardButton.enCommit, true);
-            picNext = AddButton("Next >>", Enum_WizardButton.enNext, true);
-            picFinish = AddButton("Finish", Enum_WizardButton.enFinish, true);
+            picClose = AddButton("picWizardClose", "Close", Enum_WizardButton.enClose, false);
+            picBack = AddButton("picWizardBack", "<< Back", Enum_WizardButton.enBack, true);
+            picCommit = AddButton("picWizardCommit", "Apply", Enum_WizardButton.enCommit, true);
+            picNext = AddButton("picWizardNext", "Next >>", Enum_WizardButton.enNext, true);
+            picFinish = AddButton("picWizardFinish", "Finish", Enum_WizardButton.enFinish, true);
 
             Controls.Add(m_pageHost);
             Controls.Add(m_buttonBar);
@@ -63,9 +63,9 @@ namespace NewMiniBatteryExplorer
         /// <summary>
         /// A themed picture button in the button bar, docked left (Close) or right.
         /// </summary>
-        private PictureBox AddButton(string text, Enum_WizardButton button, bool right)
+        private PictureBox AddButton(string name, string text, Enum_WizardButton button, bool right)
         {
-            PictureBox pic = new PictureBox() { Width = 90, Dock = right ? DockStyle.Right : DockStyle.Left };
+            PictureBox pic = new PictureBox() { Name = name, Width = 90, Dock = right ? DockStyle.Right : DockStyle.Left };
             new ThemeButton(pic, text);
             pic.Click += delegate(object sender, EventArgs e) { PressButton(button); };
             m_buttonBar.Controls.Add(pic);

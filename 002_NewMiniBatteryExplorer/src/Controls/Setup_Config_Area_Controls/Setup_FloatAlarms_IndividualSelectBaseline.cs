@@ -39,7 +39,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             m_title = new Label() { Left = 5, Top = 5, Width = 500, Font = new Font(Font, FontStyle.Bold) };
             m_currentBaseline = new Label() { Left = 5, Top = 30, Width = 500 };
             m_cboBaseline = new ComboBox() { Left = 5, Top = 58, Width = 260, DropDownStyle = ComboBoxStyle.DropDownList };
-            picGetFiles = new PictureBox() { Left = 280, Top = 55, Size = new Size(90, 30) };
+            picGetFiles = new PictureBox() { Name = "picGetFiles", Left = 280, Top = 55, Size = new Size(90, 30) };
             new ThemeButton(picGetFiles, "Get Files");
             top.Controls.AddRange(new Control[] { m_title, m_currentBaseline, m_cboBaseline, picGetFiles });
             m_chart = new Setup_FloatAlarms_CellReadingsChart() { Dock = DockStyle.Fill };

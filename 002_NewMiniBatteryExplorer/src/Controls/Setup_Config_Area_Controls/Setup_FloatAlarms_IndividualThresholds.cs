@@ -43,8 +43,8 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             m_rbPercentage = new RadioButton() { Text = "Percentage", Left = 5, Top = 35, Width = 95 };
             m_rbAbsolute = new RadioButton() { Text = "Absolute", Left = 100, Top = 35, Width = 85 };
             m_offset = new NumericUpDown() { Left = 190, Top = 35, Width = 80, DecimalPlaces = 3, Maximum = 100000 };
-            picCalculate = new PictureBox() { Left = 285, Top = 30, Size = new Size(90, 30) };
-            picReset = new PictureBox() { Left = 385, Top = 30, Size = new Size(90, 30) };
+            picCalculate = new PictureBox() { Name = "picCalculate", Left = 285, Top = 30, Size = new Size(90, 30) };
+            picReset = new PictureBox() { Name = "picReset", Left = 385, Top = 30, Size = new Size(90, 30) };
             new ThemeButton(picCalculate, "Calculate");
             new ThemeButton(picReset, "Reset");
             top.Controls.AddRange(new Control[] { m_title, m_rbPercentage, m_rbAbsolute, m_offset, picCalculate, picReset });

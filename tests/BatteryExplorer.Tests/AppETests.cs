@@ -1,0 +1,280 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BLayer.VOW.Entities;
+using DLHelper;
+using NewMiniBatteryExplorer;
+using NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls;
+using NewMiniBatteryExplorer.Controls.Views;
+using NewMiniBatteryExplorer.Hardware;
+using SystemController;
+using Xunit;
+using Enum_AlarmType = NewMiniBatteryExplorer.Controls.Views.Enum_AlarmType;
+
+namespace BatteryExplorer.Tests
+{
+    /// <summary>
+    /// The operational parameter wizards (issue 15) from the program's start: connected to the
+    /// simulated monitor, a wizard is filled in and applied as a user does, then the site is read
+    /// back from the monitor.
+    /// </summary>
+    [Collection("Database")]
+    public class AppETests
+    {
+        [Fact]
+        public void DischargeWizardSetsAThresholdAndTheDetectionMethod()
+        {
+            ProgramHost.Run(typeof(AppETests), nameof(DischargeBody));
+        }
+
+        [Fact]
+        public void LoggingWizardSetsTheHistoricalLogOfAString()
+        {
+            ProgramHost.Run(typeof(AppETests), nameof(LoggingBody));
+        }
+
+        [Fact]
+        public void FloatAlarmWizardSetsCellAndStringThresholds()
+        {
+            ProgramHost.Run(typeof(AppETests), nameof(FloatAlarmsBody));
+        }
+
+        [Fact]
+        public void IndividualThresholdsAreSetFromABaselineDate()
+        {
+            ProgramHost.Run(typeof(AppETests), nameof(IndividualThresholdsBody));
+        }
+
+        static SystemControllerClass Controller
+        {
+            get { return SystemControllerClass.Instance; }
+        }
+
+        /// <summary>
+        /// Connects through the discovery dialog to the first simulated monitor.
+        /// </summary>
+        static void Connect()
+        {
+            ProgramHost.Post(() => GuiStateMachineDelegates.ConnectToMonitor(true));
+            Form discovery = Open<Form_DiscoveryConnect>(null);
+            ProgramHost.Ui(() =>
+            {
+                ((RadioButton)discovery.Controls.Find("radioethernet", true)[0]).Checked = true;
+                discovery.Controls.Find("cboIPAddress", true)[0].Text = "127.0.0.2";
+                discovery.Controls.Find("TxtNetworkNumber", true)[0].Text = "2";
+                discovery.Controls.Find("txtMacAddress", true)[0].Text = "17";
+                ((Button)discovery.Controls.Find("btnConnect", true)[0]).PerformClick();
+                return true;
+            });
+            ProgramHost.Wait(120, () => Controller.bVowIsPopulated && Controller.VOW.FindStrings(1).Count == 2);
+        }
+
+        /// <summary>
+        /// Runs show on the UI thread (when given) and returns the form of type T it opens.
+        /// </summary>
+        static T Open<T>(Action show) where T : Form
+        {
+            if (show != null) ProgramHost.Post(show);
+            T form = null;
+            ProgramHost.Wait(60, () => (form = ProgramHost.Ui(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible))) != null);
+            return form;
+        }
+
+        static void Press(Form_OperationalParametersWizard wizard, Enum_WizardButton button)
+        {
+            ProgramHost.Ui(() => { wizard.PressButton(button); return true; });
+        }
+
+        /// <summary>
+        /// Presses Apply and waits until it is disabled again, which the wizards do on success.
+        /// </summary>
+        static void Apply(Form_OperationalParametersWizard wizard)
+        {
+            Control apply = ProgramHost.Ui(() => wizard.Controls.Find("picWizardCommit", true)[0]);
+            Func<string> status = () => ProgramHost.Ui(() => wizard.Controls.OfType<StatusStrip>().First().Items["statusLabel"].Text);
+            Assert.True(ProgramHost.Ui(() => apply.Enabled), "Apply is not enabled");
+            ProgramHost.Ui(() => { wizard.SetStatusText(string.Empty); return true; });
+            ProgramHost.Post(() => wizard.PressButton(Enum_WizardButton.enCommit));
+            ProgramHost.Wait(120, () => !ProgramHost.Ui(() => apply.Enabled) || status().Contains("fail"));
+            Assert.False(ProgramHost.Ui(() => apply.Enabled), status());
+        }
+
+        static void SelectFirstBattery(Form_OperationalParametersWizard wizard)
+        {
+            ProgramHost.Ui(() => { Find<ComboBox>(Find<WizardPageSelectBattery>(wizard)[0])[0].SelectedIndex = 0; return true; });
+            Press(wizard, Enum_WizardButton.enNext);
+        }
+
+        /// <summary>
+        /// The controls of type T inside root, in the order of the control tree.
+        /// </summary>
+        static List<T> Find<T>(Control root) where T : Control
+        {
+            List<T> found = new List<T>();
+            foreach (Control child in root.Controls)
+            {
+                if (child is T) found.Add((T)child);
+                found.AddRange(Find<T>(child));
+            }
+            return found;
+        }
+
+        /// <summary>
+        /// The threshold control of an alarm row (its Tag is the alarm type's number).
+        /// </summary>
+        static NumericUpDown Threshold(Control root, Enum_AlarmType alarmType)
+        {
+            return Find<NumericUpDown>(root).First(n => (n.Tag as string) == ((int)alarmType).ToString());
+        }
+
+        /// <summary>
+        /// A mouse click on a check box or picture button.
+        /// </summary>
+        static void Click(Control control)
+        {
+            ProgramHost.Ui(() => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty }));
+        }
+
+        static void Close(Form_OperationalParametersWizard wizard)
+        {
+            Press(wizard, Enum_WizardButton.enClose);
+            ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.IsDisposed || !wizard.Visible));
+        }
+
+        /// <summary>
+        /// Reads the site from the monitor again, as the program does after its setup wizard.
+        /// </summary>
+        static void Reload()
+        {
+            Assert.True(ProgramHost.Ui(() => HALSetupMode.Instance.ReloadVOWFromHardware()));
+        }
+
+        static void DischargeBody()
+        {
+            Connect();
+            Form_OperationalParametersDischargeAlarms wizard = Open<Form_OperationalParametersDischargeAlarms>(() => new CParameters_DischargeAlarmsMod().ShowWizard());
+            Press(wizard, Enum_WizardButton.enNext);
+            SelectFirstBattery(wizard);
+
+            // Row 2 of the alarms is the low cell voltage (the discharge event has no threshold).
+            ProgramHost.Ui(() => Find<NumericUpDown>(wizard.WizardPage_AlarmType)[1].Value = 1.80m);
+            Apply(wizard);
+            Press(wizard, Enum_WizardButton.enNext);
+            ProgramHost.Ui(() =>
+            {
+                Find<RadioButton>(wizard.WizardPage_DischargeDetectionMethod)[0].Checked = true;
+                Find<NumericUpDown>(wizard.WizardPage_DischargeDetectionMethod)[0].Value = 25m;
+                return true;
+            });
+            Apply(wizard);
+            Press(wizard, Enum_WizardButton.enNext);
+            Press(wizard, Enum_WizardButton.enFinish);
+            ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.IsDisposed || !wizard.Visible));
+
+            Reload();
+            foreach (StringBO str in Controller.VOW.FindStrings(1))
+            {
+                StringDischargeData data = Controller.VOW.FindStringDischarge(1, str.Data.ID).Data;
+                Assert.Equal(1.80f, data.DischThreshold_LowCellVoltage, 2);
+                Assert.Equal(Enum_DischargeTrigger.Current, data.TriggerForDischarge);
+                Assert.Equal(25f, data.DischThreshold_CurrentTrigger, 1);
+            }
+        }
+
+        static void LoggingBody()
+        {
+            Connect();
+            Form_OperationalParametersLogging wizard = Open<Form_OperationalParametersLogging>(() => new CParameters_LoggingMod().ShowWizard());
+            Press(wizard, Enum_WizardButton.enNext);
+            SelectFirstBattery(wizard);
+
+            DateTime time = DateTime.Today.AddHours(2).AddMinutes(30);
+            ProgramHost.Ui(() =>
+            {
+                CLoggingView view = (CLoggingView)wizard.View_Logging;
+                Find<ComboBox>(view)[0].SelectedIndex = (int)Enum_LoggingMode.enDailyInterval;
+                Find<NumericUpDown>(view)[0].Value = 3;
+                Find<DateTimePicker>(view)[0].Value = time;
+                return true;
+            });
+            Apply(wizard);
+            Close(wizard);
+
+            Reload();
+            StringLoggingConfigData logging = Controller.VOW.FindStrings(1)[0].LoggingConfigData;
+            Assert.Equal(Enum_StringLogControl.IntervalTime, logging.HistoricalLogControl);
+            Assert.Equal(3, logging.HistoricalLogInterval);
+            Assert.Equal((int)(time.ToUniversalTime() - time.ToUniversalTime().Date).TotalMinutes, logging.HistoricalLogTimeOfDay);
+        }
+
+        static void FloatAlarmsBody()
+        {
+            Connect();
+            Form_OperationalParametersFloatAlarms wizard = Open<Form_OperationalParametersFloatAlarms>(() => new CFloatAlarmsMod().ShowWizard());
+            Press(wizard, Enum_WizardButton.enNext);
+            SelectFirstBattery(wizard);
+
+            ProgramHost.Ui(() =>
+            {
+                Threshold(wizard.WizardPage_AlarmSettings, Enum_AlarmType.LowCellVoltage).Value = 11.5m;
+                Threshold(wizard.WizardPage_AlarmSettings, Enum_AlarmType.HighOverallVoltage).Value = 120m;
+                return true;
+            });
+            Apply(wizard);
+            Close(wizard);
+
+            Reload();
+            foreach (StringBO str in Controller.VOW.FindStrings(1))
+            {
+                Assert.Equal(11.5f, str.AlarmData.CellVoltageLowGlobalThreshold, 2);
+                Assert.Equal(120f, str.AlarmData.BatteryStringOverallVoltageHighThreshold, 1);
+            }
+        }
+
+        static void IndividualThresholdsBody()
+        {
+            Connect();
+            Form_OperationalParametersFloatAlarms wizard = Open<Form_OperationalParametersFloatAlarms>(() => new CFloatAlarmsMod().ShowWizard());
+            Press(wizard, Enum_WizardButton.enNext);
+            SelectFirstBattery(wizard);
+            StringBO str = Controller.VOW.FindStrings(1)[0];
+
+            // Low cell voltage on individual thresholds, then Assign.
+            Setup_FloatAlarms_Cell cells = Find<Setup_FloatAlarms_Cell>(wizard)[0];
+            Click(ProgramHost.Ui(() => cells.Setting1));
+            Apply(wizard);
+            Click(ProgramHost.Ui(() => cells.Individual1));
+            Assert.Equal(NewMiniBatteryExplorer.Controls.Views.Parameters_FloatAlarms.Enum_WizardPage.enSelectBaseLine, ProgramHost.Ui(() => wizard.CurrentWizardPage));
+
+            // The string's history comes from the monitor; its first record is the baseline.
+            IFloatAlarms_IndividualSelectBaseline baseline = wizard.View_SelectBaseline;
+            ProgramHost.Wait(120, () => ProgramHost.Ui(() => baseline.SourceBaselineData.Count) > 1);
+            DateTime record = ProgramHost.Ui(() => baseline.SourceBaselineData[1]);
+            ProgramHost.Ui(() => Find<ComboBox>((Control)baseline)[0].SelectedIndex = 1);
+            Apply(wizard);
+
+            Press(wizard, Enum_WizardButton.enNext);
+            ProgramHost.Ui(() =>
+            {
+                Control thresholds = (Control)wizard.View_IndividualThresholds;
+                Find<RadioButton>(thresholds)[0].Checked = true;
+                Find<NumericUpDown>(thresholds)[0].Value = 10;
+                return true;
+            });
+            Click(ProgramHost.Ui(() => ((Control)wizard.View_IndividualThresholds).Controls.Find("picCalculate", true)[0]));
+            Apply(wizard);
+            Close(wizard);
+
+            Reload();
+            float[] readings = new RawSqlDataHelperClass().StringHistory.GetStringHistoryCellRecords(str.Data.BatteryID, str.Data.ID, record.ToUniversalTime()).CellDataArray.Select(r => (float)r.Voltage).ToArray();
+            float[] set = Controller.VOW.FindCells(str.Data.BatteryID, str.Data.ID).Select(c => c.Data.CellVoltageLowThreshold).ToArray();
+            Assert.Equal(8, readings.Length);
+            Assert.Equal(readings.Select(v => Math.Round(v * 0.9, 2)), set.Select(v => Math.Round((double)v, 2)));
+            StringBO reread = Controller.VOW.FindBatteryString(str.Data.BatteryID, str.Data.ID);
+            Assert.Equal(EnumStringAlarmConfigState.Enabled, reread.AlarmData.LowCellVoltageIndividualThresholdEnable);
+            Assert.Equal(record, reread.Data.Date_CellVoltageLowBaseline);
+        }
+    }
+}
