@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using BLayer.Misc;
 using BLayer.VOW.Entities;
 using NewMiniBatteryExplorer;
+using NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls;
 using NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls;
 using NewMiniBatteryExplorer.Controls.Views;
 using SystemController;
@@ -50,22 +51,6 @@ namespace BatteryExplorer.Tests
             get { return SystemControllerClass.Instance.VOW; }
         }
 
-        static void Connect()
-        {
-            ProgramHost.Post(() => GuiStateMachineDelegates.ConnectToMonitor(true));
-            Form discovery = WaitForm<Form_DiscoveryConnect>();
-            ProgramHost.Ui(() =>
-            {
-                ((RadioButton)discovery.Controls.Find("radioethernet", true)[0]).Checked = true;
-                discovery.Controls.Find("cboIPAddress", true)[0].Text = "127.0.0.2";
-                discovery.Controls.Find("TxtNetworkNumber", true)[0].Text = "2";
-                discovery.Controls.Find("txtMacAddress", true)[0].Text = "17";
-                ((Button)discovery.Controls.Find("btnConnect", true)[0]).PerformClick();
-                return true;
-            });
-            ProgramHost.Wait(120, () => SystemControllerClass.Instance.bVowIsPopulated && Vow.FindBatteryString(1, 2) != null);
-        }
-
         static T WaitForm<T>() where T : Form
         {
             T form = null;
@@ -88,11 +73,11 @@ namespace BatteryExplorer.Tests
             }
         }
 
-        /// <summary>Runs a form's button handler on the UI thread without waiting (it may open dialogs).</summary>
-        static void Click(object target, string handler)
+        /// <summary>Clicks a picture button of a form without waiting (it may open dialogs).</summary>
+        static void Click(Control root, string name)
         {
-            MethodInfo m = target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
-            ProgramHost.Post(() => m.Invoke(target, new object[] { target, EventArgs.Empty }));
+            Control c = Find<Control>(root, name);
+            ProgramHost.Post(() => ProgramHost.Click(c));
         }
 
         static void SetText(Control root, string name, string text)
@@ -104,7 +89,7 @@ namespace BatteryExplorer.Tests
         /// <summary>Opens the System Startup wizard menu and picks one of its buttons.</summary>
         static void StartWizard(string button)
         {
-            ProgramHost.Post(() => ProgramHost.Window.OnMainMenuWizardsStartup(null, null));
+            ProgramHost.Post(() => ProgramHost.MenuItem("Startup").PerformClick());
             Form_StartupWizardsRun menu = WaitForm<Form_StartupWizardsRun>();
             Button cmd = Find<Button>(menu, button);
             Assert.True(ProgramHost.Ui(() => cmd.Enabled), button);
@@ -115,18 +100,18 @@ namespace BatteryExplorer.Tests
         static void CloseWizardMenu()
         {
             Form_StartupWizardsRun menu = WaitForm<Form_StartupWizardsRun>();
-            Click(menu, "ExitIconPictureBox_Click");
-            ProgramHost.Wait(30, () => !ProgramHost.Ui(() => Application.OpenForms.OfType<Form_StartupWizardsRun>().Any(f => f.Visible)));
+            Click(menu, "ExitIconPictureBox");
+            ProgramHost.Wait(60, () => !ProgramHost.Ui(() => ProgramHost.Window.ApplicatationStateFlagCheck(Enum_ApplicationStateFlgs.InStartupWizard)));
         }
 
         static void InstallValidationBody()
         {
-            Connect();
+            ProgramHost.Connect();
             StartWizard("cmdInstallationValidation");
             Form_StartupInstallValidation wizard = WaitForm<Form_StartupInstallValidation>();
             HardwareBO hw = Vow.FindDefaultHardware();
 
-            Click(wizard, "picNext_Click");
+            Click(wizard, "picNext");
             ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupInstallValidationWizardPage.enCheckoffList);
             ProgramHost.Ui(() =>
             {
@@ -134,17 +119,19 @@ namespace BatteryExplorer.Tests
                     chk.Checked = true;
                 return true;
             });
-            Click(wizard, "picCommit_Click");
+            Click(wizard, "picCommit");
             ProgramHost.Wait(60, () => hw.Data.commissionState == EnumCommissionState.Pass);
 
-            Click(wizard, "picNext_Click");
+            Click(wizard, "picNext");
             ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupInstallValidationWizardPage.enOwnerInfo);
             Assert.Equal(Vow.FindCustomer().Data.Name, ProgramHost.Ui(() => wizard.EquipmentOwnerInfoView.EquipmentOwnerCompanyName));
+            SetText(wizard, "txtSiteID", "NWW-PS3");
             SetText(wizard, "txtContactPerson", "Pat Quinn");
-            Click(wizard, "picCommit_Click");
+            Click(wizard, "picCommit");
             ProgramHost.Wait(60, () => Vow.FindCustomer().Data.ContactPerson == "Pat Quinn");
+            Assert.Equal("NWW-PS3", hw.Data.SiteIdentifier);
 
-            Click(wizard, "picFinish_Click");
+            Click(wizard, "picFinish");
             ProgramHost.Wait(60, () => !ProgramHost.Ui(() => wizard.Visible));
             Assert.True(hw.Data.LinkerConfigurationState >= EnumLinkerConfigurationState.InstallValidationComplete);
             CloseWizardMenu();
@@ -152,13 +139,13 @@ namespace BatteryExplorer.Tests
 
         static void HardwareConfigurationBody()
         {
-            Connect();
+            ProgramHost.Connect();
             SAMBO sam = Vow.FindSAMByNodeID(102);
             StartWizard("cmdHardwareConfiguration");
             Form_StartupHardwareConfig wizard = WaitForm<Form_StartupHardwareConfig>();
             foreach (Enum_StartupHardwareConfigWizardPage page in new[] { Enum_StartupHardwareConfigWizardPage.enAutoConfigStart, Enum_StartupHardwareConfigWizardPage.enHardwareConfig, Enum_StartupHardwareConfigWizardPage.enAssignString })
             {
-                Click(wizard, "picNext_Click");
+                Click(wizard, "picNext");
                 ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == page);
             }
 
@@ -177,7 +164,7 @@ namespace BatteryExplorer.Tests
             Assert.Equal(0, ProgramHost.Ui(() => available.Items.Count));
 
             // Cell 2 of String A1 (the first SAM's string) becomes an intertier cell.
-            Click(wizard, "picNext_Click");
+            Click(wizard, "picNext");
             ProgramHost.Wait(60, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupHardwareConfigWizardPage.enAssignIntertier);
             Startup_AssignIntertiers intertiers = Find<Startup_AssignIntertiers>(wizard, "startup_AssignIntertiers1");
             ProgramHost.Wait(60, () => ProgramHost.Ui(() => intertiers.IntertierAssignments.Count) == 8);
@@ -189,40 +176,40 @@ namespace BatteryExplorer.Tests
                 typeof(Startup_AssignIntertiers).GetMethod("checkbox_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(intertiers, new object[] { cell2, EventArgs.Empty });
                 return true;
             });
-            Click(wizard, "picCommit_Click");
+            Click(wizard, "picCommit");
             ProgramHost.Wait(60, () => Vow.FindCell(1, 1, 2).Data.IntertierID != 0);
 
-            Click(wizard, "picNext_Click");
+            Click(wizard, "picNext");
             ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupHardwareConfigWizardPage.enSummaryReport);
             Assert.StartsWith("Hardware Configuration is Complete.", Find<Label>(wizard, "lblSummary").Text);
-            Click(wizard, "picFinish_Click");
+            Click(wizard, "picFinish");
             CloseWizardMenu();
         }
 
         static void StringValidationBody()
         {
-            Connect();
+            ProgramHost.Connect();
             StartWizard("cmdStringValidation");
             Form_StartupStringValidation wizard = WaitForm<Form_StartupStringValidation>();
             StringBO str = Vow.FindBatteryString(1, 1);
             SAMBO sam = Vow.FindSAMByAssignment(1, 1);
             List<BAMBO> bams = Vow.FindBAMsByAssignment(1, 1);
 
-            Click(wizard, "picNext_Click");
+            Click(wizard, "picNext");
             ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupStringValidationWizardPage.enSelectString);
             ListView strings = Find<ListView>(wizard, "lstStrings");
             ProgramHost.Ui(() => strings.Items.Cast<ListViewItem>().First(i => i.SubItems[2].Text.StartsWith("String A1")).Selected = true);
-            Click(wizard, "picNext_Click");
+            Click(wizard, "picNext");
             ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupStringValidationWizardPage.enAgentInfo);
 
             foreach (string field in new[] { "txtCompanyAddress", "txtCompanyCity", "txtCompanyState", "txtCompanyZip", "txtEmail", "txtPONumber" })
                 SetText(wizard, field, "x");
             SetText(wizard, "txtPhone", "555-0177");
-            Click(wizard, "picCommit_Click");
+            Click(wizard, "picCommit");
             ProgramHost.Wait(60, () => str.StartupEngineerData.Phone == "555-0177");
 
             // The SAM page shows the string's readings from the monitor; the same values are entered.
-            Click(wizard, "picNext_Click");
+            Click(wizard, "picNext");
             ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupStringValidationWizardPage.enValidateSAM);
             Assert.Equal(str.Data.StringCurrent, ProgramHost.Ui(() => wizard.SAMValidationView.StringCurrentFromDevice));
             Assert.Equal(str.Data.AmbientTemp1, ProgramHost.Ui(() => wizard.SAMValidationView.AmbientTemperature1FromDevice));
@@ -230,14 +217,14 @@ namespace BatteryExplorer.Tests
             SetText(wizard, "txtRippleCurrent", str.Data.RippleCurrent.ToString());
             SetText(wizard, "txtFloatCurrent", str.Data.FloatCurrent.ToString());
             SetText(wizard, "txtAmbientTemperature1", str.Data.AmbientTemp1.ToString());
-            Click(wizard, "picCommit_Click");
+            Click(wizard, "picCommit");
             ProgramHost.Wait(60, () => sam.CommissionData.commissionState == EnumCommissionState.Pass);
 
             // Each BAM: the cell checks are confirmed and its first cell's voltage and temperature
             // entered as the BAM reads them.
             foreach (BAMBO bam in bams)
             {
-                Click(wizard, "picNext_Click");
+                Click(wizard, "picNext");
                 ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage == Enum_StartupStringValidationWizardPage.enValidateBAM && wizard.BAMValidationView.AddressID == bam.Data.BAM_NODE_ID.ToString()));
                 CellBO cell = Vow.FindCellsByBAM(1, 1, bam.Data.BAM_NODE_ID)[0];
                 Assert.Equal(cell.Data.Voltage, ProgramHost.Ui(() => wizard.BAMValidationView.VoltageReadings[0].DeviceReading));
@@ -245,24 +232,29 @@ namespace BatteryExplorer.Tests
                     ProgramHost.Ui(() => Find<CheckBox>(wizard, chk).Checked = true);
                 SetText(wizard, "txtCellVoltage", cell.Data.Voltage.ToString());
                 SetText(wizard, "txtCellTemperature", cell.Data.Temperature.ToString());
-                Click(wizard, "picCommit_Click");
+                Click(wizard, "picCommit");
                 ProgramHost.Wait(60, () => bam.CommissionData.commissionState == EnumCommissionState.Pass);
                 Assert.Equal(cell.Data.Voltage, bam.CommissionData.commissionReadingCellVoltage);
             }
 
-            Click(wizard, "picNext_Click");
+            Click(wizard, "picNext");
             ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupStringValidationWizardPage.enStringComplete);
             Assert.Equal(EnumStringCommissionedStatus.Commissioned, str.StartupEngineerData.CommissionedStatus);
-            Click(wizard, "picCommit_Click");
+            Click(wizard, "picCommit");
             ProgramHost.Wait(30, () => !ProgramHost.Ui(() => wizard.Visible));
             CloseWizardMenu();
         }
 
         static void ResistanceTestBody()
         {
-            Connect();
+            ProgramHost.Connect();
             StringBO str = Vow.FindBatteryString(1, 1);
-            ProgramHost.Post(() => new Form_RTestListStrings(Vow).ShowDialog(ProgramHost.Window));
+            // The string resistance tests open from a UXBM's menu in the monitor's panel.
+            Setup_BdsuPanel panel = ProgramHost.Window.ThreePanePanel.setup_BdsuPanel1;
+            BAMBO bam = Vow.FindBAMByNodeID(201);
+            ContextMenuStrip bamMenu = ProgramHost.Ui(() => (ContextMenuStrip)typeof(Setup_BdsuPanel).GetMethod("GetContextMenuStripBAM", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { bam }));
+            ToolStripItem item = ProgramHost.Ui(() => bamMenu.Items.Cast<ToolStripItem>().First(i => i.Text == "String Resistance Tests..."));
+            ProgramHost.Post(item.PerformClick);
             Form_RTestListStrings manager = WaitForm<Form_RTestListStrings>();
             Button button = ProgramHost.Ui(() => manager.GetButton(str.Data.MMX));
             Assert.Equal("START", ProgramHost.Ui(() => button.Text));
