@@ -161,7 +161,7 @@ namespace BatteryExplorer.Tests
             ProgramHost.Ui(() => available.Items[0].Selected = true);
             ProgramHost.Post(Find<Button>(wizard, "btnAssign").PerformClick);
             ProgramHost.Wait(60, () => sam.Data.AssignedStringID == 2 && sam.Data.AssignedBatteryID == 1);
-            Assert.Equal(0, ProgramHost.Ui(() => available.Items.Count));
+            ProgramHost.Wait(30, () => ProgramHost.Ui(() => available.Items.Count) == 0);
 
             // Cell 2 of String A1 (the first SAM's string) becomes an intertier cell.
             Click(wizard, "picNext");
@@ -177,13 +177,15 @@ namespace BatteryExplorer.Tests
                 return true;
             });
             Click(wizard, "picCommit");
-            ProgramHost.Wait(60, () => Vow.FindCell(1, 1, 2).Data.IntertierID != 0);
+            ProgramHost.Wait(60, () => !ProgramHost.Ui(() => Find<PictureBox>(wizard, "picCommit").Enabled));
 
             Click(wizard, "picNext");
             ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupHardwareConfigWizardPage.enSummaryReport);
             Assert.StartsWith("Hardware Configuration is Complete.", Find<Label>(wizard, "lblSummary").Text);
+            // Finishing writes the configuration to the monitor and reads its cells back.
             Click(wizard, "picFinish");
             CloseWizardMenu();
+            Assert.NotEqual(0, Vow.FindCell(1, 1, 2).Data.IntertierID);
         }
 
         static void StringValidationBody()
