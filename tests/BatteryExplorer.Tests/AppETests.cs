@@ -1,15 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
+using BLayer.Misc;
 using BLayer.VOW.Entities;
+using CustomUIControls1;
 using DLHelper;
 using NewMiniBatteryExplorer;
 using NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls;
 using NewMiniBatteryExplorer.Controls.Views;
 using NewMiniBatteryExplorer.Hardware;
 using SystemController;
+using SystemController.FDM_ReportsClasses;
 using Xunit;
 using Enum_AlarmType = NewMiniBatteryExplorer.Controls.Views.Enum_AlarmType;
 
@@ -53,25 +55,6 @@ namespace BatteryExplorer.Tests
         }
 
         /// <summary>
-        /// Connects through the discovery dialog to the first simulated monitor.
-        /// </summary>
-        static void Connect()
-        {
-            ProgramHost.Post(() => GuiStateMachineDelegates.ConnectToMonitor(true));
-            Form discovery = Open<Form_DiscoveryConnect>(null);
-            ProgramHost.Ui(() =>
-            {
-                ((RadioButton)discovery.Controls.Find("radioethernet", true)[0]).Checked = true;
-                discovery.Controls.Find("cboIPAddress", true)[0].Text = "127.0.0.2";
-                discovery.Controls.Find("TxtNetworkNumber", true)[0].Text = "2";
-                discovery.Controls.Find("txtMacAddress", true)[0].Text = "17";
-                ((Button)discovery.Controls.Find("btnConnect", true)[0]).PerformClick();
-                return true;
-            });
-            ProgramHost.Wait(120, () => Controller.bVowIsPopulated && Controller.VOW.FindStrings(1).Count == 2);
-        }
-
-        /// <summary>
         /// Runs show on the UI thread (when given) and returns the form of type T it opens.
         /// </summary>
         static T Open<T>(Action show) where T : Form
@@ -88,17 +71,15 @@ namespace BatteryExplorer.Tests
         }
 
         /// <summary>
-        /// Presses Apply and waits until it is disabled again, which the wizards do on success.
+        /// Presses Apply and waits until the hardware update is over and Apply is disabled again,
+        /// which the wizards do on success; a failure leaves Apply enabled or a message open.
         /// </summary>
         static void Apply(Form_OperationalParametersWizard wizard)
         {
             Control apply = ProgramHost.Ui(() => wizard.Controls.Find("picWizardCommit", true)[0]);
-            Func<string> status = () => ProgramHost.Ui(() => wizard.Controls.OfType<StatusStrip>().First().Items["statusLabel"].Text);
             Assert.True(ProgramHost.Ui(() => apply.Enabled), "Apply is not enabled");
-            ProgramHost.Ui(() => { wizard.SetStatusText(string.Empty); return true; });
             ProgramHost.Post(() => wizard.PressButton(Enum_WizardButton.enCommit));
-            ProgramHost.Wait(120, () => !ProgramHost.Ui(() => apply.Enabled) || status().Contains("fail"));
-            Assert.False(ProgramHost.Ui(() => apply.Enabled), status());
+            ProgramHost.Wait(120, () => ProgramHost.Ui(() => !apply.Enabled && !Application.OpenForms.Cast<Form>().Any(f => f is Form_HardwareUpdate || f is Form_ThemeMessageBox)));
         }
 
         static void SelectFirstBattery(Form_OperationalParametersWizard wizard)
@@ -134,7 +115,7 @@ namespace BatteryExplorer.Tests
         /// </summary>
         static void Click(Control control)
         {
-            ProgramHost.Ui(() => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty }));
+            ProgramHost.Ui(() => { ProgramHost.Click(control); return true; });
         }
 
         static void Close(Form_OperationalParametersWizard wizard)
@@ -144,16 +125,16 @@ namespace BatteryExplorer.Tests
         }
 
         /// <summary>
-        /// Reads the site from the monitor again, as the program does after its setup wizard.
+        /// The simulated monitor, read through the controller's own field readers.
         /// </summary>
-        static void Reload()
+        static PelnoRen.vClient Monitor
         {
-            Assert.True(ProgramHost.Ui(() => HALSetupMode.Instance.ReloadVOWFromHardware()));
+            get { return Controller.vDefaultClientInstance; }
         }
 
         static void DischargeBody()
         {
-            Connect();
+            ProgramHost.Connect();
             Form_OperationalParametersDischargeAlarms wizard = Open<Form_OperationalParametersDischargeAlarms>(() => new CParameters_DischargeAlarmsMod().ShowWizard());
             Press(wizard, Enum_WizardButton.enNext);
             SelectFirstBattery(wizard);
@@ -173,10 +154,10 @@ namespace BatteryExplorer.Tests
             Press(wizard, Enum_WizardButton.enFinish);
             ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.IsDisposed || !wizard.Visible));
 
-            Reload();
             foreach (StringBO str in Controller.VOW.FindStrings(1))
             {
-                StringDischargeData data = Controller.VOW.FindStringDischarge(1, str.Data.ID).Data;
+                StringDischargeData data = new StringDischargeData();
+                FDM_DataDefintionClass.Discharges.Read_DischargeConfiguration(Monitor, str.Data.MMX, ref data);
                 Assert.Equal(1.80f, data.DischThreshold_LowCellVoltage, 2);
                 Assert.Equal(Enum_DischargeTrigger.Current, data.TriggerForDischarge);
                 Assert.Equal(25f, data.DischThreshold_CurrentTrigger, 1);
@@ -185,7 +166,7 @@ namespace BatteryExplorer.Tests
 
         static void LoggingBody()
         {
-            Connect();
+            ProgramHost.Connect();
             Form_OperationalParametersLogging wizard = Open<Form_OperationalParametersLogging>(() => new CParameters_LoggingMod().ShowWizard());
             Press(wizard, Enum_WizardButton.enNext);
             SelectFirstBattery(wizard);
@@ -202,8 +183,8 @@ namespace BatteryExplorer.Tests
             Apply(wizard);
             Close(wizard);
 
-            Reload();
-            StringLoggingConfigData logging = Controller.VOW.FindStrings(1)[0].LoggingConfigData;
+            StringLoggingConfigData logging = new StringLoggingConfigData();
+            FDM_DataDefintionClass.Strings_Configuration.Read_StringLoggingConfiguration(Monitor, Controller.VOW.FindStrings(1)[0].Data.MMX, ref logging);
             Assert.Equal(Enum_StringLogControl.IntervalTime, logging.HistoricalLogControl);
             Assert.Equal(3, logging.HistoricalLogInterval);
             Assert.Equal((int)(time.ToUniversalTime() - time.ToUniversalTime().Date).TotalMinutes, logging.HistoricalLogTimeOfDay);
@@ -211,7 +192,7 @@ namespace BatteryExplorer.Tests
 
         static void FloatAlarmsBody()
         {
-            Connect();
+            ProgramHost.Connect();
             Form_OperationalParametersFloatAlarms wizard = Open<Form_OperationalParametersFloatAlarms>(() => new CFloatAlarmsMod().ShowWizard());
             Press(wizard, Enum_WizardButton.enNext);
             SelectFirstBattery(wizard);
@@ -225,17 +206,18 @@ namespace BatteryExplorer.Tests
             Apply(wizard);
             Close(wizard);
 
-            Reload();
             foreach (StringBO str in Controller.VOW.FindStrings(1))
             {
-                Assert.Equal(11.5f, str.AlarmData.CellVoltageLowGlobalThreshold, 2);
-                Assert.Equal(120f, str.AlarmData.BatteryStringOverallVoltageHighThreshold, 1);
+                StringAlarmData alarms = new StringAlarmData();
+                FDM_DataDefintionClass.Strings_AlarmsConfig.Read_AlarmConfigOfString_Thresholds(Monitor, ref alarms, str.Data.MMX);
+                Assert.Equal(11.5f, alarms.CellVoltageLowGlobalThreshold, 2);
+                Assert.Equal(120f, alarms.BatteryStringOverallVoltageHighThreshold, 1);
             }
         }
 
         static void IndividualThresholdsBody()
         {
-            Connect();
+            ProgramHost.Connect();
             Form_OperationalParametersFloatAlarms wizard = Open<Form_OperationalParametersFloatAlarms>(() => new CFloatAlarmsMod().ShowWizard());
             Press(wizard, Enum_WizardButton.enNext);
             SelectFirstBattery(wizard);
@@ -248,11 +230,16 @@ namespace BatteryExplorer.Tests
             Click(ProgramHost.Ui(() => cells.Individual1));
             Assert.Equal(NewMiniBatteryExplorer.Controls.Views.Parameters_FloatAlarms.Enum_WizardPage.enSelectBaseLine, ProgramHost.Ui(() => wizard.CurrentWizardPage));
 
-            // The string's history comes from the monitor; its first record is the baseline.
+            // Get Files brings the string's history from the monitor; its first record is the baseline.
             IFloatAlarms_IndividualSelectBaseline baseline = wizard.View_SelectBaseline;
-            ProgramHost.Wait(120, () => ProgramHost.Ui(() => baseline.SourceBaselineData.Count) > 1);
+            bool downloaded = false;
+            Controller.Register_FileDownLoadStatusChanged((sender, e) => downloaded |= e.DownLoadInfo.FileToDownload == EnumFileToDownload.StringHistory);
+            Click(ProgramHost.Ui(() => ((Control)baseline).Controls.Find("picGetFiles", true)[0]));
+            Assert.Contains("downloaded", ProgramHost.Answer(DialogResult.OK));
+            ProgramHost.Wait(60, () => downloaded);
+            ComboBox dates = ProgramHost.Ui(() => Find<ComboBox>((Control)baseline)[0]);
+            ProgramHost.Ui(() => dates.SelectedIndex = 1);
             DateTime record = ProgramHost.Ui(() => baseline.SourceBaselineData[1]);
-            ProgramHost.Ui(() => Find<ComboBox>((Control)baseline)[0].SelectedIndex = 1);
             Apply(wizard);
 
             Press(wizard, Enum_WizardButton.enNext);
@@ -267,14 +254,24 @@ namespace BatteryExplorer.Tests
             Apply(wizard);
             Close(wizard);
 
-            Reload();
             float[] readings = new RawSqlDataHelperClass().StringHistory.GetStringHistoryCellRecords(str.Data.BatteryID, str.Data.ID, record.ToUniversalTime()).CellDataArray.Select(r => (float)r.Voltage).ToArray();
-            float[] set = Controller.VOW.FindCells(str.Data.BatteryID, str.Data.ID).Select(c => c.Data.CellVoltageLowThreshold).ToArray();
+            float[] set = Controller.VOW.FindCells(str.Data.BatteryID, str.Data.ID).Select(c =>
+            {
+                CellData held = new CellData();
+                FDM_DataDefintionClass.CELL.Read_Cell_AlarmThresholds(Monitor, c.Data.MMX, ref held);
+                return held.CellVoltageLowThreshold;
+            }).ToArray();
             Assert.Equal(8, readings.Length);
-            Assert.Equal(readings.Select(v => Math.Round(v * 0.9, 2)), set.Select(v => Math.Round((double)v, 2)));
-            StringBO reread = Controller.VOW.FindBatteryString(str.Data.BatteryID, str.Data.ID);
-            Assert.Equal(EnumStringAlarmConfigState.Enabled, reread.AlarmData.LowCellVoltageIndividualThresholdEnable);
-            Assert.Equal(record, reread.Data.Date_CellVoltageLowBaseline);
+            for (int i = 0; i < readings.Length; i++)
+            {
+                Assert.InRange(set[i], readings[i] * 0.9f - 0.002f, readings[i] * 0.9f + 0.002f);
+            }
+            StringAlarmData enables = new StringAlarmData();
+            FDM_DataDefintionClass.Strings_AlarmsConfig.Read_AlarmConfigOfString_IndividualThesholdsEnables(Monitor, ref enables, str.Data.MMX);
+            Assert.Equal(EnumStringAlarmConfigState.Enabled, enables.LowCellVoltageIndividualThresholdEnable);
+            StringData baselines = new StringData();
+            FDM_DataDefintionClass.Strings_Configuration.Read_IndividualBaselineDates(Monitor, str.Data.MMX, ref baselines);
+            Assert.Equal(record, baselines.Date_CellVoltageLowBaseline);
         }
     }
 }
