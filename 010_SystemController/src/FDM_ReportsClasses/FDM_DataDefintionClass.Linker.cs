@@ -154,8 +154,9 @@ namespace SystemController.FDM_ReportsClasses
             #endregion
 
             /// <summary>
-            /// Reads the monitor's identity, firmware versions, setup and status into info. The
-            /// network fields are left as they are; the caller takes them from the connection.
+            /// Reads the monitor's identity and site identifier, firmware versions, setup and status
+            /// into info. The network fields are left as they are; the caller takes them from the
+            /// connection.
             /// Returns the code of the first read that fails, after reading what it can.
             /// </summary>
             public static V_ErrorCodes Read_LinkerDeviceAndCfg(vClient client, ref HardwareData info)
@@ -171,6 +172,7 @@ namespace SystemController.FDM_ReportsClasses
                 info.AppFirmwareVersion = ReadText(client, m_LinkerConfiguration__str_lnk_applicationFirmwareVersion, ref err); keep();
                 info.BootLoaderFirmwareVersion = ReadText(client, m_LinkerConfiguration_006__str_lnk_bootloaderFirmwareVersion, ref err); keep();
                 info.EquipmentTagNumber = ReadText(client, m_LinkerConfiguration__str_lnk_equipmentTagNumber, ref err); keep();
+                info.SiteIdentifier = ReadText(client, FDM_StartupWiz_EquipmentOwnerInfo.m_SiteInformation__str_sys_siteIdentifier, ref err); keep();
                 info.AppRadioFirmwareVersion = ReadText(client, m_LinkerConfiguration_007__str_lnk_radioFirmwareVersion, ref err); keep();
                 info.HardwareRevision = ReadText(client, m_LinkerConfiguration_007__str_lnk_hardwareRevision, ref err); keep();
                 info.ModelNumber = ReadText(client, m_LinkerConfiguration_007__str_sys_modelNumber, ref err); keep();
