@@ -106,6 +106,10 @@ namespace BatteryExplorer.Tests
                         foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != Window).ToList())
                             dialog.Close();
                         Window.Close();
+                        // Closed from inside a dialog's message loop that is still unwinding, the window
+                        // does not end Mono's loop of the program's thread; ExitThread ends it.
+                        if (Window.IsDisposed)
+                            Application.ExitThread();
                     }));
                 }
             }
@@ -190,7 +194,7 @@ namespace BatteryExplorer.Tests
                 return true;
             });
             Post(() => Click(discovery.Controls.Find("btnConnect", true)[0]));
-            Wait(120, () => SystemControllerClass.Instance.bVowIsPopulated && Ui(() => Window.TreeCtrlAdapter.TreeViewControl.Nodes[0].Nodes.Count) == 1);
+            Wait(120, () => SystemControllerClass.Instance.bVowIsPopulated && Ui(() => Window.TreeCtrlAdapter.TreeViewControl.Nodes.Count > 0 && Window.TreeCtrlAdapter.TreeViewControl.Nodes[0].Nodes.Count == 1));
         }
 
         public static string StatusText
