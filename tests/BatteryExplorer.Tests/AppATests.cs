@@ -155,7 +155,8 @@ namespace BatteryExplorer.Tests
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!condition())
             {
-                Assert.True(DateTime.Now < end, "timed out");
+                if (DateTime.Now >= end)
+                    Assert.True(false, "timed out; open: " + Ui(() => string.Join(" | ", Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f is Form_ThemeMessageBox ? "box: " + ((Form_ThemeMessageBox)f).StatusText : f.GetType().Name))));
                 Thread.Sleep(100);
             }
         }
