@@ -29,12 +29,7 @@ namespace BatteryExplorer.Tests
 
         static void PanelsBody()
         {
-            try { PanelsBody2(); } catch (Exception ex) { System.IO.File.AppendAllText("/tmp/appc.log", ex.ToString()); throw; }
-        }
-        static void PanelsBody2()
-        {
             Connect();
-            System.IO.File.AppendAllText("/tmp/appc.log", "connected\n");
             SystemControllerClass sc = SystemControllerClass.Instance;
 
             Select<CTreeControlNodeCustomer>();
@@ -48,10 +43,8 @@ namespace BatteryExplorer.Tests
             Ui(() => Field<TextBox>(batteryPanel, "txtBatteryName").Text = "UPS Battery North");
             Apply(batteryPanel);
 
-            Application.ThreadException += (o, e) => System.IO.File.AppendAllText("/tmp/appc.log", "THREADEX " + e.Exception + "\n");
             Select<CTreeControlNodeString>();
             Setup_StringPanel stringPanel = Ui(() => Window.ThreePanePanel.setup_StringPanel1);
-            for (int i = 0; i < 8; i++) { System.Threading.Thread.Sleep(1000); System.IO.File.AppendAllText("/tmp/appc.log", "m_string null " + Ui(() => Field<StringBO>(stringPanel, "m_string") == null) + " sel=" + Ui(() => Window.TreeCtrlAdapter.TreeViewControl.SelectedNode.Text) + "\n"); }
             Ui(() =>
             {
                 Control view = Field<Control>(stringPanel, "stringView");
@@ -60,15 +53,13 @@ namespace BatteryExplorer.Tests
                 Find<ComboBox>(view, "cboCellModelNumber").Text = "VRLA 12V 100Ah";
                 return Find<TextBox>(view, "txtNumMeasurementPoints").Text = "8";
             });
-            System.IO.File.AppendAllText("/tmp/appc.log", "before apply " + Ui(() => Field<StringBO>(stringPanel, "m_string") == null) + "\n");
             Apply(stringPanel);
-            System.Threading.Thread.Sleep(2000);
-            System.IO.File.AppendAllText("/tmp/appc.log", string.Join("\n", Ui(() => Application.OpenForms.OfType<Form>().Select(f => f.GetType().Name + " " + f.Visible + " " + ((f as Form_ThemeMessageBox)?.StatusText)).ToArray())) + "\n");
             Assert.Equal("String North", Ui(() => Window.TreeCtrlAdapter.GetSelectedString().Text));
 
-            // The monitor keeps the edits: a new connection reads them back.
-            Post(() => Window.OnOpenMenuConnectToHardware(null, EventArgs.Empty));
-            Wait(60, () => sc.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.NotConnected && NoDialog());
+            // The monitor keeps the edits: a new connection reads them back. The disconnect's
+            // handler ends first (its progress dialog's loop too), as a menu click waits for it.
+            Handle(() => Window.OnOpenMenuConnectToHardware(null, EventArgs.Empty));
+            Wait(60, () => sc.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.NotConnected);
             Connect();
             Assert.Equal("Riverside Utilities", sc.VOW.FindCustomer().Data.Name);
             Assert.Equal("UPS Battery North", sc.VOW.FindBatteryByID(1).Data.Name);
@@ -158,8 +149,14 @@ namespace BatteryExplorer.Tests
         {
             PictureBox pic = Ui(() => Field<PictureBox>(owner, button));
             Assert.True(Ui(() => pic.Enabled), button + " is disabled");
+            Handle(() => ProgramHost.Click(pic));
+        }
+
+        /// <summary>Runs a handler on the UI thread and waits until it has returned.</summary>
+        static void Handle(Action handler)
+        {
             bool done = false;
-            Post(() => { ProgramHost.Click(pic); done = true; });
+            Post(() => { handler(); done = true; });
             Wait(120, () => done);
         }
 
