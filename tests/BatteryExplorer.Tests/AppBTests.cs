@@ -182,7 +182,10 @@ namespace BatteryExplorer.Tests
 
             ListView table = Find<ListView>(active, "lstAlarmTypesTable");
             ToolStrip tools = Find<ToolStrip>(active, "toolStrip1");
-            ProgramHost.Ui(() => table.Items[active.AlarmsInfo.IndexOf(active.AlarmsInfo.First(a => a.alarmType == Enum_EventIdentifier.LowCellVoltage))].Selected = true);
+            // The table is drawn a poll after AlarmsInfo fills; the alarm's row is picked by its type.
+            Func<ListViewItem> lowRow = () => table.Items.Cast<ListViewItem>().FirstOrDefault(i => Equals(i.Tag, Enum_EventIdentifier.LowCellVoltage));
+            Until("the low voltage alarm's row", 30, () => ProgramHost.Ui(lowRow) != null);
+            ProgramHost.Ui(() => lowRow().Selected = true);
             ProgramHost.Post(() => tools.Items["tbtn_ackActiveAlarm"].PerformClick());
             Until("the acknowledged alarm", 60, () => lowCell8() != null && lowCell8().eventStateType == Enum_EventStateType.AcknowledgementState);
             Assert.True(SystemControllerClass.Instance.VOW.FindCells(1, 1)[7].Data.Event_lowCellVoltage.isAcknowledged);
@@ -194,7 +197,7 @@ namespace BatteryExplorer.Tests
             ProgramHost.Answer(DialogResult.OK);
             Alarms_Panel history = (Alarms_Panel)Panes.alarmTabPanel1.AlarmsView_TabularHistory;
             Until("3 history alarms", 60, () => ProgramHost.Ui(() => history.AlarmsInfo.Count) == 3);
-            Assert.Equal(new[] { Enum_EventIdentifier.HighRippleCurrent, Enum_EventIdentifier.LowCellVoltage, Enum_EventIdentifier.HighInternalResistance },
+            Assert.Equal(new[] { Enum_EventIdentifier.HighRippleCurrent, Enum_EventIdentifier.HighInternalResistance, Enum_EventIdentifier.LowCellVoltage },
                 ProgramHost.Ui(() => history.AlarmsInfo.OrderBy(a => a.startTime).Select(a => a.alarmType).ToArray()));
         }
 

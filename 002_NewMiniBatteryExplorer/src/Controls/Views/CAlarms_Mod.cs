@@ -46,7 +46,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
             m_selectedString        = null;
             m_activeView            = Enum_ActiveView.None;
             // Starts with an alarm-history status until the first status change replaces it.
-            m_downloadStatus        = new BLayer.Misc.downloadInfoClass(BLayer.Misc.EnumFileToDownload.AlarmHistory);
+            m_downloadStatus        = new BLayer.Misc.downloadInfoClass(BLayer.Misc.EnumFileToDownload.EventHistoryFileTransfer);
             m_alarmsMod_Active      = new CAlarms_ActiveMod(activeAlarmsView,batteryAlarmsView);
             m_alarmsMod_GraphicalHistory = new CAlarms_GraphHistoryMod(graphicalHistoryAlarmsView, this);
             m_alarmsMod_TabularHistory = new CAlarms_TabularHistoryMod(tabularHistoryAlarmsView, this);
@@ -222,7 +222,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 sendfilter.TmEndTime = endTime;
             }
             
-            SystemController.SystemControllerClass.Instance.HistoryFiles_Get(BLayer.Misc.EnumFileToDownload.AlarmHistory,sendfilter);
+            SystemController.SystemControllerClass.Instance.HistoryFiles_Get(BLayer.Misc.EnumFileToDownload.EventHistoryFileTransfer,sendfilter);
 
 
         }
@@ -248,7 +248,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 // still goes on to refresh the view and show a dialog.
                 switch (args.DownLoadInfo.FileToDownload)
                 {
-                    case BLayer.Misc.EnumFileToDownload.AlarmHistory:
+                    case BLayer.Misc.EnumFileToDownload.EventHistoryFileTransfer:
                         if (args.DownLoadInfo.FileDownloadStatus == BLayer.Misc.EnumFileDownloadStatus.Downloaded)
                         {
                             if (args.DownLoadInfo.NumRecords > 0)
