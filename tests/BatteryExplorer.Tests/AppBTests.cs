@@ -227,7 +227,8 @@ namespace BatteryExplorer.Tests
 
             ToolStrip tools = Find<ToolStrip>(playback, "toolStrip_Discharges");
             ProgramHost.Post(() => tools.Items["toolStripButton_Play"].PerformClick());
-            Until("playback to frame 2", 30, () => ProgramHost.Ui(() => playback.playbackCurrentFrame) >= 2);
+            // Frames are a 300th of the discharge apart (6 s here), the monitor logs the cells each minute.
+            Until("playback past the first minute", 60, () => ProgramHost.Ui(() => playback.playbackElapsedTime) >= TimeSpan.FromMinutes(1));
             // The cells fall during the discharge.
             Assert.True(ProgramHost.Ui(() => cells.CellData[0].Value) < first);
         }
