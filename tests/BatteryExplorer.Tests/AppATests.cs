@@ -84,11 +84,16 @@ namespace BatteryExplorer.Tests
         void Start()
         {
             Application.ThreadException += (s, e) => { lock (UiExceptions) UiExceptions.Add(e.Exception.ToString()); };
-            m_ui = new Thread(() => Application.Run(new MainApplicationForm()));
+            // As Application.Run(form) does, with the context kept for Close.
+            m_ui = new Thread(() => Application.Run(m_context = new ApplicationContext(new MainApplicationForm())));
             m_ui.SetApartmentState(ApartmentState.STA);
             m_ui.Start();
             Wait(60, () => Window != null && Window.IsHandleCreated && Ui(() => MenuItem("About_Mini_Battery_Explorer")) != null);
+            m_uiContext = Ui(() => SynchronizationContext.Current);
         }
+
+        ApplicationContext m_context;
+        SynchronizationContext m_uiContext;
 
         void Close()
         {
@@ -113,7 +118,11 @@ namespace BatteryExplorer.Tests
                     }));
                 }
             }
-            Assert.True(m_ui.Join(30000), "the window did not close");
+            // Mono posts the loop's quit message to the main window's handle; when that handle is
+            // gone first, the message is lost. Without a main form it goes to a window that stays.
+            if (!m_ui.Join(30000) && Window.IsDisposed)
+                m_uiContext.Post(_ => { m_context.MainForm = null; m_context.ExitThread(); }, null);
+            Assert.True(m_ui.Join(10000), "the window did not close");
         }
 
         public static MainApplicationForm Window
