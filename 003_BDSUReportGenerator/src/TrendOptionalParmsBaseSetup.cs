@@ -152,6 +152,7 @@ namespace BDSUReportGenerator
 			this.labelClose.Location = new Point(530, 9);
 			this.labelClose.Text = "X";
 			this.labelClose.Click += new EventHandler(this.labelClose_Click);
+			this.btnPreview.Name = "btnPreview";
 			this.btnPreview.Location = new Point(454, 43);
 			this.btnPreview.Size = new Size(80, 26);
 			this.btnPreview.Click += new EventHandler(this.buttonPreview_Click);
