@@ -394,7 +394,8 @@ namespace PelnoRen
                 SetField("Linker.val_sys_tm_dateTime", 0, UnixWords(Now), true);
                 Log("clock set");
             }
-            if (v == 0)
+            // A string's resistance test control is also written 0, to stop a running test.
+            if (v == 0 && f.FullName != "String.st_bstg_resistanceTestControl")
                 return;
             // A command word goes back to 0 once the monitor has carried the command out.
             switch (f.FullName)
@@ -428,8 +429,9 @@ namespace PelnoRen
                 case "String.st_bstg_resistanceTestControl":
                     // While a test runs, bit 0x0002 (resistance test running) of the string's operating mode is set.
                     SetTestRunning(mmx, v == 1);
+                    // A string's test takes minutes (here two); one stopped before then gives no result.
                     if (v == 1)
-                        Later(() => ResistanceTest(mmx));
+                        Later(() => { if (Get(f.FullName, mmx) == 1) ResistanceTest(mmx); }, 120000);
                     break;
                 case "BAM.st_bam_resistanceTestCtrl":
                     Later(() => { SetField("BAM.st_bam_resistanceTestResult", mmx, 1, true); SetField(f.FullName, mmx, 0); });
@@ -446,13 +448,18 @@ namespace PelnoRen
                 case "String.st_bstg_resetAckAlarmsOnString":
                     AcknowledgeAlarms(mmx);
                     break;
+                case "ProvisioningOfInterTier.val_bstg_assignInterTier":
+                case "ProvisioningOfInterTier.val_bstg_deAssignInterTier":
+                    AssignInterTier(mmx, v, f.Name == "val_bstg_assignInterTier");
+                    SetField(f.FullName, mmx, 0);
+                    break;
             }
         }
 
         /// <summary>The device finishes a command a little later, on its own thread.</summary>
-        void Later(Action action)
+        void Later(Action action, int milliseconds = 2000)
         {
-            Task.Delay(2000).ContinueWith(t => { lock (Sync) { action(); Derive(); } });
+            Task.Delay(milliseconds).ContinueWith(t => { lock (Sync) { action(); Derive(); } });
         }
 
         /// <summary>
@@ -498,6 +505,15 @@ namespace PelnoRen
                 SetField("BAMProvisioning.val_bam_assignedBatteryID", b, battery);
                 SetField("BAMProvisioning.val_bam_assignedStringID", b, str);
             }
+        }
+
+        /// <summary>Intertier provisioning: the string's cell with that number takes the next free intertier ID, or gives its ID up.</summary>
+        void AssignInterTier(ushort stringMmx, ushort cellNumber, bool assign)
+        {
+            ushort id = assign ? (ushort)(Instances(InstanceKind.Cell).Select(c => (int)Get("Cell.val_cell_InterTierID", c)).DefaultIfEmpty(0).Max() + 1) : (ushort)0;
+            foreach (ushort c in CellsOf(stringMmx).Where(c => Get("Cell.val_cell_number", c) == cellNumber).ToList())
+                SetField("Cell.val_cell_InterTierID", c, id);
+            Log(string.Format("intertier {0} on cell {1} of string {2}", id, cellNumber, stringMmx));
         }
 
         /// <summary>Manage devices: command 1 removes the SAM or BAM with that node ID from the network.</summary>

@@ -176,8 +176,9 @@ namespace BatteryExplorer.Tests
                 typeof(Startup_AssignIntertiers).GetMethod("checkbox_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(intertiers, new object[] { cell2, EventArgs.Empty });
                 return true;
             });
+            // The commit ends when its hardware update dialog has closed.
             Click(wizard, "picCommit");
-            ProgramHost.Wait(60, () => !ProgramHost.Ui(() => Find<PictureBox>(wizard, "picCommit").Enabled));
+            ProgramHost.Wait(60, () => ProgramHost.Ui(() => !Find<PictureBox>(wizard, "picCommit").Enabled && !Application.OpenForms.OfType<Form_HardwareUpdate>().Any()));
 
             Click(wizard, "picNext");
             ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupHardwareConfigWizardPage.enSummaryReport);
@@ -229,14 +230,16 @@ namespace BatteryExplorer.Tests
                 Click(wizard, "picNext");
                 ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage == Enum_StartupStringValidationWizardPage.enValidateBAM && wizard.BAMValidationView.AddressID == bam.Data.BAM_NODE_ID.ToString()));
                 CellBO cell = Vow.FindCellsByBAM(1, 1, bam.Data.BAM_NODE_ID)[0];
-                Assert.Equal(cell.Data.Voltage, ProgramHost.Ui(() => wizard.BAMValidationView.VoltageReadings[0].DeviceReading));
+                float voltage = cell.Data.Voltage;
+                Assert.Equal(voltage, ProgramHost.Ui(() => wizard.BAMValidationView.VoltageReadings[0].DeviceReading));
                 foreach (string chk in new[] { "chkActualCellsMonitored", "chkTotalCellCount", "chkLastResistanceTestResults" })
                     ProgramHost.Ui(() => Find<CheckBox>(wizard, chk).Checked = true);
-                SetText(wizard, "txtCellVoltage", cell.Data.Voltage.ToString());
+                SetText(wizard, "txtCellVoltage", voltage.ToString());
                 SetText(wizard, "txtCellTemperature", cell.Data.Temperature.ToString());
                 Click(wizard, "picCommit");
                 ProgramHost.Wait(60, () => bam.CommissionData.commissionState == EnumCommissionState.Pass);
-                Assert.Equal(cell.Data.Voltage, bam.CommissionData.commissionReadingCellVoltage);
+                // Read back from the monitor, in its resolution of a millivolt.
+                Assert.Equal(voltage, bam.CommissionData.commissionReadingCellVoltage, 3);
             }
 
             Click(wizard, "picNext");

@@ -505,11 +505,15 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
 			if (form.InvokeRequired)
 			{
-                form.BeginInvoke
-				(
-					new EventHandler(OnSAMBAMTablesLoadedCallback),
-					new object[] { sender, e }
-				);
+                // Mono destroys the handle of a closed wizard (the handler stays registered), and
+                // BeginInvoke on it throws inside the controller's request; a closed wizard has
+                // nothing left to show.
+                if (form.IsHandleCreated)
+                    form.BeginInvoke
+				    (
+					    new EventHandler(OnSAMBAMTablesLoadedCallback),
+					    new object[] { sender, e }
+				    );
 			}
 			else
 			{
