@@ -46,7 +46,11 @@ namespace BatteryExplorer.Tests
             }
             finally
             {
-                AppDomain.Unload(domain);
+                // A program that did not close (a failed job may leave a dialog's loop running) keeps
+                // its domain from unloading; the run goes on, and the failure is reported all the same.
+                Thread unload = new Thread(() => AppDomain.Unload(domain)) { IsBackground = true };
+                unload.Start();
+                unload.Join(60000);
             }
         }
 
@@ -87,6 +91,7 @@ namespace BatteryExplorer.Tests
             // As Application.Run(form) does, with the context kept for Close.
             m_ui = new Thread(() => Application.Run(m_context = new ApplicationContext(new MainApplicationForm())));
             m_ui.SetApartmentState(ApartmentState.STA);
+            m_ui.IsBackground = true;
             m_ui.Start();
             Wait(60, () => Window != null && Window.IsHandleCreated && Ui(() => MenuItem("About_Mini_Battery_Explorer")) != null);
             m_uiContext = Ui(() => SynchronizationContext.Current);
