@@ -142,7 +142,7 @@ namespace PelnoRen
             {
                 case "uxcm_c.dbg":
                     lock (log)
-                        return Encoding.ASCII.GetBytes(string.Join("\r\n", log) + "\r\n");
+                        return Encoding.ASCII.GetBytes(string.Join("\n", log) + "\n");
                 case "uxcm_p.dbg":
                     return new byte[0];
                 case "bdsu_cfg.db":

@@ -438,6 +438,28 @@ namespace BatteryExplorer.Tests
         }
 
         [Fact]
+        public void TheMonitorsLogFileIsDownloadedAndOpened()
+        {
+            ProgramHost.Run(typeof(AppATests), nameof(DebugFileBody));
+        }
+
+        static void DebugFileBody()
+        {
+            ShowMonitor();
+            File.Delete("uxcm_cp.txt");
+            ProgramHost.ClickDevice(v => v.Root, MouseButtons.Right);
+            ContextMenuStrip menu = null;
+            ProgramHost.Wait(30, () => (menu = ProgramHost.Ui(() => ProgramHost.Find<Startup_HWView>(ProgramHost.Window.ThreePanePanel.setup_BdsuPanel1, "startup_HWView1").ContextMenuStrip)) != null);
+            ProgramHost.Post(() => menu.Items.Cast<ToolStripItem>().First(i => i.Text == "Download and View Log File").PerformClick());
+            // Opening it is left to the system's file opener; where there is none (as here), its error is shown.
+            Assert.DoesNotContain("Failed to download", ProgramHost.Answer(DialogResult.OK));
+            // The monitor's log (with "\n" line ends), now with Windows line ends.
+            Assert.Equal(PelnoRen.V_ErrorCodes.V_OK, SystemControllerClass.Instance.vDefaultClientInstance.readFile(Path.GetFullPath("monitor.dbg"), "uxcm_c.dbg", PelnoRen.EnumSecLevel.USER, 512));
+            Assert.Equal(File.ReadAllText("monitor.dbg").Replace("\n", "\r\n"), File.ReadAllText("uxcm_cp.txt"));
+            Assert.Contains(" session opened\r\n", File.ReadAllText("uxcm_cp.txt"));
+        }
+
+        [Fact]
         public void ServiceLoginThenTheSerialNumberIsWrittenToTheMonitor()
         {
             ProgramHost.Run(typeof(AppATests), nameof(SerialNumberBody));
