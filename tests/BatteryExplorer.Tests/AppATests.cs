@@ -170,7 +170,7 @@ namespace BatteryExplorer.Tests
             while (!condition())
             {
                 if (DateTime.Now >= end)
-                    Assert.True(false, "timed out; open: " + Ui(() => string.Join(" | ", Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f is Form_ThemeMessageBox ? "box: " + ((Form_ThemeMessageBox)f).StatusText : f.GetType().Name))));
+                    Assert.Fail("timed out; open: " + Ui(() => string.Join(" | ", Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f is Form_ThemeMessageBox ? "box: " + ((Form_ThemeMessageBox)f).StatusText : f.GetType().Name))));
                 Thread.Sleep(100);
             }
         }
