@@ -504,6 +504,63 @@ namespace BatteryExplorer.Tests
         }
 
         [Fact]
+        public void TrendSummaryDischargeHardwareAndPMReportsOpenFromTheDownloadedHistory()
+        {
+            ProgramHost.Run(typeof(AppATests), nameof(MoreReportsBody));
+        }
+
+        /// <summary>The text of the report that opens, one "|"-ended entry a text item (its spreadsheet export); closes it.</summary>
+        static string ReportText()
+        {
+            ReportForm report = ProgramHost.Open<ReportForm>();
+            string xls = Path.Combine(Path.GetTempPath(), "AppATests_Report.xls");
+            object export = typeof(ReportForm).GetField("excelExport", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(report);
+            ProgramHost.Ui(() => { ((DataDynamics.ActiveReports.Export.Xls.XlsExport)export).Export(report.viewer1.Document, xls); report.Close(); return true; });
+            return string.Concat(System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(xls), "String\">([^<]*)<").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value + "|"));
+        }
+
+        static void MoreReportsBody()
+        {
+            DataLayer.DataTableMethods.ClearAllDataTables();
+            ProgramHost.Connect();
+            ProgramHost.SelectNode("String A1");
+            ProgramHost.Answer(DialogResult.Yes);
+            ProgramHost.Answer(DialogResult.OK, 120);
+
+            // A trend of the first cell: one dated reading a logging day of the history.
+            ProgramHost.Post(() => ProgramHost.Window.OnLoadReportsCellVoltageTrend(null, EventArgs.Empty));
+            TrendCellVoltageSetup trend = ProgramHost.Open<TrendCellVoltageSetup>();
+            ProgramHost.Ui(() => { ((CheckedListBox)trend.Controls.Find("CheckList", true)[0]).SetItemChecked(0, true); return true; });
+            ProgramHost.Post(() => ProgramHost.Click(trend.Controls.Find("btnPreview", true)[0]));
+            string text = ReportText();
+            ProgramHost.Ui(() => { trend.Close(); return true; });
+            Assert.Contains("Cell Voltage Trend Report|", text);
+            Assert.True(System.Text.RegularExpressions.Regex.Matches(text, @"\d\d/\d\d/\d\d \d\d:\d\d\| \|13\.\d+\|").Count >= 20, text);
+
+            ProgramHost.Post(() => ProgramHost.Window.OnLoadReportsSummary(null, EventArgs.Empty));
+            SummarySetup summary = ProgramHost.Open<SummarySetup>();
+            ProgramHost.Ui(() => ((CheckBox)summary.Controls.Find("CBCellVoltage", true)[0]).Checked = true);
+            ProgramHost.Post(() => ProgramHost.Click(summary.Controls.Find("btnPreview", true)[0]));
+            text = ReportText();
+            ProgramHost.Ui(() => { summary.Close(); return true; });
+            Assert.Matches(@"\|Cell Voltage\|Status:\|\w+\|Date:\|[^|]+\|Low/High Voltage\|13\.\d+ / 13\.\d+\|", text);
+
+            // The history download brings no discharge: the report shows the string and its empty discharge table.
+            ProgramHost.Post(() => ProgramHost.Window.OnLoadReportsDischarge(null, EventArgs.Empty));
+            text = ReportText();
+            Assert.Contains("|String|String A1|", text);
+            Assert.Contains("|Discharge Summary|Cell|Float Voltage|Resistance|Start Voltage|End Voltage|", text);
+
+            ProgramHost.Post(() => ProgramHost.Window.OnLoadHardwareConfigurationReport(null, EventArgs.Empty));
+            Assert.Matches(@"\|String:\|String A1\|Linker Serial Number\|[^|]+\|.*\|SAM Serial Number\|SM2211-0410\|Cell Count\|8\|", ReportText());
+
+            ProgramHost.Post(() => ProgramHost.Window.OnLoadPMReportView(null, EventArgs.Empty));
+            text = ReportText();
+            Assert.Contains("|String A1|Preventative Maintenance Report|Preventative Maintenance Checklist|", text);
+            Assert.Matches(@"\|Cell Summary\|Cell\|Voltage\|Resistance\|Temperature\|IC/IT Resistance\|1\|13\.\d+\|", text);
+        }
+
+        [Fact]
         public void CommissioningSendWritesThePdfsThenStopsAtTheLicenceRefusal()
         {
             ProgramHost.Run(typeof(AppATests), nameof(CommissioningSendBody));
