@@ -94,11 +94,9 @@ namespace BatteryExplorer.Tests
             m_ui.IsBackground = true;
             m_ui.Start();
             Wait(60, () => Window != null && Window.IsHandleCreated && Ui(() => MenuItem("About_Mini_Battery_Explorer")) != null);
-            m_uiContext = Ui(() => SynchronizationContext.Current);
         }
 
         ApplicationContext m_context;
-        SynchronizationContext m_uiContext;
 
         void Close()
         {
@@ -116,18 +114,18 @@ namespace BatteryExplorer.Tests
                         foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != Window).ToList())
                             dialog.Close();
                         Window.Close();
-                        // Closed from inside a dialog's message loop that is still unwinding, the window
-                        // does not end Mono's loop of the program's thread; ExitThread ends it.
+                        // Mono posts the loop's quit message to the main window's handle, and loses it
+                        // when that handle is gone first or a dialog's loop is still unwinding. Without a
+                        // main form the quit goes to a window that stays.
                         if (Window.IsDisposed)
+                        {
+                            m_context.MainForm = null;
                             Application.ExitThread();
+                        }
                     }));
                 }
             }
-            // Mono posts the loop's quit message to the main window's handle; when that handle is
-            // gone first, the message is lost. Without a main form it goes to a window that stays.
-            if (!m_ui.Join(30000) && Window.IsDisposed)
-                m_uiContext.Post(_ => { m_context.MainForm = null; m_context.ExitThread(); }, null);
-            Assert.True(m_ui.Join(10000), "the window did not close");
+            Assert.True(m_ui.Join(30000), "the window did not close");
         }
 
         public static MainApplicationForm Window
