@@ -47,8 +47,8 @@ namespace NewMiniBatteryExplorer.User_Interface
           tabCtrl.MouseLeave += OnMouseLeave;
           tabCtrl.DrawItem += this.OnDrawItem;
 
-          // Tab bounds are captured once here; DrawSelectedTab excludes them by index, so the list
-          // must hold one rectangle per tab page.
+          // Tab bounds are captured once here, for reg only: before the control is laid out, Mono
+          // gives empty tab rectangles, so DrawSelectedTab asks for each tab's bounds when it paints.
           _ItemBounds = new List<Rectangle>(tabCtrl.TabCount);
 
           BackRect = new Rectangle(tabCtrl.Left, tabCtrl.Top , tabCtrl.Width, tabCtrl.Top - 3);
@@ -103,12 +103,11 @@ namespace NewMiniBatteryExplorer.User_Interface
           // leaves the tab images untouched.
           Region rrr = new Region(rr);
 
-          Rectangle[] rts = _ItemBounds.ToArray();
 
           for (int i = 0; i < tabCtrl.TabPages.Count; i++)
           {
 
-              rrr.Exclude(rts[i]);
+              rrr.Exclude(tabCtrl.GetTabRect(i));
           }
 
           g.FillRegion(CustomUIControls1.CustomTheme.GetCurrentBackBrush(), rrr);
