@@ -32,7 +32,7 @@ namespace BatteryExplorer.Tests
         }
 
         [Fact]
-        public void LoggingWizardSetsTheHistoricalLogOfAString()
+        public void LoggingWizardSetsTheHistoricalLogOfEveryStringOfTheBattery()
         {
             ProgramHost.Run(typeof(AppETests), nameof(LoggingBody));
         }
@@ -183,11 +183,15 @@ namespace BatteryExplorer.Tests
             Apply(wizard);
             Close(wizard);
 
-            StringLoggingConfigData logging = new StringLoggingConfigData();
-            FDM_DataDefintionClass.Strings_Configuration.Read_StringLoggingConfiguration(Monitor, Controller.VOW.FindStrings(1)[0].Data.MMX, ref logging);
-            Assert.Equal(Enum_StringLogControl.IntervalTime, logging.HistoricalLogControl);
-            Assert.Equal(3, logging.HistoricalLogInterval);
-            Assert.Equal((int)(time.ToUniversalTime() - time.ToUniversalTime().Date).TotalMinutes, logging.HistoricalLogTimeOfDay);
+            // The battery's schedule reaches every string of the battery.
+            foreach (StringBO str in Controller.VOW.FindStrings(1))
+            {
+                StringLoggingConfigData logging = new StringLoggingConfigData();
+                FDM_DataDefintionClass.Strings_Configuration.Read_StringLoggingConfiguration(Monitor, str.Data.MMX, ref logging);
+                Assert.Equal(Enum_StringLogControl.IntervalTime, logging.HistoricalLogControl);
+                Assert.Equal(3, logging.HistoricalLogInterval);
+                Assert.Equal((int)(time.ToUniversalTime() - time.ToUniversalTime().Date).TotalMinutes, logging.HistoricalLogTimeOfDay);
+            }
         }
 
         static void FloatAlarmsBody()

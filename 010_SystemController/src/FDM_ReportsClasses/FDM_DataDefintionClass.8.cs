@@ -289,9 +289,9 @@ namespace SystemController.FDM_ReportsClasses
                 cErrorCode = V_ErrorCodes.VTRAnoSAMSfound;          // for defensive programming
 
                 List<StringBO> BatteryStringsAffected = new List<StringBO>();
-                // For WriteType String the code targets every string of the battery; any other
+                // For WriteType EntireBattery the code targets every string of the battery; any other
                 // write type targets only the single string given by BatteryID and StringID.
-                if (pRequest.WriteType == Enum_WriteType.enSingleString)
+                if (pRequest.WriteType == Enum_WriteType.enEntireBattery)
                 {
                     List<StringBO> Strings = new List<StringBO>();
                     Strings = SystemControllerClass.Instance.VOW.FindStrings(pRequest.BatteryID);
@@ -368,7 +368,7 @@ namespace SystemController.FDM_ReportsClasses
                 cErrorCode = V_ErrorCodes.VTRAnoSAMSfound;          // for defensive programming
 
                 List<StringBO> BatteryStringsAffected = new List<StringBO>();
-                if (pRequest.WriteType == Enum_WriteType.enSingleString)
+                if (pRequest.WriteType == Enum_WriteType.enEntireBattery)
                 {
                     List<StringBO> Strings = new List<StringBO>();
                     Strings = SystemControllerClass.Instance.VOW.FindStrings(pRequest.BatteryID);
