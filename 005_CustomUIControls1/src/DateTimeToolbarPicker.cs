@@ -172,8 +172,7 @@ namespace CustomUIControls1
             }
             else
             {
-                // Keeps a reference to the caller's list, not a copy, so later changes to that
-                // list affect index lookups.
+                // Keeps a reference to the caller's list, not a copy.
                 SavedNewTimes = NewTimes;
                 DateTime[] dtArray = NewTimes.ToArray();
 
@@ -251,12 +250,9 @@ namespace CustomUIControls1
             // continues.
             Application.DoEvents();
 
-            // The index counts every combo item, including live and latest labels, while
-            // SavedNewTimes holds only dates. When the index is past the list, _CurrentDate keeps
-            // its previous value.
-            if (this._CurrentIndexSelected < SavedNewTimes.Count)
+            if (comboBoxDateTime.SelectedItem is SelString)
             {
-                _CurrentDate = SavedNewTimes[this._CurrentIndexSelected];
+                _CurrentDate = ((SelString)comboBoxDateTime.SelectedItem).TimeStamp;
             }
 
             comboBoxDateTime.Update();

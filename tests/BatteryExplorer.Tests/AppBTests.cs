@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using BLayer.Misc;
 using BLayer.VOW.Entities;
+using CustomUIControls1;
 using DLHelper;
 using NewMiniBatteryExplorer;
 using NewMiniBatteryExplorer.Controls;
@@ -145,6 +147,20 @@ namespace BatteryExplorer.Tests
             });
             Assert.Equal(8, stored.Length);
             Assert.Equal(stored, shown);
+
+            // After a date picked in the toolbar's box, the > arrow reports the date the box then names.
+            DateTimeToolbarPicker picker = (DateTimeToolbarPicker)typeof(MainApplicationForm).GetField("dateTimeToolbarPicker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ProgramHost.Window);
+            Until("the dates in the toolbar's box", 30, () => ProgramHost.Ui(() => picker.comboBoxDateTime.Items.OfType<DateTimeToolbarPicker.SelString>().Any()));
+            DateTime reported = DateTime.MinValue;
+            App.Instance.OnDateToolbarArrowKeysDateChanged += (s, a) => reported = a.HistoryDate;
+            DateTime named = ProgramHost.Ui(() =>
+            {
+                ComboBox box = picker.comboBoxDateTime;
+                box.SelectedIndex = box.Items.IndexOf(box.Items.OfType<DateTimeToolbarPicker.SelString>().First());
+                typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(picker.Controls["btnRight"], new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                return ((DateTimeToolbarPicker.SelString)box.SelectedItem).TimeStamp;
+            });
+            Assert.Equal(named, reported);
         }
 
         static void BatteryOverviewBody()
