@@ -39,7 +39,7 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
 
             this.stringView.Location = new Point(0, 0);
             this.stringView.Name = "stringView";
-            this.picApply.Location = new Point(299, 400);
+            this.picApply.Location = new Point(299, this.stringView.Bottom + 4);
             this.picApply.Name = "picApply";
             this.picApply.Size = new Size(100, 30);
             this.loggingView.Location = new Point(this.stringView.Right + 4, 0);
