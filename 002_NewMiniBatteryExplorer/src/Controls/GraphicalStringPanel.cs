@@ -190,8 +190,6 @@ namespace NewMiniBatteryExplorer.Controls
             // is passed to SetSeaUrchinVisibility.
             if (LicenseManager.UsageMode == LicenseUsageMode.Runtime)
             {
-                SeaUrchin1 templateUrchin = (SeaUrchin1)this.pieChartControl1.Clone();
-                templateUrchin.Name = this.pieChartControl1.Name;
                 int numUrchins = FlowLayout1.Controls.Count;
 
                 for (int i = 0; i < numUrchins; i++)
