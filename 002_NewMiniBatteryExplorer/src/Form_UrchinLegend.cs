@@ -176,6 +176,9 @@ namespace NewMiniBatteryExplorer
             // Form_UrchinLegend
             // 
             this.ClientSize = new System.Drawing.Size(292, 266);
+            this.Controls.AddRange(new System.Windows.Forms.Control[] {
+                this.under, this.nominal, this.over, this.labelyellow, this.labelgreen, this.labelred,
+                this.label2, this.label1, this.picLegend});
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "Form_UrchinLegend";
             ((System.ComponentModel.ISupportInitialize)(this.picLegend)).EndInit();
