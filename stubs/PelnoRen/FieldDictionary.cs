@@ -154,8 +154,6 @@ namespace PelnoRen
                 return field.Contains("loatCurrent") ? 2 : 1;
             if (field.Contains("emp"))
                 return 1;
-            if (field.Contains("esistance"))
-                return 3;
             return 0;
         }
     }

@@ -218,49 +218,12 @@ namespace BatteryExplorer.Tests
         static void IndividualThresholdsBody()
         {
             ProgramHost.Connect();
-            Form_OperationalParametersFloatAlarms wizard = Open<Form_OperationalParametersFloatAlarms>(() => new CFloatAlarmsMod().ShowWizard());
-            Press(wizard, Enum_WizardButton.enNext);
-            SelectFirstBattery(wizard);
             StringBO str = Controller.VOW.FindStrings(1)[0];
 
-            // Low cell voltage on individual thresholds, then Assign.
-            Setup_FloatAlarms_Cell cells = Find<Setup_FloatAlarms_Cell>(wizard)[0];
-            Click(ProgramHost.Ui(() => cells.Setting1));
-            Apply(wizard);
-            Click(ProgramHost.Ui(() => cells.Individual1));
-            Assert.Equal(NewMiniBatteryExplorer.Controls.Views.Parameters_FloatAlarms.Enum_WizardPage.enSelectBaseLine, ProgramHost.Ui(() => wizard.CurrentWizardPage));
-
-            // Get Files brings the string's history from the monitor; its first record is the baseline.
-            IFloatAlarms_IndividualSelectBaseline baseline = wizard.View_SelectBaseline;
-            bool downloaded = false;
-            Controller.Register_FileDownLoadStatusChanged((sender, e) => downloaded |= e.DownLoadInfo.FileToDownload == EnumFileToDownload.StringHistory);
-            Click(ProgramHost.Ui(() => ((Control)baseline).Controls.Find("picGetFiles", true)[0]));
-            Assert.Contains("downloaded", ProgramHost.Answer(DialogResult.OK));
-            ProgramHost.Wait(60, () => downloaded);
-            ComboBox dates = ProgramHost.Ui(() => Find<ComboBox>((Control)baseline)[0]);
-            ProgramHost.Ui(() => dates.SelectedIndex = 1);
-            DateTime record = ProgramHost.Ui(() => baseline.SourceBaselineData[1]);
-            Apply(wizard);
-
-            Press(wizard, Enum_WizardButton.enNext);
-            ProgramHost.Ui(() =>
-            {
-                Control thresholds = (Control)wizard.View_IndividualThresholds;
-                Find<RadioButton>(thresholds)[0].Checked = true;
-                Find<NumericUpDown>(thresholds)[0].Value = 10;
-                return true;
-            });
-            Click(ProgramHost.Ui(() => ((Control)wizard.View_IndividualThresholds).Controls.Find("picCalculate", true)[0]));
-            Apply(wizard);
-            Close(wizard);
-
+            // Low cell voltage 10% below the baseline's readings.
+            DateTime record = SetIndividualThresholds(c => c.Setting1, c => c.Individual1, EnumFileToDownload.StringHistory, 10, null);
             float[] readings = new RawSqlDataHelperClass().StringHistory.GetStringHistoryCellRecords(str.Data.BatteryID, str.Data.ID, record.ToUniversalTime()).CellDataArray.Select(r => (float)r.Voltage).ToArray();
-            float[] set = Controller.VOW.FindCells(str.Data.BatteryID, str.Data.ID).Select(c =>
-            {
-                CellData held = new CellData();
-                FDM_DataDefintionClass.CELL.Read_Cell_AlarmThresholds(Monitor, c.Data.MMX, ref held);
-                return held.CellVoltageLowThreshold;
-            }).ToArray();
+            float[] set = ReadCellThresholds(str, c => c.CellVoltageLowThreshold);
             Assert.Equal(8, readings.Length);
             for (int i = 0; i < readings.Length; i++)
             {
@@ -272,6 +235,73 @@ namespace BatteryExplorer.Tests
             StringData baselines = new StringData();
             FDM_DataDefintionClass.Strings_Configuration.Read_IndividualBaselineDates(Monitor, str.Data.MMX, ref baselines);
             Assert.Equal(record, baselines.Date_CellVoltageLowBaseline);
+
+            // High cell resistance 25% above the baseline's readings (micro-ohms), cell 2 by hand.
+            record = SetIndividualThresholds(c => c.Setting6, c => c.Individual6, EnumFileToDownload.ResistanceHistory, 25, grid => grid.Rows[1].Cells[2].Value = "6500");
+            readings = new HistoryCellResistanceClass().GetStringResHistoryRecord(str.Data.BatteryID, str.Data.ID, record.ToUniversalTime()).CellData.Select(r => (float)r.InternalResistance).ToArray();
+            readings[1] = 6500 / 1.25f;
+            set = ReadCellThresholds(str, c => c.InternalResistanceHighThreshold);
+            Assert.Equal(8, readings.Length);
+            for (int i = 0; i < readings.Length; i++)
+            {
+                Assert.InRange(set[i], readings[i] * 1.25f - 1, readings[i] * 1.25f + 1);
+            }
+        }
+
+        /// <summary>
+        /// In the float alarm wizard, turns the cell alarm row to individual thresholds, assigns
+        /// them, picks the first record of the downloaded history as baseline, calculates with
+        /// percent, lets edit change the grid and applies. Returns the baseline's record time.
+        /// </summary>
+        static DateTime SetIndividualThresholds(Func<Setup_FloatAlarms_Cell, CheckBox> setting, Func<Setup_FloatAlarms_Cell, PictureBox> assign,
+            EnumFileToDownload history, decimal percent, Action<DataGridView> edit)
+        {
+            Form_OperationalParametersFloatAlarms wizard = Open<Form_OperationalParametersFloatAlarms>(() => new CFloatAlarmsMod().ShowWizard());
+            Press(wizard, Enum_WizardButton.enNext);
+            SelectFirstBattery(wizard);
+
+            Setup_FloatAlarms_Cell cells = Find<Setup_FloatAlarms_Cell>(wizard)[0];
+            Click(ProgramHost.Ui(() => setting(cells)));
+            Apply(wizard);
+            Click(ProgramHost.Ui(() => assign(cells)));
+            Assert.Equal(NewMiniBatteryExplorer.Controls.Views.Parameters_FloatAlarms.Enum_WizardPage.enSelectBaseLine, ProgramHost.Ui(() => wizard.CurrentWizardPage));
+
+            // Get Files brings the string's history from the monitor; its first record is the baseline.
+            IFloatAlarms_IndividualSelectBaseline baseline = wizard.View_SelectBaseline;
+            bool downloaded = false;
+            Controller.Register_FileDownLoadStatusChanged((sender, e) => downloaded |= e.DownLoadInfo.FileToDownload == history);
+            Click(ProgramHost.Ui(() => ((Control)baseline).Controls.Find("picGetFiles", true)[0]));
+            Assert.Contains("downloaded", ProgramHost.Answer(DialogResult.OK));
+            ProgramHost.Wait(60, () => downloaded);
+            ComboBox dates = ProgramHost.Ui(() => Find<ComboBox>((Control)baseline)[0]);
+            ProgramHost.Ui(() => dates.SelectedIndex = 1);
+            DateTime record = ProgramHost.Ui(() => baseline.SourceBaselineData[1]);
+            Apply(wizard);
+
+            Press(wizard, Enum_WizardButton.enNext);
+            Control thresholds = ProgramHost.Ui(() => (Control)wizard.View_IndividualThresholds);
+            ProgramHost.Ui(() =>
+            {
+                Find<RadioButton>(thresholds)[0].Checked = true;
+                Find<NumericUpDown>(thresholds)[0].Value = percent;
+                return true;
+            });
+            Click(ProgramHost.Ui(() => thresholds.Controls.Find("picCalculate", true)[0]));
+            if (edit != null)
+                ProgramHost.Ui(() => { edit(Find<DataGridView>(thresholds)[0]); return true; });
+            Apply(wizard);
+            Close(wizard);
+            return record;
+        }
+
+        static float[] ReadCellThresholds(StringBO str, Func<CellData, float> threshold)
+        {
+            return Controller.VOW.FindCells(str.Data.BatteryID, str.Data.ID).Select(c =>
+            {
+                CellData held = new CellData();
+                FDM_DataDefintionClass.CELL.Read_Cell_AlarmThresholds(Monitor, c.Data.MMX, ref held);
+                return threshold(held);
+            }).ToArray();
         }
     }
 }
