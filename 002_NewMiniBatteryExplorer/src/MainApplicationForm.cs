@@ -482,15 +482,6 @@ namespace NewMiniBatteryExplorer
             }
         }
 
-        private void ShowReport(ReportForm.Report_Type reportType)
-        {
-            StringBO str = GetReportString();
-            if (str != null)
-            {
-                new ReportForm(str.Data.ID, str.Data.BatteryID, reportType).Show(this);
-            }
-        }
-
         public void OnLoadReportsCellVoltageDetails(object sender, EventArgs e) { ShowReportSetup((b, s) => new DetailCellVoltageSetup(b, s)); }
         public void OnLoadReportsCellResistanceDetails(object sender, EventArgs e) { ShowReportSetup((b, s) => new DetailCellResistanceSetup(b, s)); }
         public void OnLoadReportsInterCellResistanceDetails(object sender, EventArgs e) { ShowReportSetup((b, s) => new DetailInterCellResistanceSetup(b, s)); }
@@ -504,9 +495,24 @@ namespace NewMiniBatteryExplorer
         public void OnLoadReportsAmbientTemperature1Trend(object sender, EventArgs e) { ShowReportSetup((b, s) => new TrendAmbientTemperature1Setup(b, s)); }
         public void OnLoadReportsAmbientTemperature2Trend(object sender, EventArgs e) { ShowReportSetup((b, s) => new TrendAmbientTemperature2Setup(b, s)); }
         public void OnLoadReportsSummary(object sender, EventArgs e) { ShowReportSetup((b, s) => new SummarySetup(b, s)); }
-        public void OnLoadReportsStringCurrentTrend(object sender, EventArgs e) { ShowReport(ReportForm.Report_Type.StringCurrentTrend); }
-        public void OnLoadReportsRippleCurrentTrend(object sender, EventArgs e) { ShowReport(ReportForm.Report_Type.RippleCurrentTrend); }
-        public void OnLoadReportsDischarge(object sender, EventArgs e) { ShowReport(ReportForm.Report_Type.DischargeDetail); }
+        public void OnLoadReportsStringCurrentTrend(object sender, EventArgs e) { ShowReportSetup((b, s) => new TrendStringCurrentSetup(b, s)); }
+        public void OnLoadReportsRippleCurrentTrend(object sender, EventArgs e) { ShowReportSetup((b, s) => new TrendRippleCurrentSetup(b, s)); }
+
+        /// <summary>Writes the report tables of the selected string and its downloaded discharge, and shows the discharge report.</summary>
+        public void OnLoadReportsDischarge(object sender, EventArgs e)
+        {
+            StringBO str = GetReportString();
+            if (str != null)
+            {
+                ReportsData reportData = new ReportsData();
+                reportData.FillReportTables(str.Data.BatteryID, str.Data.ID);
+                reportData.FillDischargeTables(str.Data.BatteryID, str.Data.ID);
+                reportData.SetReportHeader("Discharge Report");
+                ReportForm reportForm = new ReportForm(str.Data.ID, str.Data.BatteryID, ReportForm.Report_Type.DischargeDetail);
+                reportForm.Text = "Discharge Report";
+                reportForm.Show(this);
+            }
+        }
 
         /// <summary>Writes the monitor's hardware configuration and shows it as a report.</summary>
         public void OnLoadHardwareConfigurationReport(object sender, EventArgs e)

@@ -768,6 +768,26 @@ namespace BDSUReportGenerator
         }
 
         /// <summary>
+        /// Writes the discharge report tables from the newest discharge of the string whose
+        /// detail was downloaded, in one interval as long as the discharge; with none they stay
+        /// empty.
+        /// </summary>
+        public void FillDischargeTables(int BatteryID, int StringID)
+        {
+            OleDbDataAdapter adapter = new OleDbDataAdapter("SELECT StringDischargeSummary.* FROM StringDischargeSummary WHERE StringID = @StringID " +
+                "AND DischargeID IN (SELECT DischargeID FROM StringDischargeHistory) ORDER BY StartTime DESC", ReportConnection);
+            adapter.SelectCommand.Parameters.AddWithValue("@StringID", StringID);
+            DataTable discharges = new DataTable();
+            adapter.Fill(discharges);
+            if (discharges.Rows.Count > 0)
+            {
+                DataRow row = discharges.Rows[0];
+                new ReportDischargeData(ReportConnection).BuildDischargesummary((int)row["DischargeID"], BatteryID, StringID, (int)row["Duration"],
+                    GetStringInfo(BatteryID, StringID).Data.TotalMeasurementPoints, (DateTime)row["StartTime"]);
+            }
+        }
+
+        /// <summary>
         /// Clears the Reports_CellThresholds table of old data before it is re-populated.
         /// </summary>
         public void DeleteCellThresholdsTable()

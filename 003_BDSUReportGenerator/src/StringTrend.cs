@@ -104,7 +104,7 @@ namespace BDSUReportGenerator
                     this.TBTrendHighThreshold.DataField = "HighStringCurrent";
                     this.TBTrendLowThreshold.DataField = "";
                     this.TBTrendValue.DataField = "StringCurrent";
-                    this.TBTrendValue.OutputFormat = "####";
+                    this.TBTrendValue.OutputFormat = "##0.0";
                     break;
                 case ReportForm.Report_Type.FloatCurrentTrend:
                     this.TBTrendHighThreshold.DataField = "HighFloatCurrent";
@@ -116,7 +116,7 @@ namespace BDSUReportGenerator
                     this.TBTrendHighThreshold.DataField = "HighRippleCurrent";
                     this.TBTrendLowThreshold.DataField = "";
                     this.TBTrendValue.DataField = "RippleCurrent";
-                    this.TBTrendValue.OutputFormat = "####";
+                    this.TBTrendValue.OutputFormat = "##0.0";
                     break;
                 case ReportForm.Report_Type.AmbientTemperature1Trend:
                     this.TBTrendHighThreshold.DataField = "HighAmbientTemperature1";

@@ -565,11 +565,28 @@ namespace BatteryExplorer.Tests
             ProgramHost.Ui(() => { summary.Close(); return true; });
             Assert.Matches(@"\|Cell Voltage\|Status:\|\w+\|Date:\|[^|]+\|Low/High Voltage\|13\.\d+ / 13\.\d+\|", text);
 
-            // The history download brings no discharge: the report shows the string and its empty discharge table.
+            // The string current of each logging day of the history.
+            ProgramHost.Post(() => ProgramHost.Window.OnLoadReportsStringCurrentTrend(null, EventArgs.Empty));
+            TrendStringCurrentSetup current = ProgramHost.Open<TrendStringCurrentSetup>();
+            ProgramHost.Post(() => ProgramHost.Click(current.Controls.Find("btnPreview", true)[0]));
+            text = ReportText();
+            ProgramHost.Ui(() => { current.Close(); return true; });
+            Assert.Contains("String Current Trend Report|", text);
+            Assert.True(System.Text.RegularExpressions.Regex.Matches(text, @"\d\d/\d\d/\d\d \d\d:\d\d\|0\.4\|").Count >= 20, text);
+
+            // A discharge downloaded in the string's Discharge view: its start and its end 30 minutes later, each cell's voltages.
+            ProgramHost.SelectNode("Discharge");
+            ProgramHost.Answer(DialogResult.Yes);
+            ProgramHost.Answer(DialogResult.OK);
+            ProgramHost.Wait(60, () => ProgramHost.Ui(() => ProgramHost.Find<ListView>(ProgramHost.Window.ThreePanePanel.setup_dischargesPanel1, "lstDischarges").Items.Count) == 1);
+            ProgramHost.Post(() => ProgramHost.Find<Button>(ProgramHost.Window.ThreePanePanel.setup_dischargesPanel1, "btnGridAction").PerformClick());
+            ProgramHost.Answer(DialogResult.OK);
             ProgramHost.Post(() => ProgramHost.Window.OnLoadReportsDischarge(null, EventArgs.Empty));
             text = ReportText();
+            Assert.Contains("|Discharge Report|", text);
             Assert.Contains("|String|String A1|", text);
-            Assert.Contains("|Discharge Summary|Cell|Float Voltage|Resistance|Start Voltage|End Voltage|", text);
+            Assert.Matches(@"\|Discharge Summary\|Cell\|Float Voltage\|Resistance\|Start Voltage\|End Voltage\|1\|13\.\d+\|\d+\|13\.\d+\|12\.\d+\|", text);
+            Assert.Matches(@"\|00:00:00\|105\.\d\d\|V\|-42\.0\|A\|Cell\|1\|13\.\d+\|.*\|00:30:00\|96\.\d\d\|V\|-42\.0\|A\|Cell\|1\|12\.\d+\|", text);
 
             ProgramHost.Post(() => ProgramHost.Window.OnLoadHardwareConfigurationReport(null, EventArgs.Empty));
             Assert.Matches(@"\|String:\|String A1\|Linker Serial Number\|[^|]+\|.*\|SAM Serial Number\|SM2211-0410\|Cell Count\|8\|", ReportText());
