@@ -110,7 +110,7 @@ namespace BDSUReportGenerator
                     this.TBTrendHighThreshold.DataField = "HighFloatCurrent";
                     this.TBTrendLowThreshold.DataField = "LowFloatCurrent";
                     this.TBTrendValue.DataField = "FloatCurrent";
-                    this.TBTrendValue.OutputFormat = "####";
+                    this.TBTrendValue.OutputFormat = "##0.0";
                     break;
                 case ReportForm.Report_Type.RippleCurrentTrend:
                     this.TBTrendHighThreshold.DataField = "HighRippleCurrent";
