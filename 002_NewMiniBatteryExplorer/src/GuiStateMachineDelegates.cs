@@ -333,13 +333,13 @@ namespace NewMiniBatteryExplorer
 				case SystemController.StateMachine.StateMachineEvents.StateSetupEvent:
 					// The payload is the full path passed to TransitionTo by
 					// LoadConfigurationFile_Raw. The file name and the directory are stored
-					// separately, and VOW.Open is given the directory.
+					// separately, and VOW.Open is given the full path.
 					string strpath = (string)mea._payload;
 					filenameonly = BLayer.Misc.ConfigFile_IO.GetFilenameFromPath(strpath, false);
 					SystemControllerClass.Instance.ConfigFile.IniFileFilename = filenameonly;
 					string dir = BLayer.Misc.ConfigFile_IO.GetDirectoryFromFullPath(strpath);
 					SystemControllerClass.Instance.ConfigFile.IniFileFilePath = dir;
-					SystemControllerClass.Instance.VOW.Open(dir); // load data from open path a new one
+					SystemControllerClass.Instance.VOW.Open(strpath); // load data from open path a new one
 					break;
 					 
 				  

@@ -625,13 +625,9 @@ namespace NewMiniBatteryExplorer
         private delegate void Populate( );
         private static void PopulateGUITree()
         {
-            string str = "Not implemented, yet.  Please ignore this message box.";
-            Form_ThemeMessageBox dlg = new Form_ThemeMessageBox();
-            dlg.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
-
-            dlg.StatusText = str;
-            dlg.ShowDialog();
-
+            // The tree is rebuilt from the model as File > Open does it: a full traversal, then
+            // the rebuilt follow-up.
+            SystemControllerClass.Instance.VOW.NotifyVOWRebuilt();
         }
         public static void PopulateGUITreeFromVOW()
         {
@@ -651,9 +647,6 @@ namespace NewMiniBatteryExplorer
         {
             // Removing before adding keeps exactly one subscription, however many times this is
             // called. Removing a handler that is not attached has no effect.
-            SystemControllerClass.Instance.VOW.OnVOWRebuilt -= new EventHandler(VOW_OnVOWRebuilt);
-            SystemControllerClass.Instance.VOW.OnVOWRebuilt += new EventHandler(VOW_OnVOWRebuilt);
-
             SystemControllerClass.Instance.VOW.OnVisitCustomer -= new EventHandler<VisitNodeEventHandlerArgs<CustomerBO>>(VOW_OnVisitCustomer);
             SystemControllerClass.Instance.VOW.OnVisitCustomer += new EventHandler<VisitNodeEventHandlerArgs<CustomerBO>>(VOW_OnVisitCustomer);
         }
@@ -683,26 +676,6 @@ namespace NewMiniBatteryExplorer
             PopulateGUITreeFromVOW();
 
             return blRetVal;
-        }
-
-
-        static void VOW_OnVOWRebuilt(object sender, EventArgs e)
-        {
-            try
-            {
-                // The GUI is claimed for up to two minutes. The finally block releases it even if
-                // repopulating throws.
-                GuiStateMachineDelegates.UseGUI( new TimeSpan(0,2,0));
-                PopulateGUITreeFromVOW();
-            }
-            catch ( Exception ex )
-            {
-                System.Console.WriteLine( ex.Message );
-            }
-            finally
-            {
-                GuiStateMachineDelegates.ReleaseGUI();
-            }
         }
 
         /// <summary>

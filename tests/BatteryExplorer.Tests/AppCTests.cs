@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -69,7 +71,7 @@ namespace BatteryExplorer.Tests
         }
 
         [Fact]
-        public void SetupWizard_WritesCustomerLocationBatteryAndTwoStrings_AndTheTreeShowsThem()
+        public void SetupWizard_WritesCustomerLocationBatteryAndTwoStrings_AndTheTreeShowsThem_AlsoFromItsSavedFile()
         {
             Run(typeof(AppCTests), nameof(WizardBody));
         }
@@ -117,6 +119,17 @@ namespace BatteryExplorer.Tests
             Assert.Equal(new[] { "String_1", "String_2" }, battery.Strings.Select(s => s.Data.Name).ToArray());
             Assert.True(battery.Strings.All(s => s.Data.CellModelNumber == "VRLA 12V 100Ah"));
             Assert.Contains("Station Battery", Ui(() => TreeTexts()));
+
+            // The file the wizard saved beside the program loads again, offline, as a file picked
+            // from File > Show_Files does.
+            string file = Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.mcfg").OrderBy(File.GetLastWriteTime).Last();
+            Handle(() => Window.OnOpenMenuConnectToHardware(null, EventArgs.Empty));
+            Wait(60, () => sc.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.NotConnected && sc.VOW.FindCustomer() == null);
+            sc.ConfigFile.AddCfgFileToList(file, "saved");
+            Post(() => GuiStateMachineDelegates.OnLoadUserConfigFile(new ToolStripMenuItem() { Name = "saved" }, EventArgs.Empty));
+            Answer(DialogResult.No);                                    // no save of the current file
+            Wait(60, () => NoDialog() && Ui(() => TreeTexts().Contains("String_2")));
+            Assert.Superset(new HashSet<string> { "Lakeside Power", "Substation 9", "Station Battery", "String_1" }, new HashSet<string>(Ui(() => TreeTexts())));
         }
 
         // ---- the program's own steps ----
