@@ -410,6 +410,7 @@ namespace CustomUIControls1
                 // first match is wired.
                 tsi = _menu.Items.Find(MenuName, false);
                 list_size = tsi.Length;
+                tsi[0].Owner.Renderer = new ThemedMenuRenderer();
                 if (!_bContext)
                     tsi[0].Paint += new PaintEventHandler(OnTopItemsPaint);
                 else
@@ -423,6 +424,7 @@ namespace CustomUIControls1
             {
                 tsi = FindItems(_menu.Items, MenuName);
                 list_size = tsi.Length;
+                tsi[0].Owner.Renderer = new ThemedMenuRenderer();
                 tsi[0].Paint += new PaintEventHandler(OnPaint_MenuItem);
                 tsi[0].MouseHover += new EventHandler(MouseHover_MenuItem);
                 tsi[0].MouseLeave += new EventHandler(MouserLeave_MenuItem);

@@ -40,6 +40,7 @@ namespace CustomUIControls1
             // items and drop-down items.
             int cnt = 0;
             m_menu = menu;
+            menu.Renderer = new ThemedMenuRenderer();
             MenuHoverInfo hoverinfo = null;
             // Every item needs a non-empty name because it is the key into m_infoTable. Names must
             // be unique across both loops, since Dictionary.Add throws on a duplicate.
@@ -62,6 +63,7 @@ namespace CustomUIControls1
             // item type throws InvalidCastException. Only one level of drop-down items is covered.
             foreach (ToolStripMenuItem topitem in menu.Items)
             {
+                topitem.DropDown.Renderer = new ThemedMenuRenderer();
                 foreach (ToolStripMenuItem subitem in topitem.DropDownItems)
                 {
                     if (subitem.Name == null || subitem.Name.Length < 1)
