@@ -10,6 +10,8 @@ using Xunit;
 
 namespace BatteryExplorer.Tests
 {
+    // PreferencesAreSavedAndLoaded moves the process's current directory, which the program tests use.
+    [Collection("Database")]
     public class BLayerTests
     {
         // One monitor with battery 1 of two strings; string 2 has cells 1-5 watched by BAMs
