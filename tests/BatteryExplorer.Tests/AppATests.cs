@@ -94,9 +94,13 @@ namespace BatteryExplorer.Tests
             m_ui.IsBackground = true;
             m_ui.Start();
             Wait(60, () => Window != null && Window.IsHandleCreated && Ui(() => MenuItem("About_Mini_Battery_Explorer")) != null);
+            m_waker = Ui(() => { Control c = new Control(); c.CreateControl(); return c; });
         }
 
         ApplicationContext m_context;
+
+        /// <summary>A hidden control of the UI thread, through which Close reaches the loop once the window is gone.</summary>
+        Control m_waker;
 
         void Close()
         {
@@ -109,23 +113,33 @@ namespace BatteryExplorer.Tests
                 }
                 finally
                 {
-                    Window.BeginInvoke(new Action(() =>
-                    {
-                        foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != Window).ToList())
-                            dialog.Close();
-                        Window.Close();
-                        // Mono posts the loop's quit message to the main window's handle, and loses it
-                        // when that handle is gone first or a dialog's loop is still unwinding. Without a
-                        // main form the quit goes to a window that stays.
-                        if (Window.IsDisposed)
-                        {
-                            m_context.MainForm = null;
-                            Application.ExitThread();
-                        }
-                    }));
+                    m_waker.BeginInvoke(new Action(CloseAll));
                 }
             }
-            Assert.True(m_ui.Join(30000), "the window did not close");
+            // Mono ignores a close that comes while a dialog's loop is still unwinding (the window is
+            // still disabled), and may lose the loop's quit message: both are sent again until the
+            // thread ends.
+            for (DateTime end = DateTime.Now.AddSeconds(30); !m_ui.Join(2000); )
+            {
+                Assert.True(DateTime.Now < end, "the window did not close");
+                m_waker.BeginInvoke(new Action(CloseAll));
+            }
+        }
+
+        /// <summary>Closes the dialogs and the window, and ends the UI thread's loop.</summary>
+        void CloseAll()
+        {
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != Window).ToList())
+                dialog.Close();
+            Window.Close();
+            // Mono posts the loop's quit message to the main window's handle, and loses it when that
+            // handle is gone first or a dialog's loop is still unwinding. Without a main form the
+            // quit goes to a window that stays.
+            if (Window.IsDisposed)
+            {
+                m_context.MainForm = null;
+                Application.ExitThread();
+            }
         }
 
         public static MainApplicationForm Window

@@ -244,6 +244,9 @@ namespace BatteryExplorer.Tests
 
             Click(wizard, "picNext");
             ProgramHost.Wait(30, () => ProgramHost.Ui(() => wizard.CurrentPage) == Enum_StartupStringValidationWizardPage.enStringComplete);
+            // The page's commissioning write ends when its hardware update dialog has closed; until
+            // then the wizard is disabled and ignores Finish.
+            ProgramHost.Wait(60, () => ProgramHost.Ui(() => !Application.OpenForms.OfType<Form_HardwareUpdate>().Any()));
             Assert.Equal(EnumStringCommissionedStatus.Commissioned, str.StartupEngineerData.CommissionedStatus);
             Click(wizard, "picCommit");
             ProgramHost.Wait(30, () => !ProgramHost.Ui(() => wizard.Visible));
