@@ -495,8 +495,8 @@ namespace NewMiniBatteryExplorer
         public void OnLoadReportsAmbientTemperature1Trend(object sender, EventArgs e) { ShowReportSetup((b, s) => new TrendAmbientTemperature1Setup(b, s)); }
         public void OnLoadReportsAmbientTemperature2Trend(object sender, EventArgs e) { ShowReportSetup((b, s) => new TrendAmbientTemperature2Setup(b, s)); }
         public void OnLoadReportsSummary(object sender, EventArgs e) { ShowReportSetup((b, s) => new SummarySetup(b, s)); }
-        public void OnLoadReportsStringCurrentTrend(object sender, EventArgs e) { ShowReportSetup((b, s) => new TrendStringCurrentSetup(b, s)); }
-        public void OnLoadReportsRippleCurrentTrend(object sender, EventArgs e) { ShowReportSetup((b, s) => new TrendRippleCurrentSetup(b, s)); }
+        public void OnLoadReportsStringCurrentTrend(object sender, EventArgs e) { ShowReportSetup((b, s) => new TrendCurrentSetup(b, s, ReportForm.Report_Type.StringCurrentTrend, "String Current")); }
+        public void OnLoadReportsRippleCurrentTrend(object sender, EventArgs e) { ShowReportSetup((b, s) => new TrendCurrentSetup(b, s, ReportForm.Report_Type.RippleCurrentTrend, "Ripple Current")); }
 
         /// <summary>Writes the report tables of the selected string and its downloaded discharge, and shows the discharge report.</summary>
         public void OnLoadReportsDischarge(object sender, EventArgs e)

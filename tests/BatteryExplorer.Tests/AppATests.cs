@@ -581,7 +581,7 @@ namespace BatteryExplorer.Tests
 
             // The string current of each logging day of the history.
             ProgramHost.Post(() => ProgramHost.Window.OnLoadReportsStringCurrentTrend(null, EventArgs.Empty));
-            TrendStringCurrentSetup current = ProgramHost.Open<TrendStringCurrentSetup>();
+            TrendCurrentSetup current = ProgramHost.Open<TrendCurrentSetup>();
             ProgramHost.Post(() => ProgramHost.Click(current.Controls.Find("btnPreview", true)[0]));
             text = ReportText();
             ProgramHost.Ui(() => { current.Close(); return true; });

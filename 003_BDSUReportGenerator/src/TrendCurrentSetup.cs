@@ -1,19 +1,25 @@
 namespace BDSUReportGenerator
 {
   /// <summary>
-  /// Setup window for the ripple current trend of one battery string.
+  /// Setup window for the string current or ripple current trend of one battery string.
   /// </summary>
-  public class TrendRippleCurrentSetup : TrendOptionalParmsBaseSetup
+  public class TrendCurrentSetup : TrendOptionalParmsBaseSetup
   {
-    public TrendRippleCurrentSetup(int BattID, int StrID)
+    private readonly ReportForm.Report_Type m_type;
+    private readonly string m_name;
+
+    /// <param name="name">The trend's name in the titles, such as "String Current".</param>
+    public TrendCurrentSetup(int BattID, int StrID, ReportForm.Report_Type type, string name)
     {
+      m_type = type;
+      m_name = name;
       if (System.ComponentModel.LicenseManager.UsageMode != System.ComponentModel.LicenseUsageMode.Runtime)
         return;
 
       StringID = StrID;
       BatteryID = BattID;
 
-      SetFormTitle("Ripple Current Trend Setup");
+      SetFormTitle(m_name + " Trend Setup");
     }
 
     public override void buttonPreview_Click(object sender, System.EventArgs e)
@@ -22,15 +28,15 @@ namespace BDSUReportGenerator
 
       FillReportTables(BatteryID, StringID);
 
-      if (BuildTrendTable(ReportForm.Report_Type.RippleCurrentTrend) > 0)
+      if (BuildTrendTable(m_type) > 0)
       {
         try
         {
-          ReportData.SetReportHeader("Ripple Current Trend Report");
+          ReportData.SetReportHeader(m_name + " Trend Report");
 
-          ReportForm reportForm = new ReportForm(StringID, BatteryID, ReportForm.Report_Type.RippleCurrentTrend);
+          ReportForm reportForm = new ReportForm(StringID, BatteryID, m_type);
           reportForm.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-          reportForm.Text = "Ripple Current Trend";
+          reportForm.Text = m_name + " Trend";
           reportForm.ShowIcon = false;
           TopMost = false;
           reportForm.TopMost = true;
