@@ -254,6 +254,11 @@ namespace CustomUIControls1
             {
                 _CurrentDate = ((SelString)comboBoxDateTime.SelectedItem).TimeStamp;
             }
+            else
+            {
+                // A live or latest label, as a pick from the drop-down takes it.
+                _CurrentDate = DateTime.MinValue;
+            }
 
             comboBoxDateTime.Update();
             comboBoxDateTime.Invalidate();
@@ -535,6 +540,8 @@ namespace CustomUIControls1
             this.comboBoxDateTime.Size = new System.Drawing.Size(144, 19);
             this.comboBoxDateTime.TabIndex = 0;
             this.comboBoxDateTime.MouseClick += new System.Windows.Forms.MouseEventHandler(this.OnMouseClickSelBox);
+            // Mono raises no MouseClick for a drop-down list, only MouseDown.
+            this.comboBoxDateTime.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseClickSelBox);
             this.comboBoxDateTime.SelectedIndexChanged += new System.EventHandler(this.OnDateTimeSelectedIndexChanged);
             this.comboBoxDateTime.ValueMemberChanged += new System.EventHandler(this.OnValueMemberChanged);
             this.comboBoxDateTime.SelectedValueChanged += new System.EventHandler(this.OnDateTimeSelectionValueChanged);

@@ -161,6 +161,16 @@ namespace BatteryExplorer.Tests
                 return ((DateTimeToolbarPicker.SelString)box.SelectedItem).TimeStamp;
             });
             Assert.Equal(named, reported);
+
+            // Past the last date, > wraps to a label entry, which shows the live readings.
+            float[][] after = ProgramHost.Ui(() =>
+            {
+                while (picker.comboBoxDateTime.SelectedItem is DateTimeToolbarPicker.SelString)
+                    typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(picker.Controls["btnRight"], new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                return new[] { chart.CellData.Select(c => c.Value).ToArray(), cells.Select(c => c.Data.Voltage).ToArray() };
+            });
+            Assert.Equal(DateTime.MinValue, reported);
+            Assert.Equal(after[1], after[0]);
         }
 
         static void BatteryOverviewBody()
