@@ -462,12 +462,12 @@ namespace CustomUIControls1
         private void OnTopItemsPaint(object sender, PaintEventArgs e)
         {
             int topheight = _menu.Height;
+            ToolStripMenuItem item = (ToolStripMenuItem)sender;
             // The item's own bounds: Mono hands an item's Paint the strip's clip, so an image
             // stretched to it covered the items to its right. The height is forced to the strip
             // height so the button image fills the whole bar.
-            Rectangle rect = new Rectangle(Point.Empty, ((ToolStripItem)sender).Size);
+            Rectangle rect = new Rectangle(Point.Empty, item.Size);
             rect.Height = topheight;
-            ToolStripMenuItem item = (ToolStripMenuItem)sender;
             string itemtext = (string)item.Text;                                 // to convert ampersand text
             itemtext = StripOutAmpersand(item.Text);
 

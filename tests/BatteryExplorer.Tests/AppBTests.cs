@@ -151,13 +151,14 @@ namespace BatteryExplorer.Tests
             // After a date picked in the toolbar's box, the > arrow reports the date the box then names.
             DateTimeToolbarPicker picker = (DateTimeToolbarPicker)typeof(MainApplicationForm).GetField("dateTimeToolbarPicker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ProgramHost.Window);
             Until("the dates in the toolbar's box", 30, () => ProgramHost.Ui(() => picker.comboBoxDateTime.Items.OfType<DateTimeToolbarPicker.SelString>().Any()));
+            Action pressRight = () => typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(picker.Controls["btnRight"], new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
             DateTime reported = DateTime.MinValue;
             App.Instance.OnDateToolbarArrowKeysDateChanged += (s, a) => reported = a.HistoryDate;
             DateTime named = ProgramHost.Ui(() =>
             {
                 ComboBox box = picker.comboBoxDateTime;
                 box.SelectedIndex = box.Items.IndexOf(box.Items.OfType<DateTimeToolbarPicker.SelString>().First());
-                typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(picker.Controls["btnRight"], new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                pressRight();
                 return ((DateTimeToolbarPicker.SelString)box.SelectedItem).TimeStamp;
             });
             Assert.Equal(named, reported);
@@ -166,7 +167,7 @@ namespace BatteryExplorer.Tests
             float[][] after = ProgramHost.Ui(() =>
             {
                 while (picker.comboBoxDateTime.SelectedItem is DateTimeToolbarPicker.SelString)
-                    typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(picker.Controls["btnRight"], new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                    pressRight();
                 return new[] { chart.CellData.Select(c => c.Value).ToArray(), cells.Select(c => c.Data.Voltage).ToArray() };
             });
             Assert.Equal(DateTime.MinValue, reported);
