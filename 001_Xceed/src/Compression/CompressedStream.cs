@@ -482,12 +482,13 @@ namespace Xceed.Compression
           }
 
           // stash the remaining bytes in a byte array
-          if( bytesLeft > 0 )
+          if( bytesLeft > 0 || ( m_endOfData && m_compressedCount > bytesToProcess ) )
           {
-            // Only the unconsumed tail of the current slice is kept, and it replaces any earlier
-            // copy.
-            m_remainingBytes = new byte[ bytesLeft ];
-            Buffer.BlockCopy( m_compressed, m_compressedOffset + bytesToProcess - bytesLeft, m_remainingBytes, 0, bytesLeft );
+            // The unconsumed tail of the current slice, plus the rest of the block once the end
+            // of data is met, is kept, and it replaces any earlier copy.
+            int keepCount = bytesLeft + ( m_endOfData ? m_compressedCount - bytesToProcess : 0 );
+            m_remainingBytes = new byte[ keepCount ];
+            Buffer.BlockCopy( m_compressed, m_compressedOffset + bytesToProcess - bytesLeft, m_remainingBytes, 0, keepCount );
           }
 
           // The whole slice counts as consumed even when bytes were left; those bytes survive only
