@@ -19,11 +19,12 @@ namespace Xceed.Compression.CompressionEngine.Managed
 
 		public override byte ReadByte(int iIndex)
 		{
+			int iOdd = iIndex%2;
 			iIndex /= 2;
 
-			// Any integer mod 1 is 0, so this branch always runs and reads the low byte of element
-			// iIndex / 2.
-			if (iIndex%1 == 0)
+			// Even byte indices read the low byte of element iIndex / 2; odd ones read the
+			// high byte.
+			if (iOdd == 0)
 				return (byte)(m_streamData[iIndex] & 0x00ff);
 			else
 				return (byte) ((m_streamData[iIndex] >> 8) & 0x00ff);
@@ -38,8 +39,7 @@ namespace Xceed.Compression.CompressionEngine.Managed
 		{
 			iIndex *= 2;
 
-			// Reads the low half from the first element, but WriteUInt32 stores the high half
-			// there.
+			// Reads the low half from the first element, where WriteUInt32 stores it.
 			return (UInt32)(m_streamData[iIndex] 
 				| m_streamData[iIndex+1] << 0x10);
 		}
@@ -51,12 +51,13 @@ namespace Xceed.Compression.CompressionEngine.Managed
 
 		public override void WriteByte(int iIndex, byte valueByte)
 		{
+			int iOdd = iIndex%2;
 			iIndex /= 2;
 
-			if(iIndex%1 == 0)
-				m_streamData[iIndex] = (byte)(valueByte);
+			if(iOdd == 0)
+				m_streamData[iIndex] = (ushort)((m_streamData[iIndex] & 0xff00) | valueByte);
 			else
-				m_streamData[iIndex] = (ushort)(valueByte << 8);
+				m_streamData[iIndex] = (ushort)((m_streamData[iIndex] & 0x00ff) | (valueByte << 8));
 		}
 
 		public override void WriteUInt16(int iIndex, ushort valueUInt16)
@@ -67,8 +68,8 @@ namespace Xceed.Compression.CompressionEngine.Managed
 		public override void WriteUInt32(int iIndex, uint valueUInt32)
 		{
 			iIndex *= 2;
-			m_streamData[iIndex] = (ushort)((valueUInt32 >> 16) & 0xffff);
-			m_streamData[iIndex + 1] = (ushort)((valueUInt32));
+			m_streamData[iIndex] = (ushort)((valueUInt32) & 0xffff);
+			m_streamData[iIndex + 1] = (ushort)((valueUInt32 >> 16) & 0xffff);
 		}
 
 		private ushort[] m_streamData;
