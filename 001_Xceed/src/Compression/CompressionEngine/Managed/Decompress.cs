@@ -719,6 +719,12 @@ DECODE_RUN:
 						break;
 				}
 				N *= 2;
+				// The run is already at least N - 1 long, so a larger N cannot fit in the block.
+				if (N > nblockMAX + 1) 
+				{
+					aVars.retVal = BZLib.BZReturnValue.BZ_DATA_ERROR;
+					goto save_state_and_return;
+				}
 			}
 
 			if (!GET_MTF_VAL(aVars, ref forceLabel, BZLib.BZDecompressionState.BZ_X_MTF_3, BZLib.BZDecompressionState.BZ_X_MTF_4, ref nextSym, ref s))
