@@ -94,10 +94,10 @@ namespace Xceed.Compression.CompressionEngine.Managed
 			internal_state = (XInflate.internal_state)z.state;
 			compression_method = (uint)internal_state.compMethod;
 
-			// Method 9 selects the larger-window variant, so the fast path needs a full 65535
+			// Method 9 selects the larger-window variant, so the fast path needs a full 65538
 			// bytes of free window instead of 258 before it may run without per-byte space checks.
 			if( compression_method == 9 )
-				wsize = 65535;
+				wsize = 65538;
 
 
 			// load input, output, bit values
@@ -403,7 +403,7 @@ namespace Xceed.Compression.CompressionEngine.Managed
 			// Same window threshold as in the caller; the loop below keeps running only while it
 			// still holds.
 			if( compression_method == 9 )
-				wsize = 65535;
+				wsize = 65538;
 
 			// do until not enough input or output space for fast loop
 			do
