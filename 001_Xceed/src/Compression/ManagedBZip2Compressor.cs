@@ -260,7 +260,8 @@ namespace Xceed.Compression
                         retVal = BZLib.BZ2_bzCompress( ref m_bzstream, action );
 
                         // If there is no more room
-                        if( ( m_bzstream.avail_out == 0 ) && ( m_bzstream.avail_in != 0 ) )
+                        if( ( m_bzstream.avail_out == 0 ) &&
+                            ( ( m_bzstream.avail_in != 0 ) || ( BZLib.BZReturnValue.BZ_FLUSH_OK == retVal ) ) )
                         {
                             estimateSize += CompBufferSizeIncrement;
                             if( m_compressionBuffer.Length < estimateSize )
