@@ -184,6 +184,8 @@ namespace Xceed.Compression
 
                 if( ( m_headerType & LZMAHeaderType.Properties ) != 0 )
                     this.WriteLZMAProperties( m_outputStream );
+                else
+                    m_encoder.SetCoderProperties( m_options.PropertyIDs, m_options.Properties );
 
                 // -1 for unspecified length
                 m_encoder.Code( m_inputStream, m_outputStream, -1, -1, null );
@@ -197,7 +199,15 @@ namespace Xceed.Compression
             finally
             {
                 // Always releases the caller waiting in Compress, even after a failure.
-                m_signal.Set();
+                AutoResetEvent signal = m_signal;
+                try
+                {
+                    if( signal != null )
+                        signal.Set();
+                }
+                catch( ObjectDisposedException )
+                {
+                }
             }
         }
 
