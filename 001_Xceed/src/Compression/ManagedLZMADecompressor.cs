@@ -244,7 +244,15 @@ namespace Xceed.Compression
             finally
             {
                 // Always signals, even on failure, so the caller blocked in WaitOne is released.
-                m_signal.Set();
+                AutoResetEvent signal = m_signal;
+                try
+                {
+                    if( signal != null )
+                        signal.Set();
+                }
+                catch( ObjectDisposedException )
+                {
+                }
             }
         }
 
