@@ -192,7 +192,7 @@ namespace Xceed.Compression
                         throw new TargetInvocationException( "Error while calling EncodeStream method", ex );
                     }
 
-                    if( endOfData == true )
+                    if( ( endOfData == true ) && ( ctorInputBufferLength == 0 ) )
                     {
                         try
                         {
@@ -208,7 +208,7 @@ namespace Xceed.Compression
 
 
                     // Calculate how much compressed data we're returning.
-                    ctorOutputBufferLength += (UInt32)( outputBuffer.Length - outbufferLengthRemaining );
+                    ctorOutputBufferLength = (UInt32)( outputBuffer.Length - outbufferLengthRemaining );
 
 
                     // See if we need to make the output buffer bigger, because it has to be all filled with data
@@ -228,7 +228,7 @@ namespace Xceed.Compression
 
                     // The offset moves past the bytes consumed so far, measured from the start of
                     // this call's input.
-                    ctorInputBufferOffset += (UInt32)( count - ctorInputBufferLength );
+                    ctorInputBufferOffset = (UInt32)( offset + count - ctorInputBufferLength );
                 } while( ctorInputBufferLength != 0 );                
 
 
