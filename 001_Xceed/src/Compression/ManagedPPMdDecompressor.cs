@@ -167,8 +167,8 @@ namespace Xceed.Compression
 
 
                 decompressed = m_decompressionBuffer;
-                // All input is reported as consumed.
-                remaining = 0;
+                // Input the decoder did not consume is reported as remaining.
+                remaining = (int)ctorInputBufferLength;
 
                 // The size is the buffer length minus the output space the decoder left unused.
                 decompressedSize = (int)( m_decompressionBuffer.Length - ctorOutputBufferLength );
