@@ -66,6 +66,8 @@ namespace Xceed.FileSystem
                         bool retry = false;
                         do
                         {
+                            retry = false;
+
                             try
                             {
                                 file.DoDelete( session );
