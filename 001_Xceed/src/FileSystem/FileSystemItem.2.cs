@@ -935,7 +935,7 @@ namespace Xceed.FileSystem
               DoApplyPropertiesTo( session, targetItem, FileSystemApplyProperties.FileTimesOnly );
               break;
 
-            case 0 :
+            default :
               // The last write time is always copied; creation and access times only when the
               // target supports them.
               targetItem.LastWriteDateTime = this.LastWriteDateTime;
