@@ -860,6 +860,7 @@ namespace Xceed.FileSystem
 						catch( ItemDoesNotExistException )
 						{
 							// May happens.
+							retryOnException = false;
 						}
 						catch( Exception except )
 						{
