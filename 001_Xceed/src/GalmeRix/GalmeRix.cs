@@ -191,13 +191,13 @@ namespace GalmeRix
             {
                 zipArchive.CopyFilesTo(events, "Extracting", destinationFolder, true, true, mask);
             }
-            catch (InvalidDecryptionPasswordException)
+            catch (Xceed.Zip.InvalidDecryptionPasswordException)
             {
                  throw new InvalidDecryptionPasswordException();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw new Exception(ex.Message);
+                throw;
             }
 
             return ret;
