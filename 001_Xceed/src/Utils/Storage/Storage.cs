@@ -1123,10 +1123,8 @@ namespace Xceed.Utils.Storage
                         // We need to drain what we could copy so far.
                         if( copySize != 0 )
                         {
-                            // When jumpRequired is 0, the run starts at destination offset 0. The
-                            // source is then assumed to stand at the run start already, so no seek
-                            // is needed.
-                            if( jumpRequired != 0 )
+                            // The source is moved to the run start unless it already stands there.
+                            if( sourceStream.Position != copyOffset )
                                 sourceStream.Seek( copyOffset, SeekOrigin.Begin );
 
                             // As the item may move around while we update the storage, we need to update the item's position on each write.
@@ -1195,7 +1193,7 @@ namespace Xceed.Utils.Storage
                 // Flushes the last run of unchanged items.
                 if( copySize != 0 )
                 {
-                    if( jumpRequired != 0 )
+                    if( sourceStream.Position != copyOffset )
                         sourceStream.Seek( copyOffset, SeekOrigin.Begin );
                     StreamCopy.Copy( sourceStream, destStream, copySize );
                 }
