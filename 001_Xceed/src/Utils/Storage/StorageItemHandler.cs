@@ -268,7 +268,7 @@ namespace Xceed.Utils.Storage
 			{
 				this.OnPreparingStorageOpenRead( session, share, context );
 
-				Stream simpleRead = this.Item.Location.Storage.OpenRead( session, this.Item, session );
+				Stream simpleRead = this.Item.Location.Storage.OpenRead( session, this.Item, context );
 				try
 				{
 					return this.OnPreparingReadStream( session, share, simpleRead, context );
