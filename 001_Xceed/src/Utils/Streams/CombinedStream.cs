@@ -118,11 +118,12 @@ namespace Xceed.Utils.Streams
         if( value < 0 )
           throw new NotSupportedException( "Cannot seek before the beginning of the stream." );
 
-        // Seeking inside the leading bytes moves only their read index and leaves the inner stream
-        // where it is.
+        // Seeking inside the leading bytes moves their read index and returns the inner stream
+        // to its initial position.
         if( value < m_leadingBytes.Length )
         {
           m_leadingBytesRead = ( int )value;
+          m_innerStream.Position = m_initialPosition;
           return;
         }
 
