@@ -408,8 +408,8 @@ namespace Xceed.Utils.Streams
         {
             CheckIfDisposed();
 
-            // After a zero-byte result, later reads return 0 without reading from the inner stream
-            // again.
+            // After a zero-byte result for a non-empty request, later reads return 0 without
+            // reading from the inner stream again.
             if( m_endOfStream )
                 return 0;
 
@@ -480,7 +480,7 @@ namespace Xceed.Utils.Streams
                     Array.Copy( b, 0, buffer, offset, read );
             }
 
-            if( read == 0 )
+            if( read == 0 && count > 0 )
                 m_endOfStream = true;
 
             return read;
