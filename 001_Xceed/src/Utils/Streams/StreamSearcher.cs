@@ -551,6 +551,13 @@ class StreamSearcher
           // same comparison again.
           curSearchIndex++;
         }
+        else if( curSearchIndex > curCount )
+        {
+          // The partial match began in an earlier read. Its bytes equal the start of value, so keep
+          // the longest part that can still begin a match and compare this byte again.
+          curSearchIndex = StreamSearcher.GetBorderLength( value, 0, curSearchIndex );
+          curCount--;
+        }
         else if( curSearchIndex > 0 )
         {
           // Damn, no match. Go one step back in the stream (manage
@@ -627,8 +634,8 @@ class StreamSearcher
 
       if( read > 0 )
       {
-        // Start with the cuurent buffer length, and work backwards.
-        curCount = buf.Length;
+        // Start with the number of bytes read, and work backwards.
+        curCount = read;
 
         while( curCount > 0 )
         {
@@ -662,6 +669,13 @@ class StreamSearcher
               m_stream.Seek( step * -1, SeekOrigin.End );
               return true;
             }
+          }
+          else if( curCount + ( value.Length - curSearchIndex ) - 1 > read )
+          {
+            // The partial match began in an earlier block. Its bytes equal the end of value, so keep
+            // the longest part that can still end a match and compare this byte again.
+            curSearchIndex = value.Length - StreamSearcher.GetBorderLength( value, curSearchIndex + 1, value.Length - curSearchIndex - 1 );
+            curCount++;
           }
           else
           {
@@ -764,6 +778,22 @@ class StreamSearcher
     }
 
     return this.ReverseFindImpl( value, withinRange );
+  }
+
+  // Length of the longest proper part of value[from..from+matched-1] that is both its start and its end.
+  private static int GetBorderLength( byte[] value, int from, int matched )
+  {
+    for( int length = matched - 1; length > 0; length-- )
+    {
+      int i = 0;
+      while( i < length && value[ from + i ] == value[ from + matched - length + i ] )
+        i++;
+
+      if( i == length )
+        return length;
+    }
+
+    return 0;
   }
 
   #endregion
