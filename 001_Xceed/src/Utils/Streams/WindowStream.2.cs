@@ -241,9 +241,9 @@ namespace Xceed.Utils.Streams
 			// 50, inner position 140 and count 20, only 10 bytes are requested.
 			if( m_length != -1 )
 			{
-				// A non-seekable inner stream has no Position, so the count of bytes read is used
-				// instead.
-				long pointerPosition = ( m_innerSeekable ) ? m_innerStream.Position : m_position;
+				// A non-seekable inner stream has no Position, so the begin offset plus the count
+				// of bytes read is used instead.
+				long pointerPosition = ( m_innerSeekable ) ? m_innerStream.Position : m_beginOffset + m_position;
 
 				// adjust the count if it would read beyond the end of the window.
 				if( pointerPosition - m_beginOffset + count > m_length ) // will an inadjusted read go beyond the buffer?
@@ -274,7 +274,7 @@ namespace Xceed.Utils.Streams
 
 			if( m_length != -1 )
 			{
-				long pointerPosition = ( m_innerSeekable ) ? m_innerStream.Position : m_position;
+				long pointerPosition = ( m_innerSeekable ) ? m_innerStream.Position : m_beginOffset + m_position;
 
 				// adjust the count if it would read beyond the end of the window.
 				if( pointerPosition - m_beginOffset + count > m_length ) // will an inadjusted read go beyond the buffer?
@@ -316,6 +316,13 @@ namespace Xceed.Utils.Streams
 			// Only bytes that extend the inner stream grow the window. Overwriting existing data
 			// leaves m_length unchanged. For example, if the inner length goes from 160 to 170,
 			// m_length grows by 10.
+			if( m_length != -1 && m_innerSeekable )
+			{
+				long windowEnd = m_beginOffset + m_length;
+				if( m_innerStream.Position + count > windowEnd && windowEnd < m_innerStream.Length )
+					throw new IOException( "The write would go beyond the end of the window." );
+			}
+
 			long lastLength = ( m_length != -1 ) ? m_innerStream.Length : 0; // don't try to retrieve the length if we don't have to.
 			m_innerStream.Write( buffer, offset, count );
 
@@ -348,9 +355,13 @@ namespace Xceed.Utils.Streams
 			if( asyncResult == null )
 				throw new ArgumentNullException( "buffer" );
 			if( !asyncResult.IsCompleted )
-				throw new InvalidOperationException( "The asynchronous operation hasn't been completed yet." );
+				asyncResult.AsyncWaitHandle.WaitOne();
 
 			m_innerStream.EndWrite( asyncResult );
+
+			// Bytes written past a bounded window's end grow the window, like Write.
+			if( m_length != -1 && m_innerSeekable && m_innerStream.Position - m_beginOffset > m_length )
+				m_length = m_innerStream.Position - m_beginOffset;
 		}
 
 		protected override void Dispose( bool disposing )
