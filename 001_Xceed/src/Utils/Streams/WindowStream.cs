@@ -71,6 +71,7 @@ namespace Xceed.Utils.Streams
       m_innerStream = inner;
       m_beginOffset = offset;
       m_length = length;
+      m_position = offset;
 
       // Seekability is cached here because Read and EndRead use it to choose between the inner
       // Position and m_position. A seekable inner stream is moved into the window so that
@@ -374,9 +375,13 @@ namespace Xceed.Utils.Streams
       if( count > ( buffer.Length - offset ) )
         Exceptions.ThrowException.ThrowArgumentOutOfRangeException( "count", count, "The count exceeds the buffer's remaining length after offset." );
 
-      // Writes are not trimmed to the window. The window grows by however much the inner stream
-      // grew, so overwriting existing bytes leaves m_length unchanged. Example: 20 bytes appended
-      // at the inner end add 20.
+      // Writes are not trimmed to the window, but one that would run past the window end into
+      // later inner data is refused. The window grows by however much the inner stream grew, so
+      // overwriting existing bytes leaves m_length unchanged. Example: 20 bytes appended at the
+      // inner end add 20.
+      if( ( m_length != -1 ) && m_innerSeekable && ( m_innerStream.Position + count > m_beginOffset + m_length ) && ( m_beginOffset + m_length < m_innerStream.Length ) )
+        throw new IOException( "The write would go beyond the end of the window." );
+
       long previousLength = ( ( m_length != -1 ) ? m_innerStream.Length : 0 );
 
       m_innerStream.Write( buffer, offset, count );
@@ -410,9 +415,13 @@ namespace Xceed.Utils.Streams
       if( asyncResult == null )
         throw new ArgumentNullException( "buffer" );
       if( !asyncResult.IsCompleted )
-        throw new InvalidOperationException( "The asynchronous operation hasn't been completed yet." );
+        asyncResult.AsyncWaitHandle.WaitOne();
 
       m_innerStream.EndWrite( asyncResult );
+
+      // Bytes written past a bounded window's end grow the window, like Write.
+      if( ( m_length != -1 ) && m_innerSeekable && ( m_innerStream.Position - m_beginOffset > m_length ) )
+        m_length = m_innerStream.Position - m_beginOffset;
     }
 
     protected override void Dispose( bool disposing )
