@@ -249,8 +249,10 @@ namespace Xceed.Utils.Streams
                 m_headerWritten = true;
             }
 
-            m_zcrypt.Crypt( buffer, offset, count );
-            m_innerStream.Write( buffer, offset, count );
+            byte[] cryptedBuffer = new byte[ count ];
+            Buffer.BlockCopy( buffer, offset, cryptedBuffer, 0, count );
+            m_zcrypt.Crypt( cryptedBuffer, 0, count );
+            m_innerStream.Write( cryptedBuffer, 0, count );
         }
 
         #endregion
