@@ -328,8 +328,8 @@ namespace Xceed.Zip
       if( fileCommentSize > 0 )
         writer.Write( fileCommentUTF8 );
 
-      // Returns the data size, which excludes the 4 bytes of signature and size written before it.
-      return size;
+      // Returns the total size written, including the 4 bytes of signature and size before the data.
+      return (short)( size + 4 );
     }
 
     #endregion ExtraHeader Implementation
