@@ -46,7 +46,7 @@ namespace Xceed.Zip
         if( ( position + 4 ) > size )
           throw new InvalidZipStructureException( "The FileTimes extra header's reported size is too small." );
         short tag = BitConverter.ToInt16( data, offset + position );
-        short mapSize = BitConverter.ToInt16( data, offset + position + 2 );
+        int mapSize = BitConverter.ToUInt16( data, offset + position + 2 );
         position += 4;
 
         // Some writers omit the 2-bytes fields 'FileTime map tag' and 'FileTime map size'
