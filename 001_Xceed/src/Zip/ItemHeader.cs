@@ -76,10 +76,10 @@ namespace Xceed.Zip
         // The footer is 16 or 24 bytes without it and 20 or 28 with it.
         if( HasDescriptorHeader )
         {
-          // The choice is keyed on HasZip64ExtraHeader, while WriteDescriptorHeader picks the
-          // width from the sizes and Streaming. The two must give the same answer for the footer
-          // size to match.
-          if( !HasZip64ExtraHeader )
+          // The choice is keyed on HasZip64ExtraHeader and Streaming, while WriteDescriptorHeader
+          // picks the width from the sizes and Streaming. The two must give the same answer for the
+          // footer size to match.
+          if( !HasZip64ExtraHeader && !Streaming )
             return 16;
           else
             return 24;
@@ -1450,8 +1450,8 @@ namespace Xceed.Zip
           }
 
           short type = BitConverter.ToInt16( extraField, extraFieldIndex );
-          // The length is read as a signed 16-bit value. Lengths above 32767 come out negative.
-          short length = BitConverter.ToInt16( extraField, extraFieldIndex + 2 );
+          // The length is read as an unsigned 16-bit value.
+          int length = BitConverter.ToUInt16( extraField, extraFieldIndex + 2 );
           extraFieldIndex += 4;
 
           if( size - extraFieldIndex < length )
