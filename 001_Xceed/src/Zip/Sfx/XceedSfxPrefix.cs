@@ -895,13 +895,33 @@ namespace Xceed.Zip.Sfx
                       throw new InvalidSfxModuleException( InvalidSfxConfigMessage );
 
                     // A quoted value becomes a string without its quotes; an empty value has no
-                    // closing quote and is rejected; anything else must parse as an int.
+                    // closing quote and is rejected; an X"..." value becomes a byte array;
+                    // anything else must parse as an int.
                     if( values[ 2 ].Length == 0 || values[ 2 ].StartsWith( "\"" ) )
                     {
                       if( !values[ 2 ].EndsWith( "\"" ) )
                         throw new InvalidSfxModuleException( InvalidSfxConfigMessage );
 
                       keyValue = values[ 2 ].Substring( 1, values[ 2 ].Length - 2 );
+                    }
+                    else if( ( values[ 2 ].Length >= 3 ) && values[ 2 ].StartsWith( "X\"" ) && values[ 2 ].EndsWith( "\"" ) )
+                    {
+                      string hex = values[ 2 ].Substring( 2, values[ 2 ].Length - 3 );
+                      if( ( hex.Length % 5 ) != 0 )
+                        throw new InvalidSfxModuleException( InvalidSfxConfigMessage );
+
+                      byte[] bytes = new byte[ hex.Length / 5 ];
+                      try
+                      {
+                        for( int j = 0; j < bytes.Length; j++ )
+                          bytes[ j ] = byte.Parse( hex.Substring( j * 5 + 2, 3 ), System.Globalization.NumberStyles.HexNumber );
+                      }
+                      catch
+                      {
+                        throw new InvalidSfxModuleException( InvalidSfxConfigMessage );
+                      }
+
+                      keyValue = bytes;
                     }
                     else
                     {
@@ -1155,7 +1175,7 @@ namespace Xceed.Zip.Sfx
       ushort length;
 
       if( !writeAsUnicode )
-        length = (ushort)value.Length;
+        length = (ushort)System.Text.Encoding.Default.GetByteCount( value );
       else
         length = (ushort)( value.Length * 2 );
 
