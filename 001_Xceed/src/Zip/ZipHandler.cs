@@ -783,7 +783,16 @@ namespace Xceed.Zip
         ZipHandler newHandler = new ZipHandler( session, zipFile, nameFormat );
         mg_zipHandlerTable.Add( key, newHandler );
 
-        newHandler.Refresh( session );
+        try
+        {
+          newHandler.Refresh( session );
+        }
+        catch
+        {
+          mg_zipHandlerTable.Remove( key );
+          newHandler.Dispose();
+          throw;
+        }
 
         return newHandler;
       }
@@ -1624,6 +1633,12 @@ namespace Xceed.Zip
       if( !m_disposed )
       {
         ClearSfxPrefix();
+
+        if( disposing && m_cachedStreams != null )
+        {
+          while( m_cachedStreams.Count > 0 )
+            m_cachedStreams.Pop().Close();
+        }
 
         m_cachedStreams = null;
         m_busyStreams = null;
