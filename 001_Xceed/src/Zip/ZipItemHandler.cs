@@ -645,11 +645,10 @@ namespace Xceed.Zip
 
 			// The central header offset returned for the first entry becomes the central directory
 			// start in the end header.
-			long offset = m_header.WriteCentralHeader(stream, out size);
-
-			// The disk number is read just before the comparison below, which is why that per-disk
-			// counter reset currently never happens.
+			// The disk number is read before the write, so a disk change during the write resets
+			// the per-disk counter below.
 			uint diskNumber = m_zipHandler.CurrentDiskNumber;
+			long offset = m_header.WriteCentralHeader(stream, out size);
 			if (endHeader.CentralHeadersTotal == 0)
 			{
 				endHeader.CentralDirectoryOffset = offset;
