@@ -807,7 +807,12 @@ namespace Xceed.Zip
           }
           catch( Exception exception )
           {
-            throw PrepareException( exception );
+            Exception newException = PrepareException( exception );
+
+            if( newException != null )
+              throw newException;
+            else
+              throw;
           }
         default:
           throw new FileSystemNotSupportedException( "ZippedFile objects can only be opened with FileShare.None or FileShare.Read for reading.", this );
@@ -972,7 +977,12 @@ namespace Xceed.Zip
       }
       catch( Exception exception )
       {
-        throw PrepareException( exception );
+        Exception newException = PrepareException( exception );
+
+        if( newException != null )
+          throw newException;
+        else
+          throw;
       }
     }
 
@@ -1034,7 +1044,12 @@ namespace Xceed.Zip
       }
       catch( Exception exception )
       {
-        throw PrepareException( exception );
+        Exception newException = PrepareException( exception );
+
+        if( newException != null )
+          throw newException;
+        else
+          throw;
       }
     }
 
