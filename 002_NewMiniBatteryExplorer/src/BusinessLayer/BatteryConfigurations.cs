@@ -6,6 +6,7 @@ using System.Xml.Schema;
 using System.IO;
 using System.Diagnostics;
 using System.Xml.XPath;
+using System.Globalization;
 
 namespace NewMiniBatteryExplorer.BusinessLayer
 {
@@ -214,12 +215,12 @@ namespace NewMiniBatteryExplorer.BusinessLayer
                     {
                         case "LowCellTemp":
                             fValue = 0.0f;
-                            float.TryParse(drv.Values, out fValue);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             dgt.LowCellTemperatureFarenheit = fValue;
                             break;
                         case "HighCellTemp":
                             fValue = 0.0f;
-                            float.TryParse(drv.Values, out fValue);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             dgt.HighCellTemperatureFarenheit = fValue;
                             break;
                         case "LowOverallVoltage":
@@ -246,12 +247,12 @@ namespace NewMiniBatteryExplorer.BusinessLayer
                             break;
                         case "LowAmbientTemp":
                             fValue = 0.0f;
-                            float.TryParse(drv.Values, out fValue);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             dgt.LowAmbientTemperatureFarenheit = fValue;
                             break;
                         case "HighAmbientTemp":
                             fValue = 0.0f;
-                            float.TryParse(drv.Values, out fValue);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             dgt.HighAmbientTemperatureFarenheit = fValue;
                             break;
                         case "LowFloatCurrentPercent":
@@ -266,45 +267,45 @@ namespace NewMiniBatteryExplorer.BusinessLayer
                             break;
                         case "HighRippleCurrent":
                             fValue = 0.0f;
-                            float.TryParse(drv.Values, out fValue);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             dgt.HighRippleCurrent = fValue;
                             break;
                         case "DischargeLowVoltage":
                             fValue = 0.0f;
-                            float.TryParse(drv.Values, out fValue);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             // Uses the same integer halving of the nominal voltage as the cell
                             // voltage thresholds.
                             dgt.DischargeCellLowVoltage = voltage / 2 * fValue;
                             break;
                         case "DischargeOverallVoltage":
                             fValue = 0.0f;
-                            float.TryParse(drv.Values, out fValue);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             // Scaled per measurement, for example 24 * 1.75 = 42.
                             dgt.DischargeOverallVoltage = numberofMeasurement * fValue;
                             break;
                         case "DischargeStringCurrent":
                             fValue = 0.0f;
-                            float.TryParse(drv.Values, out fValue);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             dgt.DischargeDevStringCurrent = fValue;
                             break;
                         case "DischargePeukert":
                             fValue = 0.0f;
-                            float.TryParse(drv.Values, out fValue);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             dgt.DischargePeukert = fValue;
                             break;
                         case "DischargeHighStringCurrent":
                             fValue = 0.0f;
-                            float.TryParse(drv.Values, out fValue);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             dgt.DischargeHighStringCurrent = fValue;
                             break;
                         case "DischargeAlarmMaxTimeInMin":
                             fValue = 0.0f;
-                            float.TryParse(drv.Values, out fValue);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             dgt.DischargeMaxTimeAllowed = fValue;
                             break;
                         case "DischargeCurrentModeInPercent":
                             fValue = 0.0f;
-                            float.TryParse(drv.Values, out fValue);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             // The entry is a percentage of the string transducer ratio. For
                             // example, a ratio of 500 with 10 gives 500 * 0.10 = 50.
                             dgt.DischargeDetectCurrentMode = stringTransducerRatio * (fValue * 0.01f);
@@ -312,17 +313,17 @@ namespace NewMiniBatteryExplorer.BusinessLayer
                         // The three deviation thresholds are only collected here. One of them is
                         // chosen after the loop, based on the nominal voltage.
                         case "DischargeDevThreshold1":
-                            float.TryParse(drv.Values, out discDevThreshold1);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out discDevThreshold1);
                             break;
                         case "DischargeDevThreshold2":
-                            float.TryParse(drv.Values, out discDevThreshold2);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out discDevThreshold2);
                             break;
                         case "DischargeDevThreshold3":
-                            float.TryParse(drv.Values, out discDevThreshold3);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out discDevThreshold3);
                             break;
                         case "DischargeDevOverallVoltage":
                             fValue = 0.0f;
-                            float.TryParse(drv.Values, out fValue);
+                            float.TryParse(drv.Values, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             dgt.DischargeDevOverallVoltage = fValue;
                             break;
                         case "FileVersion":
@@ -444,6 +445,7 @@ namespace NewMiniBatteryExplorer.BusinessLayer
                 if (strXSDFilePath.Length > 0)
                 {
                     rs.Schemas.Add("", strXSDFilePath);
+                    rs.ValidationType = ValidationType.Schema;
                 }
                 XmlReader xr = XmlReader.Create(strXMLFilePath, rs);
 
@@ -518,13 +520,13 @@ namespace NewMiniBatteryExplorer.BusinessLayer
                         else if (itr2.Current.Name.Equals("LowUnitVoltageThreshold"))
                         {
                             fValue = 0.0f;
-                            float.TryParse(sValue, out fValue);
+                            float.TryParse(sValue, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             newRow["LowVoltageGlobalThreshold"] = fValue;
                         }
                         else if (itr2.Current.Name.Equals("HighUnitVoltageThreshold"))
                         {
                             fValue = 0.0f;
-                            float.TryParse(sValue, out fValue);
+                            float.TryParse(sValue, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             newRow["HighVoltageGlobalThreshold"] = fValue;
                         }
                         else if (itr2.Current.Name.Equals("LowCellResistanceThreshold"))
@@ -542,13 +544,13 @@ namespace NewMiniBatteryExplorer.BusinessLayer
                         else if (itr2.Current.Name.Equals("LowCellVoltageThreshold"))
                         {
                             fValue = 0.0f;
-                            float.TryParse(sValue, out fValue);
+                            float.TryParse(sValue, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             newRow["LowVoltageCellThreshold"] = fValue;
                         }
                         else if (itr2.Current.Name.Equals("HighCellVoltageThreshold"))
                         {
                             fValue = 0.0f;
-                            float.TryParse(sValue, out fValue);
+                            float.TryParse(sValue, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue);
                             newRow["HighVoltageCellThreshold"] = fValue;
                         }
                     }
