@@ -169,13 +169,14 @@ namespace NewMiniBatteryExplorer.BusinessLayer
                 
                 serializer = new XmlSerializer(typeof(DefaultValues));
                 // StreamWriter truncates and replaces an existing file. A failure here or during
-                // Serialize is only written to debug output.
+                // Serialize is written to debug output and shown to the user.
                 writer = new StreamWriter(file);
                 serializer.Serialize(writer, this);
             }
             catch (System.Exception e)
             {
                 System.Diagnostics.Debug.Write("Error on serialize DefaultValues: " + e.Message);
+                MessageBox.Show("Error on serialize DefaultValues: " + e.Message);
             }
             finally
             {
