@@ -592,7 +592,9 @@ namespace NewMiniBatteryExplorer.Controls
                     this.FilterByAlarmType(this.m_selectedAlarmType, ref this.m_filteredAlarmsInfo);
 
                     //if item not same as the number of filtered alarms, clear the list, then draw only the filtered alarms
-                    if (this.lstAlarmTypesTable.Items.Count != this.m_filteredAlarmsInfo.Count)
+                    if (this.lstAlarmTypesTable.Items.Count != this.m_filteredAlarmsInfo.Count ||
+                        (this.lstAlarmTypesTable.Items.Count > 0 &&
+                         this.lstAlarmTypesTable.Items[0].SubItems.Count < this.lstAlarmTypesTable.Columns.Count))
                     {
                         this.lstAlarmTypesTable.Items.Clear();
                         if (this.m_filteredAlarmsInfo.Count > 0)
@@ -994,8 +996,8 @@ namespace NewMiniBatteryExplorer.Controls
         }
 
         /// <summary>
-        /// Copies the selected rows into SelectedAlarmsInfo by index in the filtered list. This
-        /// matches only while the row order equals the filtered order, that is while no column sort
+        /// Copies the selected rows into SelectedAlarmsInfo by index in the filtered list. The
+        /// index is read from each row's alarm number, so it still matches after a column sort
         /// has reordered the items.
         /// </summary>
         public void UpdateData()
@@ -1003,7 +1005,8 @@ namespace NewMiniBatteryExplorer.Controls
             m_selectedAlarmsInfo.Clear();
             foreach(int itemIndex in this.lstAlarmTypesTable.SelectedIndices)
             {
-                this.m_selectedAlarmsInfo.Add(this.m_filteredAlarmsInfo[itemIndex]);
+                int alarmIndex = int.Parse(this.lstAlarmTypesTable.Items[itemIndex].SubItems[this.colAlarmNo.Index].Text);
+                this.m_selectedAlarmsInfo.Add(this.m_filteredAlarmsInfo[alarmIndex]);
             }
         }
 
