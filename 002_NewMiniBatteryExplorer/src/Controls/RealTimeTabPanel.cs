@@ -324,11 +324,10 @@ namespace NewMiniBatteryExplorer.Controls
 						BLayer.Misc.FileDownloadStatusClass.Instance.Status_StringHistory = args.DownLoadInfo.FileDownloadStatus;
 
 						List<DateTime> datesSH = null;
-						uint sID = App.Instance.UserSessions.CurrentString.Data.ID;
-						uint bID = App.Instance.UserSessions.CurrentString.BatteryBOParent.Data.ID;
-						// Dates are queried for the session's current string, but they are stored
-						// on the string named in the download info. The two are different when a
-						// download finishes after the selection has changed.
+						uint sID = bo.Data.ID;
+						uint bID = bo.BatteryBOParent.Data.ID;
+						// Dates are queried for the string named in the download info and stored
+						// on that same string, even when the selection has changed since.
 						int countSH = RawSqlHelper.StringHistory.SelectStringHistoryCellDataTimes(0, bID, sID, out datesSH);
                         
                         bo.StringHistoryDates = datesSH;
@@ -338,7 +337,9 @@ namespace NewMiniBatteryExplorer.Controls
 						heargsSH.StringID = sID;
 							heargsSH.HistoryDates =datesSH;
 						heargsSH.HistType = RawSqlDataHelperClass.HistoryType.CellHistory;
-						OnAllHistoryRecordsLoaded(this, heargsSH);
+						// The charts show the current string, so only its own dates are sent to them.
+						if (bo == BLayer.Misc.App.Instance.UserSessions.CurrentString)
+							OnAllHistoryRecordsLoaded(this, heargsSH);
 
 						break;
  
@@ -348,8 +349,8 @@ namespace NewMiniBatteryExplorer.Controls
 
                         System.Diagnostics.Debug.WriteLine("Got Resistance History File");
 						List<DateTime> datesRH = null;
-						sID = App.Instance.UserSessions.CurrentString.Data.ID;
-						bID = App.Instance.UserSessions.CurrentString.BatteryBOParent.Data.ID;
+						sID = bo.Data.ID;
+						bID = bo.BatteryBOParent.Data.ID;
 						int countRH = RawSqlHelper.ResistanceHistory.SelectResistanceHistoryCellDataTimes(0, bID, sID, out datesRH);
                         bo.StringResistanceHistoryDates = datesRH;
 						RawSqlDataHelperClass.HistoryDatesArgs heargsRH = new RawSqlDataHelperClass.HistoryDatesArgs();
@@ -357,7 +358,8 @@ namespace NewMiniBatteryExplorer.Controls
 						heargsRH.BatteryID = bID;
 						heargsRH.StringID = sID;
 						heargsRH.HistType = RawSqlDataHelperClass.HistoryType.CellResistance;
-						OnAllHistoryRecordsLoaded(this, heargsRH);
+						if (bo == BLayer.Misc.App.Instance.UserSessions.CurrentString)
+							OnAllHistoryRecordsLoaded(this, heargsRH);
 
                         break;
  				}//end switch
@@ -1750,8 +1752,9 @@ namespace NewMiniBatteryExplorer.Controls
             // summary tab is picked, startup loading has finished, and no cell history exists yet.
             if (tabControl1.TabPages.IndexOf(SummaryPage) == e.TabPageIndex)
             {
-                // These IDs are read before any check, so a session with no current string fails
-                // here.
+                // Without a current string there are no IDs to check, so no prompt is shown.
+                if (null == App.Instance.UserSessions.CurrentString)
+                    return;
                 string STRING_ID = App.Instance.UserSessions.CurrentString.Data.ID.ToString();
                 string BATTERY_ID = App.Instance.UserSessions.CurrentString.BatteryBOParent.Data.ID.ToString();
 
