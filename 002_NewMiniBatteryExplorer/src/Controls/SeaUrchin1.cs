@@ -506,11 +506,22 @@ namespace NewMiniBatteryExplorer.Controls
                 for (uint cell = 0; cell < NumberOfCells; ++cell)
                 {
                     float value = GetCellValue(cell);
-                    // Cells with no reading (NaN or 32767) are skipped completely. They get no
-                    // bar, and their start and end angles are not updated, so hit-testing for that
-                    // cell uses whatever angles were stored before.
+                    // Cells with no reading (NaN or 32767) get no bar, and their start and end
+                    // angles are not updated, so hit-testing for that cell uses whatever angles
+                    // were stored before. The ring position still advances past them.
                     if (float.IsNaN(value) || value == 32767f)
                     {
+                        cellAngle += cellWidth;
+                        barAngle += cellWidth;
+                        if (barAngle > 360f)
+                        {
+                            barAngle -= 360f;
+                        }
+                        thresholdAngle += cellWidth;
+                        if (thresholdAngle > 360f)
+                        {
+                            thresholdAngle -= 360f;
+                        }
                         continue;
                     }
 
@@ -866,11 +877,11 @@ namespace NewMiniBatteryExplorer.Controls
             float temp;
             bool bFoundValueGreaterThanZero = false;
             // Values of NaN pass the 0.01 test as false and are left out. A reading of 32767 is
-            // still included here, even though it is skipped when drawing.
+            // left out as well, as it is when drawing.
             for (uint i = 0; i < NumberOfCells; ++i)
             {
                 temp = GetCellValue(i);
-                if (Math.Abs(temp) > 0.01) //only add real values to the average
+                if (Math.Abs(temp) > 0.01 && temp != 32767f) //only add real values to the average
                 {
                     if (temp > _GlobalMaxValue)
                     {
@@ -1250,13 +1261,15 @@ namespace NewMiniBatteryExplorer.Controls
         int MouseOverCellNumber = -1;
         /// <summary>
         /// Maps a chart angle to a cell using the slice bounds saved in the last UpdateCellData.
-        /// Cell 0 is tested with OR because its slice wraps across 0°. Returns -1 when no slice
-        /// matches.
+        /// Cell 0 is tested with OR when its slice wraps across 0° or fills the whole ring. Returns
+        /// -1 when no slice matches.
         /// </summary>
         int GetCellIndex(float graphangle)
         {
             int CellIndex = -1;
-            if (graphangle >= CellStartAngle[0] || graphangle <= CellEndAngle[0])
+            if ((CellStartAngle[0] > CellEndAngle[0] || 1 == NumberOfCells)
+                ? (graphangle >= CellStartAngle[0] || graphangle <= CellEndAngle[0])
+                : (graphangle >= CellStartAngle[0] && graphangle <= CellEndAngle[0]))
             {
                 CellIndex = 0;
             }
