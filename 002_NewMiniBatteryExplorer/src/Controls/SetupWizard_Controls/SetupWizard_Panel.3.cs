@@ -739,7 +739,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
 
             // The rating is the string count times the cell capacity, for example 4 strings of 100
             // give 400. The result is cast to ushort, so totals above 65535 wrap around.
-            if (currVowBattery.Data.NumberOfStrings > 0)
+            if (result && currVowBattery.Data.NumberOfStrings > 0)
             {
                 // also update battery value
                 BLayer.VOW.Entities.BatteryData vowBatUpdated =
@@ -752,8 +752,8 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
                     m_stringView.CellCapacity
                 );
 
-                // This overwrites the result of the string loop. A failed string update followed
-                // by a successful battery update therefore returns true.
+                // Only reached when every string was updated, so the result reflects both
+                // the string loop and the battery update.
                 result = UpdateBattery(vowBatUpdated);
 
                 if (result)
