@@ -783,8 +783,8 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
             }
             catch (Exception ex)
             {
-                // A failing step save is only logged. bDone keeps whatever value it had before the
-                // exception.
+                // A failing step save is logged and counts as not done.
+                bDone = false;
                 System.Diagnostics.Debug.WriteLine(string.Format(@"SetupWizard_Panel::SaveWizardStep() has failed: {0}", ex.ToString()));
             }
 
