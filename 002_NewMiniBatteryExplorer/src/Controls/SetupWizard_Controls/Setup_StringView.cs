@@ -639,7 +639,7 @@ namespace NewMiniBatteryExplorer.Controls.SetupWizard_Controls
 					// For 2 V this is 0.875 * 2 = 1.75.
 					float dischargeValue = (float)(0.875 * VoltageOfMeasurementPoints);
 					defaultThresholds.DischargeCellLowVoltage = dischargeValue;
-					defaultThresholds.DischargeOverallVoltage = (float)(dischargeValue * VoltageOfMeasurementPoints);
+					defaultThresholds.DischargeOverallVoltage = (float)(dischargeValue * NumberOfMeasurementPoints);
 					defaultThresholds.DischargeHighStringCurrent = (float)stringRatio;
 					// For a string ratio of 500 this is 0.05 * 500 = 25.
 					defaultThresholds.DischargeDetectCurrentMode = (float)(0.05 * (float)stringRatio);
