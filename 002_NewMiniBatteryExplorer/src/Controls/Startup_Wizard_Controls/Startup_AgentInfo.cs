@@ -255,6 +255,9 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
             this.m_PONumber = this.txtPONumber.Text;
             this.m_isDirty = false;
 
+            // Events are off while the list and name are refreshed, so saving leaves the page clean.
+            this.EnableEvents(false);
+
             //update the name and values in the engineersLists xml file
             DataView engineersView = new DataView(this.m_engineersDs.Tables[0]);
             // DataView.Find needs a Sort on the searched column. It returns -1 when there is no
@@ -305,6 +308,7 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
             this.SaveFile();
             // The name is put back because UpdateList cleared the combo box text.
             this.cboAgentName.Text = this.m_engineerName;
+            this.EnableEvents(true);
         }
 
         /// <summary>
