@@ -332,6 +332,7 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
                             if (obj0.Name.Equals(obj.Name))
                             {
                                 b_selected = true;
+                                m_selectedRowIndex = j;
                                 SelectHardwareNode(obj0);
                             }
 
@@ -342,6 +343,7 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
                             if (obj1.Name.Equals(obj.Name))
                             {
                                 b_selected = true;
+                                m_selectedRowIndex = j;
                                 SelectHardwareNode(obj1);
                             }
                         }
