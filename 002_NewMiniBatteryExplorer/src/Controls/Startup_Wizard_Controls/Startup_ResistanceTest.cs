@@ -195,6 +195,10 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
                 if (item.ParameterName != lvi.Text)
                 {
                     lvi.Text = item.ParameterName;
+                }
+
+                if (item.ImageKey != lvi.ImageKey)
+                {
                     lvi.ImageKey = item.ImageKey;
                 }
             }
