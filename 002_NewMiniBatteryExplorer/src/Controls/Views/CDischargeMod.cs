@@ -359,12 +359,20 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
         void m_dischargePlaybackView_OnGetSummaryHistory(object sender, EventArgs e)
         {
-            // Toolbar is put into its downloading state before the request; the completion handler
-            // sets it back to complete.
-            m_dischargePlaybackMod.SetPlaybackToolbarState(CDischargePlaybackMod.Enum_PlaybackState.enDownloadHistoryBegin);
-            // Marks the prompt as done so a manual download also suppresses the later question.
-            promptedUserToDownloadHistory = true;
-            m_dischargeDataHandler.DownloadDischargeSummary(string.Empty, m_selectedString.Data.BatteryID, m_selectedString.Data.ID);
+            try
+            {
+                // Toolbar is put into its downloading state before the request; the completion handler
+                // sets it back to complete.
+                m_dischargePlaybackMod.SetPlaybackToolbarState(CDischargePlaybackMod.Enum_PlaybackState.enDownloadHistoryBegin);
+                // Marks the prompt as done so a manual download also suppresses the later question.
+                promptedUserToDownloadHistory = true;
+                m_dischargeDataHandler.DownloadDischargeSummary(string.Empty, m_selectedString.Data.BatteryID, m_selectedString.Data.ID);
+            }
+            catch (Exception err)
+            {
+                Trace.WriteLine(err.ToString());
+                m_dischargePlaybackMod.SetPlaybackToolbarState(CDischargePlaybackMod.Enum_PlaybackState.enDownloadHistoryComplete);
+            }
         }
 
         void m_dischargeSummaryView_OnApplySettings(object sender, EventArgs e)
