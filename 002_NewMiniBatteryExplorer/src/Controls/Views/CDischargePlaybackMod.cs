@@ -367,14 +367,28 @@ namespace NewMiniBatteryExplorer.Controls.Views
         /// </summary>
         private void cellVoltageView_DataChangedEvent(object sender, EventArgs e)
         {
-            // Update view if the overview barcharts change...
-            UpdateView_NewFrame(true);
+            try
+            {
+                // Update view if the overview barcharts change...
+                UpdateView_NewFrame(true);
+            }
+            catch (Exception ex)
+            {
+                Trace.WriteLine(ex.ToString());
+            }
         }
 
         private void cellTemperatureView_DataChangedEvent(object sender, EventArgs e)
         {
-            // Update view if the overview barcharts change...
-            UpdateView_NewFrame(true);
+            try
+            {
+                // Update view if the overview barcharts change...
+                UpdateView_NewFrame(true);
+            }
+            catch (Exception ex)
+            {
+                Trace.WriteLine(ex.ToString());
+            }
         }
 
         #endregion
@@ -536,11 +550,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
                                 // Keyed by time, so several qualifying readings at the same
                                 // instant give only one frame.
                                 uniqueMeasurementTimes[row.measurementTime] = row.measurementTime;
+                                overallVoltagePrev = row.measuredValue;
                             }
-                            // The comparison is with the previous reading, not the last kept one.
+                            // The comparison is with the last kept reading, not the previous one.
                             // For example, with a 0.5 deviation, readings of 52.0, 51.8 and 51.6
                             // keep only the first.
-                            overallVoltagePrev = row.measuredValue;
                         }
                     }
 
