@@ -62,9 +62,8 @@ namespace NewMiniBatteryExplorer.Controls.Views
             {
                 foreach (CIndividualAlarmThresholdValue threshold in m_view.Thresholds)
                 {
-                    // With no chart data, the base is each row's CurrentThresholdValue rather than
-                    // CurrentReading.
-                    threshold.Threshold = GetThresholdValueValueBasedOnRule(threshold.CurrentThresholdValue);
+                    // With no chart data, the base is each row's CurrentReading.
+                    threshold.Threshold = GetThresholdValueValueBasedOnRule(threshold.CurrentReading);
                 }
             }
 
