@@ -204,6 +204,10 @@ namespace NewMiniBatteryExplorer.Controls.Views
             case CAbsHWResponse.ResponseReturnCode.Unknown:
               System.Diagnostics.Debug.WriteLine("InitiateBAMSAMUpgrade: Retry: Unknown failure");
               return true;
+            default:
+              System.Threading.Thread.Sleep(1500);
+              cltimeout++;
+              break;
           }
 
         } while (cltimeout <= TIMEOUT_RETRIES_MAX && clinprogress < INPROGRESS_RETRIES_MAX);
