@@ -175,6 +175,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
         public bool WriteIntertiersToHardware()
         {
             bool retVal = false;
+            bool assignFailed = false;
 
             // Edits are pulled from the view first, so the pending lists hold the latest state
             // before they are filtered.
@@ -191,6 +192,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 // The same request and response objects serve both writes. The deassign request
                 // therefore still carries the CellSelected list from the first write.
                 retVal = NewMiniBatteryExplorer.Hardware.HALSetupMode.Instance.AssignIntertiers_Write(request, response);
+                assignFailed = !retVal;
 
                 if (retVal)
                 {
@@ -219,7 +221,9 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
             UpdateView();
 
-            // Dirty reflects only the last write attempted. If neither list had anything to send,
+            retVal = retVal && !assignFailed;
+
+            // Dirty stays set if any attempted write failed. If neither list had anything to send,
             // retVal stays false and the view stays dirty.
             m_assignIntertierView.IsDirty = !retVal;
             
