@@ -1072,11 +1072,11 @@ namespace NewMiniBatteryExplorer.Controls.Views
         /// <param name="e"></param>
         public void ChangeHWConfigView_OnUXCTRediscover(object sender, EventArgs e)
         {
-            // RediscoverUXCT receives the node ID, and its parameter is used as the MMX address.
+            // RediscoverUXCT receives the node's MMX address.
             // The one-second sleep blocks the UI thread before the views refresh.
             uint nodeMMX = m_hardwareConfigWizardView.ChangeHWConfigView.SelectedNode.HardwareNodeMMX;
             uint nodeID = m_hardwareConfigWizardView.ChangeHWConfigView.SelectedNode.NodeID;
-            bool commitOk = RediscoverUXCT(nodeID);
+            bool commitOk = RediscoverUXCT(nodeMMX);
             Thread.Sleep(1000);
 
             m_hardwareConfigWizardView.ChangeHWConfigView.UpdateView();
