@@ -36,11 +36,10 @@ namespace NewMiniBatteryExplorer.Controls.Views
             //if vowBAM is single BAM on SAM device, Need to find lower byte of SAM_NODE_ID vowBAM.Data.SAM_NODE_ID_LowerByte
             if (null != sam && sam.Data.SAMDeviceType == BLayer.EnumSamDeviceType.UXBM50)
             {
-                // The result may be null. GetBAMOfSAM dereferences its argument, so a missing SAM
-                // here throws instead of falling back.
+                // The result may be null. A missing SAM here leaves the states read from vowBAM.
                 BLayer.SAMBO anotherSam = vowBAM.VOWMgr.FindSAMByNodeID(vowBAM.Data.SAM_NODE_ID_LowerByte);
 
-                BLayer.BAMBO anotherBam = GetBAMOfSAM(anotherSam);
+                BLayer.BAMBO anotherBam = (null != anotherSam) ? GetBAMOfSAM(anotherSam) : null;
                 if (anotherBam != null)
                 {
                     BAMOperatingState = anotherBam.Data.BamOperatingState;
