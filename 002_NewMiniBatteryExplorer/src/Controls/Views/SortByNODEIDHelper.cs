@@ -7,8 +7,8 @@ using BLayer.VOW;
 namespace NewMiniBatteryExplorer.Controls.Views
 {
     /// <summary>
-    /// Orders strings by the node number of their assigned sensor module, comparing the lower byte
-    /// before the upper byte.
+    /// Orders strings by the node number of their assigned sensor module, comparing the upper byte
+    /// before the lower byte.
     /// </summary>
     public class SortByNODEIDHelper:System.Collections.Generic.IComparer<StringBO>
     {
@@ -24,20 +24,20 @@ namespace NewMiniBatteryExplorer.Controls.Views
             // sort.
             if (sambo_a == null || null == sambo_b) throw (new Exception(""));
 
-            // The lower byte is compared first, so it decides the order ahead of the upper byte.
-            if(sambo_a.Data.SAM_NODE_ID_LowerByte > sambo_b.Data.SAM_NODE_ID_LowerByte)
+            // The upper byte is compared first, so it decides the order ahead of the lower byte.
+            if(sambo_a.Data.SAM_NODE_ID_UpperByte > sambo_b.Data.SAM_NODE_ID_UpperByte)
                 return 1;
 
-            else if (sambo_a.Data.SAM_NODE_ID_LowerByte < sambo_b.Data.SAM_NODE_ID_LowerByte)
+            else if (sambo_a.Data.SAM_NODE_ID_UpperByte < sambo_b.Data.SAM_NODE_ID_UpperByte)
                 return -1;
 
             else
             {
-                // The upper byte only breaks ties in the lower byte.
-                if (sambo_a.Data.SAM_NODE_ID_UpperByte > sambo_b.Data.SAM_NODE_ID_UpperByte)
+                // The lower byte only breaks ties in the upper byte.
+                if (sambo_a.Data.SAM_NODE_ID_LowerByte > sambo_b.Data.SAM_NODE_ID_LowerByte)
                     return 1;
 
-                else if (sambo_a.Data.SAM_NODE_ID_UpperByte < sambo_b.Data.SAM_NODE_ID_UpperByte)
+                else if (sambo_a.Data.SAM_NODE_ID_LowerByte < sambo_b.Data.SAM_NODE_ID_LowerByte)
                     return -1;
 
                 else
