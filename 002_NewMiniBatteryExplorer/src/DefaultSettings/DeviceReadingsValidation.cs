@@ -7,6 +7,7 @@ using System.Xml;
 using System.Xml.Schema;
 using System.IO;
 using System.Xml.XPath;
+using System.Globalization;
 
 namespace NewMiniBatteryExplorer.DefaultSettings
 {
@@ -160,6 +161,7 @@ namespace NewMiniBatteryExplorer.DefaultSettings
                 XmlReaderSettings settings = new XmlReaderSettings();
                 // The empty namespace matches the schema to documents with no target namespace.
                 settings.Schemas.Add("", m_xsdFilePath);
+                settings.ValidationType = ValidationType.Schema;
                 XmlReader reader = XmlReader.Create(m_xmlfilePath, settings);
                 
                 // Create the XPathDocument and navigator
@@ -209,16 +211,16 @@ namespace NewMiniBatteryExplorer.DefaultSettings
                         else if (strName.Contains("MainDeltaPercent"))
                         {                               
                             tempValue = 0f;
-                            // An unparsable or empty value gives 0 rather than an error, since
-                            // TryParse leaves 0 in the out value when it fails. Parsing uses the
-                            // current culture's number format.
-                            float.TryParse(strValue, out tempValue);
+                            // The schema has checked the value already. TryParse leaves 0 in the
+                            // out value if it fails all the same. Parsing uses the invariant
+                            // culture's number format.
+                            float.TryParse(strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempValue);
                             rule.m_mainDeltaPercent = tempValue;
                         }
                         else if (strName.Contains("SecondaryDeltaAmount"))
                         {                               
                             tempValue = 0f;
-                            float.TryParse(strValue, out tempValue);
+                            float.TryParse(strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempValue);
                             rule.m_secondaryDeltaAmount = tempValue;
                         }
                     }
