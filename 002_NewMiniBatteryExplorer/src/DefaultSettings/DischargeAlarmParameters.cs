@@ -5,6 +5,7 @@ using System.IO;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.XPath;
+using System.Globalization;
 using DLHelper;
 using System.Diagnostics;
 using NewMiniBatteryExplorer.Controls.Views;
@@ -60,6 +61,7 @@ namespace NewMiniBatteryExplorer.DefaultSettings
                 if (xsdFilePath.Length > 0)
                 {
                     settings.Schemas.Add("", xsdFilePath);
+                    settings.ValidationType = ValidationType.Schema;
                 }
 
                 XmlReader reader = XmlReader.Create(xmlFilePath, settings);
@@ -108,7 +110,9 @@ namespace NewMiniBatteryExplorer.DefaultSettings
                                     Console.Out.WriteLine(string.Format("Alarm enable value: {0}", successFlag));
                                 break;
                             case "Threshold":
-                                    dischargeAlarmSettings.ThresholdValue = 0.0f;
+                                    float thresholdValue = 0.0f;
+                                    float.TryParse(currentValue, NumberStyles.Float, CultureInfo.InvariantCulture, out thresholdValue);
+                                    dischargeAlarmSettings.ThresholdValue = thresholdValue;
                                 break;
                             case "Report":
                                     successFlag = false;
