@@ -1060,9 +1060,9 @@ namespace NewMiniBatteryExplorer
                             Form_ThemeMessageBox msgForm = new Form_ThemeMessageBox();
                             msgForm.BoxType = Form_ThemeMessageBox.MsgBoxType.OK;
 
-                            // A MAPI return of 0 or 1 counts as sent. Any higher value shows the
+                            // A MAPI return of 0 counts as sent. Any other value shows the
                             // failure text together with MAPI's last error.
-                            if (ret <= 1)
+                            if (ret == 0)
                             {
                                 m_userPromptResult = DialogResult.OK;
                                 msgForm.ICON = Form_ThemeMessageBox.IconEnum.ICON_OK;
