@@ -739,7 +739,14 @@ namespace NewMiniBatteryExplorer
                 }
 
                 //populate listview with ipAddresses
-                this.Open(m_discoveryDataFilePath);
+                try
+                {
+                    this.Open(m_discoveryDataFilePath);
+                }
+                catch (Exception openEx)
+                {
+                    Debug.WriteLine(openEx.ToString());
+                }
                 this.PopulateDiscoveryInfo();
                 if (this.radioethernet.Checked)
                 {
