@@ -313,7 +313,7 @@ namespace NewMiniBatteryExplorer {
         }
 
         //Checks if this is a VCM or UCM connection. This return zero overwise
-        else if (_Payload.Data.MacAddress == 0 || _Payload.Data.NetworkNumber == 0 && !SystemController.SystemControllerClass.Instance.allowIPConnectionsNoNetworkNumNoMacAddr) {
+        else if ((_Payload.Data.MacAddress == 0 || _Payload.Data.NetworkNumber == 0) && !SystemController.SystemControllerClass.Instance.allowIPConnectionsNoNetworkNumNoMacAddr) {
           //There is no mac address or network number. Assume simulator
           CustomUIControls1.Form_ThemeMessageBox msgBox = new CustomUIControls1.Form_ThemeMessageBox();
           msgBox.StatusText = "Connecting to Simulators is NOT supported at the moment." +
