@@ -352,7 +352,7 @@ namespace NewMiniBatteryExplorer
                                         break;
 
                                     case "FAILED":
-                                        worker.ReportProgress(99); // FAILED
+                                        worker.ReportProgress(99, status.Message); // FAILED
                                         break;
 
                                     case "RE_POPULATE_TREE":
@@ -519,9 +519,9 @@ namespace NewMiniBatteryExplorer
             switch (e.ProgressPercentage)
             {
                 case 99:
-                    // status is the last entry read by the worker, which is the FAILED message
-                    // that triggered this code.
-                    msg = string.Format("Connection to hardware status = [{0}]", status.Message);
+                    // UserState carries the message of the FAILED entry that triggered this
+                    // code.
+                    msg = string.Format("Connection to hardware status = [{0}]", e.UserState);
                     Console.WriteLine(msg);
 
                     State = ProgressConnectionState.FAILED;
