@@ -100,7 +100,7 @@ namespace NewMiniBatteryExplorer
             {
                 if (Opacity < _maxOpacity)
                 {
-                    Opacity = 1D;
+                    Opacity = Math.Min(_maxOpacity, Opacity + (miliseconds1 / 1000D));
                 }
                 else
                     m_currentState = StateEnums.enFullyVisible;
@@ -237,7 +237,7 @@ namespace NewMiniBatteryExplorer
 
         protected void PaintBackground(PaintEventArgs e)
         {
-            Rectangle client = e.ClipRectangle;
+            Rectangle client = this.ClientRectangle;
             Graphics g = e.Graphics;
             try
             {
