@@ -790,6 +790,7 @@ namespace NewMiniBatteryExplorer
             int i = 0;
             //remove all controls before adding them back
             listViewEx1.RemoveAllEmbeddedControls();
+            listViewEx1.Items.Clear();
             //DESIGN-25 add an Item To ListView... 
             foreach (StringInfoStruct data in StringList)
             {
