@@ -148,9 +148,9 @@ namespace NewMiniBatteryExplorer.Hardware
 
             // message type
             string msgType = "DISCONNECT_HARDWARE";
-            // Disconnect goes through the same readiness check as every other request, so it is
-            // refused while disconnected, while loading, or during a resistance test, unless the
-            // override is set first.
+            // Disconnect goes through the same connection and loading checks as every other
+            // request, so it is refused while disconnected or while loading, unless the override
+            // is set first.
             msgStatusDataClass msg = new msgStatusDataClass(msgType, msgType);
 
             // Trigger hardware update body
@@ -746,10 +746,11 @@ namespace NewMiniBatteryExplorer.Hardware
             if (this.OverrideHardwareIsReadyCheck == false)
             {
                 bool checkForResistanceTests = true;
-                // Only the overload that takes ignoreResistanceTests can turn this check off.
-                // String resistance test start/stop uses it, because that request must be sent
-                // while a test is running. FileXfer_Download also uses it when its caller asks.
-                if (IgnoreResistanceTest) checkForResistanceTests = false;
+                // The overload that takes ignoreResistanceTests, or a message on the bypass list,
+                // turns this check off. String resistance test start/stop uses it, because that
+                // request must be sent while a test is running. FileXfer_Download also uses it
+                // when its caller asks.
+                if (IgnoreResistanceTest || BypassHardwareUpdateCheck(msg)) checkForResistanceTests = false;
 
                 checkIsReady = IsHardwareReadyForUpdates(msg, checkForResistanceTests);
             }
