@@ -39,9 +39,16 @@ namespace NewMiniBatteryExplorer
           // that name is killed regardless of who started it.
           if (p.ProcessName.Trim() == "BatteryExplorer" && myProc != p.Id)
           { //assuming there can only be one instance of battery explorer running at a time
-            bKilled = true;
             Debug.WriteLine("BX: Killing existing BatteryExplorer.exe process with procID " + p.Id);
-            p.Kill();   //kill the existing one
+            try
+            {
+              p.Kill();   //kill the existing one
+              bKilled = true;
+            }
+            catch (Exception killEx)
+            {
+              Debug.WriteLine("BX: Could not kill process with procID " + p.Id + ": " + killEx.Message);
+            }
             Thread.Sleep(400);  // wait a little to let windows kill the process.
           }
         }
@@ -106,6 +113,8 @@ namespace NewMiniBatteryExplorer
 
           if (!String.IsNullOrEmpty(logFile))
           {
+           try
+           {
             // FileMode.Create truncates any earlier log on each start; FileShare.ReadWrite lets
             // other programs open the log while this process is still writing to it.
             Stream myFile = File.Open(Path.Combine(Environment.CurrentDirectory, logFile), FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
@@ -118,6 +127,11 @@ namespace NewMiniBatteryExplorer
             // file; AutoFlush keeps the log complete if the process is killed.
             Debug.Listeners.Add(myListener);
             Debug.AutoFlush = true;
+           }
+           catch (Exception logEx)
+           {
+             Debug.WriteLine(logEx.ToString());
+           }
           }
 
           Application.Run(mainForm);
