@@ -44,10 +44,10 @@ namespace BDSUReportGenerator
 			adp = new DataDynamics.ActiveReports.DataSources.OleDBDataSource();
 			adp.ConnectionString = ReportForm.ReportConnectString();
 			this.DataSource =  adp;
-			// The timestamp is spliced into the query between # delimiters using the current
-			// culture's DateTime text, so the match depends on that text parsing back to the exact
-			// stored RecordTime; any fractional seconds are dropped by ToString.
-			adp.SQL = "SELECT Reports_CellThresholds.*,  Cell_Voltage_Violations.* FROM Reports_CellThresholds INNER JOIN Cell_Voltage_Violations ON ( Reports_CellThresholds.CellNumber = Cell_Voltage_Violations.CellNumber ) AND ( Reports_CellThresholds.String_ID = Cell_Voltage_Violations.String_ID ) WHERE ( Cell_Voltage_Violations.RecordTime = #" + DetailNumber.ToString() + "# );";
+			// The timestamp is spliced into the query between # delimiters as month-first invariant
+			// text, so the match depends on that text parsing back to the exact stored RecordTime;
+			// any fractional seconds are dropped by ToString.
+			adp.SQL = "SELECT Reports_CellThresholds.*,  Cell_Voltage_Violations.* FROM Reports_CellThresholds INNER JOIN Cell_Voltage_Violations ON ( Reports_CellThresholds.CellNumber = Cell_Voltage_Violations.CellNumber ) AND ( Reports_CellThresholds.String_ID = Cell_Voltage_Violations.String_ID ) WHERE ( Cell_Voltage_Violations.RecordTime = #" + DetailNumber.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "# );";
 		}
 		private void CellVoltageViolation_DataInitialize(object sender, System.EventArgs eArgs)
 		{
