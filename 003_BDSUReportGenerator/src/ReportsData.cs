@@ -628,9 +628,9 @@ namespace BDSUReportGenerator
                 }
             }
 
-            // With no discharge rows, every interval keeps its zero values and no percentage is
-            // computed.
-            if (DischargeTimesTable.Rows.Count > 0)
+            // With no discharge rows, or none inside an interval, every interval keeps its zero
+            // values and no percentage is computed.
+            if (DischargeTimesTable.Rows.Count > 0 && NumberOfSeconds > 0)
             {
                 //Get the percentages for the discharge intervals.
                 for (int index = 0; index < DischargeIntervals.Count; index++)
@@ -1014,15 +1014,18 @@ namespace BDSUReportGenerator
 
             bool CellVoltageLow = false, CellVoltageHigh = false;
             bool CellTemperatureLow = false, CellTemperatureHigh = false;
-            // The record time is embedded as an Access #date# literal. It must match the stored
+            // The record time is passed as a date parameter. It must match the stored
             // RecordTime exactly, as read by GetFloatRecordDateTime.
             string command = "SELECT     Reports_CellThresholds.*, StringHistoryCellData.* FROM         Reports_CellThresholds INNER JOIN " +
                                                                 "StringHistoryCellData ON Reports_CellThresholds.CellNumber = StringHistoryCellData.CellIndex AND " +
-                                                                "Reports_CellThresholds.String_ID = StringHistoryCellData.StringID WHERE     StringHistoryCellData.RecordTime = #" +
-                                                                FloatRecordDateTime.ToString() + "# AND StringHistoryCellData.StringID = " + StringID.ToString() + " order by Reports_CellThresholds.CellNumber";
+                                                                "Reports_CellThresholds.String_ID = StringHistoryCellData.StringID WHERE     StringHistoryCellData.RecordTime = ?" +
+                                                                " AND StringHistoryCellData.StringID = " + StringID.ToString() + " order by Reports_CellThresholds.CellNumber";
 
 
             OleDbDataAdapter Adapter = new OleDbDataAdapter(command, ReportConnection);
+            OleDbParameter recordTimeParam = new OleDbParameter("RecordTime", OleDbType.Date);
+            recordTimeParam.Value = FloatRecordDateTime;
+            Adapter.SelectCommand.Parameters.Add(recordTimeParam);
             DataSet ds = new DataSet();
             Adapter.Fill(ds);
             DataTable table = ds.Tables[0];
@@ -1147,11 +1150,14 @@ namespace BDSUReportGenerator
 
             string command = "SELECT     Reports_CellThresholds.*, StringHistoryCellRes.* FROM         Reports_CellThresholds INNER JOIN " +
                                                                 "StringHistoryCellRes ON Reports_CellThresholds.CellNumber = StringHistoryCellRes.CellIndex AND " +
-                                                                "Reports_CellThresholds.String_ID = StringHistoryCellRes.StringID WHERE     StringHistoryCellRes.RecordTime = #" + 
-                                                                ResistanceRecordDateTime.ToString() + "# AND StringHistoryCellRes.StringID = " + StringID.ToString() + " order by Reports_CellThresholds.CellNumber";
+                                                                "Reports_CellThresholds.String_ID = StringHistoryCellRes.StringID WHERE     StringHistoryCellRes.RecordTime = ?" + 
+                                                                " AND StringHistoryCellRes.StringID = " + StringID.ToString() + " order by Reports_CellThresholds.CellNumber";
 
 
             OleDbDataAdapter Adapter = new OleDbDataAdapter( command, ReportConnection );
+            OleDbParameter recordTimeParam = new OleDbParameter("RecordTime", OleDbType.Date);
+            recordTimeParam.Value = ResistanceRecordDateTime;
+            Adapter.SelectCommand.Parameters.Add(recordTimeParam);
             DataSet ds = new DataSet();
             Adapter.Fill(ds);       
             DataTable table = ds.Tables[0];
@@ -1359,25 +1365,32 @@ namespace BDSUReportGenerator
 
                     Parameter_Status status = Parameter_Status.PS_NORMAL;
 
-                    // Always compares against the individual thresholds 1 and 2, whatever the
-                    // enable flags are. Either sensor below its low value makes the status Low.
-                    if( currentambienttemperature1 < stringBO.AlarmData.LowAmbientTemperatureIndividualThreshold1 || 
-                        currentambienttemperature2 < stringBO.AlarmData.LowAmbientTemperatureIndividualThreshold2 )
+                    bool lowIndividual = stringBO.AlarmData.LowAmbientTemperatureIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled;
+                    bool highIndividual = stringBO.AlarmData.HighAmbientTempratureIndividualThresholdEnable == EnumStringAlarmConfigState.Enabled;
+                    double lowambient1 = lowIndividual ? (double)stringBO.AlarmData.LowAmbientTemperatureIndividualThreshold1 : (double)stringBO.AlarmData.LowAmbientTemperatureGlobalThreshold;
+                    double lowambient2 = lowIndividual ? (double)stringBO.AlarmData.LowAmbientTemperatureIndividualThreshold2 : (double)stringBO.AlarmData.LowAmbientTemperatureGlobalThreshold;
+                    double highambient1 = highIndividual ? (double)stringBO.AlarmData.HighAmbientTemperatureIndividualThreshold1 : (double)stringBO.AlarmData.HighAmbientTemperatureGlobalThreshold;
+                    double highambient2 = highIndividual ? (double)stringBO.AlarmData.HighAmbientTemperatureIndividualThreshold2 : (double)stringBO.AlarmData.HighAmbientTemperatureGlobalThreshold;
+
+                    // Compares against the individual or global thresholds, as chosen by the
+                    // enable flags. Either sensor below its low value makes the status Low.
+                    if( currentambienttemperature1 < lowambient1 || 
+                        currentambienttemperature2 < lowambient2 )
                         {
                             status = Parameter_Status.PS_LOW;
 
                             // High is checked again inside the low branch, so one low sensor and
                             // one high sensor together give LowHigh.
-                            if (currentambienttemperature1 > stringBO.AlarmData.HighAmbientTemperatureIndividualThreshold1 ||
-                                currentambienttemperature2 > stringBO.AlarmData.HighAmbientTemperatureIndividualThreshold2)
+                            if (currentambienttemperature1 > highambient1 ||
+                                currentambienttemperature2 > highambient2)
                             
                             {
                                 status = Parameter_Status.PS_LOWHIGH;
                             }
                         }
                         else
-                            if( currentambienttemperature1 > stringBO.AlarmData.HighAmbientTemperatureIndividualThreshold1 ||
-                                currentambienttemperature2 > stringBO.AlarmData.HighAmbientTemperatureIndividualThreshold2)
+                            if( currentambienttemperature1 > highambient1 ||
+                                currentambienttemperature2 > highambient2)
                             status = Parameter_Status.PS_HIGH;
 
                     // Example: readings of 21.46 and 19 are written as "21.5 / 19.0".
