@@ -25,12 +25,12 @@ namespace BDSUReportGenerator
 			ReportType = RT;
 			InitializeReport();
 			// The orientation is read from a static on ReportForm once, at construction. Page
-			// width, print width and both subreport widths are set to the same 10.0 so the
+			// width is set to 11.0, and print width and both subreport widths to 10.0 so the
 			// subreports span the wider page.
 			if (ReportForm.ReportPageOrientation == PageOrientation.Landscape)
 			{
 				PageSettings.Orientation = PageOrientation.Landscape;
-				PageSettings.PaperWidth = (float)10.0;
+				PageSettings.PaperWidth = (float)11.0;
 				PrintWidth = (float)10.0;
 				SRThresholdDetail.Width = (float)10.0;
 				SRStringDates.Width = (float)10.0;
