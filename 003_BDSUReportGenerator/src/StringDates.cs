@@ -163,7 +163,7 @@ public void Data_Initialize()
                     DetailDateValue = System.DateTime.SpecifyKind(DetailDateValue, DateTimeKind.Utc);
                     DetailDateValue = DetailDateValue.ToLocalTime();
                     // The format prints month/day/two-digit year with a 12-hour clock.
-                    TBDetailDate.Text = DetailDateValue.ToString("MM/dd/yy  hh:mm:ss");
+                    TBDetailDate.Text = DetailDateValue.ToString("MM/dd/yy  hh:mm:ss tt");
                     break;
                 case ReportForm.Report_Type.CellVoltageTrend:
                 case ReportForm.Report_Type.CellResistanceTrend:
