@@ -146,11 +146,11 @@ namespace BDSUReportGenerator
 
                     case ReportForm.Report_Type.CellResistanceDetail:
                     case ReportForm.Report_Type.InterCellresistanceDetail:
-                        if (TBDetailValue.Value != null && TBDetailLowThreshold.Value != null)
+                        if (TBDetailValue.Value != null && (TBDetailLowThreshold.Value != null || ReportType == ReportForm.Report_Type.InterCellresistanceDetail))
                         {
                             // Resistance values are cast to int, so these columns must come back
                             // as whole numbers.
-                            if ((int)TBDetailValue.Value < (float)TBDetailLowThreshold.Value)
+                            if (TBDetailLowThreshold.Value != null && (int)TBDetailValue.Value < (float)TBDetailLowThreshold.Value)
                             {
                                 TBDetailValue.ForeColor = System.Drawing.Color.Yellow;
                                 TBDetailValue.BackColor = System.Drawing.Color.FromArgb(226, 112, 0);
@@ -159,7 +159,7 @@ namespace BDSUReportGenerator
                             }
                             else
                             {
-                                if ((int)TBDetailValue.Value > (float)TBDetailHighThreshold.Value)
+                                if (TBDetailHighThreshold.Value != null && (int)TBDetailValue.Value > (float)TBDetailHighThreshold.Value)
                                 {
                                     TBDetailValue.ForeColor = System.Drawing.Color.Red;
                                     // A high resistance reading gets a red foreground on a
