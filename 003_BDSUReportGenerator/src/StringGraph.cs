@@ -361,11 +361,12 @@ namespace BDSUReportGenerator
                 maxScale = MaxGraphScaling;
                 minScale = MinGraphScaling;
             }
-            else if (0 == maxScale && 0 == minScale)
+            else if (0 == x || (0 == maxScale && 0 == minScale))
             {
                 System.Diagnostics.Debug.WriteLine("StringGraph: setting MaxValue = .5");
                 // With no data, or all zero readings, the axis gets a 0 to 0.5 range instead of an
                 // empty one.
+                minScale = 0;
                 maxScale = .5;
             }
             else
@@ -375,9 +376,9 @@ namespace BDSUReportGenerator
                 maxScale = System.Math.Max(maxScale, HighThreshold);
                 minScale = System.Math.Min(minScale, LowThreshold);
                 maxScale += (.2 * maxScale);
-                // Subtracting 20% of the minimum widens the range only for a positive minimum; a
-                // negative minimum moves toward zero.
-                minScale -= (.2 * minScale);
+                // Subtracting 20% of the minimum's magnitude widens the range for a positive or a
+                // negative minimum.
+                minScale -= (.2 * System.Math.Abs(minScale));
                 System.Diagnostics.Debug.WriteLine("StringGraph: Calculated Min and Max as " + minScale + "," + maxScale);
             }
 
