@@ -23,7 +23,7 @@ namespace BDSUReportGenerator
                 this.PageSettings.Orientation = DataDynamics.ActiveReports.Document.PageOrientation.Landscape;
                 // Paper width, print width and sub-report width are set together so the sub-report
                 // spans the full landscape page.
-                this.PageSettings.PaperWidth = 10.0F;
+                this.PageSettings.PaperWidth = 11.0F;
                 this.PrintWidth = 10.0F;
                 SRStringReport.Width = 10f;
             }
@@ -96,10 +96,10 @@ namespace BDSUReportGenerator
                
             }
             // Runs on every detail row, so after the report finishes ReportForm holds the name and
-            // install date of the last string formatted. A DBNull in either field makes these
-            // casts throw.
-            ReportForm.StringName = (string)Fields["Name"].Value;  //From the MDB reader were working with
-            ReportForm.Installdate = (System.DateTime)Fields["InstallationDate"].Value;
+            // install date of the last string formatted. A DBNull gives a null name or the default
+            // date.
+            ReportForm.StringName = Fields["Name"].Value as string;  //From the MDB reader were working with
+            ReportForm.Installdate = Fields["InstallationDate"].Value is System.DateTime ? (System.DateTime)Fields["InstallationDate"].Value : default(System.DateTime);
 
         }
 	}
