@@ -146,16 +146,16 @@ namespace BDSUReportGenerator
         {
             double dblItem, dblLow, dblHigh;
 
-            // Colouring is skipped when the low threshold box is missing or has no value, and the
+            // Colouring is skipped when the high threshold box is missing or has no value, and the
             // row then keeps the look it had before.
-            if ((this.TBTrendValue != null) && (this.TBTrendLowThreshold != null))
+            if ((this.TBTrendValue != null) && (this.TBTrendHighThreshold != null))
             {
-                if ((this.TBTrendValue.Value != null) && (this.TBTrendLowThreshold.Value != null))
+                if ((this.TBTrendValue.Value != null) && (this.TBTrendHighThreshold.Value != null))
                 {
                     // These values are parsed from their text form, so they must be numbers that
                     // Double.Parse accepts in the current culture.
                     dblItem = Double.Parse(this.TBTrendValue.Value.ToString());
-                    dblLow = Double.Parse(this.TBTrendLowThreshold.Value.ToString());
+                    dblLow = ((this.TBTrendLowThreshold != null) && (this.TBTrendLowThreshold.Value != null)) ? Double.Parse(this.TBTrendLowThreshold.Value.ToString()) : Double.MinValue;
                     dblHigh = Double.Parse(this.TBTrendHighThreshold.Value.ToString());
                     // The inward-pointing marks ">value<" flag a low reading, and the outward
                     // marks "<value>" flag a high one.
@@ -253,6 +253,7 @@ namespace BDSUReportGenerator
                     break;
                 // Resistance reports use the same join against the cell resistance history.
                 case ReportForm.Report_Type.CellResistanceTrend:
+                case ReportForm.Report_Type.InterCellresistanceDetail:
                 case ReportForm.Report_Type.InterCellresistanceTrend:
                     this.adp.SQL = "SELECT     Reports_CellThresholds.*, StringHistoryCellRes.* " +
                         "FROM         Reports_CellThresholds INNER JOIN StringHistoryCellRes " +

@@ -579,14 +579,14 @@ namespace BatteryExplorer.Tests
             ProgramHost.Ui(() => { summary.Close(); return true; });
             Assert.Matches(@"\|Cell Voltage\|Status:\|\w+\|Date:\|[^|]+\|Low/High Voltage\|13\.\d+ / 13\.\d+\|", text);
 
-            // The string current of each logging day of the history.
+            // The string current of each logging day of the history, each marked high: the string's high current threshold is 0.
             ProgramHost.Post(() => ProgramHost.Window.OnLoadReportsStringCurrentTrend(null, EventArgs.Empty));
             TrendCurrentSetup current = ProgramHost.Open<TrendCurrentSetup>();
             ProgramHost.Post(() => ProgramHost.Click(current.Controls.Find("btnPreview", true)[0]));
             text = ReportText();
             ProgramHost.Ui(() => { current.Close(); return true; });
             Assert.Contains("String Current Trend Report|", text);
-            Assert.True(System.Text.RegularExpressions.Regex.Matches(text, @"\d\d/\d\d/\d\d \d\d:\d\d\|0\.4\|").Count >= 20, text);
+            Assert.True(System.Text.RegularExpressions.Regex.Matches(text, @"\d\d/\d\d/\d\d \d\d:\d\d\|&lt;\|0\.4\|&gt;\|").Count >= 20, text);
 
             // A discharge downloaded in the string's Discharge view: its start and its end 30 minutes later, each cell's voltages.
             ProgramHost.SelectNode("Discharge");
