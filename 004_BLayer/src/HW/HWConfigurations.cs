@@ -14,6 +14,7 @@ namespace BLayer.HW
         private List<HardwareConfiguration> _UXTMConfigurations;
         private List<HardwareConfiguration> _UXIMConfigurations;
         private List<HardwareConfiguration> _UXBM50Configurations;
+        private bool _configurationsRead;
         #endregion
 
         #region Public Properties
@@ -21,9 +22,9 @@ namespace BLayer.HW
         {
             get
             {
-                // An empty list triggers a read, and each read appends to all three lists. A type
-                // with no entries in the file triggers a read on every access.
-                if (_UXTMConfigurations.Count == 0)
+                // An empty list triggers a read, and each read appends to all three lists. The
+                // file is read only once, so a type with no entries does not trigger re-reads.
+                if (_UXTMConfigurations.Count == 0 && !_configurationsRead)
                 {
                     ReadHWConfigurations();
                 }
@@ -36,7 +37,7 @@ namespace BLayer.HW
         {
             get
             {
-                if (_UXIMConfigurations.Count == 0)
+                if (_UXIMConfigurations.Count == 0 && !_configurationsRead)
                 {
                     ReadHWConfigurations();
                 }
@@ -49,7 +50,7 @@ namespace BLayer.HW
         {
             get
             {
-                if (_UXBM50Configurations.Count == 0)
+                if (_UXBM50Configurations.Count == 0 && !_configurationsRead)
                 {
                     ReadHWConfigurations();
                 }
@@ -145,6 +146,7 @@ namespace BLayer.HW
                 _UXIMConfigurations = _UXIMConfigurations.OrderBy(o => o.Config).ToList();
                 _UXTMConfigurations = _UXTMConfigurations.OrderBy(o => o.Config).ToList();
                 _UXBM50Configurations = _UXBM50Configurations.OrderBy(o => o.Config).ToList();
+                _configurationsRead = true;
            
         }
         #endregion
