@@ -647,7 +647,7 @@ namespace BLayer.Misc
         {
             try
             {
-                System.IO.FileStream fs = new System.IO.FileStream(file,System.IO.FileMode.Open);
+                System.IO.FileStream fs = new System.IO.FileStream(file,System.IO.FileMode.Open,System.IO.FileAccess.Read,System.IO.FileShare.ReadWrite);
                 System.IO.BinaryReader br = new System.IO.BinaryReader(fs,System.Text.Encoding.ASCII);
                 if (!fs.CanRead)
                     throw new Exception("File opened but unable to cannot be read. Please remove the read attribute and try again");
@@ -692,7 +692,7 @@ namespace BLayer.Misc
         {
             try
             {
-                 System.IO.FileStream fs = new System.IO.FileStream(file,System.IO.FileMode.Open);
+                 System.IO.FileStream fs = new System.IO.FileStream(file,System.IO.FileMode.Open,System.IO.FileAccess.Read,System.IO.FileShare.ReadWrite);
                  System.IO.BinaryReader br = new System.IO.BinaryReader(fs,System.Text.Encoding.ASCII);
                  if (!fs.CanRead)
                      throw new Exception("File opened but unable to cannot be read. Please remove the read attribute and try again");
@@ -744,7 +744,7 @@ namespace BLayer.Misc
         {
             try
             {
-                System.IO.FileStream fs = new System.IO.FileStream(file,System.IO.FileMode.Open);
+                System.IO.FileStream fs = new System.IO.FileStream(file,System.IO.FileMode.Open,System.IO.FileAccess.Read,System.IO.FileShare.ReadWrite);
                 System.IO.BinaryReader br = new System.IO.BinaryReader(fs,System.Text.Encoding.ASCII);
                 if (!fs.CanRead)
                     throw new Exception("File opened but unable to cannot be read. Please remove the read attribute and try again");
