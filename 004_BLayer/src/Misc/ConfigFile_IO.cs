@@ -89,10 +89,10 @@ namespace BLayer.Misc
                     if (maxSize > MaxItems) maxSize = MaxItems;
 
                     int Index_Final = fileslist.GetLength(0) - 1;
-                    // With 10 files and maxSize 5, Index_Final is 9 and this is 3, so indexes 9
-                    // down to 3 (seven files) are read. With no files the loop does not run and an
+                    // With 10 files and maxSize 5, Index_Final is 9 and this is 5, so indexes 9
+                    // down to 5 (five files) are read. With no files the loop does not run and an
                     // empty array comes back.
-                    int Index_removeRange = Index_Final - maxSize - 1;
+                    int Index_removeRange = Index_Final - maxSize + 1;
                     if (Index_removeRange < 0) Index_removeRange = 0;
 
                     for (int idx = Index_Final; idx >= Index_removeRange; idx--)
@@ -160,7 +160,7 @@ namespace BLayer.Misc
                     if (maxSize > MaxItems) maxSize = MaxItems;
 
                     int Index_Final = fileslist.GetLength(0) - 1;
-                    int Index_removeRange = Index_Final - maxSize - 1;
+                    int Index_removeRange = Index_Final - maxSize + 1;
                     if (Index_removeRange < 0) Index_removeRange = 0;
 
                     for (int idx = Index_Final; idx >= Index_removeRange; idx--)
@@ -276,7 +276,8 @@ namespace BLayer.Misc
             get
             {
                 // Plain concatenation: C:\app\ plus MBX.mcfg gives C:\app\MBX.mcfg. Without the
-                // trailing backslash the two names run together.
+                // trailing backslash the two names run together. A rooted file name is used as is.
+                if (Path.IsPathRooted(IniFileName)) return (IniFileName);
                 return (this._FilePath + IniFileName);
             }
         }
@@ -413,8 +414,8 @@ namespace BLayer.Misc
 
         public void LoadMostRecentIniFile()
         {
-            // The stored _path replaces the file name, so IniFileFullPath afterwards prefixes the
-            // directory onto that value. A null result also leaves IniFileFilename null.
+            // The stored _path replaces the file name; IniFileFullPath uses it as is when it is a
+            // full path. A null result also leaves IniFileFilename null.
             this.IniFileFilename = GetMostRecentFile();
             if(this.IniFileFilename == null)
             {
