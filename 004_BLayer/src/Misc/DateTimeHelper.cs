@@ -11,14 +11,15 @@ namespace BLayer.Misc
         /// </summary>
         public static DataSet SetKindOnDateTimeValuesToUtc(DataSet ds)
         {
-            DataSet retSet = ds.Copy();
-            // The copied tables are removed and rebuilt one by one by the table overload.
-            retSet.Tables.Clear();
+            DataSet retSet = ds.Clone();
+            // The cloned tables keep their relations and are filled one by one from the table overload.
+            retSet.EnforceConstraints = false;
 
             for(int i=0;i<ds.Tables.Count;i++)
             {
-                retSet.Tables.Add(DateTimeHelper.SetKindOnDateTimeValuesToUtc(ds.Tables[i]));
+                retSet.Tables[i].Merge(DateTimeHelper.SetKindOnDateTimeValuesToUtc(ds.Tables[i]));
             }
+            retSet.EnforceConstraints = ds.EnforceConstraints;
             return retSet;
         }
 
