@@ -157,6 +157,7 @@ namespace BLayer.Misc
                 }
                 catch
                 {
+                    throw;
                 }
                 finally
                 {
