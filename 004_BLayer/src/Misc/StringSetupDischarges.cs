@@ -228,17 +228,19 @@ namespace BLayer.Misc
         }
 
         /// <summary>
-        /// This property is get-only. XmlSerializer fills its properties on the existing instance
-        /// created by the field initializer below.
+        /// XmlSerializer assigns this property on load. The field initializer below supplies the
+        /// default instance.
         /// </summary>
         public TimeToGoClass TimeToGo
         {
             get { return _TimeToGo; }
+            set { _TimeToGo = value; }
         }
 
         public DevStorageThresholdsClass DevStorageThresholds
         {
             get { return _DevStorageThresholds; }
+            set { _DevStorageThresholds = value; }
         }
 
         #endregion
