@@ -1051,8 +1051,7 @@ namespace BLayer.Misc
 
 		/// <summary>
 		/// Returns a copy of the first entry whose IpString matches exactly. If nothing matches, it
-		/// returns the last entry, or null when the list is empty, so callers cannot tell "not
-		/// found" from a match by the result.
+		/// returns null.
 		/// </summary>
 		public DiscoveryInfo FindIpConnection(string IpSelected)
 		{
@@ -1075,7 +1074,7 @@ namespace BLayer.Misc
 					}
 				}
 			}
-			return temp;
+			return null;
 		}
 
 		/// <summary>
