@@ -77,7 +77,7 @@ namespace BLayer.VOW.Entities
         {
             // The copy gets a new NodeID, so it is never the same node as the source, while Data
             // and the string list are cloned.
-            return new BatteryBO()
+            BatteryBO clone = new BatteryBO()
             {
                 NodeID = Guid.NewGuid(),
                 NodeName = this.NodeName,
@@ -85,7 +85,10 @@ namespace BLayer.VOW.Entities
                 VOWMgr = this.VOWMgr,
                 Data = (BatteryData)this.Data.Clone(),
                 m_strings = (CSynchronizedList<StringBO>)this.m_strings.Clone()
-            };          
+            };
+            clone.m_strings.OnItemAddedEvent += clone.m_strings_OnItemAddedEvent;
+            for (int j = 0; j < clone.m_strings.Count; j++) { clone.m_strings[j].BatteryBOParent = clone; }
+            return clone;
         }
     }
     #endregion
