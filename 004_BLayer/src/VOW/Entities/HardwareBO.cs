@@ -90,8 +90,8 @@ namespace BLayer.VOW.Entities
             // Sets up the event listeners on the synchronized lists so parent gets set to current HardwareBO            
             m_batteries.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<BatteryBO>>(m_batteries_OnItemAddedEvent);
             // These handlers stay on the list instances, not on the properties. If a list is
-            // replaced through its setter or by Clone, the new list has no handler, and items
-            // added to it later do not get their parent set.
+            // replaced through its setter, the new list has no handler, and items added to it
+            // later do not get their parent set. Clone attaches handlers to its copied lists.
             m_cells.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<CellBO>>(m_cells_OnItemAddedEvent);
             m_stringDischarges.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<StringDischargeBO>>(m_stringDischarges_OnItemAddedEvent);
             m_bams.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<BAMBO>>(m_bams_OnItemAddedEvent);
@@ -257,7 +257,7 @@ namespace BLayer.VOW.Entities
             // The copy gets a new NodeID, so it is a separate node and not an alias of this one.
             // LocationBOParent and NumCurrentCovsToProcess are not copied. The memo lists are also
             // left out, so the clone keeps the empty memo lists created by its constructor.
-            return new HardwareBO
+            HardwareBO clone = new HardwareBO
             {
                 NodeID = Guid.NewGuid(),
                 NodeName = this.NodeName,
@@ -273,6 +273,14 @@ namespace BLayer.VOW.Entities
                 m_activeSessions = (CSynchronizedList<ActiveSessionBO>)this.m_activeSessions.Clone(),                                
                 m_intertiers = (CSynchronizedList<IntertierBO>)m_intertiers.Clone()
             };
+            clone.m_batteries.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<BatteryBO>>(clone.m_batteries_OnItemAddedEvent);
+            clone.m_cells.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<CellBO>>(clone.m_cells_OnItemAddedEvent);
+            clone.m_stringDischarges.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<StringDischargeBO>>(clone.m_stringDischarges_OnItemAddedEvent);
+            clone.m_bams.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<BAMBO>>(clone.m_bams_OnItemAddedEvent);
+            clone.m_sams.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<SAMBO>>(clone.m_sams_OnItemAddedEvent);
+            clone.m_activeSessions.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<ActiveSessionBO>>(clone.m_activeSessions_OnItemAddedEvent);
+            clone.m_intertiers.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<IntertierBO>>(clone.m_intertiers_OnItemAddedEvent);
+            return clone;
         }
         #endregion
     }
