@@ -492,6 +492,7 @@ namespace BLayer.VOW.Entities
         /// <summary>
         /// Plain counts with no checks, so FilesTransferred is not held to be at most TotalFiles.
         /// </summary>
+        [Serializable()]
         public class TransferFileCounts
         {
             public int TotalFiles;
@@ -810,11 +811,11 @@ namespace BLayer.VOW.Entities
             retVal.m_commBps9600Baud = this.m_commBps9600Baud;
             retVal.m_commBps19200Baud = this.m_commBps19200Baud;
             retVal.m_commBps38400Baud = this.m_commBps38400Baud;
-            retVal.m_changeOfValuePace = 0;
-            retVal.m_commBaudRate = 0;
-            retVal.m_commTimeOut = 0;
-            retVal.m_srvContact = "";
-            retVal.m_srvPhNumbr = "";
+            retVal.m_changeOfValuePace = this.m_changeOfValuePace;
+            retVal.m_commBaudRate = this.m_commBaudRate;
+            retVal.m_commTimeOut = this.m_commTimeOut;
+            retVal.m_srvContact = this.m_srvContact;
+            retVal.m_srvPhNumbr = this.m_srvPhNumbr;
 
             retVal.m_str_sys_siteIdentifier = this.m_str_sys_siteIdentifier;
             retVal.m_val_sys_totalActiveAlarms = this.m_val_sys_totalActiveAlarms;
