@@ -178,6 +178,7 @@ namespace BLayer.VOW.Entities
 			d.VOWMgr = this.VOWMgr;
 			d.Data = (LocationData)this.Data.Clone();
             d.m_hardware = (CSynchronizedList<HardwareBO>)this.m_hardware.Clone();
+            d.m_hardware.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<HardwareBO>>(d.m_hardware_OnItemAddedEvent);
             return d;
         }
 
