@@ -224,6 +224,7 @@ namespace BLayer.VOW.Entities
             ret.m_val_sam_assignedStringID = this.m_val_sam_assignedStringID;
 
             ret.m_st_sam_operatingState = this.m_st_sam_operatingState;
+            ret.m_st_bam_operatingState = this.m_st_bam_operatingState;
 
             ret.m_val_sam_deviceType = this.m_val_sam_deviceType;
 
