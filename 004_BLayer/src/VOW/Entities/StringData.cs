@@ -168,6 +168,12 @@ namespace BLayer.VOW.Entities
             m_Event_maxCellToCellTemperatureDeviationExceeded = new EventData();
             m_Event_maxCellToAmbientTemperatureDeviationExceeded = new EventData();
             m_Event_thermalRunawayDetected = new EventData();
+            m_Event_thCellToAmbientTemperature = new EventData();
+            m_Event_thCellToCellTemperature = new EventData();
+            m_Event_thChargerCurrentLevel1 = new EventData();
+            m_Event_thChargerCurrentLevel2 = new EventData();
+            m_Event_equalizeMode = new EventData();
+            m_Event_offlineMode = new EventData();
             m_operatingModeAttributes = Enum_BatteryStringOperatingModeAttributes.FDM_NOTDEFINED;
             // BatteryID and ID are still zero at this point. StringOperatingModeType keeps its own
             // copies of the ids, so setting BatteryID or ID later does not change the ids carried
@@ -968,6 +974,7 @@ namespace BLayer.VOW.Entities
             copy.m_StringCurrent = m_StringCurrent;
             copy.m_Floatcurrent = m_Floatcurrent;
             copy.m_RippleCurrent = m_RippleCurrent;
+            copy.m_FrequencyIndex = m_FrequencyIndex;
             copy.m_CellMonoBlockVoltage = m_CellMonoBlockVoltage;
             copy.m_CellMonoBlockbaseLineResistance = m_CellMonoBlockbaseLineResistance;
             copy.m_val_bstg_NumberOfAmbientTemperatureProbes = m_val_bstg_NumberOfAmbientTemperatureProbes;
@@ -999,6 +1006,12 @@ namespace BLayer.VOW.Entities
             copy.m_Event_maxCellToCellTemperatureDeviationExceeded = (EventData)m_Event_maxCellToCellTemperatureDeviationExceeded.Clone();
             copy.m_Event_maxCellToAmbientTemperatureDeviationExceeded = (EventData)m_Event_maxCellToAmbientTemperatureDeviationExceeded.Clone();
             copy.m_Event_thermalRunawayDetected = (EventData)m_Event_thermalRunawayDetected.Clone();
+            copy.m_Event_thCellToAmbientTemperature = (EventData)m_Event_thCellToAmbientTemperature.Clone();
+            copy.m_Event_thCellToCellTemperature = (EventData)m_Event_thCellToCellTemperature.Clone();
+            copy.m_Event_thChargerCurrentLevel1 = (EventData)m_Event_thChargerCurrentLevel1.Clone();
+            copy.m_Event_thChargerCurrentLevel2 = (EventData)m_Event_thChargerCurrentLevel2.Clone();
+            copy.m_Event_equalizeMode = (EventData)m_Event_equalizeMode.Clone();
+            copy.m_Event_offlineMode = (EventData)m_Event_offlineMode.Clone();
             copy.m_Enable_StringCurrentMonitoring = m_Enable_StringCurrentMonitoring;
             copy.m_Enable_FloatCurrentMonitoring = m_Enable_FloatCurrentMonitoring;
             copy.m_Enable_RippleCurrentMonitoring = m_Enable_RippleCurrentMonitoring;
