@@ -177,7 +177,7 @@ namespace BLayer.VOW.Entities
         {
             // Gets a new Guid and copies Data and the location list; the parent and Payload are
             // not carried over.
-            return new CustomerBO()
+            CustomerBO clone = new CustomerBO()
             {
                 NodeID = Guid.NewGuid(),
                 NodeName = this.NodeName,
@@ -186,6 +186,8 @@ namespace BLayer.VOW.Entities
                 Data = (CustomerData)this.Data.Clone(),
                 m_locations = (CSynchronizedList<LocationBO>)this.m_locations.Clone()
             };
+            clone.m_locations.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<LocationBO>>(clone.m_locations_OnItemAddedEvent);
+            return clone;
         }
         #endregion
     } // end class CustomerBO
