@@ -50,6 +50,7 @@ namespace CustomUIControls1
         protected CustomFoldingPanelControl m_ParentControl = null;
         private CustomFoldingPanelControl m_ChildControl = null;
         private Bitmap BackBuffer;
+        private Image m_hostBackgroundImage = null;
         //.............................................................
         //  Constructor
         //.............................................................
@@ -187,19 +188,23 @@ namespace CustomUIControls1
         private void OnPaint(object sender, PaintEventArgs e)
         {
             // Needs a host. A panel painted or loaded without a parent throws here.
-            if (this.Parent.BackgroundImage != null)
+            if (this.Parent.BackgroundImage != null && this.Parent.BackgroundImage != m_hostBackgroundImage)
             {
 
                 this.BackgroundImageLayout = ImageLayout.Tile;
                 // The host's image is tiled under the panel, so the rounded corners blend with the
                 // host.
-                this.BackgroundImage = new Bitmap(this.Parent.BackgroundImage);
+                Image oldImage = this.BackgroundImage;
+                m_hostBackgroundImage = this.Parent.BackgroundImage;
+                this.BackgroundImage = new Bitmap(m_hostBackgroundImage);
+                if (oldImage != null)
+                    oldImage.Dispose();
             }
 
             Graphics g = Graphics.FromImage(BackBuffer);
             SetupBrushGradients(this.ClientRectangle);
             DrawGelBoxes(ref g);
-            e.Graphics.DrawImage(BackBuffer, e.ClipRectangle);
+            e.Graphics.DrawImage(BackBuffer, e.ClipRectangle, e.ClipRectangle, GraphicsUnit.Pixel);
 
             // Runs on every paint, so the inner controls' visibility always follows the current
             // fold state.
@@ -234,10 +239,10 @@ namespace CustomUIControls1
             // ask child control to resize itself
             if (m_ChildControl != null)
             {
-                m_ChildControl.ResizeWindow();
                 // Places the follower directly below this panel's new bottom edge. Folding pulls
                 // the chain up and unfolding pushes it down.
                 m_ChildControl.Top = this.Top + this.Height;
+                m_ChildControl.ResizeWindow();
                 m_ChildControl.Update();
                 m_ChildControl.Invalidate();
             }
