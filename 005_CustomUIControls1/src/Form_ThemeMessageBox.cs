@@ -138,8 +138,8 @@ namespace CustomUIControls1
             txtStatus.WordWrap = true;
             // The ThemeButton names must equal the PictureBox names, because OnClick1 and
             // SetResult compare against these strings.
-            btn1Theme = new ThemeButton(btn1, "Ok");
-            btn2Theme = new ThemeButton(btn2, "Cancel");
+            btn1Theme = new ThemeButton(btn1, "Cancel");
+            btn2Theme = new ThemeButton(btn2, "Ok");
             btn3Theme = new ThemeButton(btn3, "");
             btn4Theme = new ThemeButton(btn4, "");
             btn1Theme.Name = "btn1";
