@@ -80,12 +80,15 @@ namespace CustomUIControls1
 
         /// <summary>
         /// Only stores a pixel position; Percentage is recomputed on the next paint. For example,
-        /// width 134, W 5 and percent 0.5 give 7.5 + 67 − 7.5 = 67. The clamp branches read
+        /// width 134, W 5 and percent 0.5 give 7.5 + 115.5 × 0.5 ≈ 65. The clamp branches read
         /// _SliderImage, so it must already be set.
         /// </summary>
         public void SetSlider(float percent)
         {
-            _tempPosition.X = (int)(_start + this.Width * percent - W * 1.5);
+            _Barwidth = (this.Width - W * 2);
+            _Inc = _Barwidth / _TickNumber;
+            _start = W * 1.5f;
+            _tempPosition.X = (int)(_start + (_Inc * _TickNumber - 1 - _start) * percent);
             _tempPosition.Y = this.Height / 2;
 
             if (_tempPosition.X < W * 1.5f)
@@ -235,8 +238,8 @@ namespace CustomUIControls1
                 _SliderPos.Y = _middle - (_SliderImage.Height / 2);
                 _SliderPos.X -= (_SliderImage.Width / 2);
 
-                // Beyond the left limit the fraction is 0, and beyond _Inc × _TickNumber it is 1.
-                if (_SliderPos.X < W * 1.5f)
+                // A centre left of _start gives 0, and a left edge beyond _Inc × _TickNumber gives 1.
+                if (_SliderPos.X + (_SliderImage.Width / 2) < W * 1.5f)
                 {
                     _SliderPos.X = (int)(W * 1.5f) - (_SliderImage.Width / 2);
                     _Percentage = 0.0f;
@@ -248,9 +251,9 @@ namespace CustomUIControls1
                 }
                 else
                 {
-                    // Uses the thumb's left edge over len. For example, x 50 gives 50 / 115.5 ≈
-                    // 0.433; anything above 1 is capped below.
-                    _Percentage = (_SliderPos.X) / len;
+                    // Uses the thumb's centre past _start over len. For example, a centre of 50
+                    // gives 42.5 / 115.5 ≈ 0.368; anything above 1 is capped below.
+                    _Percentage = (_SliderPos.X + _SliderImage.Width / 2 - _start) / len;
                 }
 
                 if (_Percentage > 1.0f) _Percentage = 1.0f;
