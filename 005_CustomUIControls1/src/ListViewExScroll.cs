@@ -35,12 +35,12 @@ namespace CustomUIControls1
             }
 
             // This comes after the check above, which has already cleared the flag for this same
-            // message. Ending any scrollbar interaction turns automatic scrolling back on,
-            // whatever position was reached.
+            // message. Ending a scrollbar interaction turns automatic scrolling back on only
+            // when the last row is fully in view.
             if (m.Msg == WM_VSCROLL && m.WParam == SB_ENDSCROLL)
             {
                 // User dragged the scrollbar and reached the bottom
-                _scrollable = true;
+                _scrollable = Items.Count == 0 || Items[Items.Count - 1].Bounds.Bottom <= ClientRectangle.Bottom;
             }
 
             // The base list view is handed a focus-loss message in place of focus-gain.
