@@ -362,10 +362,13 @@ namespace CustomUIControls1
                 int list_size = NewChildName.GetLength(0);
                 int v = NewChildName.GetLength(0);
                 int[] MenuItemIndex = new int[v];
-                // Old entries stay in menu_indexes, so a new name equal to an old one throws in
+                // Old entries under this parent are removed from menu_indexes below, before the
+                // new children are added. A new name equal to another remaining entry throws in
                 // AddMenuHandlers. The catch then stops adding the remaining children.
                 MenuHoverInfo[] MyValues = new MenuHoverInfo[menu_indexes.Count];
                 menu_indexes.Values.CopyTo(MyValues, 0);
+                string[] MyKeys = new string[menu_indexes.Count];
+                menu_indexes.Keys.CopyTo(MyKeys, 0);
                 MenuHoverInfo[] renamed_values = new MenuHoverInfo[v];
                 v = 0;
 
@@ -373,11 +376,12 @@ namespace CustomUIControls1
                 // names. More would overflow renamed_values, and fewer leave null entries that
                 // throw below. Example: old children with indexes 3 and 4 hand 3 and 4 to the two
                 // new names, in the dictionary's enumeration order.
-                for (i = 0; i < menu_indexes.Count; i++)
+                for (i = 0; i < MyValues.Length; i++)
                 {
                     if (MyValues[i]._ParentName.CompareTo(ParentName) == 0)
                     {
                         renamed_values[v++] = MyValues[i];
+                        menu_indexes.Remove(MyKeys[i]);
                     }
                 }
 
