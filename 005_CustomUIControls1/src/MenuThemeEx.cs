@@ -64,8 +64,11 @@ namespace CustomUIControls1
             foreach (ToolStripMenuItem topitem in menu.Items)
             {
                 topitem.DropDown.Renderer = new ThemedMenuRenderer();
-                foreach (ToolStripMenuItem subitem in topitem.DropDownItems)
+                foreach (ToolStripItem dropitem in topitem.DropDownItems)
                 {
+                    ToolStripMenuItem subitem = dropitem as ToolStripMenuItem;
+                    if (subitem == null)
+                        continue;
                     if (subitem.Name == null || subitem.Name.Length < 1)
                     {
                         subitem.Name = string.Format("subitem_{0}", cnt);
