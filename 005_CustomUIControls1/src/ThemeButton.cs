@@ -167,13 +167,17 @@ namespace CustomUIControls1
 
             set
             {
-                // Only a picture box is repainted here; for a standard button the new text appears
-                // on its next repaint.
+                // A picture box is repainted here; a standard button also takes the new text in
+                // its own Text property, which repaints it.
                 _text = value;
 
                 if (thisType == ButtonType.PictureBoxButton)
                 {
                     _pbtn.Invalidate();
+                }
+                else
+                {
+                    _btn.Text = _text;
                 }
             }
         }
