@@ -70,7 +70,7 @@ int x1,       // x-coord of upper-left corner of rectangle,
         );
 
         [DllImport("Gdi32.dll", CharSet = CharSet.Auto, SetLastError = true)]
-        internal static extern Boolean CreateRoundRectRgn(
+        internal static extern IntPtr CreateRoundRectRgn(
     int x1,       // x-coord of upper-left corner of rectangle, 
     int y1,       // y-coord of upper-left corner of rectangle
     int x2,       // x-coord of lower-right corner of rectangle
@@ -117,7 +117,8 @@ int x1,       // x-coord of upper-left corner of rectangle,
 
         public Boolean RoundRectRgn(int x1, int y1, int x2, int y2, int x3, int y3)
         {
-            Boolean b_results = CreateRoundRectRgn(x1,y1,x2,y2,x3,y3);
+            _hRgn = CreateRoundRectRgn(x1,y1,x2,y2,x3,y3);
+            Boolean b_results = _hRgn != System.IntPtr.Zero;
             return b_results;
 
 
