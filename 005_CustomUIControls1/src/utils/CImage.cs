@@ -109,8 +109,11 @@ namespace CustomUIControls1.utils
             }
             set
             {
-                // Only the flag changes here. The animator subscription is neither started nor
-                // stopped.
+                // The animator subscription is stopped or started to follow the flag.
+                if( m_bmp != null && m_isAnimating && !value )
+                    ImageAnimator.StopAnimate( m_bmp, new EventHandler( FrameChanged ) );
+                else if( m_bmp != null && !m_isAnimating && value && ImageAnimator.CanAnimate( m_bmp ) )
+                    ImageAnimator.Animate( m_bmp, new EventHandler( FrameChanged ) );
                 m_isAnimating = value;
             }
         }
