@@ -111,8 +111,8 @@ namespace DataLayer
                 CDB.Instance.Open();
 
                 var conn = CDB.Instance.Adapters.adpStringHistoryCellRes.SelectCommand.Connection;
-                // IDs are ints formatted into the SQL; rows come newest first by RecordTime.
-                String strQuery = string.Format("Select InternalResistance from StringHistoryCellRes WHERE (BatteryID = {0}) and (StringID = {1}) ORDER BY RecordTime DESC", BatteryID, StringID);
+                // IDs are ints formatted into the SQL; only the newest RecordTime is read, in CellIndex order.
+                String strQuery = string.Format("Select InternalResistance from StringHistoryCellRes WHERE (BatteryID = {0}) and (StringID = {1}) and (RecordTime = (Select MAX(RecordTime) from StringHistoryCellRes WHERE (BatteryID = {0}) and (StringID = {1}))) ORDER BY RecordTime DESC, CellIndex ASC", BatteryID, StringID);
                 OleDbCommand selectCommand = new OleDbCommand(strQuery, conn);
 
                 OleDbDataReader reader = selectCommand.ExecuteReader();
@@ -124,8 +124,8 @@ namespace DataLayer
                         int nValue = (int)reader.GetInt32(0);
                         Values.Add((double)nValue);
                         // Stops after CellCount values, so a CellCount of 0 or below still returns
-                        // the newest row. Rows are in RecordTime order only, so cells within one
-                        // time are in no set order.
+                        // the newest row. Rows come from the newest RecordTime only, ordered by
+                        // CellIndex.
                         if (++i >= CellCount)
                             break;
                     }
