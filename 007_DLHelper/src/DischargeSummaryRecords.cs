@@ -58,6 +58,11 @@ namespace DLHelper
             {
                 Debug.WriteLine("ReadDischargeEvents Exception: " + ex.Message);
             }
+            finally
+            {
+                if (conn != null && conn.State == ConnectionState.Open)
+                    conn.Close();
+            }
 
             return Details;
         }
@@ -462,9 +467,10 @@ namespace DLHelper
                             detailCommand.ExecuteNonQuery();
                         }
 
-                        // ActualTime is the scheduled eventID turned into local time, not the time
-                        // of the row that triggered it.
-                        DateTime localTime = eventID.ToLocalTime(); //UTC -> Kind or Local...then stoed on database
+                        // In time mode ActualTime is the scheduled eventID turned into local time,
+                        // not the time of the row that triggered it. In deviation mode it is the
+                        // triggering row's time.
+                        DateTime localTime = (UseOVDeviation ? DateTime.SpecifyKind(time, DateTimeKind.Utc) : eventID).ToLocalTime(); //UTC -> Kind or Local...then stoed on database
                         // The ID is used and then incremented, so snapshots are numbered 1, 2, 3
                         // and so on.
                         DischargesSummaryDetailData ds1 = new DischargesSummaryDetailData(currentSummaryDetailID++); //returns current then increments
@@ -585,7 +591,7 @@ namespace DLHelper
                     NewIntervalTime = NewIntervalTime.Add(time.Subtract(StartDateTime));
                 }
 
-                DateTime localTime2 = eventID.ToLocalTime(); //UTC -> Kind or Local...then stoed on database
+                DateTime localTime2 = (UseOVDeviation ? DateTime.SpecifyKind(time, DateTimeKind.Utc) : eventID).ToLocalTime(); //UTC -> Kind or Local...then stoed on database
                 DischargesSummaryDetailData ds2 = new DischargesSummaryDetailData(currentSummaryDetailID);
                 ds2.OverAllVoltage = OverAllVoltage;
                 ds2.StringCurrent = StringCurrent;
