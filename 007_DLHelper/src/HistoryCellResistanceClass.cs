@@ -99,28 +99,35 @@ namespace DLHelper
             OleDbTransaction transaction;
 
             connection = RawSqlDataHelperClass.OpenNewConnection();
-            transaction = connection.BeginTransaction();
-
-            CellResHistRecords Record = new CellResHistRecords();
-
-            GetStringResHistoryRecord(BatteryID, StringID, RecordTime, ref transaction, out Record);
-
-
-            transaction.Commit();
-
-            // CellResHistRecord is a class, so changing r changes the object held in
-            // Record.CellData.
-            foreach (CellResHistRecords.CellResHistRecord r in Record.CellData)
+            try
             {
-                if (r.InterCellResistance == NotANumber)
-                    r.InterCellResistance = null;
-                if (r.InternalResistance == NotANumber)
-                    r.InternalResistance = null;
+                transaction = connection.BeginTransaction();
+
+                CellResHistRecords Record = new CellResHistRecords();
+
+                GetStringResHistoryRecord(BatteryID, StringID, RecordTime, ref transaction, out Record);
+
+
+                transaction.Commit();
+
+                // CellResHistRecord is a class, so changing r changes the object held in
+                // Record.CellData.
+                foreach (CellResHistRecords.CellResHistRecord r in Record.CellData)
+                {
+                    if (r.InterCellResistance == NotANumber)
+                        r.InterCellResistance = null;
+                    if (r.InternalResistance == NotANumber)
+                        r.InternalResistance = null;
+                }
+
+
+
+                return Record;
             }
-
-
-
-            return Record;
+            finally
+            {
+                connection.Close();
+            }
         }
 
         /// <summary>
@@ -200,25 +207,32 @@ namespace DLHelper
             OleDbTransaction transaction;
 
             connection = RawSqlDataHelperClass.OpenNewConnection();
-            transaction = connection.BeginTransaction();
-
-            IntertierResHistRecords Record = new IntertierResHistRecords();
-
-            GetStringIntertierResHistoryRecord(BatteryID, StringID, RecordTime, ref transaction, out Record);
-
-            transaction.Commit();
-
-            // Iterates a copy made by CellDataArray; the elements are the same objects, so setting
-            // null still changes the stored records.
-            foreach (IntertierResHistRecords.IntertierResHistRecord r in Record.CellDataArray)
+            try
             {
-                if (r.IntertierResistance == NotANumber)
-                {
-                    r.IntertierResistance = null;
-                }
-            }
+                transaction = connection.BeginTransaction();
 
-            return Record;
+                IntertierResHistRecords Record = new IntertierResHistRecords();
+
+                GetStringIntertierResHistoryRecord(BatteryID, StringID, RecordTime, ref transaction, out Record);
+
+                transaction.Commit();
+
+                // Iterates a copy made by CellDataArray; the elements are the same objects, so setting
+                // null still changes the stored records.
+                foreach (IntertierResHistRecords.IntertierResHistRecord r in Record.CellDataArray)
+                {
+                    if (r.IntertierResistance == NotANumber)
+                    {
+                        r.IntertierResistance = null;
+                    }
+                }
+
+                return Record;
+            }
+            finally
+            {
+                connection.Close();
+            }
         }
 
         /// <summary>
