@@ -86,10 +86,18 @@ namespace DLHelper
 
             CellHistRecords Record = new CellHistRecords();
 
-            GetStringHistoryCellDataRecord(BatteryID, StringID, RecordTime, ref transaction, out Record);
+            try
+            {
+                GetStringHistoryCellDataRecord(BatteryID, StringID, RecordTime, ref transaction, out Record);
 
 
-            transaction.Commit();
+                transaction.Commit();
+            }
+            finally
+            {
+                if (connection.State == ConnectionState.Open)
+                    connection.Close();
+            }
 
             foreach (CellHistRecords.CellHistRecord r in Record.CellDataArray)
             {
@@ -380,6 +388,7 @@ namespace DLHelper
 
             OleDbDataReader reader = null;
             OleDbCommand cmd;
+            OleDbConnection connection = null;
 
             // The Unspecified check runs before the try block, so this exception reaches the
             // caller rather than being logged.
@@ -396,7 +405,6 @@ namespace DLHelper
             try
             {
 
-                OleDbConnection connection;
                 OleDbTransaction transaction;
 
                 connection = RawSqlDataHelperClass.OpenNewConnection();
@@ -433,6 +441,8 @@ namespace DLHelper
             {
                 if (reader != null)
                     reader.Close();
+                if ((connection != null) && (connection.State == ConnectionState.Open))
+                    connection.Close();
             }
 
             return record;
