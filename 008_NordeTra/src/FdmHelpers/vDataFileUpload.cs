@@ -87,10 +87,10 @@ namespace NordeTra.FdmHelpers
           int len = 0;
           sbyte* fname;
           System.IntPtr strptr = new System.IntPtr();  
-          strptr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(this._fileName);
+          strptr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(this._fileName ?? String.Empty);
           fname = (sbyte*)strptr.ToPointer();
           // Names under 13 characters copy exactly their length. Any longer name copies 14 bytes.
-          len = (this._fileName.Length < 13 ? this._fileName.Length : 14);
+          len = (this._fileName == null ? 0 : (this._fileName.Length < 13 ? this._fileName.Length : 14));
           Module1.memcpy(&ptrStruct->filename, fname, (uint)len);
           // Freed only after the memcpy above, which still reads from this buffer.
           System.Runtime.InteropServices.Marshal.FreeHGlobal(strptr);
