@@ -24,7 +24,11 @@ namespace NordeTra.FdmHelpers
 
 		unsafe void ReleaseData()
 		{
-		  Module1.delete((void*)this.pData);
+		  if (this.pData != null)
+		  {
+		    Module1.delete((void*)this.pData);
+		    this.pData = null;
+		  }
 		}
 
 		/// <summary>
