@@ -41,8 +41,9 @@ namespace NordeTra.FdmHelpers
 
 					int valueSize;//MAX_SERVER_PHONE_NUMBER_SIZE
 					// At most 10 ANSI bytes go into the buffer. With a shorter string, the
-					// remaining buffer bytes keep whatever they held before.
+					// remaining buffer bytes are left as zero.
 					if(value.Length > 10) valueSize = 10; else valueSize = value.Length;
+					Array.Clear(_ServerPhoneNumber, 0, _ServerPhoneNumber.Length);
 
 					for(int i = 0; i<valueSize;i++)
 					{
@@ -74,6 +75,7 @@ namespace NordeTra.FdmHelpers
 
 					int valueSize;//MAX_SERVER_CONTACT_SIZE
 					if(value.Length > 8) valueSize = 8; else valueSize = value.Length;
+					Array.Clear(_Contact, 0, _Contact.Length);
 					for(int i = 0; i<valueSize;i++)
 					{
 						_Contact[i]= (byte)(*(pAsAnsiTmp+i));
