@@ -86,11 +86,15 @@ namespace PelnoRen
         }
         /// <summary>
         /// Frees the block taken in the constructor; after this any property that reads pData
-        /// touches freed memory.
+        /// dereferences a null pointer.
         /// </summary>
         unsafe private void tx()
         {
-            Module1.delete((void*)pData);
+            if (pData != null)
+            {
+                Module1.delete((void*)pData);
+                pData = null;
+            }
         }
         [SuppressMessage("Microsoft.Portability", "CA1902:AvoidTypesThatRequireJitOptimizationInPartiallyTrustedCode")]
         unsafe public byte[] ByteData
