@@ -144,7 +144,7 @@ namespace SystemController
     
         /// <summary>
         /// On an empty list the indexer throws and an empty packet is returned. The read lock is
-        /// then not released.
+        /// then released.
         /// </summary>
         [MethodImpl(MethodImplOptions.Synchronized)]
         public PacketData GetCommand()
@@ -162,6 +162,7 @@ namespace SystemController
             }
 	        catch (Exception)
 	        {
+                m_lock.ReadRelease();
                 return reval;                
             }
         
@@ -180,13 +181,13 @@ namespace SystemController
             {
                 for (int iCnt=0; iCnt < _StatusFifo.Count ; iCnt++)
                 {
-                    _Packet = _StatusFifo[iCnt];
-                    if (CmdID == _Packet.CmdID)
+                    PacketData _Entry = _StatusFifo[iCnt];
+                    if (CmdID == _Entry.CmdID)
                     {
                         _StatusFifo.RemoveAt(iCnt);
-                        // Returns while the read lock is still held; only the no-match path
-                        // releases it.
-                        return _Packet;
+                        // Releases the read lock before returning the match.
+                        m_lock.ReadRelease();
+                        return _Entry;
                     }
                 }
             }
