@@ -42,7 +42,7 @@ namespace SystemController.FDM_ReportsClasses
                         fieldOffset = m_DiagnosticsOfCell__val_cell_internalResistance.FieldOffset;
                         fieldWidth = m_DiagnosticsOfCell__val_cell_internalResistance.FieldWidth;
                         resultArray = new ushort[fieldWidth];
-                        vError = (V_ErrorCodes)client.readCache(resultArray, readOffset, (byte)fieldOffset, cellID, fieldWidth);
+                        vError = (V_ErrorCodes)client.readCache(resultArray, m_DiagnosticsOfCell__val_cell_internalResistance.ReportID, (byte)fieldOffset, cellID, fieldWidth);
                         // A zero in the cache means no diagnostic value is present, so the
                         // existing value is kept rather than overwritten with zero.
                         if (0 != resultArray[0])
@@ -51,7 +51,7 @@ namespace SystemController.FDM_ReportsClasses
                         fieldOffset = m_DiagnosticsOfCell__val_cell_interCellResistance.FieldOffset;
                         fieldWidth = m_DiagnosticsOfCell__val_cell_interCellResistance.FieldWidth;
                         resultArray = new ushort[fieldWidth];
-                        vError = (V_ErrorCodes)client.readCache(resultArray, readOffset, (byte)fieldOffset, cellID, fieldWidth);
+                        vError = (V_ErrorCodes)client.readCache(resultArray, m_DiagnosticsOfCell__val_cell_interCellResistance.ReportID, (byte)fieldOffset, cellID, fieldWidth);
                         if (0 != resultArray[0])
                             cellBO.Data.DiagIntercellResistance = resultArray[0];
                     }
@@ -665,10 +665,11 @@ namespace SystemController.FDM_ReportsClasses
                                         break;
                                     }
                             }
-                            // This result replaces vError. A failure here ends the batch loop
-                            // through the check below, but not the current string loop, which goes
-                            // on to the next string and may overwrite the error.
+                            // This result replaces vError. A failure here ends the current string
+                            // loop, and the check below then ends the batch loop.
                             vError = Strings_AlarmsConfig.Write_AlarmConfigOfString_IndividualThresholdsEnables(client, stringBO.AlarmData, stringBO.Data.MMX, true);
+                            if (V_ErrorCodes.V_OK != vError)
+                                break;
                         }
                     }
                     // Stops processing further batches after any failure. Earlier writes stay
