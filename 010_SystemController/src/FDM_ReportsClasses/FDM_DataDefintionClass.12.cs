@@ -209,7 +209,7 @@ namespace SystemController.FDM_ReportsClasses
                 mem = new ushort[1];
                 n_ReportFieldWidth = 1;
                 err = (V_ErrorCodes)client.readCache(mem, n_ReportID, (byte)n_ReportFieldOffset, MMX, n_ReportFieldWidth);
-                info.FloatCurrentMultiplier = 5000;
+                info.FloatCurrentMultiplier = mem[0];
 
                 n_ReportID = m_ConfigurationOfString__val_bstg_rippleCTMultiplier.ReportID;
                 n_ReportFieldOffset = m_ConfigurationOfString__val_bstg_rippleCTMultiplier.FieldOffset;
