@@ -334,6 +334,7 @@ namespace SystemController.FDM_ReportsClasses
                 // Starts at vNoError and is passed by reference into every ReadString call. Each
                 // string field can therefore report its own failure through it.
                 V_ErrorCodes err = (V_ErrorCodes)V_ErrorCodes.vNoError;
+                V_ErrorCodes firstErr = V_ErrorCodes.vNoError;
                 ushort reportNum, dataOffset, numWords;
                 UInt16[] rspBuf;
 
@@ -353,6 +354,7 @@ namespace SystemController.FDM_ReportsClasses
                 /// Company Name
                 //////////////////////////////////////////////////////
                 bool cont = (V_ErrorCodes.vNoError == err);
+                if (!cont && V_ErrorCodes.vNoError == firstErr) firstErr = err;
                 // Every string field is read even after an earlier one failed. The reads are not
                 // chained the way the baseline dates are.
                 reportNum = m_StringStartupInformation__str_bstg_startupCompanyName.ReportID;
@@ -365,6 +367,7 @@ namespace SystemController.FDM_ReportsClasses
                 /// Company Address
                 //////////////////////////////////////////////////////
                 cont = (V_ErrorCodes.vNoError == err);
+                if (!cont && V_ErrorCodes.vNoError == firstErr) firstErr = err;
                 reportNum = m_StringStartupInformation__str_bstg_startupCompanyStreetAddress.ReportID;
                 dataOffset = m_StringStartupInformation__str_bstg_startupCompanyStreetAddress.FieldOffset;
                 numWords = m_StringStartupInformation__str_bstg_startupCompanyStreetAddress.FieldWidth;
@@ -375,6 +378,7 @@ namespace SystemController.FDM_ReportsClasses
                 /// Company City
                 //////////////////////////////////////////////////////
                 cont = (V_ErrorCodes.vNoError == err);
+                if (!cont && V_ErrorCodes.vNoError == firstErr) firstErr = err;
                 reportNum = m_StringStartupInformation_004__str_bstg_startupCompanyCity.ReportID;
                 dataOffset = m_StringStartupInformation_004__str_bstg_startupCompanyCity.FieldOffset;
                 numWords = m_StringStartupInformation_004__str_bstg_startupCompanyCity.FieldWidth;
@@ -385,6 +389,7 @@ namespace SystemController.FDM_ReportsClasses
                 /// Company State
                 //////////////////////////////////////////////////////
                 cont = (V_ErrorCodes.vNoError == err);
+                if (!cont && V_ErrorCodes.vNoError == firstErr) firstErr = err;
                 reportNum = m_StringStartupInformation_004__str_bstg_startupCompanyState.ReportID;
                 dataOffset = m_StringStartupInformation_004__str_bstg_startupCompanyState.FieldOffset;
                 numWords = m_StringStartupInformation_004__str_bstg_startupCompanyState.FieldWidth;
@@ -395,6 +400,7 @@ namespace SystemController.FDM_ReportsClasses
                 /// Company ZipCode
                 //////////////////////////////////////////////////////
                 cont = (V_ErrorCodes.vNoError == err);
+                if (!cont && V_ErrorCodes.vNoError == firstErr) firstErr = err;
                 reportNum = m_StringStartupInformation_004__str_bstg_startupCompanyZipCode.ReportID;
                 dataOffset = m_StringStartupInformation_004__str_bstg_startupCompanyZipCode.FieldOffset;
                 numWords = m_StringStartupInformation_004__str_bstg_startupCompanyZipCode.FieldWidth;
@@ -405,6 +411,7 @@ namespace SystemController.FDM_ReportsClasses
                 /// Engineer Phone
                 //////////////////////////////////////////////////////
                 cont = (V_ErrorCodes.vNoError == err);
+                if (!cont && V_ErrorCodes.vNoError == firstErr) firstErr = err;
                 reportNum = m_StringStartupInformation_004__str_bstg_startupEngineerPhoneNumber.ReportID;
                 dataOffset = m_StringStartupInformation_004__str_bstg_startupEngineerPhoneNumber.FieldOffset;
                 numWords = m_StringStartupInformation_004__str_bstg_startupEngineerPhoneNumber.FieldWidth;
@@ -416,6 +423,7 @@ namespace SystemController.FDM_ReportsClasses
                 /// Engineer Email
                 //////////////////////////////////////////////////////
                 cont = (V_ErrorCodes.vNoError == err);
+                if (!cont && V_ErrorCodes.vNoError == firstErr) firstErr = err;
                 reportNum = m_StringStartupInformation_005__str_bstg_startEngineerEMailAddress.ReportID;
                 dataOffset = m_StringStartupInformation_005__str_bstg_startEngineerEMailAddress.FieldOffset;
                 numWords = m_StringStartupInformation_005__str_bstg_startEngineerEMailAddress.FieldWidth;
@@ -426,6 +434,7 @@ namespace SystemController.FDM_ReportsClasses
                 /// PO Number
                 //////////////////////////////////////////////////////
                 cont = (V_ErrorCodes.vNoError == err);
+                if (!cont && V_ErrorCodes.vNoError == firstErr) firstErr = err;
                 reportNum = m_StringStartupInformation_005__str_bstg_startupPOnumber.ReportID;
                 dataOffset = m_StringStartupInformation_005__str_bstg_startupPOnumber.FieldOffset;
                 numWords = m_StringStartupInformation_005__str_bstg_startupPOnumber.FieldWidth;
@@ -436,6 +445,7 @@ namespace SystemController.FDM_ReportsClasses
                 /// Startup Date/Time
                 //////////////////////////////////////////////////////
                 cont = (V_ErrorCodes.vNoError == err);
+                if (!cont && V_ErrorCodes.vNoError == firstErr) firstErr = err;
                 // The startup date is read with readCache, as two words like the baseline dates.
                 // Its result replaces whatever `err` held from the string reads.
                 reportNum = m_StringStartupInformation_005__val_bstg_tm_startupDate.ReportID;
@@ -456,6 +466,7 @@ namespace SystemController.FDM_ReportsClasses
                 /// String Commissioning Status
                 //////////////////////////////////////////////////////
                 cont = (V_ErrorCodes.vNoError == err);
+                if (!cont && V_ErrorCodes.vNoError == firstErr) firstErr = err;
                 reportNum = m_StringStartupInformation_005__st_bstg_commissionedStatus.ReportID;
                 dataOffset = m_StringStartupInformation_005__st_bstg_commissionedStatus.FieldOffset;
                 numWords = m_StringStartupInformation_005__st_bstg_commissionedStatus.FieldWidth;
@@ -469,11 +480,12 @@ namespace SystemController.FDM_ReportsClasses
                 // becomes the enum value cast from whatever is in rspBuf[0].
                 info.CommissionedStatus = (EnumStringCommissionedStatus)(int)rspBuf[0];
                 cont = (V_ErrorCodes.vNoError == err);
+                if (!cont && V_ErrorCodes.vNoError == firstErr) firstErr = err;
 
 
-                // Reports only the status-field read. Earlier failures in this method are
-                // overwritten by it.
-                return err;
+                // Reports the first failed read in this method, or vNoError if every read
+                // succeeded.
+                return firstErr;
             }
 
             /// <summary>
