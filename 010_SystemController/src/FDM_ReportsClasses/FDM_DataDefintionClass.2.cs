@@ -319,6 +319,8 @@ namespace SystemController.FDM_ReportsClasses
                 q = m_AlarmCnf__AlarmEnableOnStringSetB.FieldOffset;
                 r = m_AlarmCnf__AlarmEnableOnStringSetB.FieldWidth;
                 ret = (PelnoRen.V_ErrorCodes)client.readCache(data, m, (byte)q, MMX, r);
+                if (PelnoRen.V_ErrorCodes.ERROR_00_SUCCESS != ret)
+                    return ret;
                 FdmHelpers.vHelper_AlarmEnableOnStringSetB g = new FdmHelpers.vHelper_AlarmEnableOnStringSetB();
                 g.RawData = data[0];
 
@@ -340,6 +342,8 @@ namespace SystemController.FDM_ReportsClasses
                 q = m_AlarmCnf__AlarmContactOnStringSetB.FieldOffset;
                 r = m_AlarmCnf__AlarmContactOnStringSetB.FieldWidth;
                 ret = (PelnoRen.V_ErrorCodes)client.readCache(data, m, (byte)q, MMX, r);
+                if (PelnoRen.V_ErrorCodes.ERROR_00_SUCCESS != ret)
+                    return ret;
                 FdmHelpers.vHelper_AlarmContactOnStringSetB f = new FdmHelpers.vHelper_AlarmContactOnStringSetB();
                 f.RawData = data[0];
 
