@@ -386,22 +386,21 @@ namespace SystemController.FDM_ReportsClasses
             /// </summary>
             public static V_ErrorCodes Write_AlarmConfigOfString_All(vClient client, StringAlarmData stringAlarmConfig, ushort MMX)
             {
-                // Every stage uses SystemControllerClass.Instance.vDefaultClientInstance instead
-                // of the client parameter, so the client argument has no effect on which
-                // connection is written. Each stage is asked to refresh the cache when it
+                // Every stage writes through the client parameter, so the client argument
+                // decides which connection is written. Each stage is asked to refresh the cache when it
                 // finishes.
-                V_ErrorCodes err = Write_AlarmConfigOfString_Thresholds(SystemControllerClass.Instance.vDefaultClientInstance, stringAlarmConfig, MMX, true);
+                V_ErrorCodes err = Write_AlarmConfigOfString_Thresholds(client, stringAlarmConfig, MMX, true);
 
                 if (err == V_ErrorCodes.NONE)
                 {
-                    err = Write_AlarmConfigOfString_IndividualThresholdsEnables(SystemControllerClass.Instance.vDefaultClientInstance, stringAlarmConfig, MMX, true);
+                    err = Write_AlarmConfigOfString_IndividualThresholdsEnables(client, stringAlarmConfig, MMX, true);
                 }
 
                 if (err == V_ErrorCodes.NONE)
                 {
                     // The extra fields are written last, so the global switches and flag words
                     // come after the threshold values in the sequence.
-                    err = Write_AlarmConfigOfString_ExtraFields(SystemControllerClass.Instance.vDefaultClientInstance, stringAlarmConfig, MMX, true);
+                    err = Write_AlarmConfigOfString_ExtraFields(client, stringAlarmConfig, MMX, true);
                 }
 
                 return err;
