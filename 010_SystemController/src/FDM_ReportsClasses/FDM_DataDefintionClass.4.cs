@@ -13,8 +13,8 @@ namespace SystemController.FDM_ReportsClasses
             /// Each threshold is read the same way: take the report ID, field offset and field
             /// width from its field descriptor, read that many words from the cache, then multiply
             /// the first word by the resolution factor. The reads run in a fixed order. When a read
-            /// from the ambient temperature threshold through the cell-to-ambient deviation
-            /// threshold fails, the method returns that error at once. Fields set before that point
+            /// from the ambient temperature threshold through the thermal-runaway trigger fails,
+            /// the method returns that error at once. Fields set before that point
             /// keep their new values, and later fields keep whatever the record already held.
             /// </summary>
             public static V_ErrorCodes Read_AlarmConfigOfString_Thresholds(vClient client, ref StringAlarmData thresholds, ushort MMX)
@@ -407,8 +407,7 @@ namespace SystemController.FDM_ReportsClasses
                 }
                 thresholds.IntertierResistanceHighGlobalThreshold = (value) * resolution;
 
-                // The two deviation thresholds below are the last reads whose failure still
-                // returns early.
+                // The two deviation thresholds below also return early when their read fails.
                 rID = m_AlarmThres__val_bstg_tmp_maxCellToCellTemperatureDeviationThreshold.ReportID;
                 offset = m_AlarmThres__val_bstg_tmp_maxCellToCellTemperatureDeviationThreshold.FieldOffset;
                 fieldWidth = m_AlarmThres__val_bstg_tmp_maxCellToCellTemperatureDeviationThreshold.FieldWidth;
@@ -443,18 +442,17 @@ namespace SystemController.FDM_ReportsClasses
                 }
                 thresholds.CellToAmbientTemperatureDeviationThreshold_Hw = (value) * resolution;
 
-                // From this block onward, the read status is stored but never checked. If a read
-                // fails, the value is still taken from output[0], which here comes from a freshly
-                // allocated buffer whose words start at zero unless the cache call wrote them.
-                // After the zero rule, such a value becomes 0.0001 times the resolution.
+                // The thermal-runaway blocks below also return at once when their read fails.
                 rID = m_AlarmThres__ThermalRunaway_CellToCellTemperature.ReportID;
                 offset = m_AlarmThres__ThermalRunaway_CellToCellTemperature.FieldOffset;
                 fieldWidth = m_AlarmThres__ThermalRunaway_CellToCellTemperature.FieldWidth;
                 resolution = SystemControllerClass.GetFloatNormalization(m_AlarmThres__ThermalRunaway_CellToCellTemperature.Resolution);
                 output = new ushort[fieldWidth];
                 status = (V_ErrorCodes)client.readCache(output, rID, (byte)offset, MMX, fieldWidth);
-                // The status from this read is overwritten by the next read. Only the final read's
-                // status reaches the caller.
+                if (status != V_ErrorCodes.kNoError)
+                {
+                    return status;
+                }
                 value = Convert.ToSingle(output[0]);
                 if (value == 0)
                 {
@@ -468,8 +466,10 @@ namespace SystemController.FDM_ReportsClasses
                 resolution = SystemControllerClass.GetFloatNormalization(m_AlarmThres__ThermalRunaway_CellToAmbientTemperature.Resolution);
                 output = new ushort[fieldWidth];
                 status = (V_ErrorCodes)client.readCache(output, rID, (byte)offset, MMX, fieldWidth);
-                // As with the block above, the outcome of this read does not change the control
-                // flow.
+                if (status != V_ErrorCodes.kNoError)
+                {
+                    return status;
+                }
                 value = Convert.ToSingle(output[0]);
                 if (value == 0)
                 {
@@ -483,8 +483,11 @@ namespace SystemController.FDM_ReportsClasses
                 resolution = SystemControllerClass.GetFloatNormalization(m_AlarmThres__ThermalRunaway_ChargerCurrentLevel1.Resolution);
                 output = new ushort[fieldWidth];
                 status = (V_ErrorCodes)client.readCache(output, rID, (byte)offset, MMX, fieldWidth);
-                // The same unchecked pattern applies to the charger current levels. Level 1 and
-                // level 2 each have their own descriptor and their own resolution.
+                if (status != V_ErrorCodes.kNoError)
+                {
+                    return status;
+                }
+                // Level 1 and level 2 each have their own descriptor and their own resolution.
                 value = Convert.ToSingle(output[0]);
                 if (value == 0)
                 {
@@ -498,6 +501,10 @@ namespace SystemController.FDM_ReportsClasses
                 resolution = SystemControllerClass.GetFloatNormalization(m_AlarmThres__ThermalRunaway_ChargerCurrentLevel2.Resolution);
                 output = new ushort[fieldWidth];
                 status = (V_ErrorCodes)client.readCache(output, rID, (byte)offset, MMX, fieldWidth);
+                if (status != V_ErrorCodes.kNoError)
+                {
+                    return status;
+                }
                 value = Convert.ToSingle(output[0]);
                 if (value == 0)
                 {
@@ -513,6 +520,10 @@ namespace SystemController.FDM_ReportsClasses
                 fieldWidth = m_AlarmThres__ThermalRunaway_Trigger.FieldWidth;
                 output = new ushort[fieldWidth];
                 status = (V_ErrorCodes)client.readCache(output, rID, (byte)offset, MMX, fieldWidth);
+                if (status != V_ErrorCodes.kNoError)
+                {
+                    return status;
+                }
                 // The raw word is cast directly to EnumThermalRunawayTrigger. A cast like this
                 // does not check the value, so a word with no matching member is stored as that
                 // number.
@@ -526,8 +537,8 @@ namespace SystemController.FDM_ReportsClasses
                 fieldWidth = m_AlarmThres__val_bstg_ep_equalizeModeOverallVoltageHighThreshold.FieldWidth;
                 resolution = SystemControllerClass.GetFloatNormalization(m_AlarmThres__val_bstg_ep_equalizeModeOverallVoltageHighThreshold.Resolution);
                 output = new ushort[fieldWidth];
-                // If this read succeeds, the method reports success even when one of the
-                // thermal-runaway or trigger reads before it failed.
+                // If this read succeeds, the method reports success, since every earlier read
+                // has already succeeded by this point.
                 status = (V_ErrorCodes)client.readCache(output, rID, (byte)offset, MMX, fieldWidth);
                 value = Convert.ToSingle(output[0]);
                 if (value == 0)
@@ -537,7 +548,7 @@ namespace SystemController.FDM_ReportsClasses
                 thresholds.EqualizeAlarmThreshold = (value) * resolution;
 
                 // Returns kNoError only when every checked read succeeded and this final read
-                // succeeded. An earlier failure in the unchecked blocks is not reflected here.
+                // succeeded. An earlier failure has already returned before this point.
                 return status;                
             }
 
