@@ -592,6 +592,7 @@ namespace SystemController.FDM_ReportsClasses
                         continueWrite = V_ErrorCodes.V_OK == resultValue;
                     }
                 }
+                if (!continueWrite) return resultValue;
 
                 // Update all reports in the MMXth entry in the class object cache
                 // This enables this single-threaded code instance to use the cache object
@@ -727,6 +728,7 @@ namespace SystemController.FDM_ReportsClasses
                         stringWrite[0] = (ushort)(int)attr;
                         resultValue = client.writeServer(reportID, (byte)fieldOffset, stringWrite, (byte)fieldWidth, MMX, EnumSecLevel.PASSWORD_LEVEL_GENERAL_PERMISSION);
                         continueWrite = V_ErrorCodes.V_OK == resultValue;
+                        if (!continueWrite) return resultValue;
                     }
 
                     // Update all reports in the MMXth entry in the class object cache
