@@ -65,7 +65,6 @@ namespace SystemController.FDM_ReportsClasses
                 // COV_RegisterAll_FileDownloadCovs.
                 client.getDataPointInfo(CFDMGUIDs.m_StringDataHistoryFileTransfer__val_bds_stringDataRecordCount, m_COV_StringDataHistoryFileTransfer__val_bds_stringDataRecordCount);
                 client.getDataPointInfo(CFDMGUIDs.m_ResistanceDataHistoryFileTransfer__val_bds_resistanceDataRecordCount, m_COV_ResistanceDataHistoryFileTransfer__val_bds_resistanceDataRecordCount);
-                client.getDataPointInfo(CFDMGUIDs.m_ResistanceDataHistoryFileTransfer__val_bds_resistanceDataRecordCount, m_COV_ResistanceDataHistoryFileTransfer__val_bds_resistanceDataRecordCount);
                 client.getDataPointInfo(CFDMGUIDs.m_DischargeSummaryFileTransfer__val_bds_dischargeSummaryRecordCount, m_COV_DischargeSummaryFileTransfer__val_bds_dischargeSummaryRecordCount);
                 client.getDataPointInfo(CFDMGUIDs.m_DischargeHistoryFileTransfer__val_bds_dischargeHistoryRecordCount, m_COV_DischargeHistoryFileTransfer__val_bds_dischargeHistoryRecordCount);
                 client.getDataPointInfo(CFDMGUIDs.m_EventHistoryFileTransfer__val_bds_eventHistoryRecordCount, m_COV_EventHistoryFileTransfer__val_bds_eventHistoryRecordCount);
