@@ -63,11 +63,10 @@ namespace SystemController.FDM_ReportsClasses
                         break;
 
                     case BLayer.Misc.EnumFileToDownload.EventHistoryFileTransfer:
-                        // EVENT_HISTORY takes its report and offset from the event-history filter
-                        // data point, not the record-count one, so the count comes from wherever
-                        // that point sits in its report.
-                        reportId = m_EventHistoryFileTransfer__val_bds_eventHistoryFilterBatteryID.ReportID;
-                        blockOffset = m_EventHistoryFileTransfer__val_bds_eventHistoryFilterBatteryID.FieldOffset;
+                        // EVENT_HISTORY takes its report and offset from the event-history
+                        // record-count data point.
+                        reportId = m_COV_EventHistoryFileTransfer__val_bds_eventHistoryRecordCount.ReportID;
+                        blockOffset = m_COV_EventHistoryFileTransfer__val_bds_eventHistoryRecordCount.FieldOffset;
                         break;
                 }
 
