@@ -72,6 +72,12 @@ namespace SystemController.FDM_ReportsClasses
                 CAbsHWResponse pResponse = ctx.GetResponseCtx<CAbsHWResponse>();
 
                 BAMBO BAM_BO = SystemControllerClass.Instance.VOW.FindBAMByNodeID(pRequest.BAM_NODE_ID);
+                if (null == BAM_BO)
+                {
+                    pResponse.ReturnCode = (ushort)(Enum_ProcExitCodes.VTRAconstantDataIOError);
+                    pResponse.ReturnCodeDescription = "BAM Resistance test command failed.";
+                    return false;
+                }
                 // 0xFFFF is the MMX sent when the BAM has no Data.
                 ushort sMMX = 0xFFFF;
                 if (BAM_BO.Data != null)
@@ -522,7 +528,10 @@ namespace SystemController.FDM_ReportsClasses
                     if (_StringInVOW != null)
                     {
                         _StringInVOW.StartupEngineerData.CommissionedStatus = pRequest.StringCommissionedStatus;
-                        _StringInVOW.Data.OperatingModeAttributes = Enum_BatteryStringOperatingModeAttributes.Operational;
+                        if (pRequest.StringCommissionedStatus == EnumStringCommissionedStatus.Commissioned)
+                        {
+                            _StringInVOW.Data.OperatingModeAttributes = Enum_BatteryStringOperatingModeAttributes.Operational;
+                        }
                     }
                 }
 
