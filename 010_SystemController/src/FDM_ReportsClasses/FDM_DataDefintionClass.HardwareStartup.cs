@@ -805,12 +805,12 @@ namespace SystemController.FDM_ReportsClasses
                                                           (int)(enum_BitOperationType.Clear),
                                                           cellevent.patternBits,
                                                           cellevent.cellMMX);
-                    // A failed cell stops the cell loop, but the string loop below still runs and
-                    // replaces result, so a later successful string write can hide this failure in
-                    // the response.
+                    // A failed cell stops the cell loop. The string loop below still runs, and the
+                    // cell failure is put back into result afterwards so the response reports it.
                     if (result != V_ErrorCodes.OK)
                         break; // can't send an ack on this cell
                 }
+                V_ErrorCodes cellResult = result;
 
                 // Process Strings
                 foreach (EventAcknowledge_WriteReq.BatchInfoString stringevent in req.BatchStringEvents)
@@ -829,12 +829,14 @@ namespace SystemController.FDM_ReportsClasses
                         result = Strings_Configuration.Write_ResetAckAlarmsOnString(SystemControllerClass.Instance.vDefaultClientInstance, stringevent.resetAcknowledgeOnString, stringevent.stringMMX);
                     }
 
-                    // Breaking here leaves a failing result in place, and the cell loop's result
-                    // has already been overwritten by each string write, so the final result
-                    // reflects the last write attempted across both lists.
+                    // Breaking here leaves a failing result in place. A failed cell write still
+                    // takes precedence over the string result once this loop ends.
                     if (result != V_ErrorCodes.OK)
                         break; // can't send an ack on this string
                 }
+
+                if (cellResult != V_ErrorCodes.OK && cellResult != V_ErrorCodes.MISSING_ARGUMENT)
+                    result = cellResult;
 
                 success = (result == V_ErrorCodes.OK);
                 res.CommErrorCode = (ushort)result;
