@@ -66,6 +66,7 @@ namespace SystemController
                 _EventID = EventID;
                 _StateEvent = CurrentEvent;
                 _currentState = CurrentState;
+                _LastState = LastState;
                  _bNoInitEvents = false;
                 _nextState = NextState;
                 _bEventProcessed = false;
@@ -88,6 +89,7 @@ namespace SystemController
                 _StateEvent = CurrentEvent;
                 _currentState = CurrentState;
                 _bNoInitEvents = NoInitEvents;
+                _LastState = LastState;
                 _nextState = NextState;
                 _bEventProcessed = false;
                 _payload = payload;
@@ -382,7 +384,7 @@ namespace SystemController
 
 
                 /// <summary>
-                /// The argument is not used; the pushed entry always asks to skip housekeeping.
+                /// The pushed entry records whether the return transition skips housekeeping.
                 /// </summary>
                 public void SaveCurrentState(bool bNoHouseKeepingEvents)
                 {
@@ -390,7 +392,7 @@ namespace SystemController
 
                     if(_CurrentStateStack != null)
                     {
-                        SaveStateInfo info =  new SaveStateInfo(_SavedState, true);
+                        SaveStateInfo info =  new SaveStateInfo(_SavedState, bNoHouseKeepingEvents);
                         _CurrentStateStack.Push(info);
                     }
                 }
@@ -582,7 +584,7 @@ namespace SystemController
                                         else
                                         {
                                             _EventFifo.Clear();
-                                            NewEvent(StateMachineEvents.StateRunEvent, true);
+                                            NewEvent(StateMachineEvents.StateRunEvent, _UserPayload);
                                             SetNewState();
                                         }
                                         break;
