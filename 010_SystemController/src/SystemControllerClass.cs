@@ -1512,7 +1512,7 @@ namespace SystemController
         /// </summary>
         public static string Compute_MD5Hash_FromFile(string FileNameAndPath)
         {
-            using (System.IO.FileStream _inputStream = new System.IO.FileStream(FileNameAndPath, System.IO.FileMode.Open))
+            using (System.IO.FileStream _inputStream = new System.IO.FileStream(FileNameAndPath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
             {
                 var md5Gen = new System.Security.Cryptography.MD5CryptoServiceProvider();
                 // Compute the hash of the file.
@@ -2631,6 +2631,7 @@ namespace SystemController
                             // Any exception ends the current request without an event. The outer
                             // loop then goes on to the next queued request.
                             System.Diagnostics.Debug.WriteLine("CRASH in FileDownloadEngine");
+                            sysController.Event_MainProcessingThread.Set();
                             System.Diagnostics.Debug.WriteLine(e.Message);
                             System.Diagnostics.Debug.WriteLine("vDownLoadThread: bProcessRunning=false (crash)");
                             bProcessRunning = false;
