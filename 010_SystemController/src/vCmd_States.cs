@@ -419,10 +419,11 @@ namespace SystemController
                         // Can't resume an operation until we are completely connected..
                         if (SystemControllerClass.Instance.vDefaultClientInstance.bClientConnected == true)
                         {
-                            // Compares the current pass count against a TickCount deadline. The
-                            // counter is set to TickCount only when the check fires, so the check
-                            // repeats each time the counter, not the clock, reaches the limit.
-                            if (Idle_UpdateDiagData_Counter >= Idle_UpdateDiagData_CounterLimit)
+                            // Runs on the first pass, while both values are still 0, and then
+                            // once the deadline set when the check last fired has passed, so
+                            // about every 5000 ms. The subtraction keeps the comparison right
+                            // when TickCount is negative or wraps.
+                            if (Idle_UpdateDiagData_Counter == Idle_UpdateDiagData_CounterLimit || Environment.TickCount - Idle_UpdateDiagData_CounterLimit >= 0)
                             {
                                 Check_ResistanceTestInProgress();
                                 Idle_UpdateDiagData_Counter = Environment.TickCount;
@@ -1381,10 +1382,10 @@ namespace SystemController
             switch (mea._StateEvent)
             {
                 case StateMachineEvents.StateEnterEvent:
-                    // The payload is stored in PayLoad, but CreateClient reads
-                    // mea.Machine.SavedPayLoad. Retries therefore connect using whatever payload a
-                    // previous state saved.
+                    // CreateClient reads mea.Machine.SavedPayLoad, so the payload is stored there
+                    // as well as in PayLoad.
                     PayLoad = mea._payload;
+                    mea.Machine.SavedPayLoad = mea._payload;
                     SystemControllerClass.Instance.SetClientConnecting(true);
                     break;
                 case StateMachineEvents.StateRunEvent:
@@ -2177,17 +2178,16 @@ namespace SystemController
 
                                         case msgStatusDataClass.CommandType.ADD:
                                             // The first string in the battery is the template for
-                                            // the new one. Once the add succeeds, str holds the
-                                            // new ID and MMX, and its data is cloned into the
-                                            // appended StringBO.
+                                            // the new one. Its data is cloned into a new StringBO,
+                                            // which receives the new ID and MMX once the add
+                                            // succeeds and is then appended.
                                             StringBO str = bbo.Strings[0];
                                             StringBO new_sbo = new StringBO();
+                                            new_sbo.Data = (StringData)(str.Data.Clone());
 
-
-                                            bool addBatteryResult = OPERATIONS.AddNewStringToBattery(str);
+                                            bool addBatteryResult = OPERATIONS.AddNewStringToBattery(new_sbo);
                                             if (addBatteryResult)
                                             {
-                                                new_sbo.Data = (StringData)(str.Data.Clone());
                                                 bbo.Strings.Add(new_sbo);
                                             }
                                             break;
