@@ -287,7 +287,11 @@ namespace Xceed.Zip
           m_header = null;
         }
 
-        // Encrypts the caller's buffer in place, so its contents are replaced with ciphertext.
+        // Encrypts a copy, so the caller's buffer keeps its contents.
+        byte[] encryptedBuffer = new byte[ count ];
+        Buffer.BlockCopy( buffer, offset, encryptedBuffer, 0, count );
+        buffer = encryptedBuffer;
+        offset = 0;
         m_rijndael.Encrypt( buffer, offset, count );
 
         if( m_computeAuthenticationCode )
