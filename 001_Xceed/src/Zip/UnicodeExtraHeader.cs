@@ -79,7 +79,7 @@ namespace Xceed.Zip
       writer.Write( Encoding.Unicode.GetBytes( name ) );
       writer.Write( Encoding.Unicode.GetBytes( comment ) );
 
-      return dataSize;
+      return (short)( dataSize + 4 );
     }
   }
 }
