@@ -120,7 +120,7 @@ namespace Xceed.Zip
       if( utf8Bytes.Length > 0 )
         writer.Write( utf8Bytes );
 
-      return dataSize;
+      return (short)( dataSize + 4 );
     }
   }
 }
