@@ -166,8 +166,8 @@ namespace Xceed.Zip
       if( localDiskPresent )
         writer.Write( header.LocalHeaderDisk );
 
-      // A central block with both sizes and the offset gives 24.
-      return (short)size;
+      // A central block with both sizes and the offset gives 24 + 4.
+      return (short)( size + 4 );
     }
   }
 }
