@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using BLayer.VOW.Entities;
 using CustomUIControls1;
@@ -130,6 +133,28 @@ namespace BatteryExplorer.Tests
             Answer(DialogResult.No);                                    // no save of the current file
             Wait(60, () => NoDialog() && Ui(() => TreeTexts().Contains("String_2")));
             Assert.Superset(new HashSet<string> { "Lakeside Power", "Substation 9", "Station Battery", "String_1" }, new HashSet<string>(Ui(() => TreeTexts())));
+        }
+
+        [Fact]
+        public void CellModelDefaults_AreReadAlikeUnderACommaDecimalCulture()
+        {
+            // The shipped cell model and default value files write decimals with a point.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                BatteryConfigurations configs = new BatteryConfigurations();
+                Assert.True(configs.Initialize());
+                DataRow row = configs.GetTable().Rows[0];                 // VRLA 12V 100Ah
+                Assert.Equal(1.9f, (float)row["LowVoltageCellThreshold"]);
+                DefaultGlobalThresholds defaults = configs.GetDefaultGlobalThresholdValues(8, 100, 500, 100, 100, row);
+                Assert.Equal(11.4f, defaults.LowCellVoltage, 3);
+                Assert.Equal(9.9f, defaults.DischargeCellLowVoltage, 3);  // 6 * 1.65
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         // ---- the program's own steps ----
