@@ -28,7 +28,7 @@ namespace BDSUReportGenerator
             if (ReportForm.ReportPageOrientation == DataDynamics.ActiveReports.Document.PageOrientation.Landscape)
             {
                 this.PageSettings.Orientation = DataDynamics.ActiveReports.Document.PageOrientation.Landscape;
-                this.PageSettings.PaperWidth = 10f;
+                this.PageSettings.PaperWidth = 11f;
                 this.PrintWidth = 10f;
                 SRText.Width = 10f;
             }
