@@ -1,9 +1,11 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using BDSUReportGenerator;
@@ -169,6 +171,53 @@ namespace BatteryExplorer.Tests
             foreach (string expected in new[] { "Cell Voltage Detail Report", "Northfield Water", "Pump Station 3", "Battery A", "String A2",
                                                 "13.125", "13.25", "15.5", "14.5" })
                 Assert.Contains(expected, text);
+        }
+
+        [Fact]
+        public void SummaryRatesTheNewestReadingsUnderADayFirstCulture()
+        {
+            CDB.Instance.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" +
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BDSUReport.mdb");
+            DataTableMethods.ClearAllDataTables();
+            CVOWMgr vow = new CVOWMgr();
+            BatteryBO battery = vow.CreateBattery(vow.CreateHardware(vow.CreateLocation(vow.CreateCustomer())));
+            battery.Data.ID = 1;
+            StringBO str = vow.CreateString(battery);
+            str.Data.ID = 2;
+            str.Data.BatteryID = 1;
+            str.AlarmData.CellVoltageHighGlobalThreshold = 14.5f;
+            // Individual ambient thresholds are off, so the global ones apply (readings of 21 and
+            // 22 are below 100 in either temperature unit).
+            str.AlarmData.LowAmbientTemperatureGlobalThreshold = 100f;
+            str.AlarmData.HighAmbientTemperatureGlobalThreshold = 200f;
+            CellBO cell = vow.CreateCell(vow.FindDefaultHardware());
+            cell.Data.BatteryID = 1;
+            cell.Data.StringID = 2;
+            DateTime recorded = new DateTime(2024, 3, 4, 5, 6, 7, DateTimeKind.Utc);
+            StringHistoryRecords.WriteStringHistoryRecords(1, 2, recorded, 39.5f, 0f, 0.25f, 0.5f, 21f, 22f, true);
+            StringHistoryCellData.WriteStringCellDataRecords(1, 2, recorded, 0, 15.5f, 20f, true);
+
+            // Rated as the summary setup does it, on a machine with a day-first date culture.
+            CVOWMgr controllerVow = SystemControllerClass.Instance.VOW;
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            SystemControllerClass.Instance.VOW = vow;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+            try
+            {
+                new ReportsData().BuildSummaryParameterStatus(1, 2, false, true, false, false, true, false, false, false, false,
+                    false, false, false, false, false, false, false, false, false, false, false);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                SystemControllerClass.Instance.VOW = controllerVow;
+            }
+
+            System.Data.DataTable status = new System.Data.DataTable();
+            new JetOleDb.OleDbDataAdapter("SELECT ParameterName, ParameterStatus FROM Reports_ParameterStatus",
+                new JetOleDb.OleDbConnection(CDB.Instance.ConnectionString)).Fill(status);
+            Assert.Equal("High", status.Select("ParameterName = 'Cell Voltage'").Single()["ParameterStatus"]);
+            Assert.Equal("Low", status.Select("ParameterName = 'Ambient Temperature'").Single()["ParameterStatus"]);
         }
     }
 }
