@@ -40,7 +40,7 @@ namespace BLayer.VOW.Entities
 
         public override object Clone()
         {
-            return new BatteryExplorerBO()
+            BatteryExplorerBO clone = new BatteryExplorerBO()
             {
                 NodeID = Guid.NewGuid(),
                 NodeName = this.NodeName,
@@ -49,6 +49,8 @@ namespace BLayer.VOW.Entities
                 Data = (BatteryExplorerData)this.Data.Clone(),
                 m_customers = (CSynchronizedList<CustomerBO>)this.m_customers.Clone()
             };
+            clone.m_customers.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<CustomerBO>>(clone.m_customers_OnItemAddedEvent);
+            return clone;
         }
     }
 }
