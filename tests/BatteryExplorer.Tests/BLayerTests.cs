@@ -207,6 +207,7 @@ namespace BatteryExplorer.Tests
                 DiscoveryInfo last = prefs.UserPreference.GetLastIpConnection();
                 Assert.Equal("127.0.0.2", last.IpString);
                 Assert.Equal(1001, last.NetworkNumber);
+                Assert.Null(prefs.UserPreference.FindIpConnection("127.0.0.3"));
                 Assert.Equal("µΩ", prefs.GetTempUnitsString(EnumDataViewType.InterCellResistance));
             }
             finally
