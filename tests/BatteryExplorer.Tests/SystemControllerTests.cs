@@ -129,6 +129,7 @@ namespace BatteryExplorer.Tests
             StringBO a2 = Controller.VOW.FindBatteryString(1, 2);
             Assert.Equal("String A2", a2.Data.Name);
             Assert.Equal(14.4f, a2.AlarmData.CellVoltageHighGlobalThreshold, 2);
+            Assert.Equal(1, a2.Data.FloatCurrentMultiplier);
 
             List<CellBO> cells = Controller.VOW.FindCells(1, 1);
             Assert.Equal(8, cells.Count);
