@@ -81,12 +81,12 @@ namespace BLayer.Misc
             try
             {
                 XmlReaderSettings settings = new XmlReaderSettings();
-                // This check is always true once the default has been applied. The schema is added
-                // to the reader settings, but ValidationType is not set to Schema, so the reader
-                // does not validate the document against it.
+                // This check is always true once the default has been applied, so the reader
+                // validates the document against the schema.
                 if (strXSDFilePath.Length > 0)
                 {
                     settings.Schemas.Add("", strXSDFilePath);                    
+                    settings.ValidationType = ValidationType.Schema;
                 }
                 // If the XML file is missing or malformed, the exception is caught below and an
                 // empty table with only the column definitions is returned.
