@@ -269,6 +269,11 @@ namespace BatteryExplorer.Tests
 
             ProgramHost.Post(button.PerformClick);
             ProgramHost.Wait(60, () => ProgramHost.Ui(() => button.Text) == "STOP");
+            // While the string's test runs, a UXBM's own resistance test is still sent.
+            bool bamTest = false;
+            ProgramHost.Post(() => bamTest = NewMiniBatteryExplorer.Hardware.HALSetupMode.Instance.BAMResistanceTest(
+                new BLayer.HW.HardwareStartupConfig.BAMResistanceTestReq(bam.Data.BAM_NODE_ID, EnumBamResistanceTest.Start), new BLayer.HW.CAbsHWResponse()));
+            ProgramHost.Wait(60, () => bamTest);
             ProgramHost.Post(button.PerformClick);
             ProgramHost.Wait(60, () => ProgramHost.Ui(() => button.Text) == "START");
             Assert.False(str.Data.StringOperatingMode.IsInResistanceTestRunningMode);
