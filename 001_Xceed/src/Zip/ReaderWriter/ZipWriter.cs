@@ -437,11 +437,11 @@ namespace Xceed.Zip.ReaderWriter
                 {
                     ushort dosTime;
                     ushort dosDate;
-                    // The DOS date of the item's last-modified time is handed to the encryption
+                    // The DOS time of the item's last-modified time is handed to the encryption
                     // stream.
-                    Xceed.Utils.Dates.Dates.ToDosDateTime( itemInfo.LastModifiedDateTime, out dosTime, out dosDate );
+                    Xceed.Utils.Dates.Dates.ToDosDateTime( itemInfo.LastModifiedDateTime, out dosDate, out dosTime );
 
-                    tempStream = new Xceed.Utils.Streams.ZCryptStream( tempStream, m_decryptionPassword, ( long )dosDate, true, true );
+                    tempStream = new Xceed.Utils.Streams.ZCryptStream( tempStream, m_decryptionPassword, ( long )dosTime, true, true );
                 }
                 else if( itemInfo.EncryptionMethod == EncryptionMethod.WinZipAes )
                 {
