@@ -8,7 +8,7 @@ namespace Xceed.Utils.Streams
 	/// Exposes inner bytes starting at m_beginOffset as positions from zero. A length of -1 means
 	/// the window runs to the end of the inner stream.
 	/// </summary>
-	internal class WindowStream : Stream, ao, al
+	internal class WindowStream : Stream, ITransientStream, IPassThroughStream
 	{
 		// Fields
 		private bool m_disposed;
