@@ -937,7 +937,7 @@ namespace NewMiniBatteryExplorer
                 // Starting or stopping mode is set only after the hardware accepts the request
                 // (ReturnCode 0). On failure the mode stays as it was and the description is
                 // shown.
-                if (res.ReturnCode == 0)
+                if (res.ReturnCode == CAbsHWResponse.RETURN_CODE_OK)
                 {//-- Successfully Send the Message
                     if (Enum_StringResistanceTestAction.Stop == sstr.ResistanceTestAction)
                     {
@@ -978,7 +978,7 @@ namespace NewMiniBatteryExplorer
             // The uint parameter is narrowed to ushort. MMX values above 65535 would wrap.
             req.StringMMX = (ushort)MMX;
             RTestUpdateStringVowDelegate(req, res);
-            return (res.ReturnCode == 0);
+            return (res.ReturnCode == CAbsHWResponse.RETURN_CODE_OK);
         }
 
         //DESIGN-25 Ui Only

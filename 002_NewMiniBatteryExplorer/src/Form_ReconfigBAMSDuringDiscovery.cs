@@ -177,7 +177,7 @@ namespace NewMiniBatteryExplorer
             if (false == HALSetupMode.Instance.ReconfigureBAMs(request, response))
                 return false;
 
-            if (response.ReturnCode != 0)
+            if (response.ReturnCode != CAbsHWResponse.RETURN_CODE_OK)
                 return false;
 
             return true;

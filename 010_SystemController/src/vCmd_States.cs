@@ -3409,7 +3409,7 @@ namespace SystemController
                     reply.CommErrorCode = (UInt16)V_ErrorCodes.ERROR_CODE_REQ_FAILED;
                     reply.CommErrorDescription = "No battery name";
 
-                    reply.ReturnCode = 1;
+                    reply.ReturnCode = CAbsHWResponse.RETURN_CODE_NOT_OK;
                     reply.ReturnCodeDescription = "Unable to add a new battery";
                     return false;
                 }
