@@ -68,7 +68,7 @@ namespace SystemController.FDM_ReportsClasses
                 ushort[] data;
                 CDataPointInfo dp = m_BAMCommission__BAM_CommissionState;
                 data = new ushort[dp.FieldWidth];
-                V_ErrorCodes err = (V_ErrorCodes)client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
+                V_ErrorCodes err = client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
                 if (V_ErrorCodes.V_OK != err)
                     return err;
                 NordeTra.FdmHelpers.vHelper_BAM_Commission state = new NordeTra.FdmHelpers.vHelper_BAM_Commission();
@@ -79,7 +79,7 @@ namespace SystemController.FDM_ReportsClasses
 
                 dp = m_BAMCommission__BAM_CellCommissionState;
                 data = new ushort[dp.FieldWidth];
-                err = (V_ErrorCodes)client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
+                err = client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
                 if (V_ErrorCodes.V_OK != err)
                     return err;
                 NordeTra.FdmHelpers.vHelper_BAM_CellCommissionState cellState = new NordeTra.FdmHelpers.vHelper_BAM_CellCommissionState();
@@ -89,14 +89,14 @@ namespace SystemController.FDM_ReportsClasses
 
                 dp = m_BAMCommission__val_bam_cellNumberVoltageCommission;
                 data = new ushort[dp.FieldWidth];
-                err = (V_ErrorCodes)client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
+                err = client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
                 if (V_ErrorCodes.V_OK != err)
                     return err;
                 info.commissionCellNumberVoltage = data[0];
 
                 dp = m_BAMCommission__val_bam_cellNumberTemperatureCommission;
                 data = new ushort[dp.FieldWidth];
-                err = (V_ErrorCodes)client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
+                err = client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
                 if (V_ErrorCodes.V_OK != err)
                     return err;
                 info.commissionCellNumberTemperature = data[0];
@@ -104,14 +104,14 @@ namespace SystemController.FDM_ReportsClasses
                 // The cell voltage is a signed reading, like the live cell voltage.
                 dp = m_BAMCommission__val_bam_ep_cellVoltageAtCommission;
                 data = new ushort[dp.FieldWidth];
-                err = (V_ErrorCodes)client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
+                err = client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
                 if (V_ErrorCodes.V_OK != err)
                     return err;
                 info.commissionReadingCellVoltage = (short)data[0] * SystemControllerClass.GetFloatNormalization(dp.Resolution);
 
                 dp = m_BAMCommission__val_bam_tmp_cellTempAtCommission;
                 data = new ushort[dp.FieldWidth];
-                err = (V_ErrorCodes)client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
+                err = client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
                 if (V_ErrorCodes.V_OK != err)
                     return err;
                 info.commissionReadingCellTemperature_Hw = data[0] * SystemControllerClass.GetFloatNormalization(dp.Resolution);

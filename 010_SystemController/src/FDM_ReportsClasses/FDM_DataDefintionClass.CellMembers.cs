@@ -119,7 +119,7 @@ namespace SystemController.FDM_ReportsClasses
                     return err;
 
                 ushort[] Data = new ushort[info.FieldWidth];
-                err = (V_ErrorCodes)client.readCache(Data, info.ReportID, (byte)info.FieldOffset, cellMMX, info.FieldWidth);
+                err = client.readCache(Data, info.ReportID, (byte)info.FieldOffset, cellMMX, info.FieldWidth);
                 if (V_ErrorCodes.vNoError != err || 2 != bitNum)
                     return err;
 

@@ -130,7 +130,7 @@ namespace SystemController.FDM_ReportsClasses
             private static ushort ReadWord(vClient client, CDataPointInfo dp, ref V_ErrorCodes err)
             {
                 ushort[] data = new ushort[Math.Max((ushort)1, dp.FieldWidth)];
-                err = (V_ErrorCodes)client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, 0, dp.FieldWidth);
+                err = client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, 0, dp.FieldWidth);
                 return data[0];
             }
 
@@ -233,7 +233,7 @@ namespace SystemController.FDM_ReportsClasses
             {
                 CDataPointInfo dp = m_Linker__val_sys_tm_dateTime;
                 ushort[] data = new ushort[Math.Max((ushort)2, dp.FieldWidth)];
-                V_ErrorCodes err = (V_ErrorCodes)client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, 0, 2);
+                V_ErrorCodes err = client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, 0, 2);
                 linkerDateTime = vUnixDateTime.ConvertFromUnixDateTime(data[0], data[1]);
                 return err;
             }
@@ -354,7 +354,7 @@ namespace SystemController.FDM_ReportsClasses
             private static V_ErrorCodes ReadWord(vClient client, CDataPointInfo dp, out ushort value)
             {
                 ushort[] data = new ushort[Math.Max((ushort)1, dp.FieldWidth)];
-                V_ErrorCodes err = (V_ErrorCodes)client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, 0, dp.FieldWidth);
+                V_ErrorCodes err = client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, 0, dp.FieldWidth);
                 value = data[0];
                 return err;
             }

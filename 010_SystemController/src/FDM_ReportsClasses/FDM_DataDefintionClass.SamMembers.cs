@@ -52,7 +52,7 @@ namespace SystemController.FDM_ReportsClasses
             private static ushort ReadWord(vClient client, CDataPointInfo dp, ushort MMX, ref V_ErrorCodes err)
             {
                 ushort[] data = new ushort[Math.Max((ushort)1, dp.FieldWidth)];
-                err = (V_ErrorCodes)client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
+                err = client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
                 return data[0];
             }
 

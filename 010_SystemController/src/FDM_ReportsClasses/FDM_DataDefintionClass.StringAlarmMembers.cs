@@ -72,7 +72,7 @@ namespace SystemController.FDM_ReportsClasses
 
                 CDataPointInfo dp = m_AlarmThres__IndividualThresholdEnable;
                 ushort[] data = new ushort[dp.FieldWidth];
-                V_ErrorCodes ret = (V_ErrorCodes)client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
+                V_ErrorCodes ret = client.readCache(data, dp.ReportID, (byte)dp.FieldOffset, MMX, dp.FieldWidth);
                 if (V_ErrorCodes.V_OK != ret)
                     return ret;
 
