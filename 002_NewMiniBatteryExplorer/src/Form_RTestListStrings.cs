@@ -17,7 +17,7 @@ using NewMiniBatteryExplorer.Controls.Views;
 
 
 
-//DESIGN-25 Create a new form to show a list of strings to let user manage resistance test.
+//Create a new form to show a list of strings to let user manage resistance test.
 namespace NewMiniBatteryExplorer
 {
     public class Form_RTestListStrings : Form
@@ -86,11 +86,11 @@ namespace NewMiniBatteryExplorer
         #endregion private const data
 
         #region UI controls
-        //DESIGN-25 Use custom ListView Control (with embedded controls)
+        //Use custom ListView Control (with embedded controls)
         private ListViewEx listViewEx1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
 
-        //DESIGN-25 Set the columns for the lit view control.
+        //Set the columns for the lit view control.
         private ColumnHeader columnBatteryName;
         private ColumnHeader columnStringName;
         private ColumnHeader columnAction;
@@ -409,7 +409,7 @@ namespace NewMiniBatteryExplorer
             } //end switch( action )
         }
 
-        //DESIGN-25 Main Form
+        //Main Form
         public Form_RTestListStrings(CVOWMgr VowMgr)
         {
             InitializeComponent();
@@ -791,7 +791,7 @@ namespace NewMiniBatteryExplorer
             //remove all controls before adding them back
             listViewEx1.RemoveAllEmbeddedControls();
             listViewEx1.Items.Clear();
-            //DESIGN-25 add an Item To ListView... 
+            //add an Item To ListView... 
             foreach (StringInfoStruct data in StringList)
             {
                 ListViewItem item1 = new ListViewItem(new string[] { data.BatteryName, data.StringName, "Action", "Status" }, 1, new ListViewGroup());
@@ -981,7 +981,7 @@ namespace NewMiniBatteryExplorer
             return (res.ReturnCode == CAbsHWResponse.RETURN_CODE_OK);
         }
 
-        //DESIGN-25 Ui Only
+        //Ui Only
         private static bool GetConfirmationFromUser(string MessageBoxText)
         {
             Form_ThemeMessageBox frmMessageBox = new Form_ThemeMessageBox();
@@ -995,7 +995,7 @@ namespace NewMiniBatteryExplorer
             return (frmMessageBox.DialogResult == DialogResult.OK);
         }
 
-        //DESIGN-25 Ui Only
+        //Ui Only
         private static void NegativeAck(string MessageBoxText)
         {
             Form_ThemeMessageBox frmMessageBox = new Form_ThemeMessageBox();

@@ -17,7 +17,7 @@ using Xunit;
 namespace BatteryExplorer.Tests
 {
     /// <summary>
-    /// The data views (issue 12) from the program's start: connected to the simulated monitor,
+    /// The data views from the program's start: connected to the simulated monitor,
     /// a tree node is selected and the view is read back, with the history downloaded through
     /// the program's own prompts.
     /// </summary>

@@ -20,7 +20,7 @@ using static BatteryExplorer.Tests.ProgramHost;
 namespace BatteryExplorer.Tests
 {
     /// <summary>
-    /// Issue 13: the setup panels and the system setup wizard, driven in the running program
+    /// The setup panels and the system setup wizard, driven in the running program
     /// against the simulated monitor (127.0.0.2, the first monitor of the simulated site).
     /// </summary>
     [Collection("Database")]

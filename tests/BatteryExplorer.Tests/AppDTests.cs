@@ -15,7 +15,7 @@ using Xunit;
 namespace BatteryExplorer.Tests
 {
     /// <summary>
-    /// The startup (commissioning) wizards and the resistance tests (issue 14) from the program's
+    /// The startup (commissioning) wizards and the resistance tests from the program's
     /// start: connected to the simulated monitor, the System Startup menu item opens the wizard
     /// menu and each wizard is driven through its own buttons.
     /// </summary>

@@ -18,7 +18,7 @@ using Enum_AlarmType = NewMiniBatteryExplorer.Controls.Views.Enum_AlarmType;
 namespace BatteryExplorer.Tests
 {
     /// <summary>
-    /// The operational parameter wizards (issue 15) from the program's start: connected to the
+    /// The operational parameter wizards from the program's start: connected to the
     /// simulated monitor, a wizard is filled in and applied as a user does, then the site is read
     /// back from the monitor.
     /// </summary>

@@ -199,7 +199,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 returnList.Add(hwItem);
             }
 
-            //Job Mantis 51430559: UI-9.2.5: Scanning deselected status should be displayed for BAM when scan is not running.
+            //Scanning deselected status should be displayed for BAM when scan is not running.
             flag = BLayer.EnumBamOperatingState.ScanMode;
             // Exactly one of the scan lines is always added. The "not scanning" line borrows the
             // communication error icon key, which must stay registered in the image list.
