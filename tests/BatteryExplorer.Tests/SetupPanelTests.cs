@@ -24,12 +24,12 @@ namespace BatteryExplorer.Tests
     /// against the simulated monitor (127.0.0.2, the first monitor of the simulated site).
     /// </summary>
     [Collection("Database")]
-    public class AppCTests
+    public class SetupPanelTests
     {
         [Fact]
         public void CustomerBatteryAndStringEditedInTheirPanels_ReachTheMonitor()
         {
-            Run(typeof(AppCTests), nameof(PanelsBody));
+            Run(typeof(SetupPanelTests), nameof(PanelsBody));
         }
 
         static void PanelsBody()
@@ -76,7 +76,7 @@ namespace BatteryExplorer.Tests
         [Fact]
         public void SetupWizard_WritesCustomerLocationBatteryAndTwoStrings_AndTheTreeShowsThem_AlsoFromItsSavedFile()
         {
-            Run(typeof(AppCTests), nameof(WizardBody));
+            Run(typeof(SetupPanelTests), nameof(WizardBody));
         }
 
         static void WizardBody()

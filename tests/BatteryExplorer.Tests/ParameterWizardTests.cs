@@ -23,30 +23,30 @@ namespace BatteryExplorer.Tests
     /// back from the monitor.
     /// </summary>
     [Collection("Database")]
-    public class AppETests
+    public class ParameterWizardTests
     {
         [Fact]
         public void DischargeWizardSetsAThresholdAndTheDetectionMethod()
         {
-            ProgramHost.Run(typeof(AppETests), nameof(DischargeBody));
+            ProgramHost.Run(typeof(ParameterWizardTests), nameof(DischargeBody));
         }
 
         [Fact]
         public void LoggingWizardSetsTheHistoricalLogOfEveryStringOfTheBattery()
         {
-            ProgramHost.Run(typeof(AppETests), nameof(LoggingBody));
+            ProgramHost.Run(typeof(ParameterWizardTests), nameof(LoggingBody));
         }
 
         [Fact]
         public void FloatAlarmWizardSetsCellAndStringThresholds()
         {
-            ProgramHost.Run(typeof(AppETests), nameof(FloatAlarmsBody));
+            ProgramHost.Run(typeof(ParameterWizardTests), nameof(FloatAlarmsBody));
         }
 
         [Fact]
         public void IndividualThresholdsAreSetFromABaselineDate()
         {
-            ProgramHost.Run(typeof(AppETests), nameof(IndividualThresholdsBody));
+            ProgramHost.Run(typeof(ParameterWizardTests), nameof(IndividualThresholdsBody));
         }
 
         static SystemControllerClass Controller

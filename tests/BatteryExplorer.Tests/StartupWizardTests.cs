@@ -20,30 +20,30 @@ namespace BatteryExplorer.Tests
     /// menu and each wizard is driven through its own buttons.
     /// </summary>
     [Collection("Database")]
-    public class AppDTests
+    public class StartupWizardTests
     {
         [Fact]
         public void InstallValidationWritesTheCheckoffListAndOwnerInfoAndCompletes()
         {
-            ProgramHost.Run(typeof(AppDTests), nameof(InstallValidationBody));
+            ProgramHost.Run(typeof(StartupWizardTests), nameof(InstallValidationBody));
         }
 
         [Fact]
         public void HardwareConfigurationAssignsASAMToAStringAndAssignsIntertiers()
         {
-            ProgramHost.Run(typeof(AppDTests), nameof(HardwareConfigurationBody));
+            ProgramHost.Run(typeof(StartupWizardTests), nameof(HardwareConfigurationBody));
         }
 
         [Fact]
         public void StringValidationReadsTheSAMAndBAMValuesAndCompletes()
         {
-            ProgramHost.Run(typeof(AppDTests), nameof(StringValidationBody));
+            ProgramHost.Run(typeof(StartupWizardTests), nameof(StringValidationBody));
         }
 
         [Fact]
         public void StringResistanceTestStartsAndStops()
         {
-            ProgramHost.Run(typeof(AppDTests), nameof(ResistanceTestBody));
+            ProgramHost.Run(typeof(StartupWizardTests), nameof(ResistanceTestBody));
         }
 
         static BLayer.VOW.CVOWMgr Vow

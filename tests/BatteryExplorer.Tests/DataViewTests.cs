@@ -22,30 +22,30 @@ namespace BatteryExplorer.Tests
     /// the program's own prompts.
     /// </summary>
     [Collection("Database")]
-    public class AppBTests
+    public class DataViewTests
     {
         [Fact]
         public void StringReadingsShowTheLiveCellsAndAHistoryRecord()
         {
-            ProgramHost.Run(typeof(AppBTests), nameof(StringReadingsBody));
+            ProgramHost.Run(typeof(DataViewTests), nameof(StringReadingsBody));
         }
 
         [Fact]
         public void BatteryOverviewShowsEachStringOfTheBattery()
         {
-            ProgramHost.Run(typeof(AppBTests), nameof(BatteryOverviewBody));
+            ProgramHost.Run(typeof(DataViewTests), nameof(BatteryOverviewBody));
         }
 
         [Fact]
         public void AlarmsAreListedAcknowledgedAndReadFromHistory()
         {
-            ProgramHost.Run(typeof(AppBTests), nameof(AlarmsBody));
+            ProgramHost.Run(typeof(DataViewTests), nameof(AlarmsBody));
         }
 
         [Fact]
         public void DischargeIsDownloadedAndPlayedBack()
         {
-            ProgramHost.Run(typeof(AppBTests), nameof(DischargeBody));
+            ProgramHost.Run(typeof(DataViewTests), nameof(DischargeBody));
         }
 
         /// <summary>Runs the steps; each test downloads its history afresh (the database outlives the program).</summary>

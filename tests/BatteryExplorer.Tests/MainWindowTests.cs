@@ -293,12 +293,12 @@ namespace BatteryExplorer.Tests
     }
 
     [Collection("Database")]
-    public class AppATests
+    public class MainWindowTests
     {
         [Fact]
         public void MainWindowStartsWithItsMenusAndTreeRootAndCloses()
         {
-            ProgramHost.Run(typeof(AppATests), nameof(MainWindowBody));
+            ProgramHost.Run(typeof(MainWindowTests), nameof(MainWindowBody));
         }
 
         static void MainWindowBody()
@@ -326,7 +326,7 @@ namespace BatteryExplorer.Tests
         [Fact]
         public void MonitorFirmwareUpgradeEndsAtTheLicenceRefusal()
         {
-            ProgramHost.Run(typeof(AppATests), nameof(MonitorFirmwareBody));
+            ProgramHost.Run(typeof(MainWindowTests), nameof(MonitorFirmwareBody));
         }
 
         static void MonitorFirmwareBody()
@@ -341,7 +341,7 @@ namespace BatteryExplorer.Tests
         [Fact]
         public void DeviceFirmwareUpgradeEndsAtTheLicenceRefusal()
         {
-            ProgramHost.Run(typeof(AppATests), nameof(DeviceFirmwareBody));
+            ProgramHost.Run(typeof(MainWindowTests), nameof(DeviceFirmwareBody));
         }
 
         static void DeviceFirmwareBody()
@@ -354,7 +354,7 @@ namespace BatteryExplorer.Tests
         [Fact]
         public void MonitorRebootReachesTheMonitor()
         {
-            ProgramHost.Run(typeof(AppATests), nameof(RebootBody));
+            ProgramHost.Run(typeof(MainWindowTests), nameof(RebootBody));
         }
 
         static void RebootBody()
@@ -367,12 +367,12 @@ namespace BatteryExplorer.Tests
         [Fact]
         public void BackupDownloadsTheMonitorDatabaseThenBothEndAtTheLicenceRefusal()
         {
-            ProgramHost.Run(typeof(AppATests), nameof(BackupRestoreBody));
+            ProgramHost.Run(typeof(MainWindowTests), nameof(BackupRestoreBody));
         }
 
         static void BackupRestoreBody()
         {
-            string backup = Path.Combine(Path.GetTempPath(), "AppATests.bkup");
+            string backup = Path.Combine(Path.GetTempPath(), "MainWindowTests.bkup");
             File.Delete(backup);
             File.Delete("bdsu_cfg.db");
             ProgramHost.Connect();
@@ -405,7 +405,7 @@ namespace BatteryExplorer.Tests
         [Fact]
         public void CalibrationOfTheSelectedDeviceReachesTheMonitor()
         {
-            ProgramHost.Run(typeof(AppATests), nameof(CalibrationBody));
+            ProgramHost.Run(typeof(MainWindowTests), nameof(CalibrationBody));
         }
 
         static void CalibrationBody()
@@ -424,7 +424,7 @@ namespace BatteryExplorer.Tests
         [Fact]
         public void DiagnosticsAndDeviceTimeReachTheMonitor()
         {
-            ProgramHost.Run(typeof(AppATests), nameof(DiagnosticsBody));
+            ProgramHost.Run(typeof(MainWindowTests), nameof(DiagnosticsBody));
         }
 
         static void DiagnosticsBody()
@@ -452,7 +452,7 @@ namespace BatteryExplorer.Tests
         [Fact]
         public void TheMonitorsLogFileIsDownloadedAndOpened()
         {
-            ProgramHost.Run(typeof(AppATests), nameof(DebugFileBody));
+            ProgramHost.Run(typeof(MainWindowTests), nameof(DebugFileBody));
         }
 
         static void DebugFileBody()
@@ -474,7 +474,7 @@ namespace BatteryExplorer.Tests
         [Fact]
         public void ServiceLoginThenTheSerialNumberIsWrittenToTheMonitor()
         {
-            ProgramHost.Run(typeof(AppATests), nameof(SerialNumberBody));
+            ProgramHost.Run(typeof(MainWindowTests), nameof(SerialNumberBody));
         }
 
         static void SerialNumberBody()
@@ -509,7 +509,7 @@ namespace BatteryExplorer.Tests
         [Fact]
         public void ReportsOpenFromTheDownloadedHistoryAndTheValidationData()
         {
-            ProgramHost.Run(typeof(AppATests), nameof(ReportsBody));
+            ProgramHost.Run(typeof(MainWindowTests), nameof(ReportsBody));
         }
 
         static void ReportsBody()
@@ -528,7 +528,7 @@ namespace BatteryExplorer.Tests
             ProgramHost.Ui(() => { dataSets.SetItemChecked(0, true); return true; });
             ProgramHost.Post(() => ProgramHost.Click(setup.Controls.Find("btnPreview", true)[0]));
             ReportForm report = ProgramHost.Open<ReportForm>();
-            string pdf = Path.Combine(Path.GetTempPath(), "AppATests_CellVoltageDetail.pdf");
+            string pdf = Path.Combine(Path.GetTempPath(), "MainWindowTests_CellVoltageDetail.pdf");
             ProgramHost.Ui(() => { report.ExportAsPdf(pdf); report.Close(); setup.Close(); return true; });
             Assert.True(new FileInfo(pdf).Length > 0);
 
@@ -540,14 +540,14 @@ namespace BatteryExplorer.Tests
         [Fact]
         public void TrendSummaryDischargeHardwareAndPMReportsOpenFromTheDownloadedHistory()
         {
-            ProgramHost.Run(typeof(AppATests), nameof(MoreReportsBody));
+            ProgramHost.Run(typeof(MainWindowTests), nameof(MoreReportsBody));
         }
 
         /// <summary>The text of the report that opens, one "|"-ended entry a text item (its spreadsheet export); closes it.</summary>
         static string ReportText()
         {
             ReportForm report = ProgramHost.Open<ReportForm>();
-            string xls = Path.Combine(Path.GetTempPath(), "AppATests_Report.xls");
+            string xls = Path.Combine(Path.GetTempPath(), "MainWindowTests_Report.xls");
             object export = typeof(ReportForm).GetField("excelExport", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(report);
             ProgramHost.Ui(() => { ((DataDynamics.ActiveReports.Export.Xls.XlsExport)export).Export(report.viewer1.Document, xls); report.Close(); return true; });
             return string.Concat(System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(xls), "String\">([^<]*)<").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value + "|"));
@@ -614,7 +614,7 @@ namespace BatteryExplorer.Tests
         [Fact]
         public void CommissioningSendWritesThePdfsThenStopsAtTheLicenceRefusal()
         {
-            ProgramHost.Run(typeof(AppATests), nameof(CommissioningSendBody));
+            ProgramHost.Run(typeof(MainWindowTests), nameof(CommissioningSendBody));
         }
 
         static void CommissioningSendBody()
@@ -638,7 +638,7 @@ namespace BatteryExplorer.Tests
         [Fact]
         public void AboutPreferencesAndHelpOpen()
         {
-            ProgramHost.Run(typeof(AppATests), nameof(AboutPreferencesHelpBody));
+            ProgramHost.Run(typeof(MainWindowTests), nameof(AboutPreferencesHelpBody));
         }
 
         static void AboutPreferencesHelpBody()
