@@ -359,7 +359,9 @@ namespace SystemController.FDM_ReportsClasses
                 ret.ReturnCodeDescription = ok ? "OK" : "Unable to update uxsm validation data";
 
                 return ok;
-            }             private static V_ErrorCodes SendDiscoverDevicesMsg(vClient client, Enum_Discover cmd)
+            }
+
+            private static V_ErrorCodes SendDiscoverDevicesMsg(vClient client, Enum_Discover cmd)
             {
                 V_ErrorCodes res = V_ErrorCodes.W_INVALID_WRITE;
                 ushort reportID;
