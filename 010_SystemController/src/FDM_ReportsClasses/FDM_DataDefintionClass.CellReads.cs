@@ -27,7 +27,6 @@ namespace SystemController.FDM_ReportsClasses
                 V_ErrorCodes vError = V_ErrorCodes.V_OK;
                 ushort fieldOffset = 0;
                 ushort fieldWidth = 0;
-                ushort readOffset = 0;
                 ushort[] resultArray = new ushort[1];
 
                 vError = V_ErrorCodes.V_OK;
