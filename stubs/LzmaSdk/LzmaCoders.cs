@@ -1,6 +1,6 @@
 // Stand-in for the LZMA SDK's C# coders (SevenZip.Compression.LZMA.Encoder and Decoder), which are
-// not in the repository. Written from their callers in 001_Xceed; the coding itself is handed on
-// to the LZMA coder of the SharpCompress package. Compiled into 001_Xceed, whose SevenZip
+// not in the repository. Written from their callers in Xceed; the coding itself is handed on
+// to the LZMA coder of the SharpCompress package. Compiled into Xceed, whose SevenZip
 // interfaces (ICoder.cs) it implements.
 using System;
 using System.IO;

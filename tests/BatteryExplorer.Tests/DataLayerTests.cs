@@ -13,7 +13,7 @@ using Xunit;
 namespace BatteryExplorer.Tests
 {
     /// <summary>
-    /// 006_DataLayer and 007_DLHelper on the database that the build puts beside the test assembly.
+    /// DataLayer and DLHelper on the database that the build puts beside the test assembly.
     /// Every test starts from tables emptied by DataTableMethods.ClearAllDataTables. The test host's
     /// base directory has no trailing separator, so the connection string is given here.
     /// </summary>

@@ -1,6 +1,6 @@
 -- Schema of the program's database, BDSUReport.mdb. The build makes the file from this script (a SQLite
 -- file; the Jet engine's stand-in, stubs/JetOleDb, runs the code's Jet SQL on it) and puts it beside the
--- output of every project that references 006_DataLayer.
+-- output of every project that references DataLayer.
 -- Declared types give the .NET types that the readers expect: INT Int32, SMALLINT Int16, DOUBLE Double,
 -- REAL Single, DATETIME DateTime, BOOLEAN Boolean, VARCHAR/TEXT String.
 
@@ -62,7 +62,7 @@ CREATE TABLE BAM (ID INTEGER PRIMARY KEY);
 CREATE TABLE SAM (ID INTEGER PRIMARY KEY);
 CREATE TABLE Cell_Violations (ID INTEGER PRIMARY KEY);
 
--- ===== report tables (003_BDSUReportGenerator) =====
+-- ===== report tables (BDSUReportGenerator) =====
 CREATE TABLE Reports_CustomerInfo (Customer_ID SMALLINT, Name TEXT, Address TEXT, City TEXT, State TEXT, Zip TEXT, Contact TEXT,
   PhoneNumber TEXT, PhoneExt TEXT, CellNumber TEXT, FaxNumber TEXT, Email TEXT);
 CREATE TABLE Reports_LocationInfo (Location_ID SMALLINT, Customer_ID INT, Name TEXT, Address TEXT, City TEXT, State TEXT, Zip TEXT,
