@@ -1,5 +1,5 @@
 // Stand-in for the Dundas chart control (namespace Dundas.Charting.WinControl; a commercial renderer that can't be had),
-// written from its callers in 003 (chart makers and reports) and 002 (Alarms_Panel,
+// written from its callers in BDSUReportGenerator (chart makers and reports) and NewMiniBatteryExplorer (Alarms_Panel,
 // CustomizeChartsTheme). It draws its chart areas simply with System.Drawing: columns and lines,
 // axis titles and labels (format, interval, angle), minimum and maximum, grid lines, point colours
 // and gradients, titles and the frame; areas stack by their Position in percent and line up with

@@ -1,5 +1,5 @@
 // Stand-in for the Dundas chart object model (namespace Dundas.Charting.WinControl; a commercial renderer that can't be had):
-// the chart areas, axes, series, points and the settings that 003's chart makers and 002's
+// the chart areas, axes, series, points and the settings that BDSUReportGenerator's chart makers and NewMiniBatteryExplorer's
 // Alarms_Panel and CustomizeChartsTheme set, written from those callers with only the members they
 // use. Chart.cs draws them. Settings that the simple drawing does not show (3D, scroll bars, zoom,
 // cursors, legends, custom attributes) are only held.

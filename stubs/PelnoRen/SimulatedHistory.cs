@@ -1,6 +1,6 @@
 // Stand-in for the monitor (a device): its measurement model and the files it serves. History
 // files are built from the site data, when the program writes a download filter, in the layout
-// that the 008 readers read.
+// that the NordeTra readers read.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,5 +1,5 @@
 // Stand-in for the Gigasoft.ProEssentials polar chart control Pepso, a commercial renderer that
-// can't be had. Written from its one caller, 002's Controls/SeaUrchin1.cs, with only the members
+// can't be had. Written from its one caller, NewMiniBatteryExplorer's Controls/SeaUrchin1.cs, with only the members
 // that it calls. It draws, with System.Drawing, a polar chart: angle = X in degrees, turned by
 // ZeroDegreeOffset and running clockwise when the X axis is inverted; radius = Y between ManualMinY
 // and ManualMaxY. On it the graph annotations, as SeaUrchin1 uses them:
@@ -412,7 +412,7 @@ namespace Gigasoft.ProEssentials.Enums
 
 namespace Gigasoft.ProEssentials.Style
 {
-    /// <summary>Declares the namespace that 002's CDischargeMod.cs names in a using line.</summary>
+    /// <summary>Declares the namespace that NewMiniBatteryExplorer's CDischargeMod.cs names in a using line.</summary>
     internal static class NamespaceMarker
     {
     }

@@ -108,7 +108,7 @@ namespace BatteryExplorer.Tests
             summary.HighestStringCurrent = 120f;
             summary.LowestCellVoltage = 1.75f;
 
-            // 010's path: the string's summaries are cleared, then the downloaded ones written.
+            // SystemController's path: the string's summaries are cleared, then the downloaded ones written.
             DataTableMethods.ClearDischargeData("SN5", 5, 6, true, false);
             RawSqlDataHelperClass helper = new RawSqlDataHelperClass();
             RawSqlDataHelperClass.ConnectionString = ConnectionString;

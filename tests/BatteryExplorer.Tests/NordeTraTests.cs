@@ -7,8 +7,8 @@ using Xunit;
 
 namespace BatteryExplorer.Tests
 {
-    // The history-file readers of 008, each fed a file in the layout that it reads,
-    // written by the test itself into the database that 006's build puts beside the tests.
+    // The history-file readers of NordeTra, each fed a file in the layout that it reads,
+    // written by the test itself into the database that DataLayer's build puts beside the tests.
     [Collection("Database")]
     public class NordeTraTests
     {

@@ -22,8 +22,8 @@ using Xunit;
 namespace BatteryExplorer.Tests
 {
     /// <summary>
-    /// 003's two report families: the string validation reports made from the XML file that
-    /// 002's CStartup_StringValidationReportMod writes, and the database reports made from the
+    /// BDSUReportGenerator's two report families: the string validation reports made from the XML file that
+    /// NewMiniBatteryExplorer's CStartup_StringValidationReportMod writes, and the database reports made from the
     /// downloaded history, each run on the report engine stand-in and exported to PDF.
     /// </summary>
     [Collection("Database")]
