@@ -511,17 +511,7 @@ namespace NewMiniBatteryExplorer.Controls
                     // were stored before. The ring position still advances past them.
                     if (float.IsNaN(value) || value == 32767f)
                     {
-                        cellAngle += cellWidth;
-                        barAngle += cellWidth;
-                        if (barAngle > 360f)
-                        {
-                            barAngle -= 360f;
-                        }
-                        thresholdAngle += cellWidth;
-                        if (thresholdAngle > 360f)
-                        {
-                            thresholdAngle -= 360f;
-                        }
+                        AdvanceToNextCell();
                         continue;
                     }
 
@@ -588,6 +578,11 @@ namespace NewMiniBatteryExplorer.Controls
                         mouseOverAngle = barAngle;
                     }
                     CellEndAngle[cell] = cellAngle + cellWidth / 2f;
+                    AdvanceToNextCell();
+                }
+
+                void AdvanceToNextCell()
+                {
                     cellAngle += cellWidth;
                     barAngle += cellWidth;
                     // Bar and tick angles wrap past 360° so that every annotation X value stays

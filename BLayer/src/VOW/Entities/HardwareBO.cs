@@ -87,7 +87,14 @@ namespace BLayer.VOW.Entities
             m_CellMemos = new CSynchronizedList<CellMemoBO>();
             m_currentSessionData = new ActiveSessionData();
 
-            // Sets up the event listeners on the synchronized lists so parent gets set to current HardwareBO            
+            AttachItemAddedHandlers();
+        }
+
+        /// <summary>
+        /// Sets up the event listeners on the synchronized lists so parent gets set to current HardwareBO
+        /// </summary>
+        private void AttachItemAddedHandlers()
+        {
             m_batteries.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<BatteryBO>>(m_batteries_OnItemAddedEvent);
             // These handlers stay on the list instances, not on the properties. If a list is
             // replaced through its setter, the new list has no handler, and items added to it
@@ -273,13 +280,7 @@ namespace BLayer.VOW.Entities
                 m_activeSessions = (CSynchronizedList<ActiveSessionBO>)this.m_activeSessions.Clone(),                                
                 m_intertiers = (CSynchronizedList<IntertierBO>)m_intertiers.Clone()
             };
-            clone.m_batteries.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<BatteryBO>>(clone.m_batteries_OnItemAddedEvent);
-            clone.m_cells.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<CellBO>>(clone.m_cells_OnItemAddedEvent);
-            clone.m_stringDischarges.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<StringDischargeBO>>(clone.m_stringDischarges_OnItemAddedEvent);
-            clone.m_bams.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<BAMBO>>(clone.m_bams_OnItemAddedEvent);
-            clone.m_sams.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<SAMBO>>(clone.m_sams_OnItemAddedEvent);
-            clone.m_activeSessions.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<ActiveSessionBO>>(clone.m_activeSessions_OnItemAddedEvent);
-            clone.m_intertiers.OnItemAddedEvent += new EventHandler<ItemAddedEventArgs<IntertierBO>>(clone.m_intertiers_OnItemAddedEvent);
+            clone.AttachItemAddedHandlers();
             return clone;
         }
         #endregion
