@@ -21,7 +21,7 @@ namespace Xceed.Compression.CompressionEngine.Managed
     }
 
     int Write( byte[] buffer, int offset, int count, bool writeLength, FlushValue flush, out ReturnCode zlibResult );
-    int TotalOut64Bit
+    long TotalOut64Bit
     {
       get;
       set;
