@@ -682,7 +682,7 @@ namespace Xceed.Zip
         {
           using( ZipItemHandlerToken token = m_zipHandler.GetItemToken( m_fullName ) )
           {
-            return ( token.ZipItemHandler.UnicodeOnNonASCIIOnly ? UnicodeUsagePolicy.Always : UnicodeUsagePolicy.Never );
+            return ( token.ZipItemHandler.UnicodeOnNonASCIIOnly ? UnicodeUsagePolicy.NonASCIIOnly : UnicodeUsagePolicy.Always );
           }
         }
         catch( Exception exception )
