@@ -439,12 +439,12 @@ namespace NewMiniBatteryExplorer.Controls.Startup_Wizard_Controls
                 CHardwareStatusItem item = m_HardwareStatus[i];
                 ListViewItem li = lstHardwareStatus.Items[i];
 
-                // The image key is refreshed only when the name changes. A status item that keeps
-                // its name but changes its ImageKey keeps its old icon.
+                // The text is set only when the name changes; the image key on every pass, so a
+                // status item that keeps its name but changes its ImageKey shows its new icon.
                 if (item.ParameterName != li.Text) {
                     li.Text = item.ParameterName;
-                    li.ImageKey = item.ImageKey;
                 }
+                li.ImageKey = item.ImageKey;
             }
 
             // Counts the readings shown as Unavailable in this pass. AllFieldsAreInactive compares
