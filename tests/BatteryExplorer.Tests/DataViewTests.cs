@@ -200,6 +200,9 @@ namespace BatteryExplorer.Tests
         {
             Connect();
             Select(Node("Alarms", "String A1"));
+            // The history filter offers every alarm type, the first one too.
+            Until("the battery discharge alarm in the filter", 30, () => ProgramHost.Ui(() =>
+                Panes.setup_AlarmsPanel1.Available.Concat(Panes.setup_AlarmsPanel1.Selected).Any(a => a.EventID == Enum_EventIdentifier.BatteryDischarge)));
             Alarms_Panel active = (Alarms_Panel)Panes.alarmTabPanel1.AlarmsView_Active;
             // The monitor holds one active, unacknowledged alarm: low voltage of cell 8.
             Func<CAlarmInfo> lowCell8 = () => ProgramHost.Ui(() => active.AlarmsInfo.FirstOrDefault(a => a.alarmType == Enum_EventIdentifier.LowCellVoltage && a.cellNumber == 8));

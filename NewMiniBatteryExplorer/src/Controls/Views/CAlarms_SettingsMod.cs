@@ -85,9 +85,6 @@ namespace NewMiniBatteryExplorer.Controls.Views
                     eventID < Enum_EventIdentifier.MaxCount; eventID += 1 )
                 {                    
                     EventIdentifier id = new EventIdentifier( eventID );
-                    // The first identifier after Unknown is skipped as well, so it never
-                    // appears as an available event.
-                    if( id.EventID == Enum_EventIdentifier.Unknown + 1 ) continue;
                     m_view.Available.Add( id );
                 }
 
