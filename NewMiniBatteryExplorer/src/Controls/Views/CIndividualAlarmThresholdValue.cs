@@ -94,16 +94,15 @@ namespace NewMiniBatteryExplorer.Controls.Views
 
 		#region ICloneable Members
 
-		/// <summary>
-		/// The copy takes only the threshold number and configured limit; its alarm type is None,
-		/// and its in-force limit and reading are 0, so callers set those themselves.
-		/// </summary>
 		public object Clone()
 		{
 			CIndividualAlarmThresholdValue clonedThresholdValue = new CIndividualAlarmThresholdValue()
 			{
+				m_alarmType = this.m_alarmType,
 				mf_threshold = this.mf_threshold,
 				mn_thresholdNumber = this.mn_thresholdNumber,
+				mf_currentThresholdValue = this.mf_currentThresholdValue,
+				mf_currentReadingValue = this.mf_currentReadingValue,
 			};
 
 			return clonedThresholdValue;
