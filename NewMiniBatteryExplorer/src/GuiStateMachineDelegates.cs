@@ -894,12 +894,13 @@ namespace NewMiniBatteryExplorer
                     break;
 
                 case SystemController.StateMachine.StateMachineEvents.StateRunEvent:
+					bool ownsGui = false;
 	                try
 					{           
-						// The idle tick holds the shared GUI mutex for up to three minutes while
-						// it waits. Other code that calls UseGUI waits on the same mutex, so the
-						// idle update and that code never run at the same time.
-						UseGUI(new TimeSpan(0, 3, 0));
+						// The idle tick waits up to three minutes for the shared GUI mutex. Other
+						// code that calls UseGUI waits on the same mutex, so the idle update and
+						// that code never run at the same time.
+						ownsGui = UseGUI(new TimeSpan(0, 3, 0));
 						// The counter is checked before it is incremented, so the idle refresh is
 						// posted on every tenth timer tick: the ticks that see 9, 19 and so on,
 						// after which it goes back to zero.
@@ -919,8 +920,9 @@ namespace NewMiniBatteryExplorer
 					finally
 					{
 						// The release is in finally so the mutex is handed back even when the idle
-						// update throws.
-						ReleaseGUI();
+						// update throws, and only when the wait got it.
+						if (ownsGui)
+							ReleaseGUI();
 					}
                     break;
 
