@@ -216,5 +216,21 @@ namespace BatteryExplorer.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void ResistanceTestBookkeepingIsClearedOnlyWhenTheOperatingModeChanges()
+        {
+            StringData.StringOperatingModeType mode = new StringData().StringOperatingMode;
+            mode.IsInResistanceTestStartingMode = true;
+            mode.ReadStringReportSuccessCount = 3;
+
+            mode.ValueBitMap = 0;   // the same mode read again
+            Assert.True(mode.IsInResistanceTestStartingMode);
+            Assert.Equal(3u, mode.ReadStringReportSuccessCount);
+
+            mode.ValueBitMap = 2;   // the test now runs
+            Assert.False(mode.IsInResistanceTestStartingMode);
+            Assert.Equal(0u, mode.ReadStringReportSuccessCount);
+        }
     }
 }

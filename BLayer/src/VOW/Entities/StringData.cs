@@ -179,9 +179,8 @@ namespace BLayer.VOW.Entities
             // copies of the ids, so setting BatteryID or ID later does not change the ids carried
             // in its resistance-test notifications.
             m_st_OperatingMode = new StringOperatingModeType(BatteryID, ID);
-            // Going through the property rather than the field also runs ClearVowOnlyData. That
-            // puts the VOW-only fields into their reset state, with MaxValue times and zero
-            // counters. The bitmap is already 0, so no notification is raised.
+            // The bitmap is already 0, so no notification is raised and the VOW-only fields keep
+            // their initial values.
             m_st_OperatingMode.ValueBitMap = 0;
         }
 
@@ -1038,9 +1037,9 @@ namespace BLayer.VOW.Entities
             // A null mode here leaves the copy's bitmap at 0.
             if (null != StringOperatingMode)
             {
-                // Setting the bitmap through the property resets the copy's VOW-only fields, so
-                // its resistance-test timing and read counters start fresh. No event fires,
-                // because the new object has no subscribers.
+                // The copy's VOW-only fields keep their initial values, so its resistance-test
+                // timing and read counters start fresh. No event fires, because the new object
+                // has no subscribers.
                 copy.StringOperatingMode.ValueBitMap = StringOperatingMode.ValueBitMap;
             }
             return copy;
@@ -1112,8 +1111,8 @@ namespace BLayer.VOW.Entities
             }
 
             /// <summary>
-            /// Assigning a bitmap is the only path that raises resistance-test notifications and
-            /// resets the VOW-only fields.
+            /// Assigning a changed bitmap is the only path that raises resistance-test notifications
+            /// and resets the VOW-only fields.
             /// </summary>
             public ushort ValueBitMap
             {
@@ -1154,7 +1153,8 @@ namespace BLayer.VOW.Entities
                     //clean up any data that existed on the VOW which
                     //doesn't exist in the string, which is if the
                     //value has indeed changed.
-                    ClearVowOnlyData();
+                    if (oldOpMode != m_valueBitMap)
+                        ClearVowOnlyData();
 
                }
             }
@@ -1232,8 +1232,8 @@ namespace BLayer.VOW.Entities
             #region properties for Cell Resistance testing
 
             /// <summary>
-            /// VOW-side state that the string itself does not report. It is reset to false on every
-            /// ValueBitMap assignment.
+            /// VOW-side state that the string itself does not report. It is reset to false when
+            /// ValueBitMap is assigned a changed bitmap.
             /// </summary>
             public Boolean IsInResistanceTestStoppingMode
             {
@@ -1351,8 +1351,7 @@ namespace BLayer.VOW.Entities
             private DateTime m_TimeEnteredResistanceTestStartingMode;
             private DateTime m_TimeEnteredResistanceTestRunningMode; //battLastCOVData[j].val_battString[i].tm_timestampOfWhenBstg_StringOperatingModeEnteredResistanceTestingModeZERO  
             /// <summary>
-            /// The initializers give 0 on construction. The constructor's call pattern also resets
-            /// these values through ClearVowOnlyData on the first ValueBitMap assignment.
+            /// The initializers give 0 on construction.
             /// </summary>
             private uint m_ReadStringReportSuccessCount = 0;  //battLastCOVData[j].val_battString[i].readStringNumberOfSuccesses
             private uint m_ReadStringReportTimeoutCount = 0;  //battLastCOVData[j].val_battString[i].readStringNumberOfTimeouts
