@@ -152,13 +152,6 @@ namespace CustomUIControls1
                         comboBoxDateTime.Items.Add(_CurrentVoltageString);
                         break;
                 }
-                
-                if (view == EnumDataViewType.InterCellResistance ||
-                    view == EnumDataViewType.CellResistance ||
-                    view == EnumDataViewType.InterTierResistance)
-                {
-                    comboBoxDateTime.Items.Add(_CurrentResistanceString);
-                }
             }
 
             if (AddLatestDataEntry)

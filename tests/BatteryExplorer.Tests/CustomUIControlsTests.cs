@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using BLayer.Misc;
 using CustomUIControls1;
 using CustomUIControls1.utils;
 using Xunit;
@@ -147,6 +150,16 @@ namespace BatteryExplorer.Tests
                 form.Close();
                 Application.DoEvents();
                 Assert.Null(scene.Find("IMAGE"));
+            }
+        }
+
+        [Fact]
+        public void DateBoxOfAResistanceViewListsTheLiveEntryOnce()
+        {
+            using (DateTimeToolbarPicker picker = new DateTimeToolbarPicker())
+            {
+                picker.LoadDateTimeSelector(1, 1, new List<DateTime> { new DateTime(2026, 12, 1) }, true, true, EnumDataViewType.CellResistance);
+                Assert.Equal(new[] { "Current Resistance", "Latest Resistance" }, picker.comboBoxDateTime.Items.OfType<string>().ToArray());
             }
         }
     }
