@@ -179,6 +179,24 @@ namespace BatteryExplorer.Tests
         }
 
         [Fact]
+        public void EventSeverity_IsWrittenToTheBitsItIsReadFrom()
+        {
+            using (vDataEvent16 word = new vDataEvent16(0x0880))   // bit 7 and bit 11 set
+            {
+                word.IsSeverity_Major = SeverityType.Major;
+                Assert.Equal(SeverityType.Major, word.IsSeverity_Major);
+                Assert.Equal(0x0900, word.RawData);
+            }
+        }
+
+        [Fact]
+        public void TicksPerDay_IsTheTicksInOneDay()
+        {
+            using (vDataTime32 time = new vDataTime32())
+                Assert.Equal((ulong)TimeSpan.TicksPerDay, time.TicksPerDay);
+        }
+
+        [Fact]
         public void EventWord_IsDecodedIntoItsFields()
         {
             vHelper_Event word = new vHelper_Event();

@@ -173,7 +173,7 @@ namespace NordeTra.FdmHelpers
 			}
 			set
 			{
-                *(ushort*)_Event = (ushort)( (*(ushort*)_Event & ~3840) | (ushort)(((int)value & 15) << 7) );
+                *(ushort*)_Event = (ushort)( (*(ushort*)_Event & ~1920) | (ushort)(((int)value & 15) << 7) );
 			}
 		}
 		public unsafe SeverityType IsSeverity_Minor
@@ -186,7 +186,7 @@ namespace NordeTra.FdmHelpers
 			}
 			set
 			{
-                *(ushort*)_Event = (ushort)( (*(ushort*)_Event & ~3840) | (ushort)(((int)value & 15) << 7) );
+                *(ushort*)_Event = (ushort)( (*(ushort*)_Event & ~1920) | (ushort)(((int)value & 15) << 7) );
 			}
 		}
 		public unsafe SeverityType IsSeverity_Major
@@ -199,7 +199,7 @@ namespace NordeTra.FdmHelpers
 			}
 			set
 			{
-                *(ushort*)_Event = (ushort)( (*(ushort*)_Event & ~3840) | (ushort)(((int)value & 15) << 7) );
+                *(ushort*)_Event = (ushort)( (*(ushort*)_Event & ~1920) | (ushort)(((int)value & 15) << 7) );
 			}
 		}
 		public unsafe SeverityType IsSeverity_Critical
@@ -212,7 +212,7 @@ namespace NordeTra.FdmHelpers
 			}
 			set
 			{
-                *(ushort*)_Event = (ushort)( (*(ushort*)_Event & ~3840) | (ushort)(((int)value & 15) << 7) );
+                *(ushort*)_Event = (ushort)( (*(ushort*)_Event & ~1920) | (ushort)(((int)value & 15) << 7) );
 			}
 		}
 		/// <summary>

@@ -108,7 +108,7 @@ namespace NordeTra.FdmHelpers
         
         /// <summary>
         /// Returns the current local time, not a value derived from the stored seconds. It is also
-        /// cached in _LinkerTime, which TicksPerDay reads.
+        /// cached in _LinkerTime.
         /// </summary>
         public unsafe DateTime GetLinkerTime()
         {
@@ -180,14 +180,11 @@ namespace NordeTra.FdmHelpers
                 return result;
 			}
 		}
-		/// <summary>
-		/// Returns the ticks of the time cached by GetLinkerTime, or 0 if it has not been called.
-		/// </summary>
 		public UInt64 TicksPerDay
 		{
 			get
 			{
-                UInt64 result = (UInt64)(this._LinkerTime.Ticks);
+                UInt64 result = (UInt64)TimeSpan.TicksPerDay;
                 return result;
 			}
 		}
