@@ -100,6 +100,6 @@ namespace NordeTra
         /// The string filename starts right after the 1-byte string ID, at 17 + 1 = 18.
         /// </summary>
         public static UInt16 tempStringFilename_Offset { get { UInt16 ret; UInt16 var = 18; ret = var; return ret; } }
-        public static UInt16 tempStringFilename_Length { get { UInt16 ret; UInt16 var = 1; ret = var; return ret; } }
+        public static UInt16 tempStringFilename_Length { get { UInt16 ret; UInt16 var = 14; ret = var; return ret; } }
     }
 }
