@@ -139,6 +139,24 @@ namespace BatteryExplorer.Tests
         }
 
         [Fact]
+        public void BatteryEntity_IsReadFromItsOwnFields()
+        {
+            ConnectAndLoad();
+            PelnoRen.vClient client = Controller.vDefaultClientInstance;
+            ushort mmx = Controller.VOW.FindBatteryByID(1).Data.MMX;
+            PelnoRen.CDataPointInfo remaining = new PelnoRen.CDataPointInfo(), discharging = new PelnoRen.CDataPointInfo();
+            client.getDataPointInfo(NordeTra.Schema.CFDMGUIDs.m_Battery__val_bat_tm_remaining, remaining);
+            client.getDataPointInfo(NordeTra.Schema.CFDMGUIDs.m_Battery__evt_bat_discharging, discharging);
+            Assert.Equal(PelnoRen.V_ErrorCodes.V_OK, client.writeServer(remaining.ReportID, (byte)remaining.FieldOffset, new ushort[] { 90 }, 1, mmx, PelnoRen.EnumSecLevel.USER));
+            Assert.Equal(PelnoRen.V_ErrorCodes.V_OK, client.writeServer(discharging.ReportID, (byte)discharging.FieldOffset, new ushort[] { 1 }, 1, mmx, PelnoRen.EnumSecLevel.USER));
+
+            BatteryData data = new BatteryData();
+            Assert.Equal(PelnoRen.V_ErrorCodes.V_OK, SystemController.FDM_ReportsClasses.FDM_DataDefintionClass.Battery.Read_BatteryEntity(client, ref data, mmx, true));
+            Assert.Equal(90, data.TimerRemaining);
+            Assert.Equal(1, data.Event_BatteryDischarging);
+        }
+
+        [Fact]
         public void ReadingChangedInTheMonitor_ReachesTheModelAsCov()
         {
             ConnectAndLoad();

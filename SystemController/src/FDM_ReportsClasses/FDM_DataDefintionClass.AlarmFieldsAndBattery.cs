@@ -205,9 +205,9 @@ namespace SystemController.FDM_ReportsClasses
 
                 // Read the data from the MMX BatteryStatus object
                 //
-                reportID = FDM_DataDefintionClass.Battery.m_timeRemaining.ReportID;
-                fieldOffset = FDM_DataDefintionClass.Battery.m_timeRemaining.FieldOffset;
-                fieldWidth = FDM_DataDefintionClass.Battery.m_timeRemaining.FieldWidth;
+                reportID = FDM_DataDefintionClass.Battery.m_eventDischarging.ReportID;
+                fieldOffset = FDM_DataDefintionClass.Battery.m_eventDischarging.FieldOffset;
+                fieldWidth = FDM_DataDefintionClass.Battery.m_eventDischarging.FieldWidth;
                 fieldWidth = 1;
                 resultValue = (V_ErrorCodes)client.readCache(batteryID, reportID, (byte)fieldOffset, (ushort)MMX, fieldWidth);
                 if (V_ErrorCodes.V_OK != resultValue) return resultValue;
@@ -414,6 +414,7 @@ namespace SystemController.FDM_ReportsClasses
             public static CDataPointInfo m_batteryID = new CDataPointInfo();
             private static CDataPointInfo m_timeRemaining = new CDataPointInfo();
             private static CDataPointInfo m_timeDischarge = new CDataPointInfo();
+            private static CDataPointInfo m_eventDischarging = new CDataPointInfo();
             private static CDataPointInfo m_status = new CDataPointInfo();
             private static CDataPointInfo m_totalActiveAlarms = new CDataPointInfo();
             private static CDataPointInfo m_numberOfParalellStrings = new CDataPointInfo();
@@ -468,6 +469,7 @@ namespace SystemController.FDM_ReportsClasses
                 client.getDataPointInfo(CFDMGUIDs.m_Battery__val_bat_batteryID, FDM_DataDefintionClass.Battery.m_batteryID);
                 client.getDataPointInfo(CFDMGUIDs.m_Battery__val_bat_tm_remaining, FDM_DataDefintionClass.Battery.m_timeRemaining);
                 client.getDataPointInfo(CFDMGUIDs.m_Battery__val_bat_tm_discharge, FDM_DataDefintionClass.Battery.m_timeDischarge);
+                client.getDataPointInfo(CFDMGUIDs.m_Battery__evt_bat_discharging, FDM_DataDefintionClass.Battery.m_eventDischarging);
                 client.getDataPointInfo(CFDMGUIDs.m_BatteryMonitoringAndControl__st_sys_status, FDM_DataDefintionClass.Battery.m_status);
                 client.getDataPointInfo(CFDMGUIDs.m_BatteryMonitoringAndControl__val_sys_totalActiveAlarms, FDM_DataDefintionClass.Battery.m_totalActiveAlarms);
                 client.getDataPointInfo(CFDMGUIDs.m_ConfigurationOfBattery__val_bat_numberOfParalellStrings, FDM_DataDefintionClass.Battery.m_numberOfParalellStrings);
