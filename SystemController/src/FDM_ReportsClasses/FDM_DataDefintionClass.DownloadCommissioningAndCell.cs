@@ -415,7 +415,10 @@ namespace SystemController.FDM_ReportsClasses
                 {
                     // We are connected to down-rev slim... which does NOT have the discoverResponse report
                     gotRequestResponse = true;
-                    obj.Data.discoverResponse = EnumDiscoverResponse.RequestComplete;
+                    if (obj != null)
+                    {
+                        obj.Data.discoverResponse = EnumDiscoverResponse.RequestComplete;
+                    }
                 }
 
                 // This runs only when the event did not fire within the wait. It refreshes the
