@@ -42,9 +42,9 @@ namespace NewMiniBatteryExplorer.BusinessLayer
           );
 
         /// <summary>
-        /// Extracts the files matching fileMask from zipFilename into destFolder. Errors are shown
-        /// in a message box and the method returns, except for a wrong password, which is rethrown
-        /// to the caller.
+        /// Extracts the files matching fileMask from zipFilename into destFolder. A missing archive
+        /// or folder is shown in a message box and the method returns; an extraction error is
+        /// rethrown to the caller, which shows it and stops.
         /// </summary>
         public static void UnZipFiles(string zipFilename, string destFolder, string fileMask, string password)
         {
@@ -83,8 +83,8 @@ namespace NewMiniBatteryExplorer.BusinessLayer
 
             bool passwordIsValid = false;
 
-            // The loop body runs once: success sets the flag, a wrong password leaves the method
-            // by throwing, and any other error breaks out.
+            // The loop body runs once: success sets the flag, and any error leaves the method by
+            // throwing.
             do
             {
                 CalnorixZip azip = new CalnorixZip();
@@ -98,12 +98,6 @@ namespace NewMiniBatteryExplorer.BusinessLayer
                 {
                     // Rethrown so the caller can ask the user for a new password.
                     throw invalidPassword;
-                }
-                catch (Exception ex)
-                {
-                    messageBoxError.StatusText = ex.Message;
-                    messageBoxError.ShowDialog();
-                    break;
                 }
             } while (!passwordIsValid);
 
