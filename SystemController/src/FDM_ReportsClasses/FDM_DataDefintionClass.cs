@@ -181,9 +181,12 @@ namespace SystemController.FDM_ReportsClasses
                 catch (Exception ex)
                 {
                     // Any failed step is logged and not rethrown. The caller learns of the failure
-                    // only through the returned code, which still holds the failing status. Writes
-                    // that finished before the failure stay on the device.
+                    // only through the returned code: the failing status, or, when the step threw
+                    // before giving one, W_CANNOT_UPDATE_SAM_COMMISSION_DATA. Writes that finished
+                    // before the failure stay on the device.
                     Trace.WriteLine(ex.ToString());
+                    if (ret == V_ErrorCodes.SUCCESS)
+                        ret = V_ErrorCodes.W_CANNOT_UPDATE_SAM_COMMISSION_DATA;
                 }
 
                 // SUCCESS is returned only if every write and both cache refreshes succeeded.
