@@ -179,9 +179,6 @@ namespace BLayer.VOW.Entities
             // copies of the ids, so setting BatteryID or ID later does not change the ids carried
             // in its resistance-test notifications.
             m_st_OperatingMode = new StringOperatingModeType(BatteryID, ID);
-            // The bitmap is already 0, so no notification is raised and the VOW-only fields keep
-            // their initial values.
-            m_st_OperatingMode.ValueBitMap = 0;
         }
 
         #region public file ID access functions
