@@ -651,9 +651,9 @@ namespace NewMiniBatteryExplorer
                 msgBox.StatusText = "Select OK to Disconnect from hardware and open Configuration file.";
                 msgBox.StatusText = " ";
                 msgBox.StatusText = "Opening a Configuration can only be done if you disconnect from the current hardware device.";
-                // Only Cancel stops the load. Any other result from the dialog lets the load go
-                // on.
-                if (msgBox.ShowDialog() == DialogResult.Cancel)
+                // Only Cancel stops the load. Any other result from the dialog disconnects, and
+                // the load goes on once the disconnect has been issued.
+                if (msgBox.ShowDialog() == DialogResult.Cancel || !DisconnectFromMonitor())
                 {
                     return;
                 }
@@ -688,7 +688,7 @@ namespace NewMiniBatteryExplorer
                 msgBox.StatusText = "Select OK to Disconnect from hardware and open Configuration file.";
                 msgBox.StatusText = " ";
                 msgBox.StatusText = "Opening a Configuration can only be done if you disconnect from the current hardware device.";
-                if (msgBox.ShowDialog() == DialogResult.Cancel)
+                if (msgBox.ShowDialog() == DialogResult.Cancel || !DisconnectFromMonitor())
                 {
                     return;
                 }

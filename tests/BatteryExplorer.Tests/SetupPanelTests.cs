@@ -124,13 +124,13 @@ namespace BatteryExplorer.Tests
             Assert.Contains("Station Battery", Ui(() => TreeTexts()));
 
             // The file the wizard saved beside the program loads again, offline, as a file picked
-            // from File > Show_Files does.
+            // from File > Show_Files does: the program disconnects first.
             string file = Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.mcfg").OrderBy(File.GetLastWriteTime).Last();
-            Handle(() => Window.OnOpenMenuConnectToHardware(null, EventArgs.Empty));
-            Wait(60, () => sc.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.NotConnected && sc.VOW.FindCustomer() == null);
             sc.ConfigFile.AddCfgFileToList(file, "saved");
             Post(() => GuiStateMachineDelegates.OnLoadUserConfigFile(new ToolStripMenuItem() { Name = "saved" }, EventArgs.Empty));
             Answer(DialogResult.No);                                    // no save of the current file
+            Answer(DialogResult.OK);                                    // disconnect and open the file
+            Wait(60, () => sc.bHardwareConnectioned == SystemControllerClass.EnumConnectionStatus.NotConnected);
             Wait(60, () => NoDialog() && Ui(() => TreeTexts().Contains("String_2")));
             Assert.Superset(new HashSet<string> { "Lakeside Power", "Substation 9", "Station Battery", "String_1" }, new HashSet<string>(Ui(() => TreeTexts())));
         }
