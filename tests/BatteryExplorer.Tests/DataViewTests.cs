@@ -229,6 +229,17 @@ namespace BatteryExplorer.Tests
             Until("3 history alarms", 60, () => ProgramHost.Ui(() => history.AlarmsInfo.Count) == 3);
             Assert.Equal(new[] { Enum_EventIdentifier.HighRippleCurrent, Enum_EventIdentifier.HighInternalResistance, Enum_EventIdentifier.LowCellVoltage },
                 ProgramHost.Ui(() => history.AlarmsInfo.OrderBy(a => a.startTime).Select(a => a.alarmType).ToArray()));
+
+            // Each string's filter shows its own stored analysis period.
+            Setup_AlarmsPanel filter = Panes.setup_AlarmsPanel1;
+            ProgramHost.Ui(() => Find<RadioButton>(filter, "radioButtonLastWeek").Checked = true);
+            ProgramHost.Post(() => ProgramHost.Click(Find<PictureBox>(filter, "PicApply")));
+            ProgramHost.Answer(DialogResult.Yes);
+            ProgramHost.Answer(DialogResult.OK);
+            Select(Node("Alarms", "String A2"));
+            Until("String A2's own period", 30, () => ProgramHost.Ui(() => filter.AnalysisPeriod) == Enum_AnalysisPeriod.All);
+            Select(Node("Alarms", "String A1"));
+            Until("String A1's stored period", 30, () => ProgramHost.Ui(() => filter.AnalysisPeriod) == Enum_AnalysisPeriod.LastWeek);
         }
 
         static void DischargeBody()

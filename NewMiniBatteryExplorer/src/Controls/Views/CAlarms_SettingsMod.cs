@@ -102,7 +102,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                 foreach( dsSettings_AlarmFilters.Settings_AlarmFiltersRow row in dataTable.Rows )
                 {
                     // Every row overwrites the date range and period, so with several rows the
-                    // last one wins; the period read here is not passed to the view.
+                    // last one wins; the period is passed to the view after the loop.
                     selectedDateRange = (Enum_AnalysisPeriod)row.AnalysisPeriod;
                     m_view.DateRangeFrom = row.DateRangeFrom;
                     m_view.DateRangeTo = row.DateRangeTo;
@@ -126,6 +126,7 @@ namespace NewMiniBatteryExplorer.Controls.Views
                             m_view.Selected.Add( new EventIdentifier( requestedEventID ) );
                     }
                 }
+                m_view.AnalysisPeriod = selectedDateRange;
                 // Any exception before this line skips the close, leaving the connection open.
                 connection.Close();
 
