@@ -220,7 +220,12 @@ namespace BatteryExplorer.Tests
         [Fact]
         public void ResistanceTestBookkeepingIsClearedOnlyWhenTheOperatingModeChanges()
         {
-            StringData.StringOperatingModeType mode = new StringData().StringOperatingMode;
+            StringData str = new StringData();
+            str.BatteryID = 2;
+            str.ID = 3;
+            StringData.StringOperatingModeType mode = str.StringOperatingMode;
+            List<StringData.ResistanceTestStatusChangeArgs> raised = new List<StringData.ResistanceTestStatusChangeArgs>();
+            mode.SubscribeToResistanceTestStatusChangeEvent((sender, args) => raised.Add(args));
             mode.IsInResistanceTestStartingMode = true;
             mode.ReadStringReportSuccessCount = 3;
 
@@ -228,9 +233,10 @@ namespace BatteryExplorer.Tests
             Assert.True(mode.IsInResistanceTestStartingMode);
             Assert.Equal(3u, mode.ReadStringReportSuccessCount);
 
-            mode.ValueBitMap = 2;   // the test now runs
+            mode.ValueBitMap = 2;   // the test now runs, on battery 2, string 3
             Assert.False(mode.IsInResistanceTestStartingMode);
             Assert.Equal(0u, mode.ReadStringReportSuccessCount);
+            Assert.Equal(new[] { "2 3 Start" }, raised.Select(a => a.Battery + " " + a.String + " " + a.TestContact));
         }
     }
 }

@@ -175,9 +175,8 @@ namespace BLayer.VOW.Entities
             m_Event_equalizeMode = new EventData();
             m_Event_offlineMode = new EventData();
             m_operatingModeAttributes = Enum_BatteryStringOperatingModeAttributes.FDM_NOTDEFINED;
-            // BatteryID and ID are still zero at this point. StringOperatingModeType keeps its own
-            // copies of the ids, so setting BatteryID or ID later does not change the ids carried
-            // in its resistance-test notifications.
+            // BatteryID and ID are still zero at this point. Their setters pass the ids on to
+            // the mode object, which carries them in its resistance-test notifications.
             m_st_OperatingMode = new StringOperatingModeType(BatteryID, ID);
         }
 
@@ -203,13 +202,13 @@ namespace BLayer.VOW.Entities
         public ushort ID
         {
             get { return m_stringID; }
-            set { m_stringID = value; }
+            set { m_stringID = value; m_st_OperatingMode.StringID = value; }
         }
 
         public ushort BatteryID
         {
             get { return m_batteryID; }
-            set { m_batteryID = value; }
+            set { m_batteryID = value; m_st_OperatingMode.BatteryID = value; }
         }
 
         /// <summary>
@@ -1068,8 +1067,8 @@ namespace BLayer.VOW.Entities
 
             #region class private members
 
-            private uint BatteryID;
-            private uint StringID;
+            internal uint BatteryID;
+            internal uint StringID;
             /// <summary>
             /// Holds the mode bits as reported for the string. Example: 0x000A means resistance
             /// test running (bit 1) plus discharge (bit 3).
@@ -1087,8 +1086,8 @@ namespace BLayer.VOW.Entities
             private event ResistanceEventHandler resistanceTestStatusChangeEvent;
 
             /// <summary>
-            /// The ids are copied in here and reported unchanged in every
-            /// ResistanceTestStatusChangeArgs this object raises.
+            /// The ids are copied in here, follow the owning string's BatteryID and ID setters,
+            /// and are reported in every ResistanceTestStatusChangeArgs this object raises.
             /// </summary>
             public StringOperatingModeType(uint batteryID, uint stringID)
             {
