@@ -178,6 +178,16 @@ namespace BatteryExplorer.Tests
                 Assert.True(io.CfgFileListExists);
                 Assert.Equal(2, io.CfgFileList.List.Count);
                 Assert.Equal("new.mcfg", io.GetMostRecentFile());
+
+                // The newest saved files are found wherever the folder lists them, newest first.
+                for (int i = 0; i < 12; i++)
+                {
+                    string file = Path.Combine(dir, "site" + i + ".mcfg");
+                    File.WriteAllText(file, "");
+                    File.SetCreationTime(file, new DateTime(2020, 1, 1).AddDays(i));
+                    File.SetLastWriteTime(file, new DateTime(2020, 1, 1).AddDays(i));
+                }
+                Assert.Equal(new[] { 11, 10, 9, 8, 7 }.Select(i => Path.Combine(dir, "site" + i + ".mcfg")), io.FindCfgFiles(10, dir));
             }
             finally
             {

@@ -89,11 +89,10 @@ namespace BLayer.Misc
                     if (maxSize > MaxItems) maxSize = MaxItems;
 
                     int Index_Final = fileslist.GetLength(0) - 1;
-                    // With 10 files and maxSize 5, Index_Final is 9 and this is 5, so indexes 9
-                    // down to 5 (five files) are read. With no files the loop does not run and an
-                    // empty array comes back.
-                    int Index_removeRange = Index_Final - maxSize + 1;
-                    if (Index_removeRange < 0) Index_removeRange = 0;
+                    // Every file is read, so the newest are found wherever the listing puts them;
+                    // the sorted list is cut to maxSize below. With no files the loop does not run
+                    // and an empty array comes back.
+                    int Index_removeRange = 0;
 
                     for (int idx = Index_Final; idx >= Index_removeRange; idx--)
                     {
@@ -114,10 +113,10 @@ namespace BLayer.Misc
                     // SortedList orders oldest first; reversing puts the newest at index 0.
                     Array.Reverse(fileslist, 0, fileslist.GetLength(0));
 
-                    // Caps the result at MaxItems, whatever maxSize allowed.
-                    if (fileslist.GetLength(0) > MaxItems)
+                    // Caps the result at maxSize, which is at most MaxItems.
+                    if (fileslist.GetLength(0) > maxSize)
                     {
-                        Index_removeRange = MaxItems;
+                        Index_removeRange = maxSize;
                         Array.Resize(ref fileslist, Index_removeRange);
                     }
                 }
@@ -160,8 +159,7 @@ namespace BLayer.Misc
                     if (maxSize > MaxItems) maxSize = MaxItems;
 
                     int Index_Final = fileslist.GetLength(0) - 1;
-                    int Index_removeRange = Index_Final - maxSize + 1;
-                    if (Index_removeRange < 0) Index_removeRange = 0;
+                    int Index_removeRange = 0;
 
                     for (int idx = Index_Final; idx >= Index_removeRange; idx--)
                     {
@@ -178,9 +176,9 @@ namespace BLayer.Misc
 
                     Array.Reverse(fileslist, 0, fileslist.GetLength(0));
 
-                    if (fileslist.GetLength(0) > MaxItems)
+                    if (fileslist.GetLength(0) > maxSize)
                     {
-                        Index_removeRange = MaxItems;
+                        Index_removeRange = maxSize;
                         Array.Resize(ref fileslist, Index_removeRange);
                     }
                 }
