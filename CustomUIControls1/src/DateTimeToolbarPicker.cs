@@ -186,6 +186,8 @@ namespace CustomUIControls1
             }
 
             SetCurrentTotalItems();
+            // The arrows step on from the first entry of the new list.
+            _CurrentIndexSelected = 0;
 
             // After Clear the index is -1, so selecting 0 raises SelectedIndexChanged. When
             // listeners are attached this can raise OnArrowButtonClick before OnDateTimesLoaded.

@@ -162,5 +162,22 @@ namespace BatteryExplorer.Tests
                 Assert.Equal(new[] { "Current Resistance", "Latest Resistance" }, picker.comboBoxDateTime.Items.OfType<string>().ToArray());
             }
         }
+
+        [Fact]
+        public void DateBoxLeftArrowStepsBackThroughAReloadedShorterList()
+        {
+            using (DateTimeToolbarPicker picker = new DateTimeToolbarPicker())
+            {
+                List<DateTime> dates = Enumerable.Range(1, 5).Select(day => new DateTime(2026, 12, day)).ToList();
+                picker.LoadDateTimeSelector(1, 1, dates, false, false, EnumDataViewType.Voltage);
+                picker.OnArrowButtonClick += (sender, args) => { };
+                Control left = picker.Controls.Find("btnLeft", true)[0];
+                MethodInfo click = typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic);
+                click.Invoke(left, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });   // wraps to the fifth date
+                picker.LoadDateTimeSelector(1, 1, dates.Take(2).ToList(), false, false, EnumDataViewType.Voltage);
+                click.Invoke(left, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                Assert.Equal(1, picker.comboBoxDateTime.SelectedIndex);
+            }
+        }
     }
 }
