@@ -533,9 +533,10 @@ namespace SystemController
                             {
                                 EventMessage newEvent = GetNextEvent();
 
-                                // Every event delivers the latest user payload, whatever payload
-                                // it was queued with.
-                                newEvent._payload = _UserPayload;
+                                // An event queued with data delivers that data; any other event
+                                // delivers the latest user payload.
+                                if (newEvent._payload == null)
+                                    newEvent._payload = _UserPayload;
 
                                 StateMachineEventArgs args = new StateMachineEventArgs(_CurrentEventID++,
                                                                                         newEvent._event, 
