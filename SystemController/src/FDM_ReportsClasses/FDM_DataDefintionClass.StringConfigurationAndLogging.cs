@@ -606,13 +606,14 @@ namespace SystemController.FDM_ReportsClasses
                 n_ReportFieldWidth = 1;
                 result = (V_ErrorCodes)client.readCache(mem, n_ReportID, (byte)n_ReportFieldOffset, MMX, n_ReportFieldWidth);
                 // A failed mode read does not fail the call. The method returns no-error, and
-                // mem[0] then still holds the alarm count from the previous read.
+                // the bitmap keeps its value, as mem[0] then still holds the alarm count.
+                bool modeRead = (result == V_ErrorCodes.V_NO_ERROR);
                 if (result != V_ErrorCodes.V_NO_ERROR) result = V_ErrorCodes.V_NO_ERROR;
                 // The mode object is created on demand with the IDs read above, so those IDs must
                 // be set before this point.
                 if (null == info.StringOperatingMode)
                     info.StringOperatingMode = new StringData.StringOperatingModeType(info.BatteryID, info.ID);
-                info.StringOperatingMode.ValueBitMap = mem[0];
+                if (modeRead) info.StringOperatingMode.ValueBitMap = mem[0];
                 System.Diagnostics.Debug.WriteLine("Read_StringEntity StateOfString: " + mem[0]);
                 info.StringOperatingMode.DisplayStatusToDebug();
                 return result;
