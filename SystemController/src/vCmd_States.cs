@@ -453,9 +453,8 @@ namespace SystemController
             }
         }
         /// <summary>
-        /// Updates FileDownloadProgress from the bytes fetched so far. per is a fraction from 0 to
-        /// 1, so the UInt16 cast truncates it: 512 of 1024 bytes gives 0.5, which is stored as 0.
-        /// Only a full download is stored as 1.
+        /// Updates FileDownloadProgress, a percentage, from the bytes fetched so far: 512 of 1024
+        /// bytes is stored as 50.
         /// </summary>
         private static void UpdateVowFileTransferProgress( )
         {
@@ -468,7 +467,7 @@ namespace SystemController
                 SystemControllerClass.FileDownloadEngine.GetBytesDownloaded( hbo.Data.FileDownloadFileName, out downloadedbytes );
                 // If FileDownloadTotalSize is 0, the float division gives NaN or infinity, not an
                 // exception.
-                float per = (float)downloadedbytes / (float)hbo.Data.FileDownloadTotalSize;
+                float per = (float)downloadedbytes / (float)hbo.Data.FileDownloadTotalSize * 100f;
 
                 hbo.Data.FileDownloadProgress = (UInt16)Math.Abs( per );
             }
