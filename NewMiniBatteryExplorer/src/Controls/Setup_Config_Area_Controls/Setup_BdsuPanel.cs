@@ -1676,8 +1676,8 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
                 if (status.ParameterName != lvi.Text)
                 {
                     lvi.Text = status.ParameterName;
-                    lvi.ImageKey = status.ImageKey;
                 }
+                lvi.ImageKey = status.ImageKey;
             }
         }
 
@@ -1695,13 +1695,13 @@ namespace NewMiniBatteryExplorer.Controls.Setup_Config_Area_Controls
             {
                 CHardwareStatusItem status = statusPix[index];
                 ListViewItem lvi = lstHardwareStatus.Items[index];
-                // Only the name is compared, so an image change on an item whose name did not
-                // change is not shown.
+                // The text is set only when the name changes; the image key on every pass, so an
+                // item that keeps its name shows its new icon.
                 if (status.ParameterName != lvi.Text)
                 {
                     lvi.Text = status.ParameterName;
-                    lvi.ImageKey = status.ImageKey;
                 }
+                lvi.ImageKey = status.ImageKey;
             }
         }
 
